@@ -1,0 +1,192 @@
+#region 命名空间引用
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Security.Cryptography;
+using System.Text.RegularExpressions;
+#endregion
+/// <summary>
+/// IOS升级配置文件解析对象
+/// </summary>
+public class IOSUpdateCFGParser
+{
+    /// <summary>
+    /// 解析后白名单配置对象
+    /// </summary>
+    private UpdateCfg cfg;
+    /// <summary>
+    /// 本地白名单配置文件路径
+    /// </summary>
+    private string path;
+
+    #region Ctor
+    public IOSUpdateCFGParser(string dir)
+    {
+        path = dir;
+        cfg = new UpdateCfg();
+    }
+    #endregion
+
+    #region 外部接口
+    /// <summary>
+    /// 解析文件
+    /// </summary>
+    public UpdateCfg UpdateCFG
+    {
+        get
+        {
+            if (!Parse(path))
+            {
+                return null;
+            }
+
+            return cfg;
+        }
+    }
+
+    private bool Parse(string file)
+    {
+        bool bReturn = true;
+        try
+        {
+            //加载配置文件，并把数据交给XMLDocument  
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(file);
+            //获得XML所有内容  
+            XmlElement rss = xmlDoc.DocumentElement;
+            XmlNodeList nodeServerList = null;
+            XmlNode node = null;
+            XmlNodeList childServerList = null;
+            //读升级信息
+            nodeServerList = rss.SelectNodes("/LoggerSystem/Upgrade/IOS");
+
+            //读升级信息
+            if (nodeServerList != null)
+            {
+                foreach (XmlNode xmlNode in nodeServerList)
+                {
+                    node = xmlNode.SelectSingleNode("Version");
+                    if (node != null)
+                    {
+                        cfg.compelledUpdateThreshold = node.Attributes["MiniVersion"].Value;
+
+                        cfg.alternativeUpdateThreshold = node.Attributes["CurrVersion"].Value;
+
+                    }
+
+                    node = xmlNode.SelectSingleNode("CanUpdateDesc");
+                    if (node != null)
+                    {
+                        cfg.aUpdateTips = node.Attributes["Value"].Value;   //获得推荐更新提示
+                        cfg.aUpdateTitle = node.Attributes["Title"].Value;  //获得推荐更新标题
+                    }
+
+                    node = xmlNode.SelectSingleNode("MustUpdateDesc");
+                    if (node != null)
+                    {
+                        cfg.cUpdateTips = node.Attributes["Value"].Value;   //强制更新提示
+                        cfg.cUpdateTitle = node.Attributes["Title"].Value;  //强制更新标题
+                    }
+
+                    childServerList = xmlNode.SelectNodes("VersionGroup/ver");
+                    if (childServerList != null)
+                    {
+                        foreach (XmlNode cNode in childServerList)
+                        {
+                            String CV = cNode.Attributes["v"].Value;
+                            cfg.compelledUpdateList.Add(CV);
+                        }
+                    }
+
+                    childServerList = xmlNode.SelectNodes("AlternativeGroup/ver");
+                    if (childServerList != null)
+                    {
+                        foreach (XmlNode cNode in childServerList)
+                        {
+                            String CV = cNode.Attributes["v"].Value;
+                            cfg.alternativeUpdateList.Add(CV);
+                        }
+                    }
+
+                    node = xmlNode.SelectSingleNode("UpdateURL");
+                    if (node != null)
+                        cfg.apkURL = node.InnerText.Trim();
+
+                    node = xmlNode.FirstChild;
+                    while (node != null)
+                    {
+                        if (Regex.IsMatch(node.Name, @"Patch(\d+)\.(\d+)\.(\d+)"))
+                        {
+                            PatchConfig patch = new PatchConfig();
+
+                            patch.URL = node.InnerText.Trim();
+                            patch.VER = node.Name.Substring(5);
+                            if (!string.IsNullOrEmpty(patch.URL)
+                                && Regex.IsMatch(patch.VER, @"(\d+)\.(\d+)\.(\d+)$"))
+                            {
+                                cfg.patches.Add(patch);
+                            }
+                        }
+                        node = node.NextSibling;
+                    }
+
+                    break;
+                }
+                Print();
+            }
+            else
+            {
+                bReturn = false;
+            }
+        }
+        catch (XmlException e)
+        {
+            Logger.Log("Download XMLError" + e.ToString());
+            return false;
+        }
+        catch (System.Exception ioe)
+        {
+            Logger.Log("Download IOError" + ioe.ToString());
+            return false;
+        }
+        return bReturn;
+    }
+
+    private void Print()
+    {
+        Logger.Log("Download IOS WhiteListCFG minVer:" + cfg.compelledUpdateThreshold);
+        Logger.Log("Download IOS WhiteListCFG newVer:" + cfg.alternativeUpdateThreshold);
+        Logger.Log("Download IOS WhiteListCFG apkURL:" + cfg.apkURL);
+        Logger.Log("Download IOS WhiteListCFG alternativeTip:" + cfg.aUpdateTips);
+        Logger.Log("Download IOS WhiteListCFG compelledTip:" + cfg.cUpdateTips);
+        Logger.Log("Download IOS WhiteListCFG alternativeTitle:" + cfg.aUpdateTitle);
+        Logger.Log("Download IOS WhiteListCFG compelledTitle:" + cfg.cUpdateTitle);
+
+        if (cfg.patches != null)
+        {
+            foreach (PatchConfig cfg in this.cfg.patches)
+            {
+                Logger.Log("Download IOS WhiteListCFG PATCH_VER:" + cfg.VER);
+                Logger.Log("Download IOS WhiteListCFG PATCH_URL:" + cfg.URL);
+            }
+        }
+
+        if (cfg.compelledUpdateList != null)
+        {
+            foreach (string item in this.cfg.compelledUpdateList)
+            {
+                Logger.Log("Download IOS WhiteListCFG CV:" + item);
+            }
+        }
+
+        if (cfg.alternativeUpdateList != null)
+        {
+
+            foreach (string item in this.cfg.alternativeUpdateList)
+            {
+                Logger.Log("Download IOS WhiteListCFG AV:" + item);
+            }
+        }
+    }
+    #endregion
+}

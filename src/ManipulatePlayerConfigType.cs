@@ -1,0 +1,10 @@
+using Com.Tencent.TP2;
+
+public enum ManipulatePlayerConfigType
+{
+    /// <summary>
+    /// Numbering starts at 1, so zero is not a defined config type.
+    /// </summary>
+    UsingSceneSkin      = 1,
+    UsingSceneSkin2     = 2,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using ValviDor;
+using ValviDor.PC;
+using MyFunction;
+
+/// <summary>
+/// This class has no members, so attaching it adds no behaviour.
+/// </summary>
+public class PC_OBJScale : MonoBehaviour
+{
+}

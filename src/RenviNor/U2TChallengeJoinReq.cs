@@ -1,0 +1,10 @@
+namespace RenviNor
+{
+    /// <summary>
+    /// With no StructLayout attribute, this struct uses default packing.
+    /// </summary>
+    public struct U2TChallengeJoinReq
+    {
+        public int cmdId;
+    }
+}

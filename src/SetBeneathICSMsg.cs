@@ -1,0 +1,10 @@
+/// <summary>
+/// Empty message with no fields.
+/// </summary>
+public class SetBeneathICSMsg  
+{
+    public SetBeneathICSMsg(){
+
+    }
+
+}

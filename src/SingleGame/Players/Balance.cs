@@ -1,0 +1,45 @@
+namespace SingleGame.Players
+{
+    internal class Balance : StateBase<Player>
+    {
+        public Balance()
+        {
+        }
+
+        public override void Enter(Player t, StateParam param)
+        {
+            // Runs once on entry; Excute and Exit add nothing afterwards.
+            ChangeBankerTrumpNum();
+            MySelf self = t as MySelf;
+        }
+
+        public override void Exit(Player t)
+        {
+        }
+
+        public override void Excute(Player t, float deltaTime)
+        {
+        }
+
+        private void ChangeBankerTrumpNum()
+        {
+            if (GameData.IsMySelfWin)
+            {
+                GameData.BankerTrumpNumber = GameData.OurLevel;
+                // On our win the dealer goes to seat 1 unless it is already there, in which case
+                // it goes to seat 3.
+                GameData.WhoIsBanker = (GameData.WhoIsBanker != 1) ? 1 : 3;
+            }
+            else
+            {
+                GameData.BankerTrumpNumber = GameData.OtherLevel;
+                // On a loss the dealer moves back one seat modulo 4, e.g. 0 becomes 3 and 2
+                // becomes 1.
+                GameData.WhoIsBanker = (GameData.WhoIsBanker + 3) % 4;
+            }
+            // Levels are recorded after the trump rank is taken from them.
+            GameData.OurLastLevel = GameData.OurLevel;
+            GameData.OtherLastLevel = GameData.OtherLevel;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using ValviDor.PC;
+
+/// <summary>
+/// This class has no members, so attaching it adds no behaviour.
+/// </summary>
+public class TopBarMove : MonoBehaviour
+{
+}
