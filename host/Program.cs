@@ -1,0 +1,13 @@
+using System;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Console.WriteLine("host: no scenes yet");
+            return 0;
+        }
+    }
+}
