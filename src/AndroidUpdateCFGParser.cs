@@ -1,7 +1,6 @@
 #region 命名空间引用
 using System;
 using System.Xml;
-using Umeng;
 using System.Text.RegularExpressions;
 using PT.Lobby;
 #endregion

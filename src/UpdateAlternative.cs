@@ -1,6 +1,5 @@
 #region 命名空间引用
 using UnityEngine;
-using Umeng;
 #endregion
 /// <summary>
 /// 不强制更新对象
