@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Xml.Serialization;
 using UnityEngine;
-using LibCore;
 using System;
 
 //获取IOS开关

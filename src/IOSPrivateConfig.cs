@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System.Xml;
-using Talk;
 using System.Linq;
-using Intelligence.Cloud;
 using Config.Match;
 
 /// <summary>
@@ -337,6 +335,17 @@ public class IOSPrivateConfig
     {
         [XmlElement("Android")]
         public TstConfigItem configItem { get; set; }
+    }
+
+    /// <summary>
+    /// The WeChat game-centre privilege states kept in LocalStorage.WXMemberStatus.
+    /// </summary>
+    public enum WXVIP
+    {
+        NOT_SIGNED = 0,
+        ALREADY_SIGNED = 1,
+        SIGNED_ONEDAY = 1,
+        SIGNED_SEVENDAY = 2,
     }
 
     public class TstConfigItem

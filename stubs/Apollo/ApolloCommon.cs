@@ -94,14 +94,3 @@ namespace Apollo
         }
     }
 }
-
-public enum LogSeverity
-{
-    Log,
-    LogDebug,
-    LogInfo,
-    LogWarning,
-    LogAssert,
-    LogError,
-    LogException,
-}

@@ -1,0 +1,7 @@
+using System.Xml.Serialization;
+
+public class TipConfig
+{
+    [XmlAttribute("str")]
+    public string str { get; set; }
+}
