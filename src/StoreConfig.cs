@@ -1,4 +1,3 @@
-using Common.Util;
 using System;
 using System.Xml.Serialization;
 
