@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// None is 0, which is also the default when no reason is set.

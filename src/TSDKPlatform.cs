@@ -1,5 +1,4 @@
 //TS平台
-using UnityEngine;
 
 /// <summary>
 /// NotSpecified is 0, which is also the default value of an uninitialised field.

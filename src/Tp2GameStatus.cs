@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// 在游戏进行阶段状态枚举

@@ -1,7 +1,5 @@
 using System;
 using System.Net.Sockets;
-using ELDERA;
-using NetworkHAL;
 
 
 namespace ZalnoMex

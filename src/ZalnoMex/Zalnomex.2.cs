@@ -1,5 +1,3 @@
-using Ver_protobuf_net;
-using tsf4g;
 namespace ZalnoMex
 {
 	/// <summary>

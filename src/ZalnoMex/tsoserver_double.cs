@@ -1,7 +1,5 @@
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_csharp;
-using tsf4g_csharp.tdr;
 
 namespace ZalnoMex
 {
