@@ -69,8 +69,8 @@ public class ActivityCenter : MonoBehaviour {
 		int cgiType = (int)CGIType.CGI_303;
 		string url = "/cgi-bin/CommonMobileCGI/Common_BubbleTips?";
 		string json = arguments;
-		int cgiID = (int)RenviNor.UnityToTSDK.Unity_CallCGI_303;
-		int cgiRspID = (int)RenviNor.TSDKToUnity.OnCallCGI_303;
+		int cgiID = (int)RenviNor.UnityToTSDK.GetActivityBuble;
+		int cgiRspID = (int)RenviNor.TSDKToUnity.RspActivityBuble;
 
 
 		Action<string> onSuccess = (response) => {

@@ -177,7 +177,7 @@ public class ConfigProvider : MonoBehaviour
     private void DownloadConfig(string FileName, ushort StuffID)
     {
         RenviNor.U2TMsgDownloadConfig req = new RenviNor.U2TMsgDownloadConfig();
-        req.cmdId = RenviNor.UnityToTSDK.ReqDownloadCfg;
+        req.cmdId = (int)RenviNor.UnityToTSDK.DownloadCfgIni;
         // The file name goes into a fixed 128-byte field of the request.
         req.szFileName = TSDKWrapper.GetBytes(FileName, 128);
         req.shStuffID = StuffID;

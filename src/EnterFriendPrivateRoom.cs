@@ -67,7 +67,7 @@ public static class EnterFriendPrivateRoom {
         GameManager
             .GetTsdkManager()
             .RegisterMessageHandler<RenviNor.T2UMsgForcedVerifyShowTips>(
-                RenviNor.TSDKToUnity.PushForcedVerifyTipsInfo,
+                RenviNor.TSDKToUnity.RspForcedVerifyShowTips,
                 false,
                 ( x, msg ) => {
                     Alert.ShowPunishAlert( msg );

@@ -81,7 +81,7 @@ public class LuckyWheelData
         tsdkManager.RegisterMessageHandlerWithTimeLimit(cmdId, s_onLuckyWheelStatusNotify, LoadLuckyWheelFail, 10);
         // 通知游戏登录服幸运转盘状态请求
         RenviNor.U2TMsgCommon cs = default(RenviNor.U2TMsgCommon);
-        cs.cmdId = (int)RenviNor.UnityToTSDK.REQ_GET_LUCKYWHEEL_STATUS;
+        cs.cmdId = (int)RenviNor.UnityToTSDK.ReqLuckyWheelStatus;
         GameManager.GetTsdkManager().OnRenviNor(cs);
         Logger.Log("******RequestLuckyWheelStatus!******");
     }
@@ -182,7 +182,7 @@ public class LuckyWheelData
         luckyWheelConfig = null;
         loginRewardsConfig = null;
         RenviNor.U2TMsgCustomizeConfig csConfig = default(RenviNor.U2TMsgCustomizeConfig);
-        csConfig.cmdId = (int)RenviNor.UnityToTSDK.REQ_GET_CUSTOMIZE_CONFIG;
+        csConfig.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
         csConfig.iConfigNum = iConfigIDs.Length;
         // The message always carries a fixed array of 10 slots. More than 10 IDs would make CopyTo
         // throw.

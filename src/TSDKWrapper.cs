@@ -239,7 +239,7 @@ public class TSDKWrapper : MonoBehaviour
     void Awake()
     {
         RenviNor.U2TMsgInitialize cmd;
-        cmd.cmdId = RenviNor.UnityToTSDK.MsgInitialize;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.Initialize;
         cmd.gameId = 243;
         cmd.ver = GetBytes(GameManager.Version, 32);
 
@@ -252,11 +252,11 @@ public class TSDKWrapper : MonoBehaviour
         initialized = true;
 
         RenviNor.U2TMsgCommon cmdCityInfo;
-        cmdCityInfo.cmdId = RenviNor.UnityToTSDK.ReqSanGuoPlatform;
+        cmdCityInfo.cmdId = (int)RenviNor.UnityToTSDK.ReqSanGuoPlatform;
         OnRenviNor(cmdCityInfo);
 
         RenviNor.U2TMsgSetAppInfo cmdSetAppInfo;
-        cmdSetAppInfo.cmdId = RenviNor.UnityToTSDK.MsgSetAppInfo;
+        cmdSetAppInfo.cmdId = (int)RenviNor.UnityToTSDK.SetAppInfo;
         string pf;
 #if UNITY_IOS
         pf = "IOS";
@@ -328,7 +328,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("ResetTSDK:platformLogout=" + platformLogout);
         RenviNor.U2TMsgReset cmd;
-        cmd.cmdId = RenviNor.UnityToTSDK.MsgReset;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReSet;
         cmd.bPlatformLogout = platformLogout;
         OnRenviNor(cmd);
     }
@@ -409,14 +409,14 @@ public class TSDKWrapper : MonoBehaviour
         });
 
         // self info callback
-        message = RenviNor.TSDKToUnity.OnNotifySelfInfo;
+        message = RenviNor.TSDKToUnity.RspPlayerSelfInfo;
         RegisterMessageHandler<RenviNor.T2UMsgSelfInfo>(message, true, (x, self) =>
         {
             LocalStorage.SelfInfo = self;
         });
 
         //user is Punished Err message
-        message = RenviNor.TSDKToUnity.NotifyForcedVerifyShowTips;
+        message = RenviNor.TSDKToUnity.RspForcedVerifyShowTips;
         RegisterMessageHandler<RenviNor.T2UMsgForcedVerifyShowTips>(message, true, (x, onlineNumber) =>
         {
             LocalStorage.PunishExpiredMsg = onlineNumber;
@@ -644,7 +644,7 @@ public class TSDKWrapper : MonoBehaviour
         string pfKey = accountInfo.PfKey;
         string payToken = Helper.GetPayToken(accountInfo);
         RenviNor.U2TMsgRefreshTSDKLoginToken msg = new RenviNor.U2TMsgRefreshTSDKLoginToken();
-        msg.cmdId = RenviNor.UnityToTSDK.RefreshTSDKLoginToken;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqRefreshTSDKLoginToken;
         msg.accessToken = TSDKWrapper.GetBytes(accessToken, 1024 + 1);  //Wechat Access Token
         msg.pf = TSDKWrapper.GetBytes(pf, 128 + 1);
         msg.pfKey = TSDKWrapper.GetBytes(pfKey, 128 + 1);
@@ -693,7 +693,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("othermsg-ready Execure.");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = RenviNor.UnityToTSDK.SendPlayerReady;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqReady;
         OnRenviNor(msg);
     }
 
@@ -701,7 +701,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("othermsg-ChangeTable Execure.");
         RenviNor.U2TReqChangeTable req;
-        req.cmdId = RenviNor.UnityToTSDK.RspChangeTable;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqChangeTable;
         req.nFlag = nChangeFlag;
         OnRenviNor(req);
     }
@@ -710,7 +710,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log(string.Format("UserSitDown:{0}", seatID));
         RenviNor.CReqUserSitDown cmd = new RenviNor.CReqUserSitDown();
-        cmd.cmdId = RenviNor.UnityToTSDK.MsgUserSitDown;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReqUserSitDown;
         cmd.nSeatID = (uint)seatID;
         cmd.nRoomID = 0;
         cmd.nTableID = 0;
@@ -726,7 +726,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("UserSitDown Str=" + dataStr);
         RenviNor.CReqUserSitDown cmd = new RenviNor.CReqUserSitDown();
-        cmd.cmdId = RenviNor.UnityToTSDK.MsgUserSitDown;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReqUserSitDown;
         cmd.nSeatID = 0;
         cmd.nRoomID = 0;
         cmd.nTableID = 0;
@@ -777,7 +777,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("StandUpActive");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = RenviNor.UnityToTSDK.MsgStandUpActive;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqStandUpActive;
         OnRenviNor(msg);
     }
 
@@ -792,10 +792,10 @@ public class TSDKWrapper : MonoBehaviour
         RenviNor.U2TMsgGameMessage msg = new RenviNor.U2TMsgGameMessage();
         int usedsize = 0;
         msg.messageBody = new byte[TSDKWrapper.MAX_GAMEMESSAGE_LENGTH];
-        requestBody.pack(ref msg.messageBody, TSDKWrapper.MAX_GAMEMESSAGE_LENGTH, ref usedsize);
+        requestBody.pack(ref msg.messageBody, TSDKWrapper.MAX_GAMEMESSAGE_LENGTH, ref usedsize, 0);
         Logger.Log("tdr pack usedSize : " + usedsize);
 
-        msg.cmdId = RenviNor.UnityToTSDK.MsgGameMessage;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.SendGameMessage;
         msg.msgBodyLen = usedsize;
         OnRenviNor(msg);
     }
@@ -804,7 +804,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("EnterInterrupt");
         RenviNor.U2TMsgEnterInterrupt msg = new RenviNor.U2TMsgEnterInterrupt();
-        msg.cmdId = RenviNor.UnityToTSDK.EnterInterrupt;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqEnterInterrupt;
         msg.secTime = sec;
         OnRenviNor(msg);
     }
@@ -813,7 +813,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("LeaveInterrupt");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = RenviNor.UnityToTSDK.LeaveInterrupt;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqLeaveInterrupt;
         OnRenviNor(msg);
         WeiXinExtend();
     }
@@ -822,7 +822,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("ReconnectMainsvr unSceneID = {0} , shServerID={1}, shRoomID = {2}", LocalStorage.SceneId, LocalStorage.SvrId, LocalStorage.RoomId);
         RenviNor.U2TMsgQuickEnterGame quickenter;
-        quickenter.cmdId = RenviNor.UnityToTSDK.ReqQuickEnter;
+        quickenter.cmdId = (int)RenviNor.UnityToTSDK.QuickEnterGame;
         quickenter.unSceneID = LocalStorage.SceneId;
         quickenter.shServerID = LocalStorage.SvrId;
         quickenter.shRoomID = LocalStorage.RoomId;
@@ -832,7 +832,7 @@ public class TSDKWrapper : MonoBehaviour
     public void QueryPlayerMoney(uint uin, int reqFlag = 1)
     {
         RenviNor.U2TMsgQueryPlayerMoney player;
-        player.cmdId = RenviNor.UnityToTSDK.ReqQueryMoney;
+        player.cmdId = (int)RenviNor.UnityToTSDK.QueryPlayerMoney;
         player.uin = uin;
         player.reqFlag = reqFlag; // 1.Coin 2.Diamond 3.ALL
         OnRenviNor(player);
@@ -863,7 +863,7 @@ public class TSDKWrapper : MonoBehaviour
         //network control
         Logger.Log("LeaveRoom");
 		RenviNor.U2TMsgCommon req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqLeaveRoom;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqLeaveRoom;
         OnRenviNor(req);
     }
 
@@ -901,7 +901,7 @@ public class TSDKWrapper : MonoBehaviour
     public void QueryQQVipStatus()
     {
         //QQVip
-        this.RegisterMessageHandler<RenviNor.T2UMsgQQVipStatus>(RenviNor.TSDKToUnity.OnNotifyQQVipStatus,
+        this.RegisterMessageHandler<RenviNor.T2UMsgQQVipStatus>(RenviNor.TSDKToUnity.QQVipReply,
                                                                    true, (x, reply) =>
                                                                    {
                                                                        Logger.Log("QQVIP replay vip = "+reply.isQQVip+", svip =  "+reply.isSuperVip);
@@ -909,7 +909,7 @@ public class TSDKWrapper : MonoBehaviour
                                                                    });
         //!QQVIP
         RenviNor.U2TMsgCommon cmd;
-        cmd.cmdId = RenviNor.UnityToTSDK.QueryQQVipStatus;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.QQVipQuery;
         OnRenviNor(cmd);
     }
 
@@ -917,7 +917,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         //EK 
         this.RegisterMessageHandler<RenviNor.T2UMsgGamePath>(
-            RenviNor.TSDKToUnity.RspQueryValviDorPath, true, (x, path) =>
+            RenviNor.TSDKToUnity.NotifyGamePath, true, (x, path) =>
             {
                 Logger.Log("Recv Query ValviDor Path");
                 int len = path.Length;
@@ -937,7 +937,7 @@ public class TSDKWrapper : MonoBehaviour
         //!EK
 
         RenviNor.U2TMsgRequestGamePath cmd;
-        cmd.cmdId = RenviNor.UnityToTSDK.ReqQueryValviDorPath;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.GamePathQuery;
         cmd.nRequestType = 1;
         OnRenviNor(cmd);
     }
@@ -947,7 +947,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify 
         this.RegisterMessageHandler<RenviNor.T2UMissionProgress>(
-                RenviNor.TSDKToUnity.NotifyMissionStatus, false, (x, progress) =>
+                RenviNor.TSDKToUnity.BroadcastMissionStatus, false, (x, progress) =>
                 {
                     Logger.Log("Mission MissionStatus Notify");
                     MissionSystemController.Instance.NotifyMissionProgressUpdate(progress);
@@ -955,7 +955,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register NotifyMissionStatus Interface  
         RenviNor.U2TMsgCommon registerMissionStatus;
-        registerMissionStatus.cmdId = RenviNor.UnityToTSDK.ReqRegisterMissionStatus;
+        registerMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.RegisterMissionStatus;
         OnRenviNor(registerMissionStatus);
     }
 
@@ -963,7 +963,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgMissionStatusMgr>(
-                RenviNor.TSDKToUnity.NotifyPullMissionStatus,
+                RenviNor.TSDKToUnity.OnNotifyMissionStatus,
                 (x, progress) =>
                 {
                     Logger.Log("Mission Active QueryMissionStatus Notify");
@@ -978,7 +978,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register QueryMissionStatus Interface  
         RenviNor.U2TMsgRequestMissionStatus pullMissionStatus;
-        pullMissionStatus.cmdId = RenviNor.UnityToTSDK.ReqPullMissionStatus;
+        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionStatus;
         pullMissionStatus.size = count;
         pullMissionStatus.nTransparent = 0;//admin ValviDor 0;, admin ddz: 1
         pullMissionStatus.vecMissionID = new int[64];
@@ -992,7 +992,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgMissionStatusMgr>(
-                RenviNor.TSDKToUnity.NotifyPullTutorialMissionStatus,
+                RenviNor.TSDKToUnity.OnNotifyTutorialMissionStatus,
                 (x, progress) =>
                 {
                     Logger.Log("Mission Active QueryTutorialMissionStatus Notify");
@@ -1010,7 +1010,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register QueryMissionStatus Interface  
         RenviNor.U2TMsgRequestMissionStatus pullMissionStatus;
-        pullMissionStatus.cmdId = RenviNor.UnityToTSDK.ReqPullMissionStatus;
+        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionStatus;
         pullMissionStatus.size = count;
         pullMissionStatus.nTransparent = 0;//admin ValviDor 0;, admin ddz: 1
         pullMissionStatus.vecMissionID = new int[64];
@@ -1028,7 +1028,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         //server need to prepare data
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMissions>(
-                RenviNor.TSDKToUnity.NotifyMissions,
+                RenviNor.TSDKToUnity.OnNotifyAllMissions,
                 (x, missions) =>
                 {
                     MissionSystemController.Instance.NotifyAllMissions(missions);
@@ -1038,14 +1038,14 @@ public class TSDKWrapper : MonoBehaviour
                 }, 15);
 
         RenviNor.U2TMsgCommon pullMission;
-        pullMission.cmdId = RenviNor.UnityToTSDK.ReqPullMissions;
+        pullMission.cmdId = (int)RenviNor.UnityToTSDK.ReqAllMissions;
         OnRenviNor(pullMission);
     }
 
     public void AcceptMissionAward(int id, int type)
     {
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMissionAward>(
-                RenviNor.TSDKToUnity.NotifyGetAward,
+                RenviNor.TSDKToUnity.OnNotifyMissionAward,
                 (x, award) =>
                 {
                     Logger.Log("Mission NotifyAllMissions");
@@ -1060,7 +1060,7 @@ public class TSDKWrapper : MonoBehaviour
 
         MissionSystemController.Instance.bDoGetAward = true;
         RenviNor.U2TMsgRequestMissionAward acceptMissionAward;
-        acceptMissionAward.cmdId = RenviNor.UnityToTSDK.ReqGetAward;
+        acceptMissionAward.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionAward;
         acceptMissionAward.missionID = id;
         acceptMissionAward.missionType = type;
         OnRenviNor(acceptMissionAward);
@@ -1069,7 +1069,7 @@ public class TSDKWrapper : MonoBehaviour
     public void ReportRookieGiveUp()
     {
         RenviNor.U2TMsgCommon giveup;
-        giveup.cmdId = RenviNor.UnityToTSDK.RspGiveupRookie;
+        giveup.cmdId = (int)RenviNor.UnityToTSDK.ReportTutorialHalfway;
         OnRenviNor(giveup);
     }
 
@@ -1077,7 +1077,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgPersonalInfo>(
-            RenviNor.TSDKToUnity.NotifyPersonalInfo, (x, y) =>
+            RenviNor.TSDKToUnity.OnGetPersonalInfo, (x, y) =>
             {
                 LocalStorage.SelfRank = y;
                 Logger.Log("RequestIsGuide: {0} title_raw = {1}", y.game_count, GetString(y.title_raw));
@@ -1097,7 +1097,7 @@ public class TSDKWrapper : MonoBehaviour
                 () => { }, 8);
 
         RenviNor.U2TMsgRequestPersonalInfo req1;
-        req1.cmdId = RenviNor.UnityToTSDK.ReqPersonalInfo;
+        req1.cmdId = (int)RenviNor.UnityToTSDK.ReqPersonalInfo;
         req1.uin = LocalStorage.Uin;//uin
         req1.accountType = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
         req1.clientType = 64;
@@ -1150,7 +1150,7 @@ public class TSDKWrapper : MonoBehaviour
         if (isSendCmd)
         {
             RenviNor.U2TMsgCustomizeConfig req;
-            req.cmdId = RenviNor.UnityToTSDK.ReqCustomizeConfig;
+            req.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
             req.iConfigNum = 1;
             req.iConfigIDs = new int[10];
             req.iConfigIDs[0] = 2;
@@ -1164,7 +1164,7 @@ public class TSDKWrapper : MonoBehaviour
     public void PullOnlineFriends(int beginIndex, int maxFriendNum)
     {
         RenviNor.ReqOnlineFriend req;
-        req.cmdId = RenviNor.UnityToTSDK.CReqOnlineFriend;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqOnlineFriend;
         req.beginIndex = beginIndex;
         req.maxFriendNum = maxFriendNum;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1173,7 +1173,7 @@ public class TSDKWrapper : MonoBehaviour
     public void SendOneKeyCallFriend(int roomID, int isVisible)
     {
         RenviNor.CRspOneKeyCallFriend req;
-        req.cmdId = RenviNor.UnityToTSDK.CRspOneKeyCallFriend;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendOneKeyCallFriend;
         req.iRoomID = roomID;
         req.nIsVisible = isVisible;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1182,11 +1182,11 @@ public class TSDKWrapper : MonoBehaviour
     public void SendUserSkinInfo(string info)
     {
         RenviNor.U2TManipulatePlayerConfig req;
-        req.cmdId = RenviNor.UnityToTSDK.ManipulatePlayerConfig;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqManipulatePlayerConfig;
         req.nTransparentLen = 0;
         req.szTransparent = new byte[256];
-        req.iCmd = RenviNor.Cmd_Player.CmdSetSkin;
-        req.iDataType = RenviNor.DataTypePlayer.DataTypeCustom;
+        req.iCmd = (int)RenviNor.Cmd_Player.CmdSetSkin;
+        req.iDataType = (int)RenviNor.DataTypePlayer.DataTypeCustom;
         byte[] aa = System.Text.Encoding.Default.GetBytes(info);
         req.nDataLen = (short)aa.Length;
         req.szData = new byte[MAX_GAMEMESSAGE_LENGTH];
@@ -1197,7 +1197,7 @@ public class TSDKWrapper : MonoBehaviour
     public void SendEnterPrivateGame(uint unSceneID)
     {
         RenviNor.EnterPrivateGame req;
-        req.cmdId = RenviNor.UnityToTSDK.EnterPrivateGame;
+        req.cmdId = (int)RenviNor.UnityToTSDK.SendEnterPrivateGame;
         req.unSceneID = unSceneID;
         GameManager.GetTsdkManager().OnRenviNor(req);
     }
@@ -1206,7 +1206,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("GetQueryDateInfo: roomID={0}  roomKey={1}", roomID, ByteArrayToBinaryString(roomKey));
         RenviNor.ReqQueryDateInfo req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqQueryDateInfo;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryDateInfo;
         req.szDateID = roomKey;
         req.szDateIDLen = roomKeyLen;
         req.szDateStr = GetBytes(roomID, 30);
@@ -1252,7 +1252,7 @@ public class TSDKWrapper : MonoBehaviour
         Logger.Log("InviteFriendToPlay:========m_shAlbumURLLen======>>>{0}", shAlbumURLLen);
         Logger.Log("InviteFriendToPlay:========AvatarURL======>>>{0}", TSDKWrapper.GetString(abAlbumURL));
         RenviNor.ReqFriendInvite req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqFriendInvite;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendInvite;
         req.uiDestUin = uiDestUin;
         req.nSceneID = nSceneID;
         req.nTipsIndex = nTipsIndex;
@@ -1270,7 +1270,7 @@ public class TSDKWrapper : MonoBehaviour
     public void GetFriendTogetherList(int nStartIndex, int nShowNum)
     {
         RenviNor.ReqFriendTogetherList req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqFriendTogetherList;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendTogetherList;
         req.nStartIndex = nStartIndex;
         req.nShowNum = nShowNum;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1279,14 +1279,14 @@ public class TSDKWrapper : MonoBehaviour
     public void GetFriendFreeDateInfo()
     {
         RenviNor.FriendFreeDateInfo req;
-        req.mCmdID = RenviNor.UnityToTSDK.ReqFriendFreeDateInfo;
+        req.mCmdID = (int)RenviNor.UnityToTSDK.ReqFriendFreeDateInfo;
         GameManager.GetTsdkManager().OnRenviNor(req);
     }
 
     public void GetRoomCardGiftInfo(ENUM_ROOMCARD_TICKET_GIVE_TPYE type)
     {
         RenviNor.FriendRoomCardInfo req;
-        req.mCmdID = RenviNor.UnityToTSDK.ReqFriendGiveTicketAndCard;
+        req.mCmdID = (int)RenviNor.UnityToTSDK.ReqFriendRoomCardInfo;
         req.nReserveLen = 1;
         if (type == ENUM_ROOMCARD_TICKET_GIVE_TPYE.GIVE_ROOMCARD)
         {
@@ -1308,14 +1308,14 @@ public class TSDKWrapper : MonoBehaviour
 
     public void GetRankCompetitionInfoList(RenviNor.RankCompetitionInfoReq competitionInfoReq)
     {
-        competitionInfoReq.cmdId = RenviNor.UnityToTSDK.ReqRankCompetitionInfo;
+        competitionInfoReq.cmdId = (int)RenviNor.UnityToTSDK.RankCompetitionInfoReq;
         GameManager.GetTsdkManager().OnRenviNor(competitionInfoReq);
     }
 
     public void SendNotifyInvitePlat(string dataStr, short dataStrLen, byte[] dataID, short dataIDLen)
     {
         RenviNor.NotifyInvitePlat req;
-        req.cmdId = RenviNor.UnityToTSDK.SendNotifyInvitePlat;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqNotifyInvitePlat;
         req.szDateID = dataID;
         req.szDateIDLen = dataIDLen;
         req.szDateStr = GetBytes(dataStr, 30);
@@ -1432,7 +1432,7 @@ public class TSDKWrapper : MonoBehaviour
           }, ac, 10);
 
         RenviNor.U2TMsgCustomizeConfig msg;
-        msg.cmdId = RenviNor.UnityToTSDK.ReqCustomizeConfig;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
         int[] configids = new int[] { 130 };
         msg.iConfigNum = configids.Length;
         msg.iConfigIDs = new int[10];
@@ -1490,7 +1490,7 @@ public class TSDKWrapper : MonoBehaviour
             10);
 
         RenviNor.U2TMsgCustomizeConfig req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqCustomizeConfig;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
         req.iConfigNum = 1;
         req.iConfigIDs = new int[10];
         req.iConfigIDs[0] = 2;
@@ -1611,7 +1611,7 @@ public class TSDKWrapper : MonoBehaviour
     public static void GnaNotifyRequest(int SceneFlag, Action doSomething = null)
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
-        RenviNor.TSDKToUnity key = RenviNor.TSDKToUnity.OnNotifyGnaNotify;
+        RenviNor.TSDKToUnity key = RenviNor.TSDKToUnity.RspGnaNotify;
 
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgGnaNotify>(
             key,
@@ -1684,7 +1684,7 @@ public class TSDKWrapper : MonoBehaviour
 
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UNotifyTstRankInfo>(
-            RenviNor.TSDKToUnity.NotifyTstRankInfo, (x, y) =>
+            RenviNor.TSDKToUnity.RspTstRank, (x, y) =>
             {
                 Logger.Log("全服排行数量 = {0}, 城市排行数量 = {1} 我的大师分 = {2} 我的城市排行 = {3}  我的全服排行 = {4} iResult = {5}",
                     y.nGlobalRankNum, y.nCityRankNum, y.iScore, y.iMyCityRank, y.iMyGlobalRank, y.iResult);
@@ -1701,7 +1701,7 @@ public class TSDKWrapper : MonoBehaviour
                 10);
 
         RenviNor.U2TMsgRequestTstRank req;
-        req.cmdId = RenviNor.UnityToTSDK.ReqTstRank;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqTstRank;
         req.iRankStart = 0;
         req.nTopCount = 100;
         req.cityKey = 0;
@@ -1748,7 +1748,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandler<RenviNor.T2UNotifyShareSucc>(
-            RenviNor.TSDKToUnity.OnNotifyShareSucc, true, (x, y) =>
+            RenviNor.TSDKToUnity.RspNotifyShareSucc, true, (x, y) =>
             {
                 Logger.Log("UIEventManager:NotifyShareSucc:ShareStatusInfo:result:{0},rewardCount:{1}", y.result, y.itemNum);
                 LocalStorage.shareActivityData.result = y.result;
@@ -1787,7 +1787,7 @@ public class TSDKWrapper : MonoBehaviour
             );
 
         RenviNor.U2TMsgCommon request;
-        request.cmdId = RenviNor.UnityToTSDK.ReqNotifyShareSucc;
+        request.cmdId = (int)RenviNor.UnityToTSDK.ReqNotifyShareSucc;
         GameManager.GetTsdkManager().OnRenviNor(request);
 
         Logger.Log("TSDKWrapper: NotifyShareSucc");
@@ -1870,7 +1870,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgQueryBeanList>(
-            RenviNor.TSDKToUnity.NotifyPresentList, (x, y) =>
+            RenviNor.TSDKToUnity.OnNotifyQuertBeanList, (x, y) =>
             {
 
                 Logger.Log("QueryFriendBeanList   y.result = {0}", y.result);
@@ -1924,7 +1924,7 @@ public class TSDKWrapper : MonoBehaviour
                 },
                 8);
         RenviNor.U2TMsgQueryPresentList msg;
-        msg.cmdId = RenviNor.UnityToTSDK.ReqPresentList;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryBeanList;
         msg.Sequence = 0;
         GameManager.GetTsdkManager().OnRenviNor(msg);
     }
@@ -1932,7 +1932,7 @@ public class TSDKWrapper : MonoBehaviour
     public void UpdateOnlineNumber()
     {
         RenviNor.U2TMsgOnlineNumber msg;
-        msg.cmdId = RenviNor.UnityToTSDK.ReqOnlineNumber;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.RequestOnlineNumber;
         OnRenviNor(msg);
     }
 }

@@ -153,7 +153,7 @@ public sealed class TssUnityManager : MonoBehaviour
 
             // 发送消息
             RenviNor.U2TMsgSafeSDKData req = new RenviNor.U2TMsgSafeSDKData();
-            req.cmdId = (short)RenviNor.UnityToTSDK.MSG_ID_U2T_MSG_SAFE_SDKDATA_REQ;
+            req.cmdId = (short)RenviNor.UnityToTSDK.SafeSDKSendData;
 
             var account = LoginManager.GetAccountInfo(false);
             if (account == null) {
@@ -192,7 +192,7 @@ public sealed class TssUnityManager : MonoBehaviour
     {
         TSDKWrapper tsdk = GameManager.GetTsdkManager();
         
-        RenviNor.TSDKToUnity msg_id = RenviNor.TSDKToUnity.MSG_ID_T2U_MSG_SAFE_SDKDATA_RSP;
+        RenviNor.TSDKToUnity msg_id = RenviNor.TSDKToUnity.RspRecvSafeSDKData;
         bool ans = false;
         if(blc == null)
         {

@@ -217,6 +217,8 @@ namespace RenviNor
         RspManipulatePlayerConfig = 500,	// 玩家牌桌力配置信息返回
 
         OnNotifyRollTextInfo = 600,     	// 红包滚动播出信息
+
+        RspPlayerJiFenInfo = 601,           // the player's match points
     }
 
     /// <summary>

@@ -222,5 +222,7 @@ namespace RenviNor
 		ReportClientInfo = 999,
 
 		LogMessage = 1000,
+
+		ReqSanGuoPlatform = 1001, // platform info asked for once at start
 	}
 }

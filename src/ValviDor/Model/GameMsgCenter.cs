@@ -1,11 +1,8 @@
 using System;
 using ZalnoMex;
 using UnityEngine;
-using TSDKWrapper;
 using RenviNor;
 using ValviDor.Model;
-using VersionController;
-using Rules4xian;
 
 
 /// <summary>
@@ -338,7 +335,7 @@ namespace ValviDor.Model
                     SoNotifyMsgTV recv = new SoNotifyMsgTV();
                     // Unpacking starts at offset 0 and reads at most nMessageLen bytes of the
                     // body.
-                    recv.unpack(ref gameMsg.byMessageBody, gameMsg.nMessageLen, ref pos);
+                    recv.unpack(ref gameMsg.byMessageBody, gameMsg.nMessageLen, ref pos, 0);
                     // The raw type is cast without checking it. A value not listed in the switch
                     // is logged and otherwise ignored, because there is no default case.
                     SJ_MSG_NOTIFY_TYPE eNotifyType = (SJ_MSG_NOTIFY_TYPE)recv.iType;
