@@ -102,8 +102,8 @@ public class GSPersonalInfoPanelPlugin : MonoBehaviour
             // Gifting is locked from GS_BID up to but not including GS_MAIN, and also in GS_CROSS
             // and GS_DOUBLE.
             if (null != playSceneData
-                && (((int)playSceneData.GameStatus >= (int)ZalnoMex.GAME_STATUS.GS_BID
-                    && (int)playSceneData.GameStatus < (int)ZalnoMex.GAME_STATUS.GS_MAIN)
+                && (((int)playSceneData.GameStatus >= (int)ZalnoMex.GAME_STATUS.GS_ORDER
+                    && (int)playSceneData.GameStatus < (int)ZalnoMex.GAME_STATUS.GS_GIVE)
                 || (playSceneData.GameStatus == ZalnoMex.GAME_STATUS.GS_CROSS || playSceneData.GameStatus == ZalnoMex.GAME_STATUS.GS_DOUBLE)))
             {
                 RemindGiftDisable();

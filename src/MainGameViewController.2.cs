@@ -943,10 +943,10 @@ public partial class MainGameViewController : MonoBehaviour
         string tips = string.Empty;
         switch (rw)
         {
-            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_CHALLENGE:
+            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_NO_TRUMP:
                 tips = "打无主，不能五主过河";
                 break;
-            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_SKIPPED:
+            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_NO_MATCH:
                 tips = "无人选择五主过河";
                 break;
             case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_ALL_QUIT:
