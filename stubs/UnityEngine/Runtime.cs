@@ -160,8 +160,7 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Player.RequestLoad(name, true); }
         public static bool CanStreamedLevelBeLoaded(string name) { return Player.SceneNames.Contains(name); }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); QuitRequested = true; }
-        internal static bool QuitRequested;
+        public static void Quit() { Debug.Log("Application.Quit"); Player.QuitRequested = true; }
         public static void ExternalCall(string functionName, params object[] args) { }
         public static void CaptureScreenshot(string filename) { }
     }

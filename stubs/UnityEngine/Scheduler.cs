@@ -232,7 +232,8 @@ namespace UnityEngine.Internal
     }
 
     // Blank placeholders: null serialized fields of components on placeholder objects are filled with
-    // a placeholder child (or blank asset) named after the field.
+    // a placeholder child (or blank asset) named after the field; a field of a component type that the
+    // object itself carries points at that one (as a scene's UI Root scripts point at its UIRoot).
     internal static class Placeholders
     {
         internal static void Fill(Component c)
@@ -251,7 +252,9 @@ namespace UnityEngine.Internal
                 else if (typeof(Object).IsAssignableFrom(t))
                 {
                     if (g.fieldDepth >= 3 || t.IsAbstract) continue;
-                    if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+                    Component own = typeof(Component).IsAssignableFrom(t) ? g.components.Find(x => !x.mDestroyed && t.IsInstanceOfType(x)) : null;
+                    if (own != null) v = own;
+                    else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                     {
                         GameObject child = Child(g, f.Name);
                         v = t == typeof(GameObject) ? (object)child : child.GetComponent(t);
