@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ValviDor.Ver;
 using System.Text;
 
 namespace ValviDor.Logic

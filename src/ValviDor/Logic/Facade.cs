@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ValviDor.Logic.Otype;
-using ValviDor.Logic.Global;
 using ValviDor.Logic.Routine;
 
 namespace ValviDor.Logic

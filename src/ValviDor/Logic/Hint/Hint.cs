@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ValviDor.Ver;
 
 namespace ValviDor.Logic.Hint
 {
@@ -356,7 +355,7 @@ namespace ValviDor.Logic.Hint
             // Store a sorted copy so the caller may keep changing its list.
             List<Card> s = new List<Card>(solution);
             CardList.Sort(s);
-            if (Contains(solution)) return;
+            if (Contains(s)) return;
             Solution.Add(s);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ValviDor.Logic.Otype;
-using ValviDor.Logic.Global;
 
 namespace ValviDor.Logic.Routine
 {
