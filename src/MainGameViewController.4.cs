@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ValviDor.Model;
 using ValviDor.Rules;
+using Facade = ValviDor.Rules.Facade;
 using ValviDor.Rules.Analyze;
 using ValviDor.Rules.Interfaces;
 using ValviDor.Rules.Common;
