@@ -1,5 +1,6 @@
 // Stand-in for the engine (UnityEngine 4.x API): coroutines and Invoke timers on the simulated
 // clock, instantiation (deep copy) and the blank placeholders for missing scenes, prefabs and art.
+#pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,7 +68,7 @@ namespace UnityEngine.Internal
                 if (!moved)
                 {
                     co.stack.Pop();
-                    if (co.stack.Count == 0) co.done = true;
+                    if (co.stack.Count == 0) { co.done = true; Resume(co); }
                     continue;
                 }
                 object y = top.Current;
@@ -78,6 +79,13 @@ namespace UnityEngine.Internal
                 else co.waitFrame = Time.frameCount;
                 return;
             }
+        }
+
+        // A coroutine that waits for one just finished goes on in the same frame.
+        static void Resume(Coroutine finished)
+        {
+            foreach (Coroutine c in running.ToArray())
+                if (!c.done && c.waitFor == finished) Step(c);
         }
 
         internal static void Stop(MonoBehaviour owner, string name) { foreach (Coroutine c in running) if (c.owner == owner && c.name == name) c.done = true; }
@@ -151,6 +159,7 @@ namespace UnityEngine.Internal
                 g.components.Add(n);
                 Behaviour b = c as Behaviour;
                 if (b != null) ((Behaviour)n).mEnabled = b.mEnabled;
+                if (n is MonoBehaviour) Player.Track((MonoBehaviour)n);
                 map[c] = n;
             }
             foreach (Transform t in src.transform.children)
@@ -162,8 +171,6 @@ namespace UnityEngine.Internal
             }
             return g;
         }
-
-        internal static void RegisterBehaviours(GameObject g) { }
 
         static Object CloneAsset(Object original)
         {
