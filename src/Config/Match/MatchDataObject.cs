@@ -148,7 +148,7 @@ namespace Config.Match
         {
             var matches = new List<MatchItem>();
             // This fixed client version is tested against each match's range.
-            var csv = new Ver.Ver("3.9.33");
+            var csv = new Ver0("3.9.33");
             for (int i = 0; (matchList != null) && (i < matchList.Length); i++)
             {
                 var match = matchList[i];

@@ -24,7 +24,7 @@ namespace ValviDor.Exchange
 
                 var versionsString = storeConfig.Exchange.Available.VersionsText.Text;
                 var versionRanges = new Ranges(versionsString);
-                var currentVersion = new Ver.Ver("3.9.33");
+                var currentVersion = new Ver0("3.9.33");
 
                 if (versionRanges.In(currentVersion))
                 {
