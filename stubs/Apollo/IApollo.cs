@@ -142,6 +142,7 @@ namespace Apollo
         {
             if (instance == null)
             {
+                pending.Clear();
                 GameObject go = new GameObject("ApolloObjectManager");
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 instance = go.AddComponent<ApolloObjectManager>();

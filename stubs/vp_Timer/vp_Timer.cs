@@ -41,6 +41,8 @@ public class vp_Timer : MonoBehaviour
     {
         if (instance == null)
         {
+            // Timers live on their object: a new one starts with none pending.
+            events.Clear();
             GameObject go = new GameObject("Timers");
             DontDestroyOnLoad(go);
             instance = go.AddComponent<vp_Timer>();
