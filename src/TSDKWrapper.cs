@@ -8,7 +8,6 @@ using System.IO;
 using System.Text;
 using Debug = UnityEngine.Debug;
 using Apollo;
-using Rules;
 using System.Net.NetworkInformation;
 using System.Xml;
 using System.Xml.Serialization;

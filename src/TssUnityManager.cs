@@ -1,5 +1,4 @@
 using Apollo;
-using NewResourceSolution;
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
