@@ -252,15 +252,13 @@ namespace ZalnoMex
 			{
 				return iRet;
 			}
+			if (indent < 0)
 			{
-				if (indent < 0)
-				{
-					iRet = stM_server_setting.visualize(ref destBuf, indent, separator);
-				}
-				else
-				{
-					iRet = stM_server_setting.visualize(ref destBuf, indent + 1, separator);
-				}
+				iRet = stM_server_setting.visualize(ref destBuf, indent, separator);
+			}
+			else
+			{
+				iRet = stM_server_setting.visualize(ref destBuf, indent + 1, separator);
 			}
 			if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 			{
