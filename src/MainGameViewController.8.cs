@@ -15,7 +15,6 @@ using ValviDor.Eliminate;
 using ValviDor.Promotion;
 using ValviDor.Victory;
 using ValviDor.FPMatching;
-using GameSceneCommand = ZalnoMex.GameSceneCommand;
 using System.Linq;
 using Message = DataLayerMessage;
 using ValviDor.MakeAmatch;
