@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using ValviDor.Exchange;
 
 namespace Config.Exchange
 {
@@ -15,7 +14,7 @@ namespace Config.Exchange
         public int ID { get; set; }
 
         [XmlAttribute("type")]
-        public PersonalInfo.Type Type { get; set; }
+        public ValviDor.Exchange.PersonalInfo.Type Type { get; set; }
 
         [XmlAttribute("useItemID")]
         public int UseItemID { get; set; }
