@@ -16,7 +16,7 @@ public class RulesTests
     {
         UpCard[] ucs = new UpCard[codes.Length];
         for (int i = 0; i < codes.Length; i++)
-            ucs[i] = new UpCard { m_Shape = (byte)(codes[i] >> 4), m_Number = (byte)(codes[i] & 0x0f) };
+            ucs[i] = UpCardTools.ByteToCard((byte)codes[i]);
         return ucs;
     }
 
