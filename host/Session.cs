@@ -104,10 +104,12 @@ namespace Host
             }
         }
 
-        // What a widget shows, read by the usual member names (label text, sprite, toggle, input).
+        // What a widget shows, read by the usual member names (label text, sprite, toggle, input) on
+        // the UI classes only, so no script's getter runs.
         static string Shows(Component c)
         {
             object v;
+            if (!c.GetType().Name.StartsWith("UI")) return "";
             if (Get(c, "spriteName", out v) && v is string) return " sprite=" + v;
             if (Get(c, "value", out v) && v is bool) return (bool)v ? " =on" : " =off";
             if (Get(c, "value", out v) && v is string) return " \"" + v + "\"";
