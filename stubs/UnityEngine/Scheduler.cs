@@ -187,8 +187,9 @@ namespace UnityEngine.Internal
             for (Type t = type; t != null && !EngineBase(t); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) && t.Assembly != typeof(Object).Assembly) continue;
+                    bool engine = t.Assembly == typeof(Object).Assembly;
+                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+                    if (!engine && (f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false) || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)))) continue;
                     if (!Serializable(f.FieldType)) continue;
                     yield return f;
                 }
