@@ -4,7 +4,8 @@ using UnityEngine;
 
 public partial class TweenTransform : UITweener
 {
-	public Transform from;
+	/// <summary>Not serialized, so it stays unset (the tween starts from where the object stands).</summary>
+	[System.NonSerialized] public Transform from;
 	public Transform to;
 	public bool parentWhenFinished = false;
 

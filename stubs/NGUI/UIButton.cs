@@ -72,6 +72,7 @@ public partial class UIButton : UIButtonColor
 	{
 		base.OnInit();
 		mSprite = mWidget as UISprite;
+		if (mWidget == null) mSprite = tweenTarget.GetComponent<UISprite>();
 		if (mSprite != null) mNormalSprite = mSprite.spriteName;
 	}
 

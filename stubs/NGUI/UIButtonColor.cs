@@ -13,7 +13,9 @@ public partial class UIButtonColor : MonoBehaviour
 		Disabled,
 	}
 
-	public GameObject tweenTarget;
+	/// <summary>The object tinted; the button itself when not set. Not serialized, so a placeholder
+	/// button gets no stand-in child for it.</summary>
+	[System.NonSerialized] public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;

@@ -76,12 +76,6 @@ public partial class UIInput : MonoBehaviour
 		}
 	}
 
-	void Awake ()
-	{
-		if (label == null) label = GetComponentInChildren<UILabel>();
-		if (label != null && string.IsNullOrEmpty(mDefaultText)) mDefaultText = label.text;
-	}
-
 	public void UpdateLabel ()
 	{
 		if (label == null) return;

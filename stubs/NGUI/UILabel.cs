@@ -46,7 +46,7 @@ public partial class UILabel : UIWidget
 	[SerializeField] bool mUseFloatSpacing = false;
 	[SerializeField] float mFloatSpacingX = 0;
 	[SerializeField] float mFloatSpacingY = 0;
-	[SerializeField] UIFont mFont;
+	[System.NonSerialized] UIFont mFont;
 	[SerializeField] Font mTrueTypeFont;
 
 	string mProcessedText = "";

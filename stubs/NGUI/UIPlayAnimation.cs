@@ -10,7 +10,7 @@ public partial class UIPlayAnimation : MonoBehaviour
 	/// <summary>The player whose onFinished list is running.</summary>
 	static public UIPlayAnimation current = null;
 
-	public Animation target;
+	[System.NonSerialized] public Animation target;
 	public string clipName;
 	public Trigger trigger = Trigger.OnClick;
 	public Direction playDirection = Direction.Forward;

@@ -16,9 +16,9 @@ public partial class UIProgressBar : MonoBehaviour
 	/// <summary>The bar whose onChange list is running.</summary>
 	static public UIProgressBar current;
 
-	public UIWidget foregroundWidget;
-	public UIWidget backgroundWidget;
-	public Transform thumb;
+	[System.NonSerialized] public UIWidget foregroundWidget;
+	[System.NonSerialized] public UIWidget backgroundWidget;
+	[System.NonSerialized] public Transform thumb;
 	public int numberOfSteps = 0;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 

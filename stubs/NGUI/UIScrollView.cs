@@ -41,8 +41,8 @@ public partial class UIScrollView : MonoBehaviour
 	public bool restrictWithinPanel = true;
 	public bool disableDragIfFits = false;
 	public float momentumAmount = 35f;
-	public UIProgressBar horizontalScrollBar;
-	public UIProgressBar verticalScrollBar;
+	[System.NonSerialized] public UIProgressBar horizontalScrollBar;
+	[System.NonSerialized] public UIProgressBar verticalScrollBar;
 	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
 	public Vector2 customMovement = new Vector2(1f, 0f);
 	public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;

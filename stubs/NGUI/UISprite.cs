@@ -30,7 +30,7 @@ public partial class UISprite : UIWidget
 		Both,
 	}
 
-	[SerializeField] UIAtlas mAtlas;
+	[System.NonSerialized] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName;
 	[SerializeField] Type mType = Type.Simple;
 	[SerializeField] FillDirection mFillDirection = FillDirection.Radial360;

@@ -29,14 +29,14 @@ public abstract partial class UITweener : MonoBehaviour
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public AnimationCurve animationCurve;
+	[System.NonSerialized] public AnimationCurve animationCurve;
 	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool steeperCurves = false;
 	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	public GameObject eventReceiver;
+	[System.NonSerialized] public GameObject eventReceiver;
 	public string callWhenFinished;
 
 	bool mStarted = false;
