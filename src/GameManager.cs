@@ -28,6 +28,11 @@ public class GameManager : MonoBehaviour
     private static readonly Dictionary<string, object> _managers = new Dictionary<string, object>();
 
     private static GameManager _instance;
+
+    public static string Version
+    {
+        get { return CurrentBundleVersion.VERSION; }
+    }
     public static GameManager Instance
     {
         get { return _instance ?? (_instance = new GameManager()); }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rules;
 
 public class Splash : MonoBehaviour {
 	void Awake()

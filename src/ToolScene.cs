@@ -3,9 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using Rules;
 using System.Security.Cryptography;
-using Ver;
 
 public class ToolScene : MonoBehaviour
 {
