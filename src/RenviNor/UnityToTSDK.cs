@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using UnityEngine;
 
 
 namespace RenviNor
