@@ -10,7 +10,7 @@ public class ConfigProvider : MonoBehaviour
 {
     public class ConfigEntry
     {
-        const string configCachePath = "/data/data/com.tencent.qqgame.qqhlupwvga/files/";
+        static readonly string configCachePath = Application.persistentDataPath + "/";
         object document;
         string fileName;
         public Type DocumentType { get; set; }

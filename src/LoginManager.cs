@@ -124,6 +124,7 @@ public class LoginManager : MonoBehaviour
         _loadingObj.SetActive(false);
 
         EventCenter.AddEventHandler(EventID.Event_LoginEvent, LoginEvent);
+        EventCenter.AddEventHandler(EventID.Event_LoadLevelFinished, OnLoadLevelFinished);
     }
 
     private void InitGameMangager()
@@ -667,6 +668,7 @@ public class LoginManager : MonoBehaviour
 
     public void onGuestButtonClick(GameObject obj)
     {
+        StartCoroutine(RequestGuestLoginWarningConfig(true));
     }
 
     private void GuestLogin_Action()
@@ -679,6 +681,7 @@ public class LoginManager : MonoBehaviour
             return;
         }
         CurrentPlatform = Apollo.ApolloPlatform.Guest;
+        LoginWithApolloService();
     }
 
 	private IEnumerator RequestGuestLoginWarningConfig(bool launchGuestLogin = false)
@@ -1030,5 +1033,6 @@ public class LoginManager : MonoBehaviour
     private void OnDestroy()
     {
         EventCenter.RemoveEventHandler(EventID.Event_LoginEvent, LoginEvent);
+        EventCenter.RemoveEventHandler(EventID.Event_LoadLevelFinished, OnLoadLevelFinished);
     }
 }

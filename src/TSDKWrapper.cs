@@ -246,7 +246,7 @@ public class TSDKWrapper : MonoBehaviour
         int nSize = Marshal.SizeOf(cmd);
         System.IntPtr pBuffer = Marshal.AllocHGlobal(nSize);
         Marshal.StructureToPtr(cmd, pBuffer, false);
-        InitCallBackFunc(DispatchRenviNorWrapper, pBuffer);
+        InitCallBackFunc(dispatchCallBack, pBuffer);
         int iResult = OnRenviNor(nSize, pBuffer);
         Marshal.FreeHGlobal(pBuffer);
         initialized = true;
@@ -267,6 +267,9 @@ public class TSDKWrapper : MonoBehaviour
         cmdSetAppInfo.version = GetBytes(GameManager.Version, 128);
         OnRenviNor(cmdSetAppInfo);
     }
+
+    // Kept here so the native side's pointer stays valid while the game runs.
+    private static OnRenviNorCallBackDelegate dispatchCallBack = DispatchRenviNorWrapper;
 
     private static void DispatchRenviNorWrapper(int lLen, int cCmdId, System.IntPtr pDataBuf)
     {
@@ -1863,7 +1866,7 @@ public class TSDKWrapper : MonoBehaviour
                 Logger.Log("GetRealNameFlag  result = {0} ", result);
                 resultAction((int)result);
             },
-            null);
+            () => resultAction(-1));
     }
 
     public void QueryFriendBeanList()
