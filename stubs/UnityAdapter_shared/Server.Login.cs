@@ -1,0 +1,204 @@
+// Stand-in for the native SDK and the game server (not the real ones): the replies of the login
+// path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
+// (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
+// player's info and the login end, then with the five config downloads (the client already holds
+// the files), money, personal info, online numbers and entering a room.
+using System;
+using System.Collections.Generic;
+using RenviNor;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public static string ClientVersion;
+        public static string ClientPlatform;
+        static readonly Dictionary<string, Player> accounts = new Dictionary<string, Player>();
+
+        [On(UnityToTSDK.Initialize)]
+        static void Initialize(U2TMsgInitialize message)
+        {
+            ClientVersion = Text(message.ver);
+        }
+
+        [On(UnityToTSDK.SetAppInfo)]
+        static void SetAppInfo(U2TMsgSetAppInfo message)
+        {
+            ClientPlatform = Text(message.platform);
+        }
+
+        [On(UnityToTSDK.SetLoginInfo)]
+        static void SetLoginInfo(U2TMsgSetLoginInfo message)
+        {
+            string openId = SignIn(message.loginType);
+            T2UMsgGameLoginEnd end = new T2UMsgGameLoginEnd();
+            if (openId == null)
+            {
+                end.nResult = (int)Apollo.ApolloResult.Unknown;
+                Send(TSDKToUnity.RspGameLoginEnd, end);
+                return;
+            }
+            if (!accounts.TryGetValue(openId, out Self))
+            {
+                Self = new Player();
+                Self.OpenId = openId;
+                Self.Uin = 10000000 + Hash(openId) % 90000000;
+                Self.Nick = "Player" + Self.Uin % 10000;
+                Self.Beans = 20000;
+                accounts[openId] = Self;
+            }
+
+            T2UMsgSetLoginUin uin = new T2UMsgSetLoginUin();
+            uin.loginUin = Self.Uin;
+            Send(TSDKToUnity.NotifyLoginUin, uin);
+
+            T2UMsgSelfInfo self = new T2UMsgSelfInfo();
+            self.openid = Bytes(Self.OpenId, 512);
+            self.nickName = Bytes(Self.Nick, 64);
+            self.qqpicture = Bytes(string.Empty, 1024);
+            Send(TSDKToUnity.RspPlayerSelfInfo, self);
+
+            end.nResult = 0;
+            Send(TSDKToUnity.RspGameLoginEnd, end);
+        }
+
+        // The SDK's sign-in on the platform of loginType (1 WeChat, 2 QQ, 3 guest): the kept record
+        // of that platform, else a new sign-in.
+        static string SignIn(sbyte loginType)
+        {
+            Apollo.ApolloPlatform platform = loginType == 1 ? Apollo.ApolloPlatform.Wechat
+                : loginType == 2 ? Apollo.ApolloPlatform.QQ
+                : loginType == 3 ? Apollo.ApolloPlatform.Guest : Apollo.ApolloPlatform.None;
+            if (platform == Apollo.ApolloPlatform.None)
+            {
+                return null;
+            }
+            Apollo.IApolloAccountService service = Apollo.IApollo.Instance.GetAccountService();
+            Apollo.ApolloAccountInfo record = new Apollo.ApolloAccountInfo();
+            if (service.GetRecord(ref record) != Apollo.ApolloResult.Success || record.Platform != platform)
+            {
+                service.Login(platform);
+                service.GetRecord(ref record);
+            }
+            return record.OpenId;
+        }
+
+        [On(UnityToTSDK.DownloadCfgIni)]
+        static void DownloadConfig(U2TMsgDownloadConfig message)
+        {
+            T2UMsgDownloadConfigFinished finished = new T2UMsgDownloadConfigFinished();
+            finished.shStuffID = message.shStuffID;
+            Send(TSDKToUnity.RspDownloadCfgEnd, finished);
+        }
+
+        // reqFlag 1 asks for beans, 2 for diamonds.
+        [On(UnityToTSDK.QueryPlayerMoney)]
+        static void QueryMoney(U2TMsgQueryPlayerMoney message)
+        {
+            Player player = Find(message.uin);
+            T2UMsgQueryMoney money = new T2UMsgQueryMoney();
+            money.success = player != null;
+            money.queryFlag = message.reqFlag;
+            if (player != null)
+            {
+                money.money = message.reqFlag == 2 ? player.Diamonds : player.Beans;
+            }
+            Send(TSDKToUnity.RspQueryMoney, money);
+        }
+
+        [On(UnityToTSDK.ReqPersonalInfo)]
+        static void PersonalInfo(U2TMsgRequestPersonalInfo message)
+        {
+            Player player = Find(message.uin);
+            T2UMsgPersonalInfo info = new T2UMsgPersonalInfo();
+            info.uin = message.uin;
+            info.title_raw = Bytes(string.Empty, 1024);
+            if (player != null)
+            {
+                info.credit = player.Beans;
+                info.game_count = player.GameCount;
+            }
+            Send(TSDKToUnity.OnGetPersonalInfo, info);
+        }
+
+        // The players of each scene, counted from the seats of its rooms.
+        [On(UnityToTSDK.RequestOnlineNumber)]
+        static void OnlineNumber(U2TMsgOnlineNumber message)
+        {
+            T2UMsgOnlineNumber online = new T2UMsgOnlineNumber();
+            online.onlineInfo = new SceneOnlineInfo[200];
+            foreach (Room room in Rooms)
+            {
+                int i = 0;
+                while (i < online.sceneNum && online.onlineInfo[i].sceneID != room.SceneId)
+                {
+                    i++;
+                }
+                online.onlineInfo[i].sceneID = (int)room.SceneId;
+                online.onlineInfo[i].onlineNum += Room.Seats;
+                online.sceneNum = Math.Max(online.sceneNum, i + 1);
+            }
+            Send(TSDKToUnity.RspOnlineNumber, online);
+        }
+
+        [On(UnityToTSDK.ReqQueryLockStatus)]
+        static void QueryLockStatus(U2TMsgQueryLockStatus message)
+        {
+            Send(TSDKToUnity.RspQueryLockStatus, new T2UResponseQuickgame());
+        }
+
+        // The player sits at a room of the scene asked for, a new one when none is named.
+        [On(UnityToTSDK.QuickEnterGame)]
+        static void EnterRoom(U2TMsgQuickEnterGame message)
+        {
+            Room room = Rooms.Find(r => r.SceneId == message.unSceneID && (message.shRoomID <= 0 || r.RoomId == message.shRoomID));
+            if (room == null)
+            {
+                room = new Room();
+                room.SceneId = message.unSceneID;
+                room.ServerId = 1;
+                room.RoomId = (short)(Rooms.Count + 1);
+                Rooms.Add(room);
+            }
+            T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
+            enter.dwRecommendSceneID = room.SceneId;
+            enter.nRoomID = room.RoomId;
+            enter.shResultSvrID = room.ServerId;
+            enter.iRoomTableNum = 1;
+            enter.iRoomPlayerNum = Room.Seats;
+            enter.iPlayerID = (int)Self.Uin;
+            Send(TSDKToUnity.RspEnterRoomSuccess, enter);
+        }
+
+        // The real-name check of QQ and WeChat accounts; the sign-in stand-in's accounts count as
+        // checked.
+        [Cgi("/profile/qqget_first_reg", UnityToTSDK.ReqActivityLuckReward, TSDKToUnity.RspActivityLuckReward)]
+        [Cgi("/profile/wxget_first_reg", UnityToTSDK.ReqActivityLuckReward, TSDKToUnity.RspActivityLuckReward)]
+        static string RealName(string url, string body)
+        {
+            return "{\"ret\":0,\"realname_flag\":1,\"need_pop\":0}";
+        }
+
+        static uint Hash(string text)
+        {
+            uint hash = 2166136261;
+            foreach (char c in text)
+            {
+                hash = (hash ^ c) * 16777619;
+            }
+            return hash;
+        }
+
+        public static Player Find(uint uin)
+        {
+            foreach (Player player in accounts.Values)
+            {
+                if (player.Uin == uin)
+                {
+                    return player;
+                }
+            }
+            return Friends.Find(f => f.Uin == uin);
+        }
+    }
+}
