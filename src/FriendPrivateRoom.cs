@@ -6,8 +6,6 @@ using System.Text;
 using UnityEngine;
 
 using Random = UnityEngine.Random;
-using ValviDor.Plugin;
-using DogzTools;
 
 /// <summary>
 /// Lobby panel listing private rooms opened by friends. The list lives in

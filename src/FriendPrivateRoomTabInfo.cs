@@ -1,4 +1,3 @@
-using Rules;
 using System;
 using System.Collections.Generic;
 

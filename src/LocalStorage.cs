@@ -4,7 +4,6 @@ using System.Text;
 using System;
 using ValviDor.Model;
 using Apollo;
-using ValviDor.Manager;
 using Config;
 
 public static class LocalStorage

@@ -1,6 +1,4 @@
 using System;
-using LC.Protocols;
-using LC.Protocols.Games;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

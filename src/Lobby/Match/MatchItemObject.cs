@@ -1,9 +1,7 @@
 using UnityEngine;
 using Config.Match;
 using System;
-using Lobby.Match.Olympic;
 using System.Collections;
-using Config.Protocol.Account;
 
 namespace Lobby.Match
 {

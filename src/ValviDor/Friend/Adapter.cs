@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using ValviDor.StatusCenter;
 using UnityEngine;
 
 namespace ValviDor.Friend
