@@ -2,7 +2,7 @@
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
 // player's info and the login end, then with the five config downloads (the client already holds
-// the files), money, personal info, online numbers and entering a room.
+// the files), money, personal info, online numbers, the version-update check and entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
@@ -25,6 +25,25 @@ namespace UnityAdapterShared
         static void SetAppInfo(U2TMsgSetAppInfo message)
         {
             ClientPlatform = Text(message.platform);
+        }
+
+        // Taken without a reply: the platform query at start, a refreshed token, log lines.
+        [On(UnityToTSDK.ReqSanGuoPlatform)]
+        [On(UnityToTSDK.ReqRefreshTSDKLoginToken)]
+        [On(UnityToTSDK.LogMessage)]
+        static void Accept(U2TMsgCommon message)
+        {
+        }
+
+        // The reset after a logout; with bPlatformLogout the SDK signs out of the platform too, so
+        // the kept record is gone.
+        [On(UnityToTSDK.ReSet)]
+        static void Reset(U2TMsgReset message)
+        {
+            if (message.bPlatformLogout)
+            {
+                Apollo.IApollo.Instance.GetAccountService().Logout();
+            }
         }
 
         [On(UnityToTSDK.SetLoginInfo)]
@@ -55,7 +74,6 @@ namespace UnityAdapterShared
             T2UMsgSelfInfo self = new T2UMsgSelfInfo();
             self.openid = Bytes(Self.OpenId, 512);
             self.nickName = Bytes(Self.Nick, 64);
-            self.qqpicture = Bytes(string.Empty, 1024);
             Send(TSDKToUnity.RspPlayerSelfInfo, self);
 
             end.nResult = 0;
@@ -112,7 +130,6 @@ namespace UnityAdapterShared
             Player player = Find(message.uin);
             T2UMsgPersonalInfo info = new T2UMsgPersonalInfo();
             info.uin = message.uin;
-            info.title_raw = Bytes(string.Empty, 1024);
             if (player != null)
             {
                 info.credit = player.Beans;
@@ -139,6 +156,16 @@ namespace UnityAdapterShared
                 online.sceneNum = Math.Max(online.sceneNum, i + 1);
             }
             Send(TSDKToUnity.RspOnlineNumber, online);
+        }
+
+        // The version-update check: the server's version is the client's own, so the answer is an
+        // update that needs no notice.
+        [On(UnityToTSDK.ReqVersionUpdateInfo)]
+        static void VersionUpdateInfo(U2TMsgCommon message)
+        {
+            T2UDownloadContentInfo info = new T2UDownloadContentInfo();
+            info.eUpdateType = (int)VersionUpdateType.VERSION_UPDATE_NOT_FORCE;
+            Send(TSDKToUnity.RspVersionUpdateInfo, info);
         }
 
         [On(UnityToTSDK.ReqQueryLockStatus)]
