@@ -65,7 +65,7 @@ using UnityEngine;
 
         public static string LocalPathToStreamingAssetsPath(string localPath)
         {
-            return Application.streamingAssetsPath + "/" + localPath;
+            return "jar:file://" + Application.dataPath + "!/assets/" + localPath;
         }
 
 
