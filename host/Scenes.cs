@@ -10,7 +10,7 @@ namespace Host
     // in the build yet is skipped with a note.
     public static class Scenes
     {
-        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" } };
+        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.PopupsController", "Lobby.BottomNavigationBar" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "CompetitionGameUI", "FriendGameUI", "Chat", "GameRecord" } };
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
