@@ -62,6 +62,8 @@ namespace SingleGame
         public void InitAndGiveCard()
         {
             sjPoolManager = SJPoolManager.Instance;
+            sjPoolManager.ClearLCardPool();
+            myCards = null;
             InitMyCardsCoroutine = InitMyCards();
             StartCoroutine(InitMyCardsCoroutine);
         }
@@ -96,6 +98,29 @@ namespace SingleGame
             _GamePanel.DrawClock();
             Prompt.ClearAll();
         }
+        /// <summary>
+        /// 手牌（含选中状态）
+        /// </summary>
+        public ValviDor.Model.UpCard[] MyCards
+        {
+            get { return myCards; }
+        }
+
+        /// <summary>
+        /// 按自己当前的手牌重画（拿底、扣底、出牌之后）
+        /// </summary>
+        public void RefreshMyCards()
+        {
+            sjPoolManager.ClearLCardPool();
+            myCards = null;
+            int[] cards = _GameManager.GetPlayerManager().GetMySelf().MySelfCards;
+            for (int i = 0; cards != null && i < cards.Length; i++)
+            {
+                myCards = UpCardTools.AddNewInCards(UpCardTools.ByteToCard((byte)cards[i]), myCards);
+            }
+            UpdateMyCardUI();
+        }
+
         /// <summary>
         /// 刷新牌堆
         /// </summary>
@@ -132,7 +157,7 @@ namespace SingleGame
                         currentX = (int)(i * increaseX);
                     }
                 }
-                else if (GameData.GameStatus >= StateEnum.GiveCard) // 游戏开始状态
+                else if (GameData.GameStatus >= StateEnum.CKBottomConfirm) // 游戏开始状态
                 {
                     //不是发牌阶段且大于25张牌
                     if (len > 25 && GameData.GameStatus != StateEnum.GiveCard)
@@ -176,6 +201,15 @@ namespace SingleGame
         {
             GameObject go = sjPoolManager.GetLCard(card);
             go.transform.parent = myCardObj.transform;
+            UIEventListener listener = UIEventListener.Get(go);
+            listener.onPress = (cardGo, isPressed) =>
+            {
+                if (isPressed)
+                    onPressCard(cardGo);
+                else
+                    OnReleaseCard(cardGo);
+            };
+            listener.onDragOver = OnDragOverCard;
             ValviDor.MainGame.UpCardGameObject ugo = go.GetComponent<UpCardGameObject>();
             ugo.DrawCard(card);
             
@@ -268,7 +302,7 @@ namespace SingleGame
 			index_touch_start = -1;
 			index_touch_end = -1;
 			//交战阶段
-            if (GameData.GameStatus >= StateEnum.GiveCard)
+            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
             {
                 ValviDor.MainGame.UpCardGameObject cardgo = go.GetComponent<UpCardGameObject>();
 				if(cardgo.Card.Disabled)
@@ -300,7 +334,7 @@ namespace SingleGame
                 return;
             }
             //交战阶段
-            if (GameData.GameStatus >= StateEnum.GiveCard)
+            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
             {
                 ValviDor.MainGame.UpCardGameObject cardgo = go.GetComponent<UpCardGameObject>();
                 index_touch_end = cardgo.Card.index;
@@ -335,7 +369,7 @@ namespace SingleGame
                 return;
             }
             // 如果不是自己操作就松开
-            if (!GameData.MyOnlyChoice)
+            if (GameData.MyOnlyChoice)
             {
                 for (int i = 0; i < myCards.Length; ++i)
                 {
@@ -345,7 +379,7 @@ namespace SingleGame
             }
 
 
-            if (GameData.GameStatus >= StateEnum.GiveCard)
+            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
             {
                 int len = myCards.Length;
                 if (index_touch_start >= 0 && len > 0)

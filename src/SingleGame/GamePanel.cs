@@ -97,6 +97,7 @@ namespace SingleGame
             // countdown event can never reach null fields.
             InitCallOrderUI();
             InitClock();
+            InitScoreBoard();
         }
 
         void Start()
@@ -104,10 +105,18 @@ namespace SingleGame
             // The same DrawClock handler serves three events; SetClockState picks position and
             // duration from GameData.GameStatus, not from which event fired.
             _GameManager.GetPlayerManager().GetMySelf().OnCallCountdown += DrawClock;
+            _GameManager.GetPlayerManager().GetMySelf().OnCKBottomStart += OnCKBottomStart;
             _GameManager.GetPlayerManager().GetMySelf().OnCKBottomStart += DrawClock;
-            _GameManager.GetPlayerManager().GetMySelf().OnCallOrder += OnCallOrderTip;
-            _GameManager.GetPlayerManager().GetMySelf().OnGiveCard += DrawClock;
-
+            _GameManager.GetPlayerManager().GetMySelf().OnBalance += OnBalance;
+            // Calls, plays and rounds of the robots reach the panel as well as mine.
+            for (int i = 0; i < PlayerManager.MaxPlayerNum; i++)
+            {
+                Player player = _GameManager.GetPlayerManager().GetPlayer(i);
+                player.OnCallOrder += OnCallOrderTip;
+                player.OnGiveCard += DrawClock;
+                player.OnStartGiveCard += OnStartGiveCard;
+                player.OnNewGiveRound += OnNewGiveRound;
+            }
         }
 
         #region 左下角按钮处理
@@ -121,35 +130,160 @@ namespace SingleGame
         // 下啦
         void ClickXiaLa()
         {
-
+            bool isShow = !btn_ShangLun.gameObject.activeSelf;
+            btn_KanDiPai.gameObject.SetActive(isShow);
+            btn_ShangLun.gameObject.SetActive(isShow);
         }
 
         // 扣底
         void ClickKouDi()
         {
-
+            MySelf me = _GameManager.GetPlayerManager().GetMySelf();
+            if (GameData.GameStatus != StateEnum.CKBottomConfirm || GameData.WhoIsOrder != me.SeatId)
+                return;
+            ValviDor.Model.UpCard[] selectCards = UpCardTools.GetSelectingCard(_CardPanel.MyCards);
+            if (selectCards == null || selectCards.Length != GameData.BeneathCardsNum)
+            {
+                Prompt.Show(string.Format("请选择{0}张牌扣底", GameData.BeneathCardsNum));
+                return;
+            }
+            btn_KouDi.gameObject.SetActive(false);
+            _GameManager.OnPanelToData(StateEnum.CKBottomConfirm, ToStateParam(selectCards));
         }
 
         // 出牌
         void ClickPlayCard()
         {
-
+            MySelf me = _GameManager.GetPlayerManager().GetMySelf();
+            if (GameData.GameStatus != StateEnum.GiveCard || GameData.WhoIsOnTurn != me.SeatId)
+                return;
+            ValviDor.Model.UpCard[] myCards = _CardPanel.MyCards;
+            ValviDor.Model.UpCard[] selectCards = UpCardTools.GetSelectingCard(myCards);
+            if (selectCards == null)
+            {
+                Prompt.Show("请选择要出的牌");
+                return;
+            }
+            bool isValid = false;
+            try
+            {
+                // 首家出牌只看所选的牌，跟牌要按首家的牌
+                if (GameData.WhoIsFirst == me.SeatId)
+                {
+                    isValid = ValviDor.Rules.Facade.Deal.Valid(myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
+                }
+                else
+                {
+                    int[] firstCards = GameData.GetBigRealCards[GameData.WhoIsFirst];
+                    ValviDor.Model.UpCard[] realGiveCards = new ValviDor.Model.UpCard[firstCards.Length];
+                    for (int i = 0; i < firstCards.Length; i++)
+                    {
+                        realGiveCards[i] = UpCardTools.ByteToCard((byte)firstCards[i]);
+                    }
+                    isValid = ValviDor.Rules.Facade.Deal.Valid(realGiveCards, myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Log(e.Message);
+            }
+            if (!isValid)
+            {
+                Prompt.Show("所选的牌不符合出牌规则");
+                return;
+            }
+            me.ChangeState(StateEnum.GiveCard, ToStateParam(selectCards));
+            _CardPanel.RefreshMyCards();
+            DrawClock();
         }
 
         // 看底牌
         void ClickKanDiPai()
         {
-
+            // 底牌只给扣底的人看，结算时大家都能看
+            if (GameData.BeneathCards == null || (GameData.WhoIsOrder != _GameManager.GetPlayerManager().GetMySelf().SeatId && GameData.GameStatus != StateEnum.Balance))
+                return;
+            lab_LouDiPaiExt.GetComponent<UILabel>().text = GameDataFunc.CardsToString(GameData.BeneathCards);
+            lab_LouDiPaiExt.gameObject.SetActive(true);
         }
         // 上论
         void ClickShangLun()
         {
-
+            if (GameData.LastOutCards == null)
+                return;
+            string[] lastCards = new string[PlayerManager.MaxPlayerNum];
+            for (int i = 0; i < lastCards.Length; i++)
+            {
+                lastCards[i] = _GameManager.GetPlayerManager().GetPlayer(i).Name + ":" + GameDataFunc.CardsToString(GameData.LastOutCards[i]);
+            }
+            lab_FindInTip.GetComponent<UILabel>().text = string.Join(" ", lastCards);
+            lab_FindInTip.gameObject.SetActive(true);
         }
         // 重新洗牌
         void ClickChongXinFaPai()
         {
+            btn_ChongXinFaPai.gameObject.SetActive(false);
+            btn_KouDi.gameObject.SetActive(false);
+            btn_PlayCard.gameObject.SetActive(false);
+            _GameManager.OnPanelToData(StateEnum.GameStart);
+        }
 
+        StateParam ToStateParam(ValviDor.Model.UpCard[] cards)
+        {
+            StateParam param = new StateParam();
+            param.param = new object[cards.Length];
+            for (int i = 0; i < cards.Length; i++)
+            {
+                param.param[i] = UpCardTools.CardToByte(cards[i]);
+            }
+            return param;
+        }
+        #endregion
+
+        #region 阶段
+        // 叫主结束：亮主的人拿底扣底，没人亮主就重新发牌
+        void OnCKBottomStart()
+        {
+            ChangeCallOrderUI(false);
+            _CardPanel.RefreshMyCards();
+            if (GameData.WhoIsOrder == -1)
+            {
+                Prompt.Show("没有人亮主，重新发牌");
+                ClickChongXinFaPai();
+            }
+            else if (GameData.WhoIsOrder == _GameManager.GetPlayerManager().GetMySelf().SeatId)
+            {
+                btn_KouDi.gameObject.SetActive(true);
+            }
+            else
+            {
+                _GameManager.OnPanelToData(StateEnum.CKBottomConfirm);
+            }
+        }
+
+        // 开始出牌
+        void OnStartGiveCard()
+        {
+            btn_PlayCard.gameObject.SetActive(true);
+            _CardPanel.RefreshMyCards();
+            ResetScoreBoard();
+            DrawScoreBoard();
+        }
+
+        // 一轮出完
+        void OnNewGiveRound()
+        {
+            DrawScoreBoard();
+        }
+
+        // 一局结束
+        void OnBalance()
+        {
+            btn_PlayCard.gameObject.SetActive(false);
+            _CardPanel.RefreshMyCards();
+            DrawScoreBoard();
+            Logger.Log("[SingleGame] next banker {0}, trump number {1}", GameData.WhoIsBanker, GameData.BankerTrumpNumber);
+            btn_QuickGame.gameObject.SetActive(true);
         }
         #endregion
 

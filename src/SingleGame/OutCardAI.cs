@@ -43,7 +43,7 @@ namespace SingleGame
             // fail and leave _solutions as it was.
             SolutionsByOutCards(bankerTrump);
             //自己出牌
-            if (GameData.WhoIsFirst == 1)
+            if (GameData.WhoIsFirst == _owner.SeatId)
             {
                 Cards mCard = new Cards(_owner.MySelfCards, (byte)GameData.OrderShape, (byte) GameData.BankerTrumpNumber);
                 for (int shape = 1; shape < 5 && shape < mCard.Shape.Length; shape++)
@@ -51,10 +51,10 @@ namespace SingleGame
                     if (GameData.OrderShape == shape)
                         continue;
                     Shape mOneShape = mCard.Shape[shape];
-                    // Cards still unplayed in this suit plus those in hand; 13 means no one else
-                    // holds the suit, so the whole suit can be led.
+                    // Cards of this suit already played plus those in hand; 24 (two decks less
+                    // the level cards) means no one else holds the suit, so it can be led whole.
                     int surplusCount = GameData.RemainShapeNumber[shape].Length + mOneShape.CardCount;
-                    if (surplusCount == 13)
+                    if (surplusCount == 24)
                     {
                         // Only non-trump suits 1..4 are checked, and the trump suit is skipped.
                         return mCard.Shape[shape].Card;
@@ -87,7 +87,7 @@ namespace SingleGame
         /// <param name="bankerTrumpNumber">principal show value</param>
         private void SolutionsByOutCards(byte bankerTrumpNumber)
         {
-            if (GameData.WhoIsFirst == 1)
+            if (GameData.WhoIsFirst == _owner.SeatId)
             {
                 //第一个出的人
                 _solutions = Adapter.Hint_Lead_Multiple(_owner.MySelfCards, (byte) GameData.OrderShape,
@@ -140,7 +140,8 @@ namespace SingleGame
                 mSelectCards.Clear();
                 for (int j = 0; j < mShape.CardCount; j++)
                 {
-                    if (mShape.Card[j].APoint == aPoint || mShape.Card[j].APoint == kPoint)
+                    int point = mShape.Card[j].CardToByte() & 0x0f;
+                    if (point == aPoint || point == kPoint)
                     {
                         mSelectCards.Add(mShape.Card[j]);
                     }

@@ -11,6 +11,10 @@ namespace SingleGame.Players
             // Runs once on entry; Excute and Exit add nothing afterwards.
             ChangeBankerTrumpNum();
             MySelf self = t as MySelf;
+            if (null != self.OnBalance)
+            {
+                self.OnBalance();
+            }
         }
 
         public override void Exit(Player t)
@@ -33,9 +37,9 @@ namespace SingleGame.Players
             else
             {
                 GameData.BankerTrumpNumber = GameData.OtherLevel;
-                // On a loss the dealer moves back one seat modulo 4, e.g. 0 becomes 3 and 2
-                // becomes 1.
-                GameData.WhoIsBanker = (GameData.WhoIsBanker + 3) % 4;
+                // On a loss the dealer goes to the opponents: from our seat to the next one (1
+                // becomes 0, 3 becomes 2), or to the partner when the opponents held it.
+                GameData.WhoIsBanker = (GameData.WhoIsBanker == 1 || GameData.WhoIsBanker == 3) ? (GameData.WhoIsBanker + 3) % 4 : (GameData.WhoIsBanker + 2) % 4;
             }
             // Levels are recorded after the trump rank is taken from them.
             GameData.OurLastLevel = GameData.OurLevel;
