@@ -408,6 +408,9 @@ namespace SingleGame
                     if (mixTouchIndex == maxTocuhIndex && GameData.GameStatus == StateEnum.GiveCard
                             && !bBeginGrayed)
                     {
+                        // A single tap while giving cards also selects the matching pair or
+                        // tractor, as on the table.
+                        ValviDor.Rules.Tip.NewSelect.SingleEx(GameData.GetBigRealCards[GameData.WhoIsFirst], myCards, mixTouchIndex, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
                     }
                     else
                     {
