@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ValviDor.MainGame;
 using ValviDor.Rules.Facade;
-using ValviDor.MainGame.Panels;
 
 namespace SingleGame
 {

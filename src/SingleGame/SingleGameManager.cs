@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SingleGame.Model;
 using UnityEngine;
 
 namespace SingleGame

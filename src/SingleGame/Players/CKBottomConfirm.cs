@@ -1,7 +1,5 @@
 using UnityEngine;
-using ValviDor.View;
 using ValviDor.Model;
-using ValviDor.Common;
 
 namespace SingleGame.Players
 {

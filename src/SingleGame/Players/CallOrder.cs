@@ -1,6 +1,4 @@
 using UnityEngine;
-using ValviDor.Common;
-using ValviDor.View;
 using ValviDor.Model;
 
 namespace SingleGame.Players

@@ -1,8 +1,5 @@
 using UnityEngine;
-using ValviDor.Common;
-using ValviDor.View;
 using ValviDor.Model;
-using ValviDor.View.Cmd;
 
 namespace SingleGame.Players
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ValviDor.Common;
 using ValviDor.Model;
-using ValviDor.View;
 using ValviDor.Rules.Adapter.Input;
 using ValviDor.Rules.Common;
 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using ValviDor.Common;
-using ValviDor.View;
-using ValviDor.View.Cmd;
 using ValviDor.Model;
 
 namespace SingleGame.Robots

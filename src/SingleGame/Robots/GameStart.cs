@@ -1,7 +1,5 @@
 using UnityEngine;
 using SingleGame;
-using ValviDor.View;
-using ValviDor.Common;
 using ValviDor.Model;
 using ValviDor.Logic;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ValviDor.Common;
-using ValviDor.View;
-using ValviDor.View.Cmd;
 using ValviDor.Model;
 using ValviDor.Logic;
 
