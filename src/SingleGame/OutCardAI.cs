@@ -52,9 +52,10 @@ namespace SingleGame
                         continue;
                     Shape mOneShape = mCard.Shape[shape];
                     // Cards of this suit already played plus those in hand; 24 (two decks less
-                    // the level cards) means no one else holds the suit, so it can be led whole.
+                    // the level cards) means no one else holds the suit, so what is held of it
+                    // can be led whole.
                     int surplusCount = GameData.RemainShapeNumber[shape].Length + mOneShape.CardCount;
-                    if (surplusCount == 24)
+                    if (surplusCount == 24 && mOneShape.CardCount > 0)
                     {
                         // Only non-trump suits 1..4 are checked, and the trump suit is skipped.
                         return mCard.Shape[shape].Card;

@@ -63,6 +63,8 @@ namespace SingleGame.Players
             GameData.GameStatus = StateEnum.CallOrder;
             int playerNum = 4;
             GameData.OrderShape = -1;
+            GameData.OrderValue = -1;
+            GameData.OrderCardNum = 0;
             GameData.CurrentOutCards = new int[playerNum][];
             GameData.LastOutCards = new int[playerNum][];
             GameData.GetBigRealCards = new int[playerNum][];
