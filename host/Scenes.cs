@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using UnityEngine;
 using UnityEngine.Internal;
 
 namespace Host
@@ -16,7 +17,12 @@ namespace Host
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" } };
         static readonly string[][] PC = { new[] { "PC_ResManager", "PC_ResManager" }, new[] { "GHMouseCursor", "GHMouseCursor" } };
-        static readonly string[][] SingleGame = { new[] { "UI Root", "UIRoot", "SingleGame.SingleGameManager", "SingleGame.GamePanel", "SingleGame.PlayerPanel", "SingleGame.CardPanel" } };
+        static readonly string[][] SingleGame = { new[] { "UI Root", "UIRoot", "UIManager", "SingleGame.SingleGameManager", "SingleGame.GamePanel", "SingleGame.PlayerPanel", "SingleGame.CardPanel" } };
+        // The scenes' Inspector wiring that the scripts' jobs need, set once the roots are made
+        // (before Start): script, array field, its elements (child names); and the children that
+        // the scene starts hidden.
+        static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
+        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -33,6 +39,23 @@ namespace Host
             Add("PCXuanChang", Join(XuanChang, PC), notes);
             Add("SingleGame", SingleGame, notes);
             return notes;
+        }
+
+        public static void Wire(string scene)
+        {
+            if (scene != "SingleGame") return;
+            GameObject root = Player.FindPath("UI Root");
+            if (root == null) return;
+            foreach (string[] a in SingleGameArrays)
+            {
+                Type t = Script(a[0]);
+                Component c = t == null ? null : root.GetComponent(t);
+                if (c == null) continue;
+                Transform[] items = new Transform[a.Length - 2];
+                for (int i = 0; i < items.Length; i++) items[i] = root.transform.Find(a[i + 2]);
+                t.GetField(a[1]).SetValue(c, items);
+            }
+            foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
         }
 
         static void Add(string scene, string[][] roots, List<string> notes)

@@ -24,6 +24,7 @@ namespace Host
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.LoadScene(name);
+            Scenes.Wire(name);
             Player.Run(1f);
         }
 
