@@ -259,7 +259,7 @@ namespace UnityEngine.Internal
                 else if (typeof(Object).IsAssignableFrom(t))
                 {
                     if (g.fieldDepth >= 3 || t.IsAbstract) continue;
-                    Component own = typeof(Component).IsAssignableFrom(t) ? g.components.Find(x => !x.mDestroyed && t.IsInstanceOfType(x)) : null;
+                    Component own = typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) ? g.components.Find(x => !x.mDestroyed && t.IsInstanceOfType(x)) : null;
                     if (own != null) v = own;
                     else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                     {
