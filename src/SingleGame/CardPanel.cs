@@ -200,15 +200,6 @@ namespace SingleGame
         {
             GameObject go = sjPoolManager.GetLCard(card);
             go.transform.parent = myCardObj.transform;
-            UIEventListener listener = UIEventListener.Get(go);
-            listener.onPress = (cardGo, isPressed) =>
-            {
-                if (isPressed)
-                    onPressCard(cardGo);
-                else
-                    OnReleaseCard(cardGo);
-            };
-            listener.onDragOver = OnDragOverCard;
             ValviDor.MainGame.UpCardGameObject ugo = go.GetComponent<UpCardGameObject>();
             ugo.DrawCard(card);
             
