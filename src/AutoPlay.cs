@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyFunction;
 
 public class AutoPlay : MonoBehaviour
 {

@@ -95,7 +95,7 @@ public class BigBalancePanel : UIBaseWindow
 				{
 					xiaoGuang = transform.Find("tiaofuSprite/xiaoGuang").GetComponent<UISprite>();
 				}
-				if (LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker))
+				if (ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker))
 				{
 					// This uses the same thresholds as the level gain below: 0 points shows
 					// "daguang", 1 to 39 shows "xiaoguang", and 40 or more hides the sprite.
@@ -118,7 +118,7 @@ public class BigBalancePanel : UIBaseWindow
 				// When our side held the banker, the level gain follows the other side's points: 0
 				// gives 3, 1 to 39 gives 2, 40 or more gives 1. When the other side held it and
 				// scored under 120, shengjiNum stays 0 and the badge is hidden.
-				if ((LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker)))
+				if ((ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker)))
 				{
 					if (_psd.ResultTotal == 0)
 					{
@@ -226,7 +226,7 @@ public class BigBalancePanel : UIBaseWindow
 			Logger.Log("ShowResult  setp = {0}", stepNum++);
 			// When our side held the banker, seats 1 and 3 and our level get the gradient,
 			// otherwise seats 0 and 2 and the other level do.
-			bool ishelped = LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker);
+			bool ishelped = ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(_psd.whoPreviousBanker);
 			nickLabels[3].applyGradient = nickLabels[1].applyGradient = ishelped;
 			nickLabels[2].applyGradient = nickLabels[0].applyGradient = !ishelped;
 			//庄家标识

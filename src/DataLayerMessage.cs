@@ -87,4 +87,7 @@ public enum DataLayerMessage
     FriendRoomInfo,                // 好友房信息通知
 
     FriendRoomOwnerChange,         // 好友房房主变化
+
+    MsgReconnect_GameSceneUI_Success,            // 重连主服成功
+    MsgReconnect_GameSceneUI_Success_FindFriend, // 重连主服成功(找朋友)
 }

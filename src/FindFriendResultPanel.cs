@@ -1,7 +1,5 @@
 using UnityEngine;
-using EInstruct_Theme;
 using System;
-using Game.UI;
 using ValviDor.Model;
 using System.Collections.Generic;
 

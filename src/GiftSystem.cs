@@ -197,7 +197,7 @@ public class GiftSystem : MonoBehaviour
 
             // 座位3的魅力变动数字比头像低90，其余座位比头像高90
             Vector3 charmPosition = (localSeatId == 3 ? position - new Vector3(0, 90) : position + new Vector3(0, 90));
-            charmAnimation.GetComponent<CharmChangeAnimation>().Initialize(LocalSeat.LocalSeatHelper.IsMe(localSeatId), charmPosition, charmDelta);
+            charmAnimation.GetComponent<CharmChangeAnimation>().Initialize(ValviDor.Model.LocalSeat.LocalSeatHelper.IsMe(localSeatId), charmPosition, charmDelta);
         }
     }
 

@@ -28,4 +28,41 @@ public static class Helper
                 return TSDKPlatform.NotSpecified;
         }
     }
+
+    /// <summary>
+    /// A level as the card it is played at: 2 to 10, J, Q, K, and A for 14 (or 1).
+    /// </summary>
+    public static string NumberToCard(int level)
+    {
+        switch (level)
+        {
+            case 1:
+            case 14:
+                return "A";
+            case 11:
+                return "J";
+            case 12:
+                return "Q";
+            case 13:
+                return "K";
+            default:
+                return level.ToString();
+        }
+    }
+
+    /// <summary>
+    /// A change with its sign: +5, -3, 0.
+    /// </summary>
+    public static string GetDeltaString(int delta)
+    {
+        return delta > 0 ? "+" + delta : delta.ToString();
+    }
+
+    /// <summary>
+    /// A server time in seconds since 1970 (UTC), as local time.
+    /// </summary>
+    public static System.DateTime GetTime(string seconds)
+    {
+        return new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(long.Parse(seconds)).ToLocalTime();
+    }
 }

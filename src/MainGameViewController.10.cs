@@ -1,20 +1,9 @@
 using System;
 using System.Collections;
-using Dialog;
-using DialogSpace.Base;
-using Global;
-using Global.Model;
-using Global.SceneInformation;
 using ValviDor;
-using ValviDor.Common;
-using ValviDor.Common.Model;
-using ValviDor.Manager;
 using ValviDor.Model;
 using ValviDor.Model.LocalSeat;
 using ZalnoMex;
-using Local;
-using Model.RelayModel;
-using Rules;
 using RenviNor;
 using UnityEngine;
 
@@ -51,10 +40,10 @@ public partial class MainGameViewController : MonoBehaviour
 	{
 		Logger.Log("UpdateRemeberInfo beyond");
 		InitRemeberCardStatus();
-		UpdateRemeberCardBaseStatus(psd.m_RightRemeberCards, Relationship.Opposite);
+		UpdateRemeberCardBaseStatus(psd.m_RightRemeberCards, Relationship.Next);
 		UpdateRemeberCardBaseStatus(psd.m_MyselfRemeberCards, Relationship.Self);
-		UpdateRemeberCardBaseStatus(psd.m_LeftRemeberCards, Relationship.Next);
-		UpdateRemeberCardBaseStatus(psd.m_PartnerRemeberCards, Relationship.Prev);
+		UpdateRemeberCardBaseStatus(psd.m_LeftRemeberCards, Relationship.Prev);
+		UpdateRemeberCardBaseStatus(psd.m_PartnerRemeberCards, Relationship.Opposite);
 	}
 
 	private void OnReceiveTSDKConnect(int ILen, CRspQueryDate message)
@@ -559,7 +548,7 @@ public partial class MainGameViewController : MonoBehaviour
 		// overlays are cleared.
 		if (psd.isHandUp[1] && psd.isMatchRoom)
 		{
-			RemoveMatchBalance(rankLevelUp: true);
+			RemoveMatchBalance(true);
 			GameObject gameObject = GameObject.Find("MakeAmatchRoot");
 			if (gameObject != null)
 			{

@@ -1,17 +1,11 @@
-using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using ValviDor.Common;
 using ValviDor.Model;
 using ValviDor.Model.LocalSeat;
-using LZ4s;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
-using Newtonsoft.Json.Serialization;
 using UnityEngine;
 
 public partial class MainGameViewController : MonoBehaviour
@@ -780,8 +774,8 @@ public partial class MainGameViewController : MonoBehaviour
         // lose windows. Other match rooms use the match windows.
         if(!psd.isMatchRoom || (psd.isBreakthroughRoom && psd.m_MyBreakthroughMatchResult == 1))
         {
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNWIN
-                                                                                 : WindowID.MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNLOST);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_BigBalancePanelWin
+                                                                                 : WindowID.WindowID_BigBalancePanelLose);
         }
         else
         {
@@ -795,7 +789,7 @@ public partial class MainGameViewController : MonoBehaviour
                 }
                 return;
             }
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WeChatAdjustment : WindowID.WeChatFail);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_MatchBigBalancePanelWin : WindowID.WindowID_MatchBigBalancePanelLose);
         }
         #endregion
         if (gameBalancePanel != null)
@@ -819,15 +813,15 @@ public partial class MainGameViewController : MonoBehaviour
         var configManager = GameManager.GetConfigManager();
         switch (LocalStorage.RoomType)
         {
-            case FrameDef.ROOM_TYPE.NORMAL:
-            case FrameDef.ROOM_TYPE.FINE_FRIEND:
+            case ROOM_TYPE.NORMAL:
+            case ROOM_TYPE.FINE_FRIEND:
                 NewSceneDetailItem item = (configManager.GetConfig<Config.Icon.IOSPrivateConfig>()).GetScene(sceneId);
                 if (item != null)
                 {
                     result = item.IsShowReportEnabled;
                 }
                 break;
-            case FrameDef.ROOM_TYPE.FRIEND_ROOM:
+            case ROOM_TYPE.FRIEND_ROOM:
                 result = false;
                 break;
             default:

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Apollo;
-using ValviDor.Constant;
 using ValviDor.Report;
 using UnityEngine;
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using ValviDor.MainGame;
 using ValviDor.Model;
-using Message;
-using Rules;
 using UnityEngine;
 
 public partial class MainGameViewController : MonoBehaviour
@@ -256,7 +254,7 @@ public partial class MainGameViewController : MonoBehaviour
     /// 显示底牌
     /// </summary>
     /// <returns></returns>
-    IEnumerator DelayShowBeneathCard(int delay)
+    IEnumerator DelayShowBeneathCard(int delay = 0)
     {
         callOrderBar.SetActive(false);
         giveUpObj.SetActive(false);

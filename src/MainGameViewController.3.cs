@@ -364,7 +364,7 @@ public partial class MainGameViewController : MonoBehaviour
     /// </summary>
     /// <returns>The tip.</returns>
     /// <param name="time">Time.</param>
-    private IEnumerator MultipleTip(float time)
+    private IEnumerator MultipleTip(float time = 0f)
     {
         Logger.Log("MainGameViewCard:MultipleTip:" + "time:" + time);
         // If the doubling window was already closed, nothing is hidden and the wait is skipped.

@@ -9,7 +9,6 @@ using ValviDor.Rules.Interfaces;
 using ValviDor.Rules.Common;
 using Rules2.Adapter;
 using ValviDor.MainGame;
-using MainGame = ValviDor.MainGame;
 
 /// <summary>
 /// 主界面的脚本，一些数据发生系统，和对主界面的控制，在godcontroller 中。
@@ -52,12 +51,12 @@ public partial class MainGameViewController : MonoBehaviour
                             // Offsets grow more negative as j rises, so this row runs leftwards
                             // from the centre. At j = index the term is -cardWidth + cardMargin -
                             // 40.
-                            x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * (j - index - 1) - 40;
+                            x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * (j - index - 1) - 40;
                             DrawCard(
                                 true,
                                 currentOutCards[i][cardLength - 1 - j],
                                 x_ + (int)GetPlayerElementCenter(i).x,
-                                (int)GetPlayerElementCenter(i).y + (int)(MainGame.OutCardGameObject.cardHeight / 1.5f)
+                                (int)GetPlayerElementCenter(i).y + (int)(ValviDor.MainGame.OutCardGameObject.cardHeight / 1.5f)
                                 );
                         }
                     }
@@ -67,7 +66,7 @@ public partial class MainGameViewController : MonoBehaviour
                     {
                         // The base row uses j - 1, so the first card sits one margin to the right
                         // of the -cardWidth - 40 anchor, and later cards step left from there.
-                        x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * (j - 1) - 40;
+                        x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * (j - 1) - 40;
                         DrawCard(
                             true,
                             currentOutCards[i][cardLength - 1 - j],
@@ -109,18 +108,18 @@ public partial class MainGameViewController : MonoBehaviour
                         {
                             // Mirror of seat 0: offsets start at cardWidth + 40 and grow
                             // rightwards by cardMargin per card.
-                            x_ = cardMargin * (j - index - 1) + MainGame.OutCardGameObject.cardWidth + 40;
+                            x_ = cardMargin * (j - index - 1) + ValviDor.MainGame.OutCardGameObject.cardWidth + 40;
                             DrawCard(
                                 true,
                                 currentOutCards[i][j],
                                 x_ + (int)GetPlayerElementCenter(i).x,
-                                (int)GetPlayerElementCenter(i).y + (int)(MainGame.OutCardGameObject.cardHeight / 1.5f)
+                                (int)GetPlayerElementCenter(i).y + (int)(ValviDor.MainGame.OutCardGameObject.cardHeight / 1.5f)
                                 );
                         }
                     }
                     for (j = 0; j < index; j++)
                     {
-                        x_ = cardMargin * (j - 1) + MainGame.OutCardGameObject.cardWidth + 40;
+                        x_ = cardMargin * (j - 1) + ValviDor.MainGame.OutCardGameObject.cardWidth + 40;
                         DrawCard(
                             true,
                             currentOutCards[i][j],
@@ -167,7 +166,7 @@ public partial class MainGameViewController : MonoBehaviour
                                     true,
                                     currentOutCards[i][j],
                                     x_ + (int)GetPlayerElementCenter(i).x,
-                                    (int)GetPlayerElementCenter(i).y + MainGame.OutCardGameObject.cardHeight / 3
+                                    (int)GetPlayerElementCenter(i).y + ValviDor.MainGame.OutCardGameObject.cardHeight / 3
                                     );
                             }
                         }
@@ -180,7 +179,7 @@ public partial class MainGameViewController : MonoBehaviour
                                 true,
                                 currentOutCards[i][j],
                                 x_ + (int)GetPlayerElementCenter(i).x,
-                                (int)GetPlayerElementCenter(i).y - (cardLength <= left_right_MaxCardNum ? 0 : MainGame.OutCardGameObject.cardHeight / 3)
+                                (int)GetPlayerElementCenter(i).y - (cardLength <= left_right_MaxCardNum ? 0 : ValviDor.MainGame.OutCardGameObject.cardHeight / 3)
                                 );
                         }
                     }
@@ -882,7 +881,7 @@ public partial class MainGameViewController : MonoBehaviour
         // card plus 60.
         if (whoOut == 1)//玩家左首
             x_ = cardMargin / -2 * (cardLength - 1) + cardMargin * (cardLength - 1)
-            + (int)GetPlayerElementCenter(whoOut).x + (-cardMargin * (cardLength - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+            + (int)GetPlayerElementCenter(whoOut).x + (-cardMargin * (cardLength - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
 
         y_ = (int)GetPlayerElementCenter(whoOut).y;
         
@@ -892,21 +891,21 @@ public partial class MainGameViewController : MonoBehaviour
             // odd count moves it one more margin, for the extra card.
             if (cardLength >= 8 && cardLength % 2 == 0)
             {
-                x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
+                x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
                      + (int)GetPlayerElementCenter(whoOut).x
-                     + (-cardMargin * ((cardLength / 2) - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+                     + (-cardMargin * ((cardLength / 2) - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
             }
             else if (cardLength >= 8 && cardLength % 2 != 0)
             {
-                x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
+                x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
                      + (int)GetPlayerElementCenter(whoOut).x
-                     + (-cardMargin * ((cardLength / 2) - 1) - MainGame.OutCardGameObject.cardWidth + 60 - cardMargin);
+                     + (-cardMargin * ((cardLength / 2) - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60 - cardMargin);
             }
             else
             {
-                x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
+                x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
                     + (int)GetPlayerElementCenter(whoOut).x
-                    + (-cardMargin * (cardLength - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+                    + (-cardMargin * (cardLength - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
             }
         }
         if (whoOut == 2)//玩家右首
@@ -917,8 +916,8 @@ public partial class MainGameViewController : MonoBehaviour
                 // row.
                 cardLength = cardLength % 2 != 0 ? cardLength / 2 + 1 : cardLength / 2;
             }
-			x_ = cardMargin * (cardLength - 2) + MainGame.OutCardGameObject.cardWidth + 40
-                + (int)GetPlayerElementCenter(whoOut).x +(-cardMargin * (cardLength - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+			x_ = cardMargin * (cardLength - 2) + ValviDor.MainGame.OutCardGameObject.cardWidth + 40
+                + (int)GetPlayerElementCenter(whoOut).x +(-cardMargin * (cardLength - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
 		}
        
 		if (whoOut == 3)//玩家上首
@@ -928,7 +927,7 @@ public partial class MainGameViewController : MonoBehaviour
             {
                 x_ = cardMargin / -2 * (cardLength - 1) + cardMargin * (cardLength - 1)
                      + (int)GetPlayerElementCenter(whoOut).x 
-                     + (-cardMargin * (cardLength - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+                     + (-cardMargin * (cardLength - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
             }
             else
             {
@@ -936,11 +935,11 @@ public partial class MainGameViewController : MonoBehaviour
                 if (cardLength > left_right_MaxCardNum)
                 {
                     cardLength = cardLength % 2 != 0 ? cardLength / 2 + 1 : cardLength / 2;
-                    y_ -= MainGame.OutCardGameObject.cardHeight / 3;
+                    y_ -= ValviDor.MainGame.OutCardGameObject.cardHeight / 3;
                 }
                 x_ = cardMargin / -2 * (cardLength - 1) + cardMargin * (cardLength - 1) + (cardLength <= 6 ? 0 : (cardLength - top_MaxCardNum) * cardMargin / -2)
 					 + (int)GetPlayerElementCenter(whoOut).x
-                     + (-cardMargin * (cardLength - 1) - MainGame.OutCardGameObject.cardWidth + 60);
+                     + (-cardMargin * (cardLength - 1) - ValviDor.MainGame.OutCardGameObject.cardWidth + 60);
             }
         }
 
@@ -1030,7 +1029,7 @@ public partial class MainGameViewController : MonoBehaviour
                 if (whoBig == 1) x_ = cardMargin / -2 * (cardLength - 1) + cardMargin * (cardLength - 1)
                                                 + (int)GetPlayerElementCenter(whoBig).x;
                 //自己
-                if (whoBig == 0) x_ = -MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
+                if (whoBig == 0) x_ = -ValviDor.MainGame.OutCardGameObject.cardWidth - cardMargin * -1 - 40
                                                         + (int)GetPlayerElementCenter(whoBig).x;
                 //玩家右首
                 if (whoBig == 2)
@@ -1038,7 +1037,7 @@ public partial class MainGameViewController : MonoBehaviour
                     if (cardLength > left_right_MaxCardNum - 5)
                         cardLength = cardLength % 2 != 0 ? cardLength / 2 + 1 : cardLength / 2;
 
-                    x_ = cardMargin * (cardLength - 2) + MainGame.OutCardGameObject.cardWidth + 40
+                    x_ = cardMargin * (cardLength - 2) + ValviDor.MainGame.OutCardGameObject.cardWidth + 40
                          + (int)GetPlayerElementCenter(whoBig).x;
                 }
                 //玩家上首
@@ -1055,7 +1054,7 @@ public partial class MainGameViewController : MonoBehaviour
                         if (cardLength > left_right_MaxCardNum)
                         {
                             cardLength = cardLength % 2 != 0 ? cardLength / 2 + 1 : cardLength / 2;
-                            y_ -= MainGame.OutCardGameObject.cardHeight / 3;
+                            y_ -= ValviDor.MainGame.OutCardGameObject.cardHeight / 3;
                         }
                         x_ = cardMargin / -2 * (cardLength - 1) + cardMargin * (cardLength - 1) +
                              (cardLength <= 6 ? 0 : (cardLength - top_MaxCardNum) * cardMargin / -2) +

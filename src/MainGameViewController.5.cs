@@ -1,4 +1,3 @@
-using AppDto;
 using ValviDor;
 using ValviDor.MainGame;
 using ValviDor.Model;
@@ -6,11 +5,8 @@ using ValviDor.Rules;
 using ValviDor.Rules.Analyze;
 using ValviDor.Rules.Common;
 using MiniJSON;
-using Rules.HappyAuto.Log;
 using System;
 using UnityEngine;
-using Ver.Protocol.Protobuf;
-using Ver.Rule;
 
 public partial class MainGameViewController : MonoBehaviour
 {

@@ -291,7 +291,7 @@ public partial class MainGameViewController : MonoBehaviour
     {
         // The result sprite is picked from the local side's point of view. If the banker is on our
         // side, a defeat shows po_lose.
-        bool flag = LocalSeat.LocalSeatHelper.IsOurSide(psd.whoIsBanker);
+        bool flag = ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(psd.whoIsBanker);
         GameObject original = (!flag) ? GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_win") : GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_lose");
         GameTools.PlaySound(TSoundKindType.kSoundKind_Game, (!flag) ? TSoundType.kGameSound_PoWin : TSoundType.kGameSound_PoLose);
         GameObject item = NGUITools.AddChild(gameObject, original);
@@ -408,7 +408,7 @@ public partial class MainGameViewController : MonoBehaviour
             ValviDor.Rules.Analyze.DealInfo dealInfo = dealsInfo.Deal[dealsInfo.Deal.Length - 1];
             // Surpassing is relative to the lead seat, and NextSeat turns it into an absolute
             // seat.
-            int surpassing = LocalSeat.LocalSeatHelper.NextSeat(psd.whoIsFirst, dealInfo.Surpassing);
+            int surpassing = ValviDor.Model.LocalSeat.LocalSeatHelper.NextSeat(psd.whoIsFirst, dealInfo.Surpassing);
             if (dealInfo.IsReKill)
             {
                 DrawKillAnimation(false, surpassing);
@@ -836,7 +836,7 @@ public partial class MainGameViewController : MonoBehaviour
         friendPaiObj.transform.localPosition = localPosition;
     }
 
-    public void FriendScoreChange(Transform target, short add, short total, bool isShowDefen)
+    public void FriendScoreChange(Transform target, short add, short total, bool isShowDefen = false)
     {
         GameObject gameObject = NGUITools.AddChild(base.gameObject, GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/jiafen_Label"));
         gameObject.transform.localPosition = new Vector3(0f, 121f, 0f);

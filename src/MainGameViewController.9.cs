@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ValviDor.Model;
 using RenviNor;
-using TSDKWrapper;
 using ValviDor.Report;
 
 public partial class MainGameViewController : MonoBehaviour

@@ -4,22 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using Apollo;
-using DataLayer;
 using ValviDor.MainGame;
 using ValviDor.Model;
-using Launcher;
-using MiniGameFramework.CtrlUtil;
-using MiniGameFramework.LoginUtil;
-using MiniGameFramework.UIPlusGuide;
-using TSDKWrapper;
 using UnityEngine;
-using U3DSpace;
-using Ver;
-using Ver.Animation;
 using System.Text;
-using TSDK;
 using ZalnoMex;
-using DataConfig.ConfigRule.BaseBean;
 
 #endregion
 
@@ -597,7 +586,7 @@ public partial class MainGameViewController : MonoBehaviour
         if (psd.GameStatus == GAME_STATUS.GS_CROSS)
         {
             // 五张以上断线重连强制飞叉
-            if (psd.CrossSkipReason != CROSS_SKIP_REASON.NONE)
+            if (psd.CrossSkipReason != (short)CROSS_SKIP_REASON.NONE)
             {
                 // 显示主界面断线重连飞牌后的UI提示
                 ShowCrossTips();

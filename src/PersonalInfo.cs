@@ -1,5 +1,4 @@
 using System;
-using Rules;
 using Ver;
 using UnityEngine;
 using ValviDor;

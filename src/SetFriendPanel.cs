@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ValviDor.Sound;
 using ValviDor.MainGame;
 using ValviDor.Model;
 

@@ -1,10 +1,5 @@
 using System;
 using UnityEngine;
-using Assets.Scripts.Model;
-using Assets.Scripts.Common.ResourceManager;
-using Assets.Scripts.Common.UI;
-using Assets.Scripts.Common.SysUtility;
-using Assets.Scripts.Common.ViewUtility;
 
 /// <summary>
 /// One shop tile. Awake caches child widgets by path, so renaming or moving a child in the prefab

@@ -12,6 +12,8 @@ public abstract class UIBaseWindow : MonoBehaviour
 	public WindowData windowData = new WindowData();
 	// The prefab this window was made from.
 	public GameObject Prefab;
+	// The window's close button, if it has one: a click hides the window.
+	protected GameObject _btnClose;
 
 	/// <summary>
 	/// A locked window that is on screen is not replaced by another request for the same id.
@@ -24,6 +26,15 @@ public abstract class UIBaseWindow : MonoBehaviour
 	{
 		InitWindowOnAwake();
 		InitWindowData();
+		if (_btnClose != null)
+		{
+			UIEventListener.Get(_btnClose).onClick = b => UIManager.GetInstance().HideWindow(windowID);
+		}
+	}
+
+	public WindowID GetID
+	{
+		get { return windowID; }
 	}
 
 	public virtual void InitWindowOnAwake()

@@ -70,6 +70,7 @@ public class UiResourceDefine {
 		{WindowID.WIndowID_InMatchGameRankPanel,"InMatchGameRankPanel"},
 		{WindowID.WindowID_Shop,"StoreNew"},
 		{WindowID.WindowID_Set,"SettingPanel"},
+		{WindowID.WindowID_InGameSetting,"InGameSetting"},
 		{WindowID.WindowID_About,"About"},
 		{WindowID.WindowID_Help,"HelpPanel"},
 		{WindowID.WindowID_Feedback,"Feedback"},

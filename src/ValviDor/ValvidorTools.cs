@@ -1,16 +1,10 @@
 using System;
 using LitJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Apollo;
 using ApolloTdr.NonTlv;
 using ValviDor;
-using ValviDor.Analytic;
-using ValviDor.Notification;
-using ValviDor.Platform;
 using ValviDor.Match;
-using ValviDor.Config;
-using ValviDor.Hall;
 
 namespace ValviDor
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using ValviDor;
 using Config;
-using Ver;
-using Rules.Landlord;
 
 namespace ValviDor.PC
 {
