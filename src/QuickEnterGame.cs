@@ -6,6 +6,7 @@ using ImitationUISystem;
 using RenviNor;
 using Lobby.Match;
 using Lobby;
+using MatchType = Lobby.Match.MatchType;
 
 public static class QuickEnterGame
 {
