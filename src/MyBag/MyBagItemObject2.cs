@@ -43,7 +43,7 @@ namespace MyBag
             }
 
 
-            if (item.Type == Item.Type.SceneSkin)//场景皮肤
+            if (item.Type == global::Item.Type.SceneSkin)//场景皮肤
             {
                 lab_skinName.GetComponent<UILabel>().text = info.Name;
                 UILabel timeLabel = lab_time.GetComponent<UILabel>();
