@@ -2,7 +2,6 @@
 using System;
 using System.Xml;
 using System.Text.RegularExpressions;
-using PT.Lobby;
 #endregion
 /// <summary>
 /// Android升级配置文件解析对象

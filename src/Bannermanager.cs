@@ -2,8 +2,6 @@ using UnityEngine;
 using ValviDor;
 using ValviDor.PC;
 using Config;
-using ValviDor.Reflection;
-using MyFunction;
 
 public class Bannermanager : MonoBehaviour
 {

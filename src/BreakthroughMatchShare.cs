@@ -1,12 +1,9 @@
 using Apollo;
-using Common.Entitys;
 using ValviDor.Eliminate;
 using ValviDor.MakeAmatch;
 using ValviDor.Match;
 using ValviDor.Model;
 using ValviDor.Promotion;
-using HappyMatchSystemV2;
-using rankdata;
 using System.Collections.Generic;
 using UnityEngine;
 

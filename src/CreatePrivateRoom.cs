@@ -1,11 +1,8 @@
-using com.tsdk.sdk.singleton.protocol;
 using System;
 using System.Text;
 using RenviNor;
 using UnityEngine;
-using Config.Match.GOTW;
 using Config.Match;
-using Dream;
 
     /*!
 @brief 创建好友房

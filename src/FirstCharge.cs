@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ValviDor;
-using Rules;
 using System;
 
 public class FirstCharge : MonoBehaviour

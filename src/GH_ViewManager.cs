@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using ValviDor;
-using MyFunction;
 
 public class GH_ViewManager : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using RenviNor;
-using TSDKWrapper;
-using ValviDor.Logic.Channel;
 using ValviDor.Report;
 using System;
 

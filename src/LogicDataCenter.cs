@@ -1,6 +1,3 @@
-using GameFramework;
-using QTmpl.Msg;
-using STCommLib;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RenviNor;
-using Games.Chat;
 using System;
 using Config;
 

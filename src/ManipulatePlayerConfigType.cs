@@ -1,4 +1,3 @@
-using Com.Tencent.TP2;
 
 public enum ManipulatePlayerConfigType
 {

@@ -6,7 +6,6 @@ using Config.Match;
 using Lobby.Match;
 using ValviDor.Model;
 using ValviDor.Report;
-using ValviDor.Report.HTTP;
 using UnityEngine;
 
 public class MatchDetailsPanel : UIBaseWindow

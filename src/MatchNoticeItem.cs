@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lobby.Hero;
 using Config.Match;
 
 public class MatchNoticeItem : MonoBehaviour

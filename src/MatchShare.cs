@@ -1,7 +1,5 @@
 using Apollo;
-using Assets.ValviDor.WhereGameCenter.ConsoleMenu;
 using ValviDor.Model;
-using HappyMatchSystemV2;
 using UnityEngine;
 
 /// <summary>

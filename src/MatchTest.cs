@@ -1,5 +1,4 @@
 using ValviDor;
-using HappyMatchSystemV2;
 using RenviNor;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ValviDor;
 using ValviDor.PC;
-using MyFunction;
 
 /// <summary>
 /// This class has no members, so attaching it adds no behaviour.

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using CoroutineExtensions;
 using UnityEngine;
-using ImitationUISystem;
 using RenviNor;
 using Lobby.Match;
 using Lobby;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Apollo;
 using UnityEngine;
-using ValviDor.Module.Zhuangdan.Language;
 using ValviDor.Report;
 using UserBehavior = ValviDor.Report.UserBehavior;
 

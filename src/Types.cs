@@ -1,6 +1,4 @@
 using UnityEngine;
-using STCommLib;
-using Messenger;
 
 /// <summary>
 /// Privilege codes are explicit and start from 0 for a normal user.

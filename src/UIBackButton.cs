@@ -1,4 +1,3 @@
-using DashFire;
 using Lobby;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using Apollo;
 using ValviDor;
 using ValviDor.FriendsToPlay;
-using ValviDor.Popups;
 using Mission;
 using MissionDefine;
 using Mission.UI;

@@ -1,4 +1,3 @@
-using DOLuaInjectInterface;
 using System;
 using UnityEngine;
 

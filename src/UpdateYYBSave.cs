@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UpdateNotice;
-using AssemblyCSharp;
 using Lobby;
 
 public class UpdateYYBSave : MonoBehaviour {

@@ -1,5 +1,4 @@
 using ValviDor;
-using Rules;
 using System;
 using UnityEngine;
 using RenviNor;

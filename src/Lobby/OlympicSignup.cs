@@ -1,6 +1,4 @@
-using Config.Serializer;
 using LitJson;
-using Lobby.CommonToolManager.Tips;
 using Olympic;
 using System;
 using System.IO;

@@ -1,7 +1,6 @@
 namespace Lobby
 {
 	using UnityEngine;
-	using AssetBundles;
 	using System;
 
 	/// <summary>

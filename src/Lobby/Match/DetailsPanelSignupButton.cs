@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using Ver.Player;
-using Ver.IPC;
-using Ver.Protocol.Requests;
-using Ver.Protocol.Responses;
-using Ver.Protocol.Stream;
-using Ver.Bll.Staging;
 
 namespace Lobby.Match
 {

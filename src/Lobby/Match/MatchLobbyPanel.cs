@@ -6,7 +6,6 @@ using Config;
 using Config.Match;
 using RenviNor;
 using System;
-using Sanguo.GUISystem;
 namespace Lobby.Match
 {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Apollo;
 
 using Logger = UnityLogger.Logger;
-using ValviDor.Login;
 
 namespace Lobby.NoticeBoard
 {

@@ -1,12 +1,6 @@
 using System;
 using UnityEngine;
-using ValviDor.Hall;
 using LitJson;
-using ValviDor.Noob;
-using ValviDor.Config;
-using ApolloValvidor;
-using ValviDor.Proto;
-using ValviDor.Proto.fd;
 
 namespace ValviDor.Friend
 {

@@ -1,6 +1,4 @@
-using ValviDor.Config;
 using UnityEngine;
-using ApolloValvidor;
 
 namespace ValviDor.FriendsToPlay
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using ValviDor;
 using Config;
 using Ver;
-using Rules.Landlord;
 
 namespace ValviDor.PC
 {

@@ -3,7 +3,6 @@ namespace ValviDor.Promotion
     using Apollo;
     using Common;
     using RenviNor;
-    using StorageManage;
     using UnityEngine;
 
     /// <summary>
