@@ -130,7 +130,8 @@ public class LoginManager : MonoBehaviour
     private void InitGameMangager()
     {
         string gameMgr = "GameManager";
-        var gmgr = GameObject.Find(gameMgr);
+        // GameManager.Awake renames its object, so a second Login scene finds the kept one.
+        var gmgr = GameObject.Find("GameManagerInstance");
         if (gmgr == null)
         {
             GameObject go = new GameObject(gameMgr);

@@ -26,7 +26,7 @@ namespace ValviDor.Friend
 
 		// Raised when anything is added or removed, meaning that the view potentially need be updated
 		// Can be seen as "List Changed" as well
-		public event Action OnAnyModification;
+		public event System.Action OnAnyModification;
 
 
 		// Store requests in a list and expose the interfaces for adding and removing, fetching data and recieving messages (from server) on changes 
