@@ -1,0 +1,141 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+// The start, as the host runs it: the Login scene with a fresh data folder (the agreement not yet
+// accepted). The game keeps its managers in statics, so the class shares one run of the program.
+public class StartFixture
+{
+    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
+    public readonly Session Session;
+    public readonly string StartScene;
+    public readonly string StartTree;
+
+    public StartFixture()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        Session = new Session();
+        StartScene = Application.loadedLevelName;
+        StartTree = Session.Run("tree");
+    }
+}
+
+[Collection("Session")]
+public class StartTests : IClassFixture<StartFixture>
+{
+    readonly StartFixture f;
+    public StartTests(StartFixture fixture) { f = fixture; }
+
+    static int Count(string name) { return Array.FindAll(GameObject.FindObjectsOfType<GameObject>(), g => g.name == name).Length; }
+
+    [Fact]
+    public void StartsIntoTheLoginScene()
+    {
+        Assert.Equal("Login", f.StartScene);
+        Assert.Contains("GameManagerInstance  [GameManager, TSDKWrapper, AudioController, FriendManager, InviteFriendManager, ConfigProvider, ObjectPoolManager, GCloudVoiceManager", f.StartTree);
+    }
+
+    [Fact]
+    public void TreeShowsTheLoginScreen()
+    {
+        string[] lines = f.StartTree.Replace("\r", "").Split('\n');
+        Assert.Contains("LoginManager  [LoginManager]", lines);
+        Assert.Contains("  LoginBariAndroid", lines);
+        Assert.Contains(lines, l => l.StartsWith("  togSel  [UIToggle"));
+        Assert.Contains("UI Root  [UIRoot, UIManager]", lines);
+    }
+
+    [Fact]
+    public void AgreementOpensUntilAcceptedAndStaysAcceptedAfterARestart()
+    {
+        Assert.Contains("UserAgreement(Clone)  [UserAgreement]", f.StartTree);
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_UserAgreement));
+
+        f.Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        Assert.Equal(1, LocalStorage.AcceptUserAgreement);
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_UserAgreement));
+        Assert.Contains("togSel  [UIToggle =on]", f.Session.Run("tree LoginManager"));
+
+        // A second start of the program on the same data.
+        ProcessStartInfo p = new ProcessStartInfo("dotnet", "host.dll");
+        p.WorkingDirectory = AppContext.BaseDirectory;
+        p.Environment["GAME_DATA_DIR"] = f.DataDir;
+        p.RedirectStandardInput = true;
+        p.RedirectStandardOutput = true;
+        using (Process host = Process.Start(p))
+        {
+            host.StandardInput.WriteLine("tree");
+            host.StandardInput.WriteLine("quit");
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit();
+            Assert.Contains("togSel  [UIToggle =on]", output);
+            Assert.DoesNotContain("UserAgreement", output);
+        }
+    }
+
+    [Fact]
+    public void ShowWindowOpensReusesAndHidesAWindow()
+    {
+        UIManager ui = UIManager.GetInstance();
+        UIBaseWindow about = ui.ShowWindow(WindowID.WindowID_About);
+        Assert.True(about.gameObject.activeSelf);
+        Assert.Same(about, ui.GetShowWindow(WindowID.WindowID_About));
+
+        ui.HideWindow(WindowID.WindowID_About);
+        Assert.False(about.gameObject.activeSelf);
+        Assert.Null(ui.GetShowWindow(WindowID.WindowID_About));
+
+        Assert.Same(about, ui.ShowWindow(WindowID.WindowID_About));
+        Assert.True(about.gameObject.activeSelf);
+        ui.HideWindow(WindowID.WindowID_About);
+    }
+
+    [Fact]
+    public void MessageBoxButtonRunsItsCallback()
+    {
+        bool ran = false;
+        UIManager.GetInstance().ShowMessageBox("box text", () => ran = true);
+        Assert.Contains("TitleAndInfo  [UILabel \"box text\"]", f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+
+        f.Session.Click("UI Root/Alert(Clone)/AlertBox/CenterButton");
+        Assert.True(ran);
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Message));
+    }
+
+    [Fact]
+    public void ManagersSurviveASceneSwitchAndReasonOneShowsTheSignedOutBox()
+    {
+        int begun = 0, finished = 0;
+        EventCenter.StandardDelegate onBegin = a => begun++;
+        EventCenter.StandardDelegate onFinish = a => finished++;
+        EventCenter.AddEventHandler(EventID.Event_LoadLevelBegin, onBegin);
+        EventCenter.AddEventHandler(EventID.Event_LoadLevelFinished, onFinish);
+        GameObject manager = GameObject.Find("GameManagerInstance");
+
+        ToolScene.LoadSceneAnsy(SceneNames.Loading, false, 1);
+        f.Session.Wait(1);
+        EventCenter.RemoveEventHandler(EventID.Event_LoadLevelBegin, onBegin);
+        EventCenter.RemoveEventHandler(EventID.Event_LoadLevelFinished, onFinish);
+
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Assert.Equal(1, begun);
+        Assert.Equal(1, finished);
+        Assert.Same(manager, GameObject.Find("GameManagerInstance"));
+        Assert.Equal(1, Count("GameManagerInstance"));
+        Assert.Single(manager.GetComponents<TSDKWrapper>());
+        Assert.Single(manager.GetComponents<AudioController>());
+        Assert.Single(manager.GetComponents<ConfigProvider>());
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Message));
+        Assert.Contains("您的帐号已在其他设备登录", f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+
+        // Back to the Login screen: still the one GameManager.
+        ToolScene.LoadSceneAnsy(SceneNames.Login);
+        f.Session.Wait(1);
+        Assert.Equal("Login", Application.loadedLevelName);
+        Assert.Equal(1, Count("GameManagerInstance"));
+        Assert.Same(manager.GetComponent<TSDKWrapper>(), GameManager.GetTsdkManager());
+    }
+}
