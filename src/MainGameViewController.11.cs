@@ -815,7 +815,7 @@ public partial class MainGameViewController : MonoBehaviour
         {
             case ROOM_TYPE.NORMAL:
             case ROOM_TYPE.FINE_FRIEND:
-                NewSceneDetailItem item = (configManager.GetConfig<Config.Icon.IOSPrivateConfig>()).GetScene(sceneId);
+                NewSceneDetailItem item = (configManager.GetConfig<IOSPrivateConfig>()).GetScene(sceneId);
                 if (item != null)
                 {
                     result = item.IsShowReportEnabled;
