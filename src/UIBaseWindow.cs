@@ -12,7 +12,7 @@ public abstract class UIBaseWindow : MonoBehaviour
 	public WindowData windowData = new WindowData();
 	// The prefab this window was made from.
 	public GameObject Prefab;
-	// The window's close button, if it has one: a click hides the window.
+	// The window's close button, if it has one: a click has the window's manager hide it.
 	protected GameObject _btnClose;
 
 	/// <summary>
@@ -28,7 +28,7 @@ public abstract class UIBaseWindow : MonoBehaviour
 		InitWindowData();
 		if (_btnClose != null)
 		{
-			UIEventListener.Get(_btnClose).onClick = b => UIManager.GetInstance().HideWindow(windowID);
+			UIEventListener.Get(_btnClose).onClick = b => NGUITools.FindInParents<UIManagerBase>(gameObject).HideWindow(windowID);
 		}
 	}
 
