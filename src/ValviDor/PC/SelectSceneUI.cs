@@ -1,6 +1,7 @@
 using UnityEngine;
 using ValviDor;
 using Config;
+using Ver;
 
 namespace ValviDor.PC
 {
