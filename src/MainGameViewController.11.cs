@@ -830,10 +830,10 @@ public partial class MainGameViewController : MonoBehaviour
                     // throwing.
                     try
                     {
-                        Config.Match.MatchItem item = (configManager.GetConfig<Config.Match.Root>()).GetMatch(sceneId);
-                        if (item != null)
+                        Config.Match.MatchItem match = (configManager.GetConfig<Config.Match.Root>()).GetMatch(sceneId);
+                        if (match != null)
                         {
-                            result = item.ISReportSwitch.ISEnable;
+                            result = match.ISReportSwitch.ISEnable;
                         }
                     }
                     catch { }

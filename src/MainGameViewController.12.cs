@@ -57,8 +57,8 @@ public partial class MainGameViewController : MonoBehaviour
         Transform transform2 = this.gameBalancePanel.transform.Find("wenzi0_2/Level");
         // TweenNumber animates each side's level from its previous value to its new one over one
         // second.
-        transform.GetComponent<TweenNumber>().fromToValue((float)this.psd.OurLastLevel, (float)this.psd.OurLevel, 1f);
-        transform2.GetComponent<TweenNumber>().fromToValue((float)this.psd.OtherLastLevel, (float)this.psd.OtherLevel, 1f);
+        transform.GetComponent<TweenNumber>().fromToValue(this.psd.OurLastLevel, this.psd.OurLevel, 1f);
+        transform2.GetComponent<TweenNumber>().fromToValue(this.psd.OtherLastLevel, this.psd.OtherLevel, 1f);
         transform.GetComponent<UILabel>().applyGradient = flag;
         transform2.GetComponent<UILabel>().applyGradient = !flag;
         // Only indices 0 to 3 go into balanceBankerIconPosition. Any other banker value leaves the
@@ -431,7 +431,7 @@ public partial class MainGameViewController : MonoBehaviour
                 // Find-friend rooms skip all of them.
                 if (LocalSeatHelper.IsOurSide(this.psd.whoPreviousBanker) && this.psd.ResultTotal < 40)
                 {
-                    shareObj = SpecialShare.Show((this.psd.ResultTotal != 0) ? SpecialShareType.Win_Diff40 : SpecialShareType.Dabai, this.hasShowShareOnce);
+                    shareObj = SpecialShare.Show((this.psd.ResultTotal != 0) ? SpecialShareType.Xiaoguang : SpecialShareType.Daguang, this.hasShowShareOnce);
                 }
                 else
                 {

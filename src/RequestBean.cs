@@ -1,6 +1,4 @@
 using System;
-using ValviDor.Common;
-using TSDK;
 using RenviNor;
 using UnityEngine;
 

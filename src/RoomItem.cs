@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValviDor.PreMain;
 using Lobby.Match;
 
 /// <summary>

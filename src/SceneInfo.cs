@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using ValviDor.Sound;
 using ValviDor;
 
 using Config.Match;

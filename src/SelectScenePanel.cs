@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
-using ValviDor.PreMain;
 using Lobby.Match;
 
 public class SelectScenePanel : UIBaseWindow
