@@ -108,7 +108,7 @@ public class InMatchGameRankPanel : UIBaseWindow
         }
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         _playerItemList.Clear();
     }
