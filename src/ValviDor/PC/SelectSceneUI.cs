@@ -1,6 +1,10 @@
 using UnityEngine;
 using ValviDor;
 using Config;
+<<<<<<< HEAD
+=======
+using Ver;
+>>>>>>> table
 
 namespace ValviDor.PC
 {
