@@ -1,11 +1,16 @@
 // Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the
 // player at server seat 0 and three stand-in players; ready and start, a random deal of two decks
-// (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, tricks in
+// (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, the
+// counter-bury window (the stand-in players give it up), tricks in
 // turn (the stand-in players play cards of the led shape from their hands, else any), the points
-// the non-banker side takes and the settlement from them; trust, chat and leaving. Game messages
-// are the project's ZalnoMex classes, packed as the client unpacks them.
+// the non-banker side takes and the settlement from them; trust, chat and leaving. A scene of the
+// find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
+// score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
+// its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
+// them.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using RenviNor;
 using ValviDor.Rules.Facade;
 using ZalnoMex;
@@ -25,6 +30,11 @@ namespace UnityAdapterShared
             public int[][] Trick = new int[4][];
             public int Points;
             public bool Trust;
+            public bool Sf;
+            public int Friend = -1;         // find-friend mode: the seat holding the friend card
+            public int FriendCard;
+            public bool FriendShown;
+            public int OrderScore;
         }
 
         static readonly Random random = new Random();
@@ -32,8 +42,22 @@ namespace UnityAdapterShared
 
         static int TrumpShape { get { return (table.TrumpCard >> 4) & 0x0f; } }
         static int TrumpPoint { get { return table.Levels[table.Banker == 4 ? 0 : table.Banker % 2]; } }
-        // The trump point as a card's point: the ace's level 14 is point 1.
-        static byte RulePoint { get { return (byte)(TrumpPoint == 14 ? 1 : TrumpPoint); } }
+        // The trump point as a card's point: the ace's level 14 is point 1; in the find-friend mode
+        // the point of the banker's trump card.
+        static byte RulePoint { get { return (byte)(table.Sf ? table.TrumpCard & 0x0f : TrumpPoint == 14 ? 1 : TrumpPoint); } }
+
+        // The banker's side: in the find-friend mode the banker and the friend, else the banker's
+        // partner opposite.
+        static bool BankerSide(int seat)
+        {
+            return table.Sf ? seat == table.Banker || seat == table.Friend : seat % 2 == table.Banker % 2;
+        }
+
+        static bool FindFriendScene(uint sceneId)
+        {
+            string config = File.ReadAllText(Path.Combine(UnityEngine.Application.streamingAssetsPath, "243.xml"));
+            return config.Contains("sceneID=\"" + sceneId + "\" fieldType=\"4\"");
+        }
 
         // Sit down (or change table), the four players, all ready, and a new hand.
         [On(UnityToTSDK.ReqReady)]
@@ -43,6 +67,7 @@ namespace UnityAdapterShared
             if (table == null)
             {
                 table = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                table.Sf = FindFriendScene(table.SceneId);
             }
             T2UOnSitDownResult sit = new T2UOnSitDownResult();
             Send(TSDKToUnity.NotifySitDownResult, sit);
@@ -58,7 +83,7 @@ namespace UnityAdapterShared
                 user.tableId = 1;
                 string nick = seat == 0 ? Self.Nick : "Player " + seat;
                 user.Nick = Bytes(nick, 64);
-                user.nNickLen = (short)nick.Length;
+                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick);
                 user.HeadUrl = Bytes(string.Empty, 256);
                 user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
                 user.llMoney = seat == 0 ? Self.Beans : 10000;
@@ -99,6 +124,11 @@ namespace UnityAdapterShared
             table.Trick = new int[4][];
             table.Points = 0;
             table.TrumpCard = 0;
+            if (table.Sf)
+            {
+                DealSf();
+                return;
+            }
 
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_BASE_INFO info = new TCMD_NOTIFY_BASE_INFO();
@@ -144,6 +174,32 @@ namespace UnityAdapterShared
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST:
                     Trust(request.stValue.stREQUEST_TRUST.chBTrust == 1);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_SF:
+                    Trust(request.stValue.stREQUEST_TRUST_SF.chBTrust == 1);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER_SCORE:
+                    OrderScore(0, request.stValue.stREQUEST_ORDER_SCORE.nScore);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_QUIT_ORDER_SCORE:
+                    QuitOrderScore();
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER_TRUMP:
+                    OrderTrump(request.stValue.stREQUEST_ORDER_TRUMP.nTrumpCard);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH_SF:
+                    TCMD_REQUEST_SET_BENEATH_SF beneath = request.stValue.stREQUEST_SET_BENEATH_SF;
+                    SetBeneathSf(Copy(beneath.m_beneath_cards, beneath.iCardnum));
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_FRIEND:
+                    SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
+                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
+                    int[] cardsSf = new int[giveSf.nCardLen];
+                    for (int i = 0; i < cardsSf.Length; i++)
+                        cardsSf[i] = giveSf.CardList[i];
+                    Play(0, cardsSf);
                     break;
                 default:
                     Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
@@ -198,6 +254,21 @@ namespace UnityAdapterShared
             table.Bottom.CopyTo(confirm.Card, 0);
             value.stNOTIFY_SET_BENEATH_CONFIRM = confirm;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_CONFIRM, value);
+
+            // The counter-bury window: the other seats give it up in turn, and it ends.
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ANTIBENEATH_START anti = new TCMD_NOTIFY_ANTIBENEATH_START();
+            anti.iBankerChair = table.Banker;
+            value.stNOTIFY_ANTIBENEATH_START = anti;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTIBENEATH_START, value);
+            for (int i = 1; i < Room.Seats; i++)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_QUITE_ANTI quit = new TCMD_NOTIFY_QUITE_ANTI();
+                quit.iNChair = (table.Banker + i) % Room.Seats;
+                value.stNOTIFY_QUITE_ANTI = quit;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUITE_ANTI, value);
+            }
             table.First = table.Banker;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE, new USJMsgTVValue());
             Continue(table.Banker);
@@ -219,11 +290,37 @@ namespace UnityAdapterShared
                 for (int i = 0; i < Room.Seats; i++)
                     plays[i] = table.Trick[(table.First + i) % Room.Seats];
                 next = (table.First + Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
-                addScore = next % 2 != table.Banker % 2;
+                addScore = !BankerSide(next);
                 if (addScore)
                     foreach (int[] play in plays)
                         table.Points += Score(play);
             }
+            if (table.Sf)
+            {
+                PlaySf(seat, cards, next, finished, addScore);
+            }
+            else
+            {
+                GiveCards(seat, cards, next, finished, addScore);
+            }
+            if (finished)
+            {
+                table.Trick = new int[4][];
+                table.First = next;
+                if (table.Hands[0].Count == 0)
+                {
+                    if (table.Sf)
+                        SettleSf(next);
+                    else
+                        Settle(next);
+                    return;
+                }
+            }
+            Continue(next);
+        }
+
+        static void GiveCards(int seat, int[] cards, int next, bool finished, bool addScore)
+        {
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_GIVE_CARDS give = new TCMD_NOTIFY_GIVE_CARDS();
             give.iCardnum = cards.Length;
@@ -237,17 +334,6 @@ namespace UnityAdapterShared
             give.iM_timetogivecard = 15;
             value.stNOTIFY_GIVE_CARDS = give;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARDS, value);
-            if (finished)
-            {
-                table.Trick = new int[4][];
-                table.First = next;
-                if (table.Hands[0].Count == 0)
-                {
-                    Settle(next);
-                    return;
-                }
-            }
-            Continue(next);
         }
 
         // The stand-in players on turn play: as many cards as were led, of the led shape first;
@@ -279,7 +365,7 @@ namespace UnityAdapterShared
         // 2 under 40), else the next seat banks and its side goes up a level for each 40 over 80.
         static void Settle(int lastWinner)
         {
-            int multiple = lastWinner % 2 != table.Banker % 2 ? 2 : 0;
+            int multiple = !BankerSide(lastWinner) ? 2 : 0;
             table.Points += multiple * Score(table.Bottom);
             int side = table.Banker % 2;
             int up;
@@ -321,6 +407,234 @@ namespace UnityAdapterShared
             table.Trust = false;
         }
 
+        // Find-friend mode: the deal, then the score bids, the player first.
+        static void DealSf()
+        {
+            table.Banker = 4;
+            table.Friend = -1;
+            table.FriendShown = false;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SEND_CARDS_SF cards = new TCMD_NOTIFY_SEND_CARDS_SF();
+            cards.iM_cardlenth = 25;
+            table.Hands[0].CopyTo(cards.m_cards);
+            cards.iNWhoIsBanker = 4;
+            cards.iNBankerTrumpNum = 2;
+            cards.iNOtherTrumpNum = 2;
+            value.stNOTIFY_SEND_CARDS_SF = cards;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SEND_CARDS_SF, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_SCORE_START start = new TCMD_NOTIFY_ORDER_SCORE_START();
+            short[] scores = { 80, 90, 100, 110, 120 };
+            start.nStartSeatID = 0;
+            start.nNextSeatID = 0;
+            start.nStartScore = 75;
+            start.nOrderScoreTotalSecond = 15;
+            start.nOrderScoreDouble = 110;
+            start.nOrderScoreQuad = 120;
+            start.nOrderScoreLen = (short)scores.Length;
+            scores.CopyTo(start.OrderScoreList, 0);
+            value.stNOTIFY_ORDER_SCORE_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_START, value);
+        }
+
+        // A bid: the stand-in players pass, so the bidder banks.
+        static void OrderScore(int seat, short score)
+        {
+            table.OrderScore = score;
+            table.Banker = seat;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_SCORE order = new TCMD_NOTIFY_ORDER_SCORE();
+            order.nCurSeatID = (short)seat;
+            order.nNextSeatID = -1;
+            order.nBanker = (short)seat;
+            order.nScore = score;
+            order.iRatio = 1;
+            value.stNOTIFY_ORDER_SCORE = order;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_TRUMP_START trump = new TCMD_NOTIFY_ORDER_TRUMP_START();
+            trump.nBanker = (short)seat;
+            trump.nOrderTrumpTotalSecond = 15;
+            value.stNOTIFY_ORDER_TRUMP_START = trump;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START, value);
+            if (seat != 0)
+            {
+                // A stand-in banker names its first card of a shape as trump.
+                int card = table.Hands[seat].Find(c => (c >> 4) != 0);
+                OrderTrump((short)card);
+            }
+        }
+
+        // The player passes; the next seat bids the lowest score.
+        static void QuitOrderScore()
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_QUIT_ORDER_SCORE quit = new TCMD_NOTIFY_QUIT_ORDER_SCORE();
+            quit.nCurSeatID = 0;
+            quit.nNextSeatID = 1;
+            quit.nBanker = -1;
+            value.stNOTIFY_QUIT_ORDER_SCORE = quit;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE, value);
+            OrderScore(1, 80);
+        }
+
+        // The trump card, then the bottom cards to the banker.
+        static void OrderTrump(short card)
+        {
+            table.TrumpCard = card;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_TRUMP trump = new TCMD_NOTIFY_ORDER_TRUMP();
+            trump.nTrumpCard = card;
+            value.stNOTIFY_ORDER_TRUMP = trump;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_BENEATH_START start = new TCMD_NOTIFY_SET_BENEATH_START();
+            start.nSetBeneathTotalSecond = 30;
+            start.nBeneathCardLen = 8;
+            for (int i = 0; i < 8; i++)
+                start.BeneathCardList[i] = (short)table.Bottom[i];
+            value.stNOTIFY_SET_BENEATH_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
+            table.Hands[table.Banker].AddRange(table.Bottom);
+            if (table.Banker != 0)
+                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - 8, 8).ToArray());
+        }
+
+        // The banker's 8 cards go to the bottom; the banker names the friend card next.
+        static void SetBeneathSf(int[] cards)
+        {
+            for (int i = 0; i < cards.Length && i < 8; i++)
+            {
+                table.Hands[table.Banker].Remove(cards[i]);
+                table.Bottom[i] = cards[i];
+            }
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_BENEATH_SF beneath = new TCMD_NOTIFY_SET_BENEATH_SF();
+            beneath.iCardnum = 8;
+            table.Bottom.CopyTo(beneath.Card, 0);
+            beneath.iNBankerchair = table.Banker;
+            beneath.iOrdererchair = table.Banker;
+            beneath.iNtimelong = 30;
+            value.stNOTIFY_SET_BENEATH_SF = beneath;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_SF, value);
+
+            // The aces of the four shapes and the jokers may be named.
+            short[] choices = { 0x11, 0x21, 0x31, 0x41, 0x0e, 0x0f };
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_FRIEND_START start = new TCMD_NOTIFY_SET_FRIEND_START();
+            start.nBanker = (short)table.Banker;
+            start.nSetFriendTotalSecond = 15;
+            start.nSetFriendCardLen = (short)choices.Length;
+            choices.CopyTo(start.SetFriendCardList, 0);
+            value.stNOTIFY_SET_FRIEND_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START, value);
+            if (table.Banker != 0)
+                SetFriend(choices[Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c))]);
+        }
+
+        // The friend card is named: the first other seat holding it is the friend. Play starts.
+        static void SetFriend(short card)
+        {
+            table.FriendCard = card;
+            table.Friend = Array.FindIndex(table.Hands, h => h != table.Hands[table.Banker] && h.Contains(card));
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_FRIEND friend = new TCMD_NOTIFY_SET_FRIEND();
+            friend.nBanker = (short)table.Banker;
+            friend.nSetFriendCard = card;
+            value.stNOTIFY_SET_FRIEND = friend;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_GIVE_CARD_SF_START start = new TCMD_NOTIFY_GIVE_CARD_SF_START();
+            start.nBanker = (short)table.Banker;
+            start.nPlayCardTotalSecond = 15;
+            start.nTrustTotalSecond = 2;
+            value.stNOTIFY_GIVE_CARD_SF_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF_START, value);
+            table.First = table.Banker;
+            Continue(table.Banker);
+        }
+
+        // A play in the find-friend mode; the friend shows with the friend card, and a trick the
+        // non-banker side takes adds its points.
+        static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_GIVE_CARD_SF give = new TCMD_NOTIFY_GIVE_CARD_SF();
+            give.nSeatID = (short)seat;
+            give.nNextTurnSeatID = (short)next;
+            give.nCurMaxGivePlayer = (short)next;
+            give.nCurRoundEnd = (short)(finished ? 1 : 0);
+            give.nCardLen = (short)cards.Length;
+            for (int i = 0; i < cards.Length; i++)
+                give.CardList[i] = (short)cards[i];
+            value.stNOTIFY_GIVE_CARD_SF = give;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF, value);
+            if (!table.FriendShown && seat == table.Friend && Array.IndexOf(cards, table.FriendCard) >= 0)
+            {
+                table.FriendShown = true;
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_FRIEND_APPEAR_SF appear = new TCMD_NOTIFY_FRIEND_APPEAR_SF();
+                appear.nFriendSeatID = (short)seat;
+                appear.nCard = (short)table.FriendCard;
+                appear.nNonBankerTotalScore = (short)table.Points;
+                value.stNOTIFY_FRIEND_APPEAR_SF = appear;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_FRIEND_APPEAR_SF, value);
+            }
+            if (finished && addScore)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_ADD_SCORE_SF score = new TCMD_NOTIFY_ADD_SCORE_SF();
+                score.nSeatID = (short)next;
+                score.nTotalScore = (short)table.Points;
+                int n = 0;
+                for (int i = 0; i < Room.Seats; i++)
+                {
+                    foreach (int card in table.Trick[i])
+                    {
+                        if (Score(new int[] { card }) > 0)
+                        {
+                            score.nAddScore += (short)Score(new int[] { card });
+                            score.CardList[n++] = (short)card;
+                        }
+                    }
+                }
+                score.nCardLen = (short)n;
+                value.stNOTIFY_ADD_SCORE_SF = score;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF, value);
+            }
+        }
+
+        // The end of a find-friend hand: the non-banker side wins when its points reach the bid.
+        static void SettleSf(int lastWinner)
+        {
+            if (!BankerSide(lastWinner))
+                table.Points += 2 * Score(table.Bottom);
+            bool bankerWins = table.Points < table.OrderScore;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SETTLE_RESULT_SF settle = new TCMD_NOTIFY_SETTLE_RESULT_SF();
+            settle.nBanker = (short)table.Banker;
+            settle.nFriend = (short)(table.Friend < 0 ? table.Banker : table.Friend);
+            settle.nNonBankerScore = (short)table.Points;
+            settle.nOrderScore = (short)table.OrderScore;
+            settle.nScoreRatio = 1;
+            settle.nOrderScoreRatio = 1;
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                bool won = BankerSide(seat) == bankerWins;
+                settle.DonerChange[seat] = (won ? 1 : -1) * 10;
+                if (won)
+                    settle.nWinner = (short)seat;
+            }
+            value.stNOTIFY_SETTLE_RESULT_SF = settle;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
+            Self.Beans += settle.DonerChange[0];
+            table.Trust = false;
+        }
+
         // Trust on: the stand-in plays for the player, now if it is their turn.
         static void Trust(bool on)
         {
@@ -330,7 +644,14 @@ namespace UnityAdapterShared
             trust.iSeatID = 0;
             trust.chBTrust = (sbyte)(on ? 1 : 0);
             value.stNOTIFY_TRUST = trust;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST, value);
+            if (table.Sf)
+            {
+                TCMD_NOTIFY_TRUST_SF trustSf = new TCMD_NOTIFY_TRUST_SF();
+                trustSf.iSeatID = 0;
+                trustSf.chBTrust = trust.chBTrust;
+                value.stNOTIFY_TRUST_SF = trustSf;
+            }
+            Push(table.Sf ? SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST_SF : SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST, value);
             if (on && table.Hands != null && table.Hands[0].Count > 0 && table.Trick[0] == null && (table.Trick[table.First] != null || table.First == 0))
                 Continue(0);
         }
