@@ -5,14 +5,10 @@ using UnityEngine;
 using Apollo;
 using ValviDor;
 using ValviDor.FriendsToPlay;
-using Mission;
-using MissionDefine;
-using Mission.UI;
 using Lobby.Match;
 using System.Text;
 using System.Linq;
 using Lobby;
-using Mail2 = ValviDor.Mail;
 using Olympic;
 using Tst;
 

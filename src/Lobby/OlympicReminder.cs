@@ -98,7 +98,7 @@ namespace Lobby {
 				}
 			}
 
-			protected void ShowReminder(Lobby.Match.Config.Match.MatchItem item, global::Olympic.Volatile v, int secondsBeforeStart, bool isLast) {
+			protected void ShowReminder(global::Config.Match.MatchItem item, global::Olympic.Volatile v, int secondsBeforeStart, bool isLast) {
 				string timeStr = String.Empty;
 				// Builds the minute and second parts of the message; for example, 90 seconds gives
 				// "1分钟30秒", 60 gives "1分钟" and 45 gives "45秒".
@@ -128,13 +128,13 @@ namespace Lobby {
 				}
 			}
 
-			protected void DoEnter(Lobby.Match.Config.Match.MatchItem item, global::Olympic.Volatile v) {
+			protected void DoEnter(global::Config.Match.MatchItem item, global::Olympic.Volatile v) {
 				UIRoot root = UIManager.GetInstance().uiroot;
 				OlympicEnter enterPanel = NGUITools.AddChild<OlympicEnter>(root.gameObject);
 				enterPanel.Invoke(item, v);
 			}
 
-			protected IEnumerator OnForceEnterJustBeforeStarting(Lobby.Match.Config.Match.MatchItem item, global::Olympic.Volatile v, int waitTime) {
+			protected IEnumerator OnForceEnterJustBeforeStarting(global::Config.Match.MatchItem item, global::Olympic.Volatile v, int waitTime) {
 				yield return new WaitForSeconds(waitTime);
 				// Closes the open reminder dialog before the forced enter, so it does not remain
 				// on top of the enter panel.

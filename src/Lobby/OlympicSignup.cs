@@ -464,7 +464,7 @@ namespace Lobby {
 			public UILabel LabelFee;
 			public GameObject AlertMask;
 
-			public static void Show(Lobby.Match.Config.Match.MatchItem item, global::Olympic.Volatile v, OlympicSignup.SignupUsing signupUsing) {
+			public static void Show(global::Config.Match.MatchItem item, global::Olympic.Volatile v, OlympicSignup.SignupUsing signupUsing) {
 				GameObject prefab = GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Lobby/Match/OlympicSignupSuccessAlert");
 				GameObject root = UIManager.GetInstance().uiroot.gameObject;
 				GameObject go = NGUITools.AddChild(root, prefab);
@@ -480,7 +480,7 @@ namespace Lobby {
 				}));
 			}
 
-			private static string FeeText(Lobby.Match.Config.Match.MatchItem item, global::Olympic.Volatile v, OlympicSignup.SignupUsing signupUsing) {
+			private static string FeeText(global::Config.Match.MatchItem item, global::Olympic.Volatile v, OlympicSignup.SignupUsing signupUsing) {
                 // A match with no fee shows as free whatever payment choice was passed in.
                 if (v.Fee.TicketNum == 0 && v.Fee.BeanNum == 0 && v.Fee.DiamondNum == 0) {
                     return "免费";

@@ -276,7 +276,7 @@ namespace Lobby.Match
 				v = Olympic.VolatileProvider.Get(item.SeriesId.Value) ;
 			}
 			else if(type == MatchType.Tst) {
-				v = Lobby.Match.Tst.VolatileProvider.Get(item.SeriesId.Value) ;
+				v = global::Tst.VolatileProvider.Get(item.SeriesId.Value) ;
 			}
 			
 			if (v == null) {
@@ -333,7 +333,7 @@ namespace Lobby.Match
                                 Olympic.VolatileProvider.FetchOlympicVolatile(()=>{}, null) ;
                             }
                             else if (type == MatchType.Tst) {
-								Lobby.Match.Tst.VolatileProvider.FetchTstVolatile(() => {}, null) ;
+								global::Tst.VolatileProvider.FetchTstVolatile(() => {}, null) ;
 							}
 						}
 					}
@@ -526,11 +526,11 @@ namespace Lobby.Match
 				SetLevel(LocalStorage.chuangGuanPlayerInfo.myCardLevel, LocalStorage.chuangGuanPlayerInfo.myLifeStar);
 			}
 			else if (type == MatchType.Olympic) {
-				Volatile occurrence = Lobby.Match.Olympic.VolatileProvider.Get( item.SeriesId.Value );
+				Volatile occurrence = global::Olympic.VolatileProvider.Get( item.SeriesId.Value );
 				Elements.OlympicStyle.InfoBox.Container.SetActive(occurrence != null);
 			}
 			else if (type == MatchType.Tst) {
-				Volatile occurrence = Lobby.Match.Tst.VolatileProvider.Get( item.SeriesId.Value );
+				Volatile occurrence = global::Tst.VolatileProvider.Get( item.SeriesId.Value );
 				Elements.OlympicStyle.InfoBox.Container.SetActive(occurrence != null);
 			}
 		}

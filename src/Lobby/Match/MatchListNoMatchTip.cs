@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace Lobby.Match
 {
-	using Olympic = Lobby.Match.Olympic;
-	using Speed = Lobby.Match.Speed;
-
 	/// <summary>
 	/// Hides the parent panel's reload tip at start. This requires the object to have a
 	/// MatchLobbyPanel as an ancestor.

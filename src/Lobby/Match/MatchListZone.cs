@@ -5,9 +5,6 @@ using System.Collections;
 
 namespace Lobby.Match
 {
-	using Olympic = Lobby.Match.Olympic;
-	using Speed = Lobby.Match.Speed;
-
 	public class MatchListZone : MonoBehaviour
 	{
 		#region static 

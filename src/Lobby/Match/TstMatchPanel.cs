@@ -17,7 +17,7 @@ namespace Lobby.Match
     public class TstMatchPanel : MonoBehaviour
     {
         private const string LOG_PREFIX = "Tst Match Panel: ";
-        public static Olympic.MatchType Type = Olympic.MatchType.Tst;
+        public static MatchType Type = MatchType.Tst;
 
         public UIGrid ItemGrid;
         public UIScrollView Scroll;

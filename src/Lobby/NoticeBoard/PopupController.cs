@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Apollo;
 
-using Logger = UnityLogger.Logger;
 
 namespace Lobby.NoticeBoard
 {
