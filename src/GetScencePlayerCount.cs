@@ -138,7 +138,7 @@ public class GetScencePlayerCount : MonoBehaviour
     {
         U2TMsgOnlineNumber Msg;
         Msg.cmdId = (byte)34;
-        Msg.shGameID = (ushort)243;
+        Msg.shGameID = (short)243;
         GameManager.GetTsdkManager().OnRenviNor(Msg);
     }
 

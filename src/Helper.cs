@@ -32,7 +32,7 @@ public static class Helper
     /// <summary>
     /// A level as the card it is played at: 2 to 10, J, Q, K, and A for 14 (or 1).
     /// </summary>
-    public static string NumberToCard(int level)
+    public static string NumberToCard(this int level)
     {
         switch (level)
         {
@@ -56,6 +56,22 @@ public static class Helper
     public static string GetDeltaString(int delta)
     {
         return delta > 0 ? "+" + delta : delta.ToString();
+    }
+
+    /// <summary>
+    /// A local time as seconds since 1970 (UTC).
+    /// </summary>
+    public static int DateTimeToTimestamp(System.DateTime time)
+    {
+        return (int)(time.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
+    }
+
+    /// <summary>
+    /// Seconds since 1970 (UTC) as local time.
+    /// </summary>
+    public static System.DateTime TimestampToDateTime(int timestamp)
+    {
+        return new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(timestamp).ToLocalTime();
     }
 
     /// <summary>

@@ -285,7 +285,7 @@ public class MatchDetailsPanel : UIBaseWindow
         // several records match, the last one wins.
         for (int i = 0; i < LocalStorage.MatchBestRecord.recordCount; ++i)
         {
-            if ((long)item.ID == LocalStorage.MatchBestRecord.info[i].matchID || (item.SceneId != null && (int)item.SceneId == LocalStorage.MatchBestRecord.info[i].matchID))
+            if ((long)item.ID == LocalStorage.MatchBestRecord.info[i].matchID || (item.SceneId != null && (int)item.SceneId.Value == LocalStorage.MatchBestRecord.info[i].matchID))
             {
                 isHaveRecord = true;
                 info = LocalStorage.MatchBestRecord.info[i];

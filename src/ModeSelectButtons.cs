@@ -70,11 +70,11 @@ public class ModeSelectButtons : MonoBehaviour
         var match = GameManager.GetConfigManager().GetConfig<Config.Match.Root>().MatchConfig;
         // The first match type whose current version is within [minVersion, maxVersion) and whose
         // list is open wins. The checks run in the order Tst, Olympic, Challenge.
-        if (match != null && Ver.Current >= new Ver(match.Tst.minVersion) && Ver.Current < new Ver(match.Tst.maxVersion) && match.Tst.MatchListOpen == 1)
+        if (match != null && Ver0.Current >= new Ver0(match.Tst.minVersion) && Ver0.Current < new Ver0(match.Tst.maxVersion) && match.Tst.MatchListOpen == 1)
             MatchLobbyPanel.Type = MatchType.Tst;
-        else if (match != null && Ver.Current >= new Ver(match.OlymPic.minVersion) && Ver.Current < new Ver(match.OlymPic.maxVersion) && match.OlymPic.MatchListOpen == 1)
+        else if (match != null && Ver0.Current >= new Ver0(match.OlymPic.minVersion) && Ver0.Current < new Ver0(match.OlymPic.maxVersion) && match.OlymPic.MatchListOpen == 1)
             MatchLobbyPanel.Type = MatchType.Olympic;
-        else if (match != null && Ver.Current >= new Ver(match.Challenge.minVersion) && Ver.Current < new Ver(match.Challenge.maxVersion) && match.Challenge.MatchListOpen == 1)
+        else if (match != null && Ver0.Current >= new Ver0(match.Challenge.minVersion) && Ver0.Current < new Ver0(match.Challenge.maxVersion) && match.Challenge.MatchListOpen == 1)
             MatchLobbyPanel.Type = MatchType.Challenge;
         else
         {

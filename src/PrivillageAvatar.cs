@@ -23,7 +23,7 @@ public class PrivillageAvatar : MonoBehaviour {
 	/// Adds a new component on every call. An exception from a null parent or a missing UISprite is
 	/// logged here and not rethrown.
 	/// </summary>
-	public static void Attach(GameObject parent, string spriteName, Vector3 pos, int depth) {
+	public static void Attach(GameObject parent, string spriteName, Vector3 pos, int depth = 0) {
 		try {
 			PrivillageAvatar instance = parent.AddComponent<PrivillageAvatar>();
 			instance.sp = spriteName;

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using RenviNor;
 using Lobby.Match;

@@ -11,4 +11,6 @@ public enum ROOM_TYPE
 	TST_ROOM = 5,			//天天赛
     BREAKTHROUGH_MATCH = 6, //突破赛
     SPEED_MATCH = 7,		//极速赛
+    OLYMPIC = OLYMPIC_MATCH,
+    TST = TST_ROOM,
 };

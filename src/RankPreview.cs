@@ -6,6 +6,9 @@ public enum ShowRecordRankTab
     Record,
     AllScore,
     PlayMethod,
+    RecentRecord = Record,
+    ShowRecord = Record,
+    ShowRank = AllScore,
 }
 
 internal enum StateToShowRank

@@ -119,7 +119,7 @@ public class SelectScenePanel : UIBaseWindow
         // matching tiles.
         GameManager.GetTsdkManager().UpdateOnlineNumber();
         // The shown tab is stored globally because quick match reads it to pick its room list.
-        Singleton<Lobby.UI.UIEventManager>.Instance.currentDisplayingSceneType = (uint)tabType;
+        Singleton<UIEventManager>.Instance.currentDisplayingSceneType = (uint)tabType;
         _chaoDiTab.Set(tabType == XuanchangTabType.XTT_Chaodi);
         _lianDaTab.Set(tabType == XuanchangTabType.XTT_Lianda);
         _510KTab.Set(tabType == XuanchangTabType.XTT_510K);
@@ -147,7 +147,7 @@ public class SelectScenePanel : UIBaseWindow
                 // The version filter applies only when both bounds are set. The minimum is
                 // inclusive and the maximum exclusive.
                 if (!string.IsNullOrEmpty(nsdItem.MinVersion) && !string.IsNullOrEmpty(nsdItem.MaxVersion)
-                    && (Ver.Current < new Ver(nsdItem.MinVersion) || Ver.Current >= new Ver(nsdItem.MaxVersion)))
+                    && (Ver0.Current < new Ver0(nsdItem.MinVersion) || Ver0.Current >= new Ver0(nsdItem.MaxVersion)))
                 {
                     continue;
                 }
@@ -212,7 +212,7 @@ public class SelectScenePanel : UIBaseWindow
         {
             return;
         }
-        Logger.Log("Marlow field = "+ Singleton<Lobby.UI.UIEventManager>.Instance.currentDisplayingSceneType);
+        Logger.Log("Marlow field = "+ Singleton<UIEventManager>.Instance.currentDisplayingSceneType);
         var config = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>();
         IEnumerator it = null;
         //下发配置
@@ -225,7 +225,7 @@ public class SelectScenePanel : UIBaseWindow
                 NewSceneDetailItem nsdItem = it.Current as NewSceneDetailItem;
                 // Unlike InitItems, there is no null or version filter here, so a null entry in
                 // the config throws.
-                if (nsdItem.FieldType != Singleton<Lobby.UI.UIEventManager>.Instance.currentDisplayingSceneType)
+                if (nsdItem.FieldType != Singleton<UIEventManager>.Instance.currentDisplayingSceneType)
                 {
                     continue;
                 }
@@ -240,7 +240,7 @@ public class SelectScenePanel : UIBaseWindow
 
         // 65535 means no scene was found. The 510K tab keeps it and so never quick-enters.
         uint bestSceneid = 65535;
-        if (LocalStorage.Coin != null && Singleton<Lobby.UI.UIEventManager>.Instance.currentDisplayingSceneType != (uint)XuanchangTabType.XTT_510K)
+        if (LocalStorage.Coin != null && Singleton<UIEventManager>.Instance.currentDisplayingSceneType != (uint)XuanchangTabType.XTT_510K)
         {
             bestSceneid = GetBestSceneID(lvlList);
             if (bestSceneid == 65535)
@@ -313,7 +313,7 @@ public class SelectScenePanel : UIBaseWindow
     {
         MatchLobbyPanel.Type = MatchType.Challenge;
 
-        Singleton<Lobby.UI.UIEventManager>.Instance.XuanWanFa_ToMatch();
+        Singleton<UIEventManager>.Instance.XuanWanFa_ToMatch();
     }
 
     void AddItem()

@@ -14,6 +14,8 @@ public class UIBackButton : Singleton<UIBackButton>
         MatchLobbyToTst,        //大厅点击匹配进入匹配界面的返回
         XuanChangToTst,         //选场点击匹配进入匹配界面的返回
         XuanChangToMatchToTst,  //选场→大厅→匹配三个界面的返回
+        XuanChangTstMatch = XuanChangToMatchToTst,
+        OnlyTstMatch = MatchLobbyToTst,
     }
 
     public BackPath CurrentPath

@@ -962,8 +962,8 @@ public class UIEventManager : Singleton<UIEventManager>
 		LocalStorage.WXMemberStatusNotify -= FlushWXMemberIcon;
 		MissionSystemController.Instance.missionCompletedDelegate -= ShowMissionRedDot;
         
-		ValviDor.MyBag.Data.onRefresh -= CheckSceneSkinTimeOut;
-        ValviDor.MyBag.Data.onRefresh -= DealExtRedDot;
+		MyBag.Data.onRefresh -= CheckSceneSkinTimeOut;
+        MyBag.Data.onRefresh -= DealExtRedDot;
         EventCenter.RemoveEventHandler(EventID.Event_NetworkChange, new EventCenter.StandardDelegate(OnNetworkChange));
         // Unregisters the room-card handler OnEnable registers, by message ID.
         GameManager.GetTsdkManager().UnRegisterMessageHandler(RenviNor.TSDKToUnity.RspFriendRoomCardInfo);

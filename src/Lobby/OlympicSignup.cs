@@ -419,7 +419,7 @@ namespace Lobby {
 						break;
                     case StrategyOnError.GUIDE_REENTER:
                         //重进赛场
-                        QuickEnterGame.Enter();
+                        QuickEnterGame.Enter(0);
                         break;
                     default:
 						throw new InvalidOperationException();

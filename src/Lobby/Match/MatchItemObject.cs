@@ -1,5 +1,6 @@
 using UnityEngine;
 using Config.Match;
+using Olympic;
 using System;
 using System.Collections;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Config.Match;
+using Olympic;
 using UnityEngine;
 using System.Collections;
 

@@ -307,7 +307,7 @@ namespace Lobby.Match
                             }
                             // A successful list that lacks the series is reported as NOT_FOUND
                             // with no server number.
-                            failure(Error.NOT_FOUND);
+                            failure(Error.NOT_FOUND, null);
                         }
                         else
                         {
@@ -347,7 +347,7 @@ namespace Lobby.Match
                         }
                     }, () =>
                     {
-                        failure(Error.TIMEOUT);
+                        failure(Error.TIMEOUT, null);
                     }, 8);
                 RenviNor.ReqStartGame req = default(RenviNor.ReqStartGame);
                 req.cmdId = 428;

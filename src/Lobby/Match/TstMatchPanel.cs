@@ -34,7 +34,7 @@ namespace Lobby.Match
             Tst.VolatileProvider.OnUpdated += this.UpdateAllVolatile;
             // Rendering waits for live data because AddNew skips series with no entry in
             // VolatileProvider.
-            VolatileProvider.FetchTstVolatile(this.RenderMatches);
+            Tst.VolatileProvider.FetchTstVolatile(this.RenderMatches);
         }
 
         void OnDestroy()
@@ -79,7 +79,7 @@ namespace Lobby.Match
             {
                 Logger.Log(LOG_PREFIX + "INTERVAL, VALUE updated, stopping coroutine.");
 
-                if (TstMatchPanel.Type == Olympic.MatchType.Tst)
+                if (TstMatchPanel.Type == MatchType.Tst)
                 {
                     Tst.VolatileProvider.FetchTstVolatile(() =>
                     {
@@ -145,7 +145,7 @@ namespace Lobby.Match
         {
             // Series missing from the last fetch are hidden, so an empty or failed fetch shows no
             // rows.
-            Volatile v = VolatileProvider.Get(match.SeriesId.Value);
+            Volatile v = Tst.VolatileProvider.Get(match.SeriesId.Value);
             if (v != null)
             {
                 GameObject objTstItemPrefab = GameManager.GetResManager().LoadResource("Prefabs/Lobby/Match/TSTMatchItem") as GameObject;

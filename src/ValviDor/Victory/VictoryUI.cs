@@ -460,7 +460,8 @@ namespace ValviDor.Victory
                     flauntBtn.transform.Find("btn_lab").gameObject.SetActive(false);
                     signUpNext.transform.Find("btn_lab").gameObject.SetActive(false);
                     gameObject.transform.Find("VictoryPanel/winTip").gameObject.SetActive(false);
-                    MatchShare.Show();
+                    MatchShare.Show(hasShowSharePanel);
+                    hasShowSharePanel = true;
                 }
             };
         }
