@@ -1,7 +1,6 @@
 using UnityEngine;
 using ValviDor;
 using Config;
-using Ver;
 
 namespace ValviDor.PC
 {
