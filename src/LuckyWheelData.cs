@@ -24,6 +24,12 @@ public class LuckyWheelData
     public static USER_PRIVILEGE_TYPE userPrivilegeType = USER_PRIVILEGE_TYPE.RARE;
     public static LUCKY_WHEEL_TYPE? lastLuckyWheelType = null;
 
+    // How the wheel draws, the last value of a customize-config request.
+    public enum LuckyWheelDrawMode
+    {
+        DRAW_MODE_HORTATION_BANK = 1,
+    }
+
     /// <summary>
     /// The status handler is created once and kept here, so every later request registers the same
     /// delegate again instead of building a new closure each time.

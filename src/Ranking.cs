@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -30,5 +32,52 @@ public class Ranking : MonoBehaviour
         public TSDKPlatform Account;
         public string OpenID;
         public byte[] szabyIndent;
+    }
+
+    public static Ranking Instance;
+
+    // True until the list is first filled from a reply.
+    public bool IsFirstLoad = true;
+
+    // The last ranking reply.
+    public RenviNor.T2UMsgRankingListExtended RankingMessage;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Keeps the rows and the window of a ranking reply, then has the lobby's face redraw them.
+    /// </summary>
+    public IEnumerator UpdateRankingData(RenviNor.T2UMsgRankingListExtended message)
+    {
+        IsFirstLoad = false;
+        LocalStorage.RankingList.Clear();
+        for (int i = 0; i < message.count; i++)
+        {
+            RenviNor.T2UMsgRankingItemExtended row = message.items[i];
+            Item item = new Item();
+            item.Uin = row.uin;
+            item.Name = Encoding.UTF8.GetString(row.nickname, 0, row.nicknameLen);
+            item.Rank = row.rank;
+            item.Value = row.rankValue;
+            item.AvatarURL = Encoding.UTF8.GetString(row.avatarUrl, 0, row.avatarUrlLen);
+            item.Type = row.uin == LocalStorage.Uin ? PlayerType.Myself : row.isGameFriend != 0 ? PlayerType.AccountFriend : PlayerType.Stranger;
+            item.Account = row.accountType == 0 ? TSDKPlatform.QQ : TSDKPlatform.WeChat;
+            item.OpenID = Encoding.UTF8.GetString(row.openId, 0, row.openIdLen);
+            item.szabyIndent = row.szabyIndent;
+            LocalStorage.RankingList.Add(item);
+        }
+        MetaData meta = new MetaData();
+        meta.nNodeNum = message.nNodeNum;
+        meta.nMyRank = message.nMyRank;
+        meta.nRankingStart = message.nRankingStart;
+        meta.nRankingEnd = message.nRankingEnd;
+        LocalStorage.RankingMeta = meta;
+        if (RankingFace.Instance != null)
+        {
+            yield return CoroutineManager.StartCoroutine(RankingFace.Instance.ReloadRanking());
+        }
     }
 }

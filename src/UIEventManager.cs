@@ -1780,7 +1780,7 @@ public class UIEventManager : Singleton<UIEventManager>
     {
         if (isPause)
         {
-            GameManager.GetTsdkManager().EnterInterrupt(EEnterInterruptTipsType.ewithout);
+            GameManager.GetTsdkManager().EnterInterrupt();
         }
         else
         {
@@ -1854,7 +1854,7 @@ public class UIEventManager : Singleton<UIEventManager>
             cs_ManipulatePlayerConfig.nTransparentLen = 0;
             cs_ManipulatePlayerConfig.szTransparent = new byte[256];
             cs_ManipulatePlayerConfig.iCmd = (int)RenviNor.ManipulationType.OperationGet;
-            cs_ManipulatePlayerConfig.iDataType = (int)ManipulationDataType.UsingSceneSkin;
+            cs_ManipulatePlayerConfig.iDataType = (int)ManipulatePlayerConfigType.UsingSceneSkin;
             cs_ManipulatePlayerConfig.nDataLen = 0;
             cs_ManipulatePlayerConfig.szData = new byte[1024];
             GameManager.GetTsdkManager().OnRenviNor(cs_ManipulatePlayerConfig);
