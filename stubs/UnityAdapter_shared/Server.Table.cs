@@ -1,0 +1,713 @@
+// Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the
+// player at server seat 0 and three stand-in players; ready and start, a random deal of two decks
+// (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, the
+// counter-bury window (the stand-in players give it up), tricks in
+// turn (the stand-in players play cards of the led shape from their hands, else any), the points
+// the non-banker side takes and the settlement from them; trust, chat and leaving. A scene of the
+// find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
+// score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
+// its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
+// them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using RenviNor;
+using ValviDor.Rules.Facade;
+using ZalnoMex;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public partial class Room
+        {
+            public List<int>[] Hands;
+            public int[] Bottom = new int[8];
+            public int Banker = 4;          // server seat, 4 while no one has called
+            public int TrumpCard;           // shape << 4 | point of the call
+            public int[] Levels = { 2, 2 }; // the level of seats 0/2 and of seats 1/3
+            public int First;
+            public int[][] Trick = new int[4][];
+            public int Points;
+            public bool Trust;
+            public bool Sf;
+            public int Friend = -1;         // find-friend mode: the seat holding the friend card
+            public int FriendCard;
+            public bool FriendShown;
+            public int OrderScore;
+        }
+
+        static readonly Random random = new Random();
+        static Room table;
+
+        static int TrumpShape { get { return (table.TrumpCard >> 4) & 0x0f; } }
+        static int TrumpPoint { get { return table.Levels[table.Banker == 4 ? 0 : table.Banker % 2]; } }
+        // The trump point as a card's point: the ace's level 14 is point 1; in the find-friend mode
+        // the point of the banker's trump card.
+        static byte RulePoint { get { return (byte)(table.Sf ? table.TrumpCard & 0x0f : TrumpPoint == 14 ? 1 : TrumpPoint); } }
+
+        // The banker's side: in the find-friend mode the banker and the friend, else the banker's
+        // partner opposite.
+        static bool BankerSide(int seat)
+        {
+            return table.Sf ? seat == table.Banker || seat == table.Friend : seat % 2 == table.Banker % 2;
+        }
+
+        static bool FindFriendScene(uint sceneId)
+        {
+            string config = File.ReadAllText(Path.Combine(UnityEngine.Application.streamingAssetsPath, "243.xml"));
+            return config.Contains("sceneID=\"" + sceneId + "\" fieldType=\"4\"");
+        }
+
+        // Sit down (or change table), the four players, all ready, and a new hand.
+        [On(UnityToTSDK.ReqReady)]
+        [On(UnityToTSDK.ReqChangeTable)]
+        static void Ready(U2TMsgCommon message)
+        {
+            if (table == null)
+            {
+                table = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                table.Sf = FindFriendScene(table.SceneId);
+            }
+            T2UOnSitDownResult sit = new T2UOnSitDownResult();
+            Send(TSDKToUnity.NotifySitDownResult, sit);
+            T2UMsgUserList list = new T2UMsgUserList();
+            list.playerNum = Room.Seats;
+            list.userItem = new T2UMsgUserEnter[Room.Seats];
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                T2UMsgUserEnter user = new T2UMsgUserEnter();
+                user.playerUin = Self.Uin + (uint)seat;
+                user.playerId = (int)user.playerUin;
+                user.seatId = (short)seat;
+                user.tableId = 1;
+                string nick = seat == 0 ? Self.Nick : "Player " + seat;
+                user.Nick = Bytes(nick, 64);
+                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick);
+                user.HeadUrl = Bytes(string.Empty, 256);
+                user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
+                user.llMoney = seat == 0 ? Self.Beans : 10000;
+                list.userItem[seat] = user;
+            }
+            Send(TSDKToUnity.NotifyUserList, list);
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                T2UMsgUserReady ready = new T2UMsgUserReady();
+                ready.playerId = list.userItem[seat].playerId;
+                Send(TSDKToUnity.NotifyUserReady, ready);
+            }
+            Send(TSDKToUnity.NotifyStartGame);
+            Deal();
+        }
+
+        // The base settings, then 25 cards to each seat from two shuffled decks; 8 stay at the bottom.
+        static void Deal()
+        {
+            List<int> deck = new List<int>();
+            for (int d = 0; d < 2; d++)
+            {
+                for (int shape = 1; shape <= 4; shape++)
+                    for (int point = 1; point <= 13; point++)
+                        deck.Add(shape << 4 | point);
+                deck.Add(0x0e);
+                deck.Add(0x0f);
+            }
+            for (int i = deck.Count - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                int t = deck[i]; deck[i] = deck[j]; deck[j] = t;
+            }
+            table.Hands = new List<int>[Room.Seats];
+            for (int seat = 0; seat < Room.Seats; seat++)
+                table.Hands[seat] = deck.GetRange(seat * 25, 25);
+            deck.CopyTo(100, table.Bottom, 0, 8);
+            table.Trick = new int[4][];
+            table.Points = 0;
+            table.TrumpCard = 0;
+            if (table.Sf)
+            {
+                DealSf();
+                return;
+            }
+
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_BASE_INFO info = new TCMD_NOTIFY_BASE_INFO();
+            info.stM_server_setting.iSetofCards = 2;
+            info.stM_server_setting.iBaseTrumpNumber = 2;
+            info.stM_server_setting.iFinalTrumpNumber = 14;
+            value.stNOTIFY_BASE_INFO = info;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_BASE_INFO, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_FIRSTSENDCARDS cards = new TCMD_NOTIFY_FIRSTSENDCARDS();
+            cards.iM_cardlenth = 25;
+            table.Hands[0].CopyTo(cards.m_cards);
+            cards.iNWhoIsBanker = table.Banker;
+            cards.iNBankerTrumpNum = TrumpPoint;
+            cards.iNOtherTrumpNum = table.Levels[table.Banker == 4 ? 1 : (table.Banker + 1) % 2];
+            value.stNOTIFY_FIRSTSENDCARDS = cards;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_FIRSTSENDCARDS, value);
+        }
+
+        // The client's game requests, by their type.
+        [On(UnityToTSDK.SendGameMessage)]
+        static void Game(U2TMsgGameMessage message)
+        {
+            SJReqMsgTV request = new SJReqMsgTV();
+            int used = 0;
+            request.unpack(ref message.messageBody, message.msgBodyLen, ref used, 0);
+            switch ((SJ_MSG_REQUEST_TYPE)request.iType)
+            {
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER:
+                    Order(request.stValue.stREQUEST_ORDER);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH:
+                    SetBeneath(request.stValue.stREQUEST_SET_BENEATH);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
+                    TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
+                    Play(0, Copy(give.m_cards, give.iCardnum));
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
+                    TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
+                    Play(0, Copy(chosen.Cards, chosen.iCardsNum));
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST:
+                    Trust(request.stValue.stREQUEST_TRUST.chBTrust == 1);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_SF:
+                    Trust(request.stValue.stREQUEST_TRUST_SF.chBTrust == 1);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER_SCORE:
+                    OrderScore(0, request.stValue.stREQUEST_ORDER_SCORE.nScore);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_QUIT_ORDER_SCORE:
+                    QuitOrderScore();
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER_TRUMP:
+                    OrderTrump(request.stValue.stREQUEST_ORDER_TRUMP.nTrumpCard);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH_SF:
+                    TCMD_REQUEST_SET_BENEATH_SF beneath = request.stValue.stREQUEST_SET_BENEATH_SF;
+                    SetBeneathSf(Copy(beneath.m_beneath_cards, beneath.iCardnum));
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_FRIEND:
+                    SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
+                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
+                    int[] cardsSf = new int[giveSf.nCardLen];
+                    for (int i = 0; i < cardsSf.Length; i++)
+                        cardsSf[i] = giveSf.CardList[i];
+                    Play(0, cardsSf);
+                    break;
+                default:
+                    Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
+                    break;
+            }
+        }
+
+        // The player's call makes them the banker; the bottom cards go to them.
+        static void Order(TCMD_REQUEST_ORDER request)
+        {
+            table.TrumpCard = request.iCharcard;
+            table.Banker = 0;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
+            order.iWhoeschair = 0;
+            order.iNum = request.iNum;
+            order.iCharcard = request.iCharcard;
+            order.chIsbanker = 1;
+            order.iNAntiRatio = 1;
+            value.stNOTIFY_ORDER = order;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
+            show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
+            show.iWhoIsOrderer = 0;
+            show.iBankerChair = 0;
+            show.iTimeOfSetBeneath = 30;
+            show.chTrump = (sbyte)request.iCharcard;
+            show.chTrumpCount = (sbyte)request.iNum;
+            show.chAntiRatio = 1;
+            show.iBeneathCardsNum = 8;
+            table.Bottom.CopyTo(show.BeneathCards, 0);
+            value.stNOTIFY_SHOW_BENEATH = show;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
+            table.Hands[0].AddRange(table.Bottom);
+        }
+
+        // The banker's 8 cards go to the bottom; the banker leads.
+        static void SetBeneath(TCMD_REQUEST_SET_BENEATH request)
+        {
+            for (int i = 0; i < request.iCardnum && i < 8; i++)
+            {
+                table.Hands[0].Remove(request.m_beneath_cards[i]);
+                table.Bottom[i] = request.m_beneath_cards[i];
+            }
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
+            confirm.iNBankerchair = table.Banker;
+            confirm.iOrdererchair = table.Banker;
+            confirm.iCardnum = 8;
+            table.Bottom.CopyTo(confirm.Card, 0);
+            value.stNOTIFY_SET_BENEATH_CONFIRM = confirm;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_CONFIRM, value);
+
+            // The counter-bury window: the other seats give it up in turn, and it ends.
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ANTIBENEATH_START anti = new TCMD_NOTIFY_ANTIBENEATH_START();
+            anti.iBankerChair = table.Banker;
+            value.stNOTIFY_ANTIBENEATH_START = anti;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTIBENEATH_START, value);
+            for (int i = 1; i < Room.Seats; i++)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_QUITE_ANTI quit = new TCMD_NOTIFY_QUITE_ANTI();
+                quit.iNChair = (table.Banker + i) % Room.Seats;
+                value.stNOTIFY_QUITE_ANTI = quit;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUITE_ANTI, value);
+            }
+            table.First = table.Banker;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE, new USJMsgTVValue());
+            Continue(table.Banker);
+        }
+
+        // A play: its cards leave the hand and every seat sees them; then the stand-in players on
+        // turn play, until it is the player's turn or the hand is over.
+        static void Play(int seat, int[] cards)
+        {
+            foreach (int card in cards)
+                table.Hands[seat].Remove(card);
+            table.Trick[seat] = cards;
+            int next = (seat + 1) % Room.Seats;
+            bool finished = table.Trick[next] != null;
+            bool addScore = false;
+            if (finished)
+            {
+                int[][] plays = new int[Room.Seats][];
+                for (int i = 0; i < Room.Seats; i++)
+                    plays[i] = table.Trick[(table.First + i) % Room.Seats];
+                next = (table.First + Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
+                addScore = !BankerSide(next);
+                if (addScore)
+                    foreach (int[] play in plays)
+                        table.Points += Score(play);
+            }
+            if (table.Sf)
+            {
+                PlaySf(seat, cards, next, finished, addScore);
+            }
+            else
+            {
+                GiveCards(seat, cards, next, finished, addScore);
+            }
+            if (finished)
+            {
+                table.Trick = new int[4][];
+                table.First = next;
+                if (table.Hands[0].Count == 0)
+                {
+                    if (table.Sf)
+                        SettleSf(next);
+                    else
+                        Settle(next);
+                    return;
+                }
+            }
+            Continue(next);
+        }
+
+        static void GiveCards(int seat, int[] cards, int next, bool finished, bool addScore)
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_GIVE_CARDS give = new TCMD_NOTIFY_GIVE_CARDS();
+            give.iCardnum = cards.Length;
+            cards.CopyTo(give.m_cards, 0);
+            give.iM_realcardsnum = cards.Length;
+            cards.CopyTo(give.m_realcards, 0);
+            give.iWhogivethiscards = seat;
+            give.iWhoisonturn = next;
+            give.chBFinishThisLound = (sbyte)(finished ? 1 : 0);
+            give.chBNeedAddScore = (sbyte)(addScore ? 1 : 0);
+            give.iM_timetogivecard = 15;
+            value.stNOTIFY_GIVE_CARDS = give;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARDS, value);
+        }
+
+        // The stand-in players on turn play: as many cards as were led, of the led shape first;
+        // a leader plays one card.
+        static void Continue(int seat)
+        {
+            if (seat == 0 && !table.Trust)
+                return;
+            List<int> hand = table.Hands[seat];
+            int[] lead = table.Trick[table.First];
+            if (lead == null)
+            {
+                Play(seat, new int[] { hand[0] });
+                return;
+            }
+            List<int> play = new List<int>();
+            int shape = (int)Info.Shape(lead, (byte)TrumpShape, RulePoint);
+            foreach (int card in hand)
+                if (play.Count < lead.Length && (int)Info.Shape(new int[] { card }, (byte)TrumpShape, RulePoint) == shape)
+                    play.Add(card);
+            foreach (int card in hand)
+                if (play.Count < lead.Length && !play.Contains(card))
+                    play.Add(card);
+            Play(seat, play.ToArray());
+        }
+
+        // The end of the hand: the bottom's points go to the side that took the last trick when it
+        // is the non-banker side (twice); under 80 points the banker's side goes up (3 levels at 0,
+        // 2 under 40), else the next seat banks and its side goes up a level for each 40 over 80.
+        static void Settle(int lastWinner)
+        {
+            int multiple = !BankerSide(lastWinner) ? 2 : 0;
+            table.Points += multiple * Score(table.Bottom);
+            int side = table.Banker % 2;
+            int up;
+            int banker = table.Banker;
+            if (table.Points < 80)
+            {
+                up = table.Points == 0 ? 3 : table.Points < 40 ? 2 : 1;
+                banker = (table.Banker + 2) % Room.Seats;
+            }
+            else
+            {
+                side = 1 - side;
+                up = (table.Points - 80) / 40;
+                banker = (table.Banker + 1) % Room.Seats;
+            }
+            table.Levels[side] = Math.Min(14, table.Levels[side] + up);
+
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_MONEY_SCORE money = new TCMD_NOTIFY_MONEY_SCORE();
+            money.iIs_score_or_money = 1;
+            for (int seat = 0; seat < Room.Seats; seat++)
+                money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up);
+            value.stNOTIFY_MONEY_SCORE = money;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
+            Self.Beans += money.m_score[0];
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_NEW_ROUND round = new TCMD_NOTIFY_NEW_ROUND();
+            round.iBeneathcardnum = 8;
+            table.Bottom.CopyTo(round.beneathcards, 0);
+            round.iNMultyOfBeneathScore = multiple;
+            round.iWhoisbanker = banker;
+            round.iBankerTrumpNum = table.Levels[banker % 2];
+            round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
+            round.iGameScore = table.Points;
+            value.stNOTIFY_NEW_ROUND = round;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
+            table.Banker = banker;
+            table.Trust = false;
+        }
+
+        // Find-friend mode: the deal, then the score bids, the player first.
+        static void DealSf()
+        {
+            table.Banker = 4;
+            table.Friend = -1;
+            table.FriendShown = false;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SEND_CARDS_SF cards = new TCMD_NOTIFY_SEND_CARDS_SF();
+            cards.iM_cardlenth = 25;
+            table.Hands[0].CopyTo(cards.m_cards);
+            cards.iNWhoIsBanker = 4;
+            cards.iNBankerTrumpNum = 2;
+            cards.iNOtherTrumpNum = 2;
+            value.stNOTIFY_SEND_CARDS_SF = cards;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SEND_CARDS_SF, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_SCORE_START start = new TCMD_NOTIFY_ORDER_SCORE_START();
+            short[] scores = { 80, 90, 100, 110, 120 };
+            start.nStartSeatID = 0;
+            start.nNextSeatID = 0;
+            start.nStartScore = 75;
+            start.nOrderScoreTotalSecond = 15;
+            start.nOrderScoreDouble = 110;
+            start.nOrderScoreQuad = 120;
+            start.nOrderScoreLen = (short)scores.Length;
+            scores.CopyTo(start.OrderScoreList, 0);
+            value.stNOTIFY_ORDER_SCORE_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_START, value);
+        }
+
+        // A bid: the stand-in players pass, so the bidder banks.
+        static void OrderScore(int seat, short score)
+        {
+            table.OrderScore = score;
+            table.Banker = seat;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_SCORE order = new TCMD_NOTIFY_ORDER_SCORE();
+            order.nCurSeatID = (short)seat;
+            order.nNextSeatID = -1;
+            order.nBanker = (short)seat;
+            order.nScore = score;
+            order.iRatio = 1;
+            value.stNOTIFY_ORDER_SCORE = order;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_TRUMP_START trump = new TCMD_NOTIFY_ORDER_TRUMP_START();
+            trump.nBanker = (short)seat;
+            trump.nOrderTrumpTotalSecond = 15;
+            value.stNOTIFY_ORDER_TRUMP_START = trump;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START, value);
+            if (seat != 0)
+            {
+                // A stand-in banker names its first card of a shape as trump.
+                int card = table.Hands[seat].Find(c => (c >> 4) != 0);
+                OrderTrump((short)card);
+            }
+        }
+
+        // The player passes; the next seat bids the lowest score.
+        static void QuitOrderScore()
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_QUIT_ORDER_SCORE quit = new TCMD_NOTIFY_QUIT_ORDER_SCORE();
+            quit.nCurSeatID = 0;
+            quit.nNextSeatID = 1;
+            quit.nBanker = -1;
+            value.stNOTIFY_QUIT_ORDER_SCORE = quit;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE, value);
+            OrderScore(1, 80);
+        }
+
+        // The trump card, then the bottom cards to the banker.
+        static void OrderTrump(short card)
+        {
+            table.TrumpCard = card;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_ORDER_TRUMP trump = new TCMD_NOTIFY_ORDER_TRUMP();
+            trump.nTrumpCard = card;
+            value.stNOTIFY_ORDER_TRUMP = trump;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_BENEATH_START start = new TCMD_NOTIFY_SET_BENEATH_START();
+            start.nSetBeneathTotalSecond = 30;
+            start.nBeneathCardLen = 8;
+            for (int i = 0; i < 8; i++)
+                start.BeneathCardList[i] = (short)table.Bottom[i];
+            value.stNOTIFY_SET_BENEATH_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
+            table.Hands[table.Banker].AddRange(table.Bottom);
+            if (table.Banker != 0)
+                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - 8, 8).ToArray());
+        }
+
+        // The banker's 8 cards go to the bottom; the banker names the friend card next.
+        static void SetBeneathSf(int[] cards)
+        {
+            for (int i = 0; i < cards.Length && i < 8; i++)
+            {
+                table.Hands[table.Banker].Remove(cards[i]);
+                table.Bottom[i] = cards[i];
+            }
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_BENEATH_SF beneath = new TCMD_NOTIFY_SET_BENEATH_SF();
+            beneath.iCardnum = 8;
+            table.Bottom.CopyTo(beneath.Card, 0);
+            beneath.iNBankerchair = table.Banker;
+            beneath.iOrdererchair = table.Banker;
+            beneath.iNtimelong = 30;
+            value.stNOTIFY_SET_BENEATH_SF = beneath;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_SF, value);
+
+            // The aces of the four shapes and the jokers may be named.
+            short[] choices = { 0x11, 0x21, 0x31, 0x41, 0x0e, 0x0f };
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_FRIEND_START start = new TCMD_NOTIFY_SET_FRIEND_START();
+            start.nBanker = (short)table.Banker;
+            start.nSetFriendTotalSecond = 15;
+            start.nSetFriendCardLen = (short)choices.Length;
+            choices.CopyTo(start.SetFriendCardList, 0);
+            value.stNOTIFY_SET_FRIEND_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START, value);
+            if (table.Banker != 0)
+                SetFriend(choices[Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c))]);
+        }
+
+        // The friend card is named: the first other seat holding it is the friend. Play starts.
+        static void SetFriend(short card)
+        {
+            table.FriendCard = card;
+            table.Friend = Array.FindIndex(table.Hands, h => h != table.Hands[table.Banker] && h.Contains(card));
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SET_FRIEND friend = new TCMD_NOTIFY_SET_FRIEND();
+            friend.nBanker = (short)table.Banker;
+            friend.nSetFriendCard = card;
+            value.stNOTIFY_SET_FRIEND = friend;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND, value);
+
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_GIVE_CARD_SF_START start = new TCMD_NOTIFY_GIVE_CARD_SF_START();
+            start.nBanker = (short)table.Banker;
+            start.nPlayCardTotalSecond = 15;
+            start.nTrustTotalSecond = 2;
+            value.stNOTIFY_GIVE_CARD_SF_START = start;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF_START, value);
+            table.First = table.Banker;
+            Continue(table.Banker);
+        }
+
+        // A play in the find-friend mode; the friend shows with the friend card, and a trick the
+        // non-banker side takes adds its points.
+        static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_GIVE_CARD_SF give = new TCMD_NOTIFY_GIVE_CARD_SF();
+            give.nSeatID = (short)seat;
+            give.nNextTurnSeatID = (short)next;
+            give.nCurMaxGivePlayer = (short)next;
+            give.nCurRoundEnd = (short)(finished ? 1 : 0);
+            give.nCardLen = (short)cards.Length;
+            for (int i = 0; i < cards.Length; i++)
+                give.CardList[i] = (short)cards[i];
+            value.stNOTIFY_GIVE_CARD_SF = give;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF, value);
+            if (!table.FriendShown && seat == table.Friend && Array.IndexOf(cards, table.FriendCard) >= 0)
+            {
+                table.FriendShown = true;
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_FRIEND_APPEAR_SF appear = new TCMD_NOTIFY_FRIEND_APPEAR_SF();
+                appear.nFriendSeatID = (short)seat;
+                appear.nCard = (short)table.FriendCard;
+                appear.nNonBankerTotalScore = (short)table.Points;
+                value.stNOTIFY_FRIEND_APPEAR_SF = appear;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_FRIEND_APPEAR_SF, value);
+            }
+            if (finished && addScore)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_ADD_SCORE_SF score = new TCMD_NOTIFY_ADD_SCORE_SF();
+                score.nSeatID = (short)next;
+                score.nTotalScore = (short)table.Points;
+                int n = 0;
+                for (int i = 0; i < Room.Seats; i++)
+                {
+                    foreach (int card in table.Trick[i])
+                    {
+                        if (Score(new int[] { card }) > 0)
+                        {
+                            score.nAddScore += (short)Score(new int[] { card });
+                            score.CardList[n++] = (short)card;
+                        }
+                    }
+                }
+                score.nCardLen = (short)n;
+                value.stNOTIFY_ADD_SCORE_SF = score;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF, value);
+            }
+        }
+
+        // The end of a find-friend hand: the non-banker side wins when its points reach the bid.
+        static void SettleSf(int lastWinner)
+        {
+            if (!BankerSide(lastWinner))
+                table.Points += 2 * Score(table.Bottom);
+            bool bankerWins = table.Points < table.OrderScore;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SETTLE_RESULT_SF settle = new TCMD_NOTIFY_SETTLE_RESULT_SF();
+            settle.nBanker = (short)table.Banker;
+            settle.nFriend = (short)(table.Friend < 0 ? table.Banker : table.Friend);
+            settle.nNonBankerScore = (short)table.Points;
+            settle.nOrderScore = (short)table.OrderScore;
+            settle.nScoreRatio = 1;
+            settle.nOrderScoreRatio = 1;
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                bool won = BankerSide(seat) == bankerWins;
+                settle.DonerChange[seat] = (won ? 1 : -1) * 10;
+                if (won)
+                    settle.nWinner = (short)seat;
+            }
+            value.stNOTIFY_SETTLE_RESULT_SF = settle;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
+            Self.Beans += settle.DonerChange[0];
+            table.Trust = false;
+        }
+
+        // Trust on: the stand-in plays for the player, now if it is their turn.
+        static void Trust(bool on)
+        {
+            table.Trust = on;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_TRUST trust = new TCMD_NOTIFY_TRUST();
+            trust.iSeatID = 0;
+            trust.chBTrust = (sbyte)(on ? 1 : 0);
+            value.stNOTIFY_TRUST = trust;
+            if (table.Sf)
+            {
+                TCMD_NOTIFY_TRUST_SF trustSf = new TCMD_NOTIFY_TRUST_SF();
+                trustSf.iSeatID = 0;
+                trustSf.chBTrust = trust.chBTrust;
+                value.stNOTIFY_TRUST_SF = trustSf;
+            }
+            Push(table.Sf ? SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST_SF : SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST, value);
+            if (on && table.Hands != null && table.Hands[0].Count > 0 && table.Trick[0] == null && (table.Trick[table.First] != null || table.First == 0))
+                Continue(0);
+        }
+
+        // Chat is shown at every seat, the sender's too.
+        [On((UnityToTSDK)205)]
+        static void Chat(U2TMsgChat message)
+        {
+            T2UOnChat chat = new T2UOnChat();
+            chat.playerId = message.playerId;
+            chat.tableId = message.tableId;
+            chat.type = message.type;
+            chat.talkId = message.talkId;
+            chat.talktextLen = message.talktextLen;
+            chat.TalkText = new byte[1024];
+            Array.Copy(message.TalkText, chat.TalkText, Math.Min(message.TalkText.Length, chat.TalkText.Length));
+            Send(TSDKToUnity.OnNotifyChat, chat);
+        }
+
+        [On(UnityToTSDK.ReqLeaveRoom)]
+        static void Leave(U2TMsgCommon message)
+        {
+            table = null;
+        }
+
+        // A game message from the server: a SoNotifyMsgTV in the body of a T2UMsgGameMsg.
+        static void Push(SJ_MSG_NOTIFY_TYPE type, USJMsgTVValue value)
+        {
+            SoNotifyMsgTV notify = new SoNotifyMsgTV();
+            notify.iType = (int)type;
+            notify.stValue = value;
+            T2UMsgGameMsg message = new T2UMsgGameMsg();
+            message.byMessageBody = new byte[32768];
+            int used = 0;
+            notify.pack(ref message.byMessageBody, message.byMessageBody.Length, ref used, 0);
+            message.nMessageLen = used;
+            Send(TSDKToUnity.NotifyGameMessage, message);
+        }
+
+        static int[] Copy(int[] cards, int count)
+        {
+            int[] copy = new int[count];
+            Array.Copy(cards, copy, count);
+            return copy;
+        }
+
+        // 5 counts 5 points, 10 and K 10.
+        static int Score(int[] cards)
+        {
+            int score = 0;
+            foreach (int card in cards)
+            {
+                int point = card & 0x0f;
+                score += point == 5 ? 5 : point == 10 || point == 13 ? 10 : 0;
+            }
+            return score;
+        }
+    }
+}
