@@ -1151,7 +1151,7 @@ public class TSDKWrapper : MonoBehaviour
 
         if (isSendCmd)
         {
-            RenviNor.U2TMsgCustomizeConfig req;
+            RenviNor.U2TMsgCustomizeConfig req = new RenviNor.U2TMsgCustomizeConfig();
             req.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
             req.iConfigNum = 1;
             req.iConfigIDs = new int[10];
@@ -1198,7 +1198,7 @@ public class TSDKWrapper : MonoBehaviour
 
     public void SendEnterPrivateGame(uint unSceneID)
     {
-        RenviNor.EnterPrivateGame req;
+        RenviNor.EnterPrivateGame req = new RenviNor.EnterPrivateGame();
         req.cmdId = (int)RenviNor.UnityToTSDK.SendEnterPrivateGame;
         req.unSceneID = unSceneID;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1287,7 +1287,7 @@ public class TSDKWrapper : MonoBehaviour
 
     public void GetRoomCardGiftInfo(ENUM_ROOMCARD_TICKET_GIVE_TPYE type)
     {
-        RenviNor.FriendRoomCardInfo req;
+        RenviNor.FriendRoomCardInfo req = new RenviNor.FriendRoomCardInfo();
         req.mCmdID = (int)RenviNor.UnityToTSDK.ReqFriendRoomCardInfo;
         req.nReserveLen = 1;
         if (type == ENUM_ROOMCARD_TICKET_GIVE_TPYE.GIVE_ROOMCARD)
@@ -1316,7 +1316,7 @@ public class TSDKWrapper : MonoBehaviour
 
     public void SendNotifyInvitePlat(string dataStr, short dataStrLen, byte[] dataID, short dataIDLen)
     {
-        RenviNor.NotifyInvitePlat req;
+        RenviNor.NotifyInvitePlat req = new RenviNor.NotifyInvitePlat();
         req.cmdId = (int)RenviNor.UnityToTSDK.ReqNotifyInvitePlat;
         req.szDateID = dataID;
         req.szDateIDLen = dataIDLen;
@@ -1491,7 +1491,7 @@ public class TSDKWrapper : MonoBehaviour
             ac,
             10);
 
-        RenviNor.U2TMsgCustomizeConfig req;
+        RenviNor.U2TMsgCustomizeConfig req = new RenviNor.U2TMsgCustomizeConfig();
         req.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
         req.iConfigNum = 1;
         req.iConfigIDs = new int[10];
@@ -1668,7 +1668,7 @@ public class TSDKWrapper : MonoBehaviour
         Ver0 ver = Ver0.Current;
 
         RenviNor.U2TMsgGnaNotify msg;
-        msg.cmdID = RenviNor.UnityToTSDK.ReqGnaNotify;
+        msg.cmdID = (int)RenviNor.UnityToTSDK.ReqGnaNotify;
         msg.iVersion = (uint)ver.VersionCode;
         msg.iMarqeeSceneType = SceneFlag;
         GameManager.GetTsdkManager().OnRenviNor(msg);
@@ -1933,7 +1933,7 @@ public class TSDKWrapper : MonoBehaviour
 
     public void UpdateOnlineNumber()
     {
-        RenviNor.U2TMsgOnlineNumber msg;
+        RenviNor.U2TMsgOnlineNumber msg = new RenviNor.U2TMsgOnlineNumber();
         msg.cmdId = (int)RenviNor.UnityToTSDK.RequestOnlineNumber;
         OnRenviNor(msg);
     }
