@@ -77,6 +77,7 @@ public class UiResourceDefine {
 		{WindowID.WindowID_Mail,"Mail2.MailPanel"},
 		{WindowID.WindowID_Message,"MessagePanel"},
 		{WindowID.WindowID_GiveBean,"GiveBean"},
+		{WindowID.WindowID_MyBag,"MyBag.MyBagPopup"},
 		{WindowID.WindowID_UserAgreement,"UserAgreement"},
 		{WindowID.WindowID_FriendRoomRule,"FriendRoomRulePanel"},
 		{WindowID.WindowID_JoinRoom,"JoinRoomPanel"},
