@@ -14,10 +14,10 @@ namespace MyBag
             Ticket = 1,
         }
 
-        public UIGrid ItemGrid;
-        public GameObject ItemPrefab;
-        public UIToggle GameToolTab;
-        public UIToggle TicketTab;
+        private UIGrid _itemGrid;
+        private GameObject _itemPrefab;
+        private UIToggle _gameToolTab;
+        private UIToggle _ticketTab;
 
         private TabType _currentTab = TabType.GameTool;
 
@@ -26,8 +26,12 @@ namespace MyBag
             base.InitWindowOnAwake();
             windowID = WindowID.WindowID_MyBag;
             _btnClose = transform.Find("Close").gameObject;
-            UIEventListener.Get(GameToolTab.gameObject).onClick = b => ShowTab(TabType.GameTool);
-            UIEventListener.Get(TicketTab.gameObject).onClick = b => ShowTab(TabType.Ticket);
+            _itemGrid = transform.Find("ScrollView/Grid").GetComponent<UIGrid>();
+            _itemPrefab = GameManager.GetResManager().LoadResource("Prefabs/MyBagItem") as GameObject;
+            _gameToolTab = transform.Find("Tabs/GameTool").GetComponent<UIToggle>();
+            _ticketTab = transform.Find("Tabs/Ticket").GetComponent<UIToggle>();
+            UIEventListener.Get(_gameToolTab.gameObject).onClick = b => ShowTab(TabType.GameTool);
+            UIEventListener.Get(_ticketTab.gameObject).onClick = b => ShowTab(TabType.Ticket);
         }
 
         public override void InitWindowData()
@@ -45,10 +49,10 @@ namespace MyBag
         private void ShowTab(TabType tab)
         {
             _currentTab = tab;
-            GameToolTab.value = tab == TabType.GameTool;
-            TicketTab.value = tab == TabType.Ticket;
+            _gameToolTab.value = tab == TabType.GameTool;
+            _ticketTab.value = tab == TabType.Ticket;
 
-            foreach (Transform row in ItemGrid.GetChildList())
+            foreach (Transform row in _itemGrid.GetChildList())
             {
                 NGUITools.Destroy(row.gameObject);
             }
@@ -59,10 +63,10 @@ namespace MyBag
                 {
                     continue;
                 }
-                GameObject row = NGUITools.AddChild(ItemGrid.gameObject, ItemPrefab);
+                GameObject row = NGUITools.AddChild(_itemGrid.gameObject, _itemPrefab);
                 row.GetComponent<MyBagItemObject2>().Set(item);
             }
-            ItemGrid.Reposition();
+            _itemGrid.Reposition();
         }
     }
 }
