@@ -80,17 +80,17 @@ public class StartTests : IClassFixture<StartFixture>
     public void ShowWindowOpensReusesAndHidesAWindow()
     {
         UIManager ui = UIManager.GetInstance();
-        UIBaseWindow about = ui.ShowWindow(WindowID.WindowID_About);
-        Assert.True(about.gameObject.activeSelf);
-        Assert.Same(about, ui.GetShowWindow(WindowID.WindowID_About));
+        UIBaseWindow help = ui.ShowWindow(WindowID.WindowID_Help);
+        Assert.True(help.gameObject.activeSelf);
+        Assert.Same(help, ui.GetShowWindow(WindowID.WindowID_Help));
 
-        ui.HideWindow(WindowID.WindowID_About);
-        Assert.False(about.gameObject.activeSelf);
-        Assert.Null(ui.GetShowWindow(WindowID.WindowID_About));
+        ui.HideWindow(WindowID.WindowID_Help);
+        Assert.False(help.gameObject.activeSelf);
+        Assert.Null(ui.GetShowWindow(WindowID.WindowID_Help));
 
-        Assert.Same(about, ui.ShowWindow(WindowID.WindowID_About));
-        Assert.True(about.gameObject.activeSelf);
-        ui.HideWindow(WindowID.WindowID_About);
+        Assert.Same(help, ui.ShowWindow(WindowID.WindowID_Help));
+        Assert.True(help.gameObject.activeSelf);
+        ui.HideWindow(WindowID.WindowID_Help);
     }
 
     [Fact]
