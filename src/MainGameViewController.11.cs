@@ -815,7 +815,7 @@ public partial class MainGameViewController : MonoBehaviour
         {
             case ROOM_TYPE.NORMAL:
             case ROOM_TYPE.FINE_FRIEND:
-                NewSceneDetailItem item = (configManager.GetConfig<Config.Icon.IOSPrivateConfig>()).GetScene(sceneId);
+                NewSceneDetailItem item = (configManager.GetConfig<IOSPrivateConfig>()).GetScene(sceneId);
                 if (item != null)
                 {
                     result = item.IsShowReportEnabled;
@@ -830,10 +830,10 @@ public partial class MainGameViewController : MonoBehaviour
                     // throwing.
                     try
                     {
-                        Config.Match.MatchItem item = (configManager.GetConfig<Config.Match.Root>()).GetMatch(sceneId);
-                        if (item != null)
+                        Config.Match.MatchItem match = (configManager.GetConfig<Config.Match.Root>()).GetMatch(sceneId);
+                        if (match != null)
                         {
-                            result = item.ISReportSwitch.ISEnable;
+                            result = match.ISReportSwitch.ISEnable;
                         }
                     }
                     catch { }

@@ -4,6 +4,7 @@ using UnityEngine;
 using RenviNor;
 using Lobby.Match;
 using Lobby;
+using MatchType = Lobby.Match.MatchType;
 
 public static class QuickEnterGame
 {

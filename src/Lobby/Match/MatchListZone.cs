@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using Config.Match;
+using Olympic;
 using UnityEngine;
 using System.Collections;
 
 namespace Lobby.Match
 {
-	using Olympic = Lobby.Match.Olympic;
-	using Speed = Lobby.Match.Speed;
-
 	public class MatchListZone : MonoBehaviour
 	{
 		#region static 
