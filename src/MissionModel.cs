@@ -1,0 +1,36 @@
+using System;
+
+/// <summary>
+/// One mission of the mission list: its id and type from the server, its texts, goal and reward
+/// from MissionSysConfig, its progress and status. NotityStatusChanged tells its views to redraw.
+/// </summary>
+public class MissionModel
+{
+    public int ID;
+    public int Type;
+    public string Name;
+    public string Description;
+    public int TotalProgress;
+    public int CurrentProgress;
+    public AwardType RewardItem;
+    public int RewardAmount;
+    public TaskLinkStatus Status;
+
+    public event Action NotityStatusChanged;
+
+    /// <summary>
+    /// Whether the config gave the mission its texts.
+    /// </summary>
+    public bool isDataComplete()
+    {
+        return !string.IsNullOrEmpty(Name) && !string.IsNullOrEmpty(Description);
+    }
+
+    public void UpdateStatus()
+    {
+        if (NotityStatusChanged != null)
+        {
+            NotityStatusChanged();
+        }
+    }
+}
