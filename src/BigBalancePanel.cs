@@ -449,11 +449,11 @@ public class BigBalancePanel : UIBaseWindow
 
 		if (_isShowMatchPanel)
 		{
-			windowID = weWin ? WindowID.WindowID_MatchBigBalancePanelWin : WindowID.WindowID_MatchBigBalancePanelLose;
+			windowID = weWin ? WindowID.WindowID_MatchGameWin : WindowID.WindowID_MatchGameLose;
 		}
 		else
 		{
-			windowID = weWin ? WindowID.WindowID_BigBalancePanelWin : WindowID.WindowID_BigBalancePanelLose;
+			windowID = weWin ? WindowID.WindowID_GameWin : WindowID.WindowID_Gamelose;
 		}
 
 		int stepNum = 0;

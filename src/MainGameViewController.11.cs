@@ -774,8 +774,8 @@ public partial class MainGameViewController : MonoBehaviour
         // lose windows. Other match rooms use the match windows.
         if(!psd.isMatchRoom || (psd.isBreakthroughRoom && psd.m_MyBreakthroughMatchResult == 1))
         {
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_BigBalancePanelWin
-                                                                                 : WindowID.WindowID_BigBalancePanelLose);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_GameWin
+                                                                                 : WindowID.WindowID_Gamelose);
         }
         else
         {
@@ -789,7 +789,7 @@ public partial class MainGameViewController : MonoBehaviour
                 }
                 return;
             }
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_MatchBigBalancePanelWin : WindowID.WindowID_MatchBigBalancePanelLose);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_MatchGameWin : WindowID.WindowID_MatchGameLose);
         }
         #endregion
         if (gameBalancePanel != null)
