@@ -3,7 +3,8 @@
 // (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, the
 // counter-bury window (the stand-in players give it up), tricks in
 // turn (the stand-in players play cards of the led shape from their hands, else any), the points
-// the non-banker side takes and the settlement from them; trust, chat and leaving. A scene of the
+// the non-banker side takes and the settlement from them; trust, chat, leaving, and the table's
+// state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
 // score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
 // its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
@@ -35,6 +36,9 @@ namespace UnityAdapterShared
             public int FriendCard;
             public bool FriendShown;
             public int OrderScore;
+            public GAME_STATUS Status;
+            public int OnTurn;
+            public int[][] LastTrick = new int[4][];
         }
 
         static readonly Random random = new Random();
@@ -124,6 +128,7 @@ namespace UnityAdapterShared
             table.Trick = new int[4][];
             table.Points = 0;
             table.TrumpCard = 0;
+            table.Status = GAME_STATUS.GS_ORDER;
             if (table.Sf)
             {
                 DealSf();
@@ -171,6 +176,9 @@ namespace UnityAdapterShared
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
                     TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
                     Play(0, Copy(chosen.Cards, chosen.iCardsNum));
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_BASE_INFO:
+                    Replay();
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST:
                     Trust(request.stValue.stREQUEST_TRUST.chBTrust == 1);
@@ -236,6 +244,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
             table.Hands[0].AddRange(table.Bottom);
+            table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
         }
 
         // The banker's 8 cards go to the bottom; the banker leads.
@@ -270,6 +279,8 @@ namespace UnityAdapterShared
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUITE_ANTI, value);
             }
             table.First = table.Banker;
+            table.OnTurn = table.Banker;
+            table.Status = GAME_STATUS.GS_GIVE;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE, new USJMsgTVValue());
             Continue(table.Banker);
         }
@@ -303,8 +314,10 @@ namespace UnityAdapterShared
             {
                 GiveCards(seat, cards, next, finished, addScore);
             }
+            table.OnTurn = next;
             if (finished)
             {
+                table.LastTrick = table.Trick;
                 table.Trick = new int[4][];
                 table.First = next;
                 if (table.Hands[0].Count == 0)
@@ -405,6 +418,50 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
             table.Trust = false;
+            table.Status = GAME_STATUS.GS_NOSTART;
+        }
+
+        // The table as it stands, for a client that comes back to it (classic mode).
+        static void Replay()
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_REPLAY_INFO replay = new TCMD_NOTIFY_REPLAY_INFO();
+            replay.stM_server_setting.iSetofCards = 2;
+            replay.stM_server_setting.iBaseTrumpNumber = 2;
+            replay.stM_server_setting.iFinalTrumpNumber = 14;
+            replay.dwGame_status = (uint)(table == null || table.Hands == null ? GAME_STATUS.GS_NOSTART : table.Status);
+            if (replay.dwGame_status != (uint)GAME_STATUS.GS_NOSTART)
+            {
+                replay.iM_playercardslenth = table.Hands[0].Count;
+                table.Hands[0].CopyTo(replay.m_playercards);
+                replay.iM_beneathcardslen = 8;
+                table.Bottom.CopyTo(replay.m_beneathcards, 0);
+                for (int seat = 0; seat < Room.Seats; seat++)
+                {
+                    Cards(replay.astCurRoundCards[seat], table.Trick[seat]);
+                    Cards(replay.astLastRoundCards[seat], table.LastTrick[seat]);
+                }
+                replay.iTrumpNumber = TrumpPoint;
+                replay.iOtherTrumpNum = table.Levels[table.Banker == 4 ? 1 : (table.Banker + 1) % 2];
+                replay.iTrumpshape = TrumpShape;
+                replay.iTrump = table.TrumpCard;
+                replay.iNOrderCardNum = table.TrumpCard == 0 ? 0 : 1;
+                replay.iNAntiRatio = 1;
+                replay.iWhoisorder = table.Banker;
+                replay.iWhoisonturn = table.OnTurn;
+                replay.iWhoisbanker = table.Banker;
+                replay.iWhoisfirst = table.First;
+                replay.iNTimeLeft = 15;
+            }
+            value.stNOTIFY_REPLAY_INFO = replay;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REPLAY_INFO, value);
+        }
+
+        static void Cards(CardInfo info, int[] cards)
+        {
+            info.nCardsLength = (short)(cards == null ? 0 : cards.Length);
+            for (int i = 0; i < info.nCardsLength; i++)
+                info.Cards[i] = (short)cards[i];
         }
 
         // Find-friend mode: the deal, then the score bids, the player first.
