@@ -5,14 +5,10 @@ using UnityEngine;
 using Apollo;
 using ValviDor;
 using ValviDor.FriendsToPlay;
-using Mission;
-using MissionDefine;
-using Mission.UI;
 using Lobby.Match;
 using System.Text;
 using System.Linq;
 using Lobby;
-using Mail2 = ValviDor.Mail;
 using Olympic;
 using Tst;
 
@@ -966,8 +962,8 @@ public class UIEventManager : Singleton<UIEventManager>
 		LocalStorage.WXMemberStatusNotify -= FlushWXMemberIcon;
 		MissionSystemController.Instance.missionCompletedDelegate -= ShowMissionRedDot;
         
-		ValviDor.MyBag.Data.onRefresh -= CheckSceneSkinTimeOut;
-        ValviDor.MyBag.Data.onRefresh -= DealExtRedDot;
+		MyBag.Data.onRefresh -= CheckSceneSkinTimeOut;
+        MyBag.Data.onRefresh -= DealExtRedDot;
         EventCenter.RemoveEventHandler(EventID.Event_NetworkChange, new EventCenter.StandardDelegate(OnNetworkChange));
         // Unregisters the room-card handler OnEnable registers, by message ID.
         GameManager.GetTsdkManager().UnRegisterMessageHandler(RenviNor.TSDKToUnity.RspFriendRoomCardInfo);
@@ -1784,7 +1780,7 @@ public class UIEventManager : Singleton<UIEventManager>
     {
         if (isPause)
         {
-            GameManager.GetTsdkManager().EnterInterrupt(EEnterInterruptTipsType.ewithout);
+            GameManager.GetTsdkManager().EnterInterrupt();
         }
         else
         {
@@ -1858,7 +1854,7 @@ public class UIEventManager : Singleton<UIEventManager>
             cs_ManipulatePlayerConfig.nTransparentLen = 0;
             cs_ManipulatePlayerConfig.szTransparent = new byte[256];
             cs_ManipulatePlayerConfig.iCmd = (int)RenviNor.ManipulationType.OperationGet;
-            cs_ManipulatePlayerConfig.iDataType = (int)ManipulationDataType.UsingSceneSkin;
+            cs_ManipulatePlayerConfig.iDataType = (int)ManipulatePlayerConfigType.UsingSceneSkin;
             cs_ManipulatePlayerConfig.nDataLen = 0;
             cs_ManipulatePlayerConfig.szData = new byte[1024];
             GameManager.GetTsdkManager().OnRenviNor(cs_ManipulatePlayerConfig);
