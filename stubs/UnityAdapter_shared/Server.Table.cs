@@ -99,6 +99,11 @@ namespace UnityAdapterShared
                 T2UMsgUserReady ready = new T2UMsgUserReady();
                 ready.playerId = list.userItem[seat].playerId;
                 Send(TSDKToUnity.NotifyUserReady, ready);
+                USJMsgTVValue value = new USJMsgTVValue();
+                TCMD_NOTIFY_USER_READY hand = new TCMD_NOTIFY_USER_READY();
+                hand.iNChair = seat;
+                value.stNOTIFY_USER_READY = hand;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_USER_READY, value);
             }
             Send(TSDKToUnity.NotifyStartGame);
             Deal();
