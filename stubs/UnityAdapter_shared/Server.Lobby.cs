@@ -1,0 +1,181 @@
+// Stand-in for the native SDK and the game server (not the real ones): the replies of the lobby's
+// matches. The server's series are those of the match config it serves
+// (StreamingAssets/MatchConfig.xml.243): the Olympic list under OlympicSettings' OverallMatchId and
+// the Tst list under RollType's TST id. Each series has one game open for sign-up that starts ten
+// minutes after the server first lists it; sign-up costs the series' bean fee, once per player;
+// starting a joined game gives the room of the series' scene, and entering it sits the player
+// there. Series-list replies go out under the match id, as the client registers them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Linq;
+using RenviNor;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public class Series
+        {
+            public int Id;
+            public int MatchId;
+            public int SceneId;
+            public int GameId;
+            public int StartTime;
+            public int Fee;
+            public List<uint> Joined = new List<uint>();
+        }
+
+        // Result codes the client knows: beans short of the fee; a second sign-up (shown as a
+        // generic error).
+        const short ErrBeanNotEnough = 16663;
+        const short ErrAlreadyJoined = 16607;
+        const int OpenForSignup = 2;
+
+        static List<Series> series;
+
+        public static List<Series> AllSeries()
+        {
+            if (series != null)
+            {
+                return series;
+            }
+            series = new List<Series>();
+            XElement root = XElement.Load(Path.Combine(UnityEngine.Application.streamingAssetsPath, "MatchConfig.xml.243"));
+            AddSeries(root.Element("MatchList"), (int)root.Element("OlympicSettings").Element("OverallMatchId"));
+            AddSeries(root.Element("TSTList"), (int)root.Element("RollType").Element("Type").Element("TST"));
+            return series;
+        }
+
+        static void AddSeries(XElement list, int matchId)
+        {
+            int start = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600;
+            foreach (XElement item in list.Elements("Item"))
+            {
+                if (item.Element("SeriesId") == null)
+                {
+                    continue;
+                }
+                Series s = new Series();
+                s.Id = (int)item.Element("SeriesId");
+                s.MatchId = matchId;
+                s.SceneId = item.Element("SceneId") == null ? 0 : (int)item.Element("SceneId");
+                s.GameId = s.Id * 100 + 1;
+                s.StartTime = start;
+                s.Fee = (int)item.Element("BeanPerScore").Attribute("ticked");
+                series.Add(s);
+            }
+        }
+
+        static CTGameInfo Game(Series s)
+        {
+            CTGameInfo game = new CTGameInfo();
+            game.iIsAlreadyJoin = s.Joined.Contains(Self.Uin) ? 1 : 0;
+            game.iId = s.GameId;
+            game.iSeriesId = s.Id;
+            game.iStartTime = s.StartTime;
+            game.iEndTime = s.StartTime;
+            game.iStatus = OpenForSignup;
+            game.iPlayerNum = s.Joined.Count;
+            return game;
+        }
+
+        [On(UnityToTSDK.ReqMatchSeries)]
+        static void FetchSeriesList(ReqFetchSeriesList message)
+        {
+            RspFetchSeriesList list = new RspFetchSeriesList();
+            list.astSeriesList = new CTSeriesInfo[16];
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            foreach (Series s in AllSeries())
+            {
+                if (s.MatchId != message.nMatchId || list.nSeriesListLen == list.astSeriesList.Length)
+                {
+                    continue;
+                }
+                CTSeriesInfo info = new CTSeriesInfo();
+                info.iId = s.Id;
+                info.iMatchId = s.MatchId;
+                info.iMinPlayer = Room.Seats;
+                info.iServerTimeStamp = now;
+                info.iJoinCountdownTime = s.StartTime - now;
+                info.iStartCountdownTime = s.StartTime - now;
+                info.nTicketLen = 1;
+                info.astTicket = new CTTicketInfo[3];
+                info.astTicket[0].iType = 2;
+                info.astTicket[0].iNum = s.Fee;
+                info.stCurGame = Game(s);
+                list.astSeriesList[list.nSeriesListLen++] = info;
+            }
+            Send((TSDKToUnity)message.nMatchId, list);
+        }
+
+        [On(UnityToTSDK.ReqJoinGame)]
+        static void JoinGame(ReqJoinGame message)
+        {
+            Series s = AllSeries().Find(x => x.Id == message.nSeriesId);
+            RspJoinGame join = new RspJoinGame();
+            join.iSeriesId = message.nSeriesId;
+            join.iGameId = message.nGameId;
+            if (s == null || s.GameId != message.nGameId || s.Joined.Contains(Self.Uin))
+            {
+                join.nResultID = ErrAlreadyJoined;
+            }
+            else if (Self.Beans < s.Fee)
+            {
+                join.nResultID = ErrBeanNotEnough;
+            }
+            else
+            {
+                Self.Beans -= s.Fee;
+                s.Joined.Add(Self.Uin);
+                join.stCurGame = Game(s);
+            }
+            Send(TSDKToUnity.OnNotifyJoinGame, join);
+        }
+
+        // A joined game's room: the series' scene, a room of its own on server 1.
+        [On(UnityToTSDK.ReqStartMatchGame)]
+        static void StartMatchGame(ReqStartGame message)
+        {
+            Series s = AllSeries().Find(x => x.Id == message.nSeriesId);
+            RspStartGame start = new RspStartGame();
+            if (s == null || !s.Joined.Contains(Self.Uin))
+            {
+                start.nResultID = 1;
+                Send(TSDKToUnity.OnNotifyStartMatchGame, start);
+                return;
+            }
+            start.stSvrInfo.iServerId = 1;
+            start.stSvrInfo.iRoomId = s.Id % 1000;
+            start.stSvrInfo.iSceneId = s.SceneId;
+            start.stSvrInfo.iSeriesId = s.Id;
+            start.stSvrInfo.iGameId = s.GameId;
+            string ticket = s.Id + ":" + Self.Uin;
+            start.szTicketKey = Bytes(ticket, 128);
+            start.nTicketKeyLen = (short)ticket.Length;
+            Send(TSDKToUnity.OnNotifyStartMatchGame, start);
+        }
+
+        [On(UnityToTSDK.EnterRoom)]
+        static void EnterMatchRoom(U2TMsgEnterRoom message)
+        {
+            Room room = Rooms.Find(r => r.SceneId == message.unSceneID && r.RoomId == message.shRoomID);
+            if (room == null)
+            {
+                room = new Room();
+                room.SceneId = message.unSceneID;
+                room.ServerId = message.shSvrID;
+                room.RoomId = message.shRoomID;
+                Rooms.Add(room);
+            }
+            T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
+            enter.dwRecommendSceneID = room.SceneId;
+            enter.nRoomID = room.RoomId;
+            enter.shResultSvrID = room.ServerId;
+            enter.iRoomTableNum = 1;
+            enter.iRoomPlayerNum = Room.Seats;
+            enter.iPlayerID = (int)Self.Uin;
+            Send(TSDKToUnity.RspEnterRoomSuccess, enter);
+        }
+    }
+}
