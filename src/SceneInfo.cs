@@ -118,12 +118,12 @@ public class SceneInfo {
     /// </summary>
     public static ROOM_TYPE GetRoomType(uint sceneId)
     {
-        if (ValviDor.Olympic.Scene.GetOlympicMatchBySceneId((int)sceneId) != null)
+        if (Olympic.Scene.GetOlympicMatchBySceneId((int)sceneId) != null)
         {
             return ROOM_TYPE.OLYMPIC_MATCH;
         }
 
-        if (ValviDor.Olympic.Scene.GetTstMatchBySceneId((int)sceneId) != null)
+        if (Olympic.Scene.GetTstMatchBySceneId((int)sceneId) != null)
         {
             return ROOM_TYPE.TST_ROOM;
         }
