@@ -39,12 +39,9 @@ namespace ValviDor.SpeedPromotion {
 			}
 		}
 
-        /// <summary>
-        /// Looks for PromotionRoot, not the SpeedPromotionRoot panel this class creates.
-        /// </summary>
         public void Remove()
         {
-            GameObject obj = GameObject.Find("PromotionRoot");
+            GameObject obj = GameObject.Find("SpeedPromotionRoot");
             if (obj != null) {
                 Object.Destroy(obj);
                 obj = null;
