@@ -33,6 +33,7 @@ namespace UnityAdapterShared
         const int OpenForSignup = 2;
 
         static List<Series> series;
+        static int tstMatchId;
 
         public static List<Series> AllSeries()
         {
@@ -43,7 +44,8 @@ namespace UnityAdapterShared
             series = new List<Series>();
             XElement root = XElement.Load(Path.Combine(UnityEngine.Application.streamingAssetsPath, "MatchConfig.xml.243"));
             AddSeries(root.Element("MatchList"), (int)root.Element("OlympicSettings").Element("OverallMatchId"));
-            AddSeries(root.Element("TSTList"), (int)root.Element("RollType").Element("Type").Element("TST"));
+            tstMatchId = (int)root.Element("RollType").Element("Type").Element("TST");
+            AddSeries(root.Element("TSTList"), tstMatchId);
             return series;
         }
 
@@ -154,6 +156,68 @@ namespace UnityAdapterShared
             start.szTicketKey = Bytes(ticket, 128);
             start.nTicketKeyLen = (short)ticket.Length;
             Send(TSDKToUnity.OnNotifyStartMatchGame, start);
+        }
+
+        // A game's ranking: its players in the order they joined, none scored before it starts.
+        [On(UnityToTSDK.ReqGameRank)]
+        static void GameRank(ReqGameRank message)
+        {
+            Series s = AllSeries().Find(x => x.Id == message.nSeriesId);
+            RspGameRank rank = new RspGameRank();
+            rank.iSeriesId = message.nSeriesId;
+            rank.iGameId = message.nGameId;
+            rank.astRankList = new CTPlayerRankInfo[32];
+            if (s == null)
+            {
+                rank.nResultID = 1;
+                Send(TSDKToUnity.OnNotifyGameRank, rank);
+                return;
+            }
+            rank.iTotalNum = s.Joined.Count;
+            for (int i = message.nStart; i < s.Joined.Count && rank.nRankListLen < Math.Min(message.nCount, rank.astRankList.Length); i++)
+            {
+                Player player = Find(s.Joined[i]);
+                string nick = player == null ? s.Joined[i].ToString() : player.Nick;
+                CTPlayerRankInfo row = new CTPlayerRankInfo();
+                row.nRank = i + 1;
+                row.szNick = Bytes(nick, 64);
+                row.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick);
+                rank.astRankList[rank.nRankListLen++] = row;
+            }
+            Send(TSDKToUnity.OnNotifyGameRank, rank);
+        }
+
+        // The Tst ranking: the players of the Tst series, the asking player first among equals.
+        [On(UnityToTSDK.ReqTstRank)]
+        static void TstRank(U2TMsgRequestTstRank message)
+        {
+            T2UNotifyTstRankInfo rank = new T2UNotifyTstRankInfo();
+            rank.dwUin = Self.Uin;
+            rank.astGlobalRank = new TstRankInfo[400];
+            rank.astCityRank = new TstRankInfo[200];
+            List<uint> players = new List<uint>();
+            foreach (Series s in AllSeries())
+            {
+                foreach (uint uin in s.Joined)
+                {
+                    if (s.MatchId == tstMatchId && !players.Contains(uin))
+                    {
+                        players.Add(uin);
+                    }
+                }
+            }
+            for (int i = message.iRankStart; i < players.Count && rank.nGlobalRankNum < rank.astGlobalRank.Length; i++)
+            {
+                TstRankInfo row = new TstRankInfo();
+                row.dwUin = players[i];
+                row.iRank = i + 1;
+                rank.astGlobalRank[rank.nGlobalRankNum++] = row;
+                if (players[i] == Self.Uin)
+                {
+                    rank.iMyGlobalRank = i + 1;
+                }
+            }
+            Send(TSDKToUnity.RspTstRank, rank);
         }
 
         [On(UnityToTSDK.EnterRoom)]
