@@ -24,6 +24,12 @@ namespace Host
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
         static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
 
+        // The lobby's Inspector wiring: the mode buttons under "Partitions/EntriesGameObject/Entries"
+        // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
+        // them, the start reminders, the popup chain's prefabs, the PC banner.
+        static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
+        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
+
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
         // Registers every scene; returns a note per scene on the scripts not in the build.
@@ -43,6 +49,7 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
@@ -56,6 +63,64 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        static void WireLobby(bool pc)
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type modeType = Script("ModeSelectButtons");
+            if (root == null || modeType == null) return;
+            Transform entries = root.transform.Find("Partitions/EntriesGameObject/Entries");
+            Component modes = entries.gameObject.AddComponent(modeType);
+            Type manager = Script("UIEventManager");
+            if (manager != null) modeType.GetField("LobbyManager").SetValue(modes, root.GetComponent(manager));
+            Type sprite = Script("UISprite"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            Array buttons = Array.CreateInstance(sprite, 5);
+            for (int i = 0; i < LobbyModes.Length; i++)
+            {
+                Transform b = entries.Find(LobbyModes[i][0]);
+                if (i < buttons.Length) buttons.SetValue(b.GetComponent(sprite), i);
+                object onClick = button.GetField("onClick").GetValue(b.GetComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
+            }
+            modeType.GetField("Buttons").SetValue(modes, buttons);
+            Add(entries.Find("Match"), "TipOfMatchModeButton", "BtnType", 0);
+            Add(entries.Find("Classic"), "GetScencePlayerCount", "ScenceType", 0);
+            Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);
+            Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
+            Add(root.transform.Find("TstReminder"), "Lobby.Match.TstReminder");
+            Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
+            if (popups != null && destroy != null)
+            {
+                GameObject holder = new GameObject("PopupPrefabs");
+                holder.SetActive(false);
+                List<GameObject> prefabs = new List<GameObject>();
+                foreach (string name in LobbyPopups)
+                {
+                    Type t = Script(name);
+                    if (t == null) continue;
+                    GameObject prefab = new GameObject(name);
+                    prefab.transform.SetParent(holder.transform);
+                    prefab.AddComponent(t);
+                    prefab.AddComponent(destroy);
+                    prefabs.Add(prefab);
+                }
+                popups.GetField("PopupPrefabs").SetValue(root.GetComponent(popups), prefabs.ToArray());
+            }
+            if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
+        }
+
+        // Adds a script to a child the scene holds, with the given field values, before it is
+        // enabled.
+        static void Add(Transform child, string script, params object[] fields)
+        {
+            Type t = Script(script);
+            if (t == null) return;
+            bool active = child.gameObject.activeSelf;
+            child.gameObject.SetActive(false);
+            Component c = child.gameObject.AddComponent(t);
+            for (int i = 0; i + 1 < fields.Length; i += 2) t.GetField((string)fields[i]).SetValue(c, fields[i + 1]);
+            child.gameObject.SetActive(active);
         }
 
         static void Add(string scene, string[][] roots, List<string> notes)
