@@ -220,6 +220,7 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspTstRank, rank);
         }
 
+        // Entering a joined game's room opens the player's match session there.
         [On(UnityToTSDK.EnterRoom)]
         static void EnterMatchRoom(U2TMsgEnterRoom message)
         {
@@ -232,6 +233,7 @@ namespace UnityAdapterShared
                 room.RoomId = message.shRoomID;
                 Rooms.Add(room);
             }
+            OpenMatchSession();
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;
             enter.nRoomID = room.RoomId;
