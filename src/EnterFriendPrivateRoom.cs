@@ -210,7 +210,7 @@ public static class EnterFriendPrivateRoom {
                 // The flag is cleared before re-entering, so only the first locked reply after a
                 // quick-game start skips the prompt.
                 LocalStorage.IsQuickGame = false;
-                CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, msg.nRoomID, null, 0);
+                CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
             } else {
                 string name = SceneName != null ? string.Format("[834509]您在[-][E0731B]{0}[-][834509]有未完成的游戏，是否重回？[-]", SceneName) : "[834509]您有未完成的游戏，\n是否重回？[-]";
                 UIManager
@@ -240,7 +240,7 @@ public static class EnterFriendPrivateRoom {
                                         EnterRoomLoading.Kill();
                                     });
                                 } else {
-                                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, msg.nRoomID, null, 0);
+                                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
                                     LocalStorage.CanShowQuickStatrtButton = false;
                                 }
                             } else {
@@ -516,7 +516,7 @@ public static class EnterFriendPrivateRoom {
 
                 if (LocalStorage.IsQuickGame) {
                     LocalStorage.IsQuickGame = false;
-                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, msg.nRoomID, null, 0);
+                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
                 } else {
                     string name = SceneName == null ? "[834509]您有未完成的游戏，\n是否重回？[-]" : string.Format("[834509]您在[-][E0731B]{0}[-][834509]有未完成的游戏，是否重回？[-]", SceneName);
 
@@ -539,7 +539,7 @@ public static class EnterFriendPrivateRoom {
                             (x, y) => {
                                 Logger.Log("EnterFriendPrivateRoom.cs RspQueryLockStatus");
                                 if (y.bIsLocked) {
-                                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, msg.nRoomID, null, 0);
+                                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
                                 } else {
                                     EnterRoomLoading.Kill();
                                     UIManager
@@ -577,7 +577,7 @@ public static class EnterFriendPrivateRoom {
             // A lock in the scene that was asked for needs no prompt, and the quick-start button
             // is hidden.
             if (msg.bIsLocked && unSceneId == msg.dwSceneID) {
-                CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, msg.nRoomID, null, 0);
+                CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
                 LocalStorage.CanShowQuickStatrtButton = false;
             }
         } else if (msg.iResultID == 2) {
@@ -613,7 +613,7 @@ public static class EnterFriendPrivateRoom {
 
             if (LocalStorage.IsQuickGame) {
                 LocalStorage.IsQuickGame = false;
-                CreatePrivateRoom.Enter((uint)msg.sceneId, 2, (int)msg.shLockSvrID, msg.shLockRoomID, null, 0);
+                CreatePrivateRoom.Enter((uint)msg.sceneId, 2, msg.shLockSvrID, msg.shLockRoomID, null, 0);
             } else {
                 string name = SceneName == null ? "[834509]您有未完成的游戏，\n是否重回？[-]" : string.Format("[834509]您在[-][E0731B]{0}[-][834509]有未完成的游戏，是否重回？[-]", SceneName);
 
@@ -636,7 +636,7 @@ public static class EnterFriendPrivateRoom {
                         (x, y) => {
                             Logger.Log("EnterFriendPrivateRoom.cs RspQueryLockStatus");
                             if (y.bIsLocked) {
-                                CreatePrivateRoom.Enter((uint)msg.sceneId, 2, (int)msg.shLockSvrID, msg.shLockRoomID, null, 0);
+                                CreatePrivateRoom.Enter((uint)msg.sceneId, 2, msg.shLockSvrID, msg.shLockRoomID, null, 0);
                             } else {
                                 EnterRoomLoading.Kill();
                                 UIManager
@@ -674,7 +674,7 @@ public static class EnterFriendPrivateRoom {
         // A lock in the scene that was asked for is re-entered directly and the quick-start button
         // is hidden.
         if (msg.bIsLocked && unSceneId == msg.sceneId) {
-            CreatePrivateRoom.Enter((uint)msg.sceneId, 2, (int)msg.shLockSvrID, msg.shLockRoomID, null, 0);
+            CreatePrivateRoom.Enter((uint)msg.sceneId, 2, msg.shLockSvrID, msg.shLockRoomID, null, 0);
             LocalStorage.CanShowQuickStatrtButton = false;
         }
     }

@@ -1040,7 +1040,7 @@ public class FriendPrivateRoom : MonoBehaviour {
             if (LocalStorage.IsQuickGame)
             {
                 LocalStorage.IsQuickGame = false;
-                CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, (int)msg.nRoomID, null, 0);
+                CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
             }
             else
             {
@@ -1070,7 +1070,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                             }
                             else
                             {
-                                CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, (int)msg.nRoomID, null, 0);
+                                CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID, null, 0);
                                 LocalStorage.CanShowQuickStatrtButton = false;
                             }
                         }

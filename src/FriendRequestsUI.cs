@@ -86,7 +86,7 @@ public class FriendRequestsUI : MonoBehaviour
             DestroyImmediate(item.gameObject);
         }
             // 用于渲染列表的空模板资源
-        Object prefab = GameManager.GetResManager().LoadResource("Prefabs/FriendRequestItem");
+        Object prefab = (Object)GameManager.GetResManager().LoadResource("Prefabs/FriendRequestItem");
 
         // A null list is treated as empty: old rows are still cleared and no placeholders are
         // added.
@@ -196,7 +196,7 @@ public class FriendRequestsUI : MonoBehaviour
         for(int i = 0; i < existingItemCnt; i++)
         {
             // 用于渲染列表的空模板资源
-            Object prefab = GameManager.GetResManager().LoadResource("Prefabs/FriendRequestItem");
+            Object prefab = (Object)GameManager.GetResManager().LoadResource("Prefabs/FriendRequestItem");
             // 创建模板实例
             GameObject instance = NGUITools.AddChild(
                 Elements.RequestGrid.gameObject,

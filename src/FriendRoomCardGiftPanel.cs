@@ -10,7 +10,7 @@ public class FriendRoomCardGiftPanel : UIBaseWindow
     UnityEngine.GameObject lab_tip;
     UnityEngine.GameObject lab_num;
     UnityEngine.GameObject spr_Item;
-    RenviNor.T2UFriendRoomCardInfo _giftInfo = null;
+    RenviNor.T2UFriendRoomCardInfo _giftInfo;
 
     public override void InitWindowOnAwake()
     {

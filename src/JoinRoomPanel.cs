@@ -269,7 +269,7 @@ public class JoinRoomPanel : UIBaseWindow
 
         // The array is sized by the byte count, not the pair count, so entries past nReserveLen/2
         // stay zero. A negative length gives an empty array instead of throwing.
-        short[] nums = new short[Math.Max(0, message.nReserveLen)];
+        short[] nums = new short[Math.Max(0, (int)message.nReserveLen)];
 
         for (int i = 0; i * 2 + 1 < message.nReserveLen && i * 2 + 1 < message.szReserve.Length; i++)
         {
@@ -382,7 +382,7 @@ public class JoinRoomPanel : UIBaseWindow
         table.ReserveLen = message.nReserveLen;
         // Reserve is sized from nReserveLen, so a longer received array is cut off and a shorter
         // one leaves zeros at the end.
-        table.Reserve = new byte[Math.Max(0, message.nReserveLen)];
+        table.Reserve = new byte[Math.Max(0, (int)message.nReserveLen)];
 
 
         // The table is stored before the arrays are filled, so the copies below write into the

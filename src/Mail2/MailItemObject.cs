@@ -1,5 +1,5 @@
 using ValviDor.Effect;
-using Mail2.Mail;
+using static Mail2.Mail;
 using System;
 using UnityEngine;
 

@@ -1,10 +1,9 @@
 using Apollo;
 using ValviDor.Effect;
-using Mail2.Mail;
+using static Mail2.Mail;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using Mail2.Mail.Manager;
 
 namespace Mail2
 {

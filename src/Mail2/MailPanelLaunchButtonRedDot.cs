@@ -1,4 +1,3 @@
-using Mail2.Mail.Manager;
 using System.Linq;
 using UnityEngine;
 
@@ -16,7 +15,7 @@ namespace Mail2
 
         private void Awake()
         {
-            Mail2.Mail.Data.OnAnyChange += OnAnyChange; 
+            Mail2.Data.OnAnyChange += OnAnyChange; 
             EventCenter.AddEventHandler(EventID.Event_GiveBeanInfoListChanged, EventHandler);
             // Asks for the gift list at start-up so that the friend dot is set before the mailbox
             // is opened.
@@ -25,14 +24,14 @@ namespace Mail2
 
         void OnDestroy()
         {
-            Mail2.Mail.Data.OnAnyChange -= OnAnyChange;
+            Mail2.Data.OnAnyChange -= OnAnyChange;
             EventCenter.RemoveEventHandler(EventID.Event_GiveBeanInfoListChanged, EventHandler);
         }
 
         private void OnAnyChange()
         {
-            Logger.Log("MainPanelLaunchButtonRedDot:OnAnyChange:Data.Count:" + Mail2.Mail.Data.Count);
-            if (Mail2.Mail.Data.Count == 0)
+            Logger.Log("MainPanelLaunchButtonRedDot:OnAnyChange:Data.Count:" + Mail2.Data.Count);
+            if (Mail2.Data.Count == 0)
             {
                 // The number label is left unchanged when the count reaches zero; only the dot is
                 // hidden.
@@ -41,7 +40,7 @@ namespace Mail2
             else
             {
                 RedDot.SetActive(true);
-                NumberLabel.text = Mail2.Mail.Data.Count.ToString();
+                NumberLabel.text = Mail2.Data.Count.ToString();
             }
         }
 

@@ -1,4 +1,4 @@
-using Mail2.Mail;
+using static Mail2.Mail;
 using UnityEngine;
 
 namespace Mail2

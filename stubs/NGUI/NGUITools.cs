@@ -62,7 +62,7 @@ static public partial class NGUITools
 	}
 
 	/// <summary>A new object named after the type under the parent, with the component on it.</summary>
-	static public T AddChild<T> (GameObject parent) where T : Component
+	static public T AddChild<T> (this GameObject parent) where T : Component
 	{
 		GameObject go = AddChild(parent);
 		go.name = typeof(T).ToString();

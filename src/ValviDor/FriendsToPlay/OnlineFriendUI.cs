@@ -376,7 +376,7 @@ namespace ValviDor.FriendsToPlay
                 if (LocalStorage.IsQuickGame)
                 {
                     LocalStorage.IsQuickGame = false;
-                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, (int)msg.nRoomID);
+                    CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
                 }
                 else
                 {
@@ -414,7 +414,7 @@ namespace ValviDor.FriendsToPlay
                     Logger.Log("OnlineFriendUI.cs RspQueryLockStatus");
                     if (y.bIsLocked)
                     {
-                        CreatePrivateRoom.Enter(msg.dwSceneID, 2, (int)msg.nSvrID, (int)msg.nRoomID);
+                        CreatePrivateRoom.Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
                     }
                     else
                     {
