@@ -66,7 +66,7 @@ public class ActivityCenter : MonoBehaviour {
 		string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&needsettipid={5}", LocalStorage.Uin, 243, accountType, clientType, comdID, LocalStorage.activityTipID);
 		Logger.Log("==============arguments===========>>>>>>>>>>>>>" + arguments);
 
-		int cgiType = (int)CGIType.CGI_303;
+		int cgiType = (int)CGIType.Normal;
 		string url = "/cgi-bin/CommonMobileCGI/Common_BubbleTips?";
 		string json = arguments;
 		int cgiID = (int)RenviNor.UnityToTSDK.GetActivityBuble;

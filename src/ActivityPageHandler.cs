@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Activity;
 using ValviDor;
+using Effect = ValviDor.Effect;
 
 public class ActivityPageHandler : MonoBehaviour {
     #region UI callbacks

@@ -34,7 +34,7 @@ public class BrokeShopAccess: MonoBehaviour
         temp.a = 0;
         us.defaultColor = temp;
 
-        UIManager.GetInstance().ShowWindow(ValviDor.WindowID.WindowID_Shop, 0);
+        UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop, 0);
 
         // 记录已看过的跑马灯文本
         if (LocalStorage.LocalBrokeShopConfig != null && LocalStorage.LocalBrokeShopConfig.marqueeText != null)

@@ -176,7 +176,7 @@ public class Feedback : UIBaseWindow
         RenviNor.U2TMsgSendFeedback msg = new RenviNor.U2TMsgSendFeedback();
         msg.cmdId = (int)RenviNor.UnityToTSDK.SendFeedback;
         msg.content = TSDKWrapper.GetBytes(strContent, 1200);
-        msg.fid = (uint)FORUMID;
+        msg.fid = FORUMID;
 
         string ipAddr = string.Empty;
         string deviceInfo = string.Format("{0} ({1} x {2}) {3}", SystemInfo.deviceModel, Screen.currentResolution.width, Screen.currentResolution.height, SystemInfo.operatingSystem);

@@ -49,7 +49,7 @@ public class FirstCharge : MonoBehaviour
         // -170.
         GoodsParent.transform.localPosition = new Vector3(-85 * (info.Rewards.Count - 1), -5, 0);
 
-        var itemInfo = ValviDor.MyBag.Data.AllAvailableItems();
+        var itemInfo = MyBag.Data.AllAvailableItems();
 		for (var i = 0; i < info.Rewards.Count; i++)
         {
 			// A reward whose ID is not among the bag's known items has its slot hidden instead of
@@ -71,7 +71,7 @@ public class FirstCharge : MonoBehaviour
 
     public void GetPayType(int payNum)
     {
-        StorePlatformConfig config = GameManager.GetConfigManager().GetConfig<ValviDor.StoreConfig>().Config;
+        StorePlatformConfig config = GameManager.GetConfigManager().GetConfig<StoreConfig>().Config;
         IEnumerable<GoodsItem> itemSet = config.GetActiveItemSet("diamond");
 
         foreach (GoodsItem item in itemSet)

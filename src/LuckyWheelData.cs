@@ -21,7 +21,7 @@ public class LuckyWheelData
     public static int iDiamondCost = 100;
     public static Lobby.DailyBonus.PopupController popupController;
     public static LUCKY_WHEEL_TYPE luckyWheelType = LUCKY_WHEEL_TYPE.FREE;
-    public static USER_PRIVILEGE_TYPE userPrivilegeType = USER_PRIVILEGE_TYPE.RARE;
+    public static USER_PRIVILEGE_TYPE userPrivilegeType = USER_PRIVILEGE_TYPE.NORMAL;
     public static LUCKY_WHEEL_TYPE? lastLuckyWheelType = null;
 
     // How the wheel draws, the last value of a customize-config request.
@@ -41,7 +41,7 @@ public class LuckyWheelData
     {
         // The close callback is cached in the field on first use. Closing the failure box always
         // hides the lucky-wheel window.
-        Lobby.UIManager.GetInstance().ShowMessageBox("连接失败，请检查您的网络。", _onCloseNetUnconnectedMessageBox ?? (_onCloseNetUnconnectedMessageBox = () => Lobby.UIManager.GetInstance().HideWindow(WindowID.WindowID_LuckyWheel)), false);
+        UIManager.GetInstance().ShowMessageBox("连接失败，请检查您的网络。", _onCloseNetUnconnectedMessageBox ?? (_onCloseNetUnconnectedMessageBox = () => UIManager.GetInstance().HideWindow(WindowID.WindowID_LuckyWheel)), false);
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ public class LuckyWheelData
                     iFreeCount = y.iFreeCount;
                     // The wheel is free while any free spins remain. For example, iFreeCount 0
                     // switches it to the diamond wheel.
-                    luckyWheelType = (iFreeCount > 0) ? LUCKY_WHEEL_TYPE.FREE : LUCKY_WHEEL_TYPE.DIAMOND;
+                    luckyWheelType = (iFreeCount > 0) ? LUCKY_WHEEL_TYPE.FREE : LUCKY_WHEEL_TYPE.PAY;
                     luckyWheelConfigID = y.iConfigID;
                     int iCustConfigID1 = (int)CUSTOMIZE_CONFIG_ID.CCI_LUCKYWHEEL;
                     int iCustConfigID3 = (int)CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES;
@@ -164,10 +164,10 @@ public class LuckyWheelData
                     {
                         Logger.Log("CustomizeConfig Deserialize fail ! Exception:{0}", e.Message);
                     }
-                    UIBaseWindow window = Lobby.UIManager.GetInstance().GetShowWindow(WindowID.WindowID_LuckyWheel);
+                    UIBaseWindow window = UIManager.GetInstance().GetShowWindow(WindowID.WindowID_LuckyWheel);
                     if (window == null)
                     {
-                        Lobby.UIManager.GetInstance().ShowWindow(WindowID.WindowID_LuckyWheel);
+                        UIManager.GetInstance().ShowWindow(WindowID.WindowID_LuckyWheel);
                     }
                     else
                     {

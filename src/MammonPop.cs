@@ -195,7 +195,7 @@ public class MammonPop : MonoBehaviour
 		MammonPop.ShowState(new Action(this.FirstLoginPopUp), () => UnityEngine.Object.Destroy(base.gameObject));
 	}
 
-	public static void ShowState(Action Success, Action fail)
+	public static void ShowState(Action Success, Action fail = null)
 	{
 		string mammonArguments = MammonPop.GetMammonArguments("get");
 		if (mammonArguments == string.Empty && fail != null)

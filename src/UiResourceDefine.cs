@@ -79,6 +79,8 @@ public class UiResourceDefine {
 		{WindowID.WindowID_GiveBean,"GiveBean"},
 		{WindowID.WindowID_MyBag,"MyBag.MyBagPopup"},
 		{WindowID.WindowID_UserAgreement,"UserAgreement"},
+		{WindowID.WindowID_Missions,"MissionSystemGUI"},
+		{WindowID.WindowID_MammonPanle,"MammonScript"},
 		{WindowID.WindowID_FriendRoomRule,"FriendRoomRulePanel"},
 		{WindowID.WindowID_JoinRoom,"JoinRoomPanel"},
 		{WindowID.WindowID_RecordRank,"RecordRankPanel"},

@@ -103,7 +103,7 @@ namespace ValviDor.Exchange
 									WindowID.WindowID_Shop,
 									() =>
 									{
-										ValviDor.Lobby.Match.MatchLobbyPanel.Type = ValviDor.Lobby.Match.MatchType.Olympic;
+										Lobby.Match.MatchLobbyPanel.Type = Lobby.Match.MatchType.Olympic;
 										Singleton<UIEventManager>.Instance.FromModeSelect_ToMatchLobby();
 									}
 								);
@@ -228,7 +228,7 @@ namespace ValviDor.Exchange
 							var matchVolatile = Olympic.VolatileProvider.Get(configEntry.MatchSeriesID);
 							if(matchVolatile != null) {
 								if(matchVolatile.Status == Olympic.Status.OpenForSignup || matchVolatile.Status == Olympic.Status.OpenForEnter) {
-									var matchConfig = GameManager.GetConfigManager().GetConfig<ValviDor.Config.Match.Root>();
+									var matchConfig = GameManager.GetConfigManager().GetConfig<Config.Match.Root>();
 									var matchDetail = matchConfig.GetMatch((uint)configEntry.MatchSeriesID);
 									ShowError_NoUseItem_Action(matchDetail.Name);
 								} else {
@@ -279,18 +279,18 @@ namespace ValviDor.Exchange
 				            UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop, null);
 
 				            // See if Lobby2048 Boot has done initialized.
-				            var match_lobby = GameObject.FindObjectOfType<ValviDor.Lobby.Match.MatchTypeTab>();
+				            var match_lobby = GameObject.FindObjectOfType<Lobby.Match.MatchTypeTab>();
 				            // If a MatchTypeTab already exists, the match lobby is built and only
 				            // needs its tab switched; otherwise the lobby type is set before
 				            // navigating there.
 				            if (match_lobby != null)
 				            {
-					            EventCenter.RaiseEvent((System.Enum)EventID.Event_MatchTabChange, ValviDor.Lobby.Match.MatchType.Olympic);
+					            EventCenter.RaiseEvent((System.Enum)EventID.Event_MatchTabChange, Lobby.Match.MatchType.Olympic);
 				            }
 				            else
 				            {
 					            // Flip to Lobby2048.
-					            ValviDor.Lobby.Match.MatchLobbyPanel.Type = ValviDor.Lobby.Match.MatchType.Olympic;
+					            Lobby.Match.MatchLobbyPanel.Type = Lobby.Match.MatchType.Olympic;
 					            UIEventMgr.XuanChangToMatch();
 				            }
 			            },

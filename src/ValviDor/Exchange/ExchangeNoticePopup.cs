@@ -68,7 +68,7 @@ namespace ValviDor.Exchange
 
 			try
 			{
-				var noticeConfig = GameManager.GetConfigManager().GetConfig<ValviDor.StoreConfig>().Exchange.Notice;
+				var noticeConfig = GameManager.GetConfigManager().GetConfig<StoreConfig>().Exchange.Notice;
 				if (noticeConfig != null
 					&& noticeConfig.NoticeText != null
 					&& noticeConfig.NoticeText.Text != null)

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether the mascot activity shows its lobby icon (MammonDataClass.ShowMascot).
+/// </summary>
+public enum MammonStatus
+{
+    Show = 1,
+}

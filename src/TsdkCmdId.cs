@@ -1,0 +1,7 @@
+/// <summary>
+/// SDK command ids sent by the activity buttons.
+/// </summary>
+public enum TsdkCmdId
+{
+    E_CMD_LUCKYWHEEL_STATUS_REQ = (int)RenviNor.UnityToTSDK.ReqLuckyWheelStatus,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a match shows in the lobby (MatchDataObject XuanChangOpen).
+/// </summary>
+public enum XuanChangOpenEnum
+{
+    XuanChangOpenEnum_Close = 0,
+}
