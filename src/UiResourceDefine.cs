@@ -78,6 +78,7 @@ public class UiResourceDefine {
 		{WindowID.WindowID_Message,"MessagePanel"},
 		{WindowID.WindowID_GiveBean,"GiveBean"},
 		{WindowID.WindowID_MyBag,"MyBag.MyBagPopup"},
+		{WindowID.WindowID_Missions,"MissionSystemGUI"},
 		{WindowID.WindowID_UserAgreement,"UserAgreement"},
 		{WindowID.WindowID_FriendRoomRule,"FriendRoomRulePanel"},
 		{WindowID.WindowID_JoinRoom,"JoinRoomPanel"},
