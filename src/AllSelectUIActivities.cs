@@ -1,9 +1,8 @@
 using System.Xml.Serialization;
 
 /// <summary>
-/// The lobby's activity icons, as the server's customize config (id 130) carries them.
+/// The customize config 130: the lobby's activity buttons.
 /// </summary>
-[XmlRoot("AllSelectUIActivities")]
 public class AllSelectUIActivities
 {
     [XmlElement("SelectUIActivities")]
