@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// The mission row's claim button: enabled while the reward waits, greyed once it is claimed.
+/// </summary>
 public class AwardButton : MissionCommonButton
 {
-	/// <summary>
-	/// A finished mission's claim button: Show enables it, Done shows the award as taken.
-	/// </summary>
 	public override void Show()
 	{
 		base.Show();
