@@ -123,7 +123,7 @@ public partial class MainGameViewController : MonoBehaviour
         avatarButtons[1].onClick.Add(new EventDelegate(() =>
         {
             RankingPersonalInfoWrapper.Instantiate(LocalStorage.Uin, LocalStorage.NickString, LocalStorage.AvatarUrl,
-                LocalStorage.VipStatus.Value.isQQVip,LocalStorage.VipStatus.Value.isSuperVip, LocalStorage.SQMemberStatus, RankingPersonalInfoWrapper.PlayerType.Myself, Helper.ToTSDKPlatform(LoginManager.CurrentPlatform));
+                LocalStorage.VipStatus.Value.isQQVip,LocalStorage.VipStatus.Value.isSuperVip, LocalStorage.SQMemberStatus, PlayerType.Myself, Helper.ToTSDKPlatform(LoginManager.CurrentPlatform));
         }));
         nickNames[1].text = LocalStorage.NickString;
         if (LoginManager.IsGuest)

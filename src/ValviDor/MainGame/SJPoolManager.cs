@@ -6,7 +6,8 @@ namespace ValviDor.MainGame
 {
     /// <summary>
     /// Pools of the table's card views: hand cards (L_Card), played cards (B_Card) and small cards
-    /// (S_Card). A card handed out stays in its pool; clearing a pool hides its cards for reuse.
+    /// (S_Card). A card handed out stays in its pool; clearing a pool hides its cards for reuse, and
+    /// a hand card whose card is emptied (number 0) hides itself.
     /// </summary>
     public class SJPoolManager
     {
@@ -28,9 +29,19 @@ namespace ValviDor.MainGame
         private List<GameObject> outCardPool = new List<GameObject>();
         private List<GameObject> sCardPool = new List<GameObject>();
 
+        /// <summary>
+        /// The hand card at the card's place in the hand (its id): the hand's n cards are the pool's
+        /// first n objects.
+        /// </summary>
         public GameObject GetLCard(UpCard card)
         {
-            GameObject go = Get(lCardPool, "Prefabs/Game/L_Card");
+            lCardPool.RemoveAll(go => go == null);
+            while (lCardPool.Count <= card.id)
+            {
+                lCardPool.Add(NGUITools.AddChild(UIManager.GetInstance().uiroot.gameObject, GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Game/L_Card")));
+            }
+            GameObject go = lCardPool[card.id];
+            go.SetActive(true);
             go.GetComponent<UpCardGameObject>().Card = card;
             return go;
         }

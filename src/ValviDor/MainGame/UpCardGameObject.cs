@@ -5,8 +5,8 @@ namespace ValviDor.MainGame
 {
     /// <summary>
     /// One card of the local hand. It shows the UpCard it is given (a selected card stands
-    /// cardOffsetH higher) and passes its touches up to the table's controller: onPressCard,
-    /// OnDragOverCard and OnReleaseCard.
+    /// cardOffsetH higher; an emptied card hides it) and passes its touches up to the table's
+    /// controller: onPressCard, OnDragOverCard and OnReleaseCard.
     /// </summary>
     public class UpCardGameObject : MonoBehaviour
     {
@@ -27,6 +27,12 @@ namespace ValviDor.MainGame
         {
             if (Card == null)
                 return;
+            // An emptied card (the hand was replaced) goes back to the pool.
+            if (Card.m_Number == 0)
+            {
+                gameObject.SetActive(false);
+                return;
+            }
             transform.localPosition = new Vector3(Card.changeX + Card.offsetX, Card.changeY + Card.offsetV, 0);
             if (Card.Disabled)
             {
