@@ -169,10 +169,24 @@ namespace UnityAdapterShared
             switch ((SJ_MSG_REQUEST_TYPE)request.iType)
             {
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER:
-                    Order(request.stValue.stREQUEST_ORDER);
+                    Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
+                    if (table.Status == GAME_STATUS.GS_ORDER)
+                    {
+                        // No one called: the next seat calls with a card of the level, else a joker.
+                        List<int> hand = table.Hands[1];
+                        int card = hand.Find(c => (c & 0x0f) == TrumpPoint && (c >> 4) != 0);
+                        if (card == 0)
+                            card = hand.Find(c => (c >> 4) == 0);
+                        if (card == 0)
+                            card = hand[0];
+                        Order(1, card, 1);
+                    }
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH:
-                    SetBeneath(request.stValue.stREQUEST_SET_BENEATH);
+                    TCMD_REQUEST_SET_BENEATH beneathRequest = request.stValue.stREQUEST_SET_BENEATH;
+                    SetBeneath(Copy(beneathRequest.m_beneath_cards, beneathRequest.iCardnum));
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
                     TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
@@ -220,16 +234,17 @@ namespace UnityAdapterShared
             }
         }
 
-        // The player's call makes them the banker; the bottom cards go to them.
-        static void Order(TCMD_REQUEST_ORDER request)
+        // A call makes the caller the banker; the bottom cards go to them, and a stand-in banker
+        // buries its last 8.
+        static void Order(int seat, int card, int num)
         {
-            table.TrumpCard = request.iCharcard;
-            table.Banker = 0;
+            table.TrumpCard = card;
+            table.Banker = seat;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
-            order.iWhoeschair = 0;
-            order.iNum = request.iNum;
-            order.iCharcard = request.iCharcard;
+            order.iWhoeschair = seat;
+            order.iNum = num;
+            order.iCharcard = card;
             order.chIsbanker = 1;
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
@@ -238,27 +253,29 @@ namespace UnityAdapterShared
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
             show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
-            show.iWhoIsOrderer = 0;
-            show.iBankerChair = 0;
+            show.iWhoIsOrderer = seat;
+            show.iBankerChair = seat;
             show.iTimeOfSetBeneath = 30;
-            show.chTrump = (sbyte)request.iCharcard;
-            show.chTrumpCount = (sbyte)request.iNum;
+            show.chTrump = (sbyte)card;
+            show.chTrumpCount = (sbyte)num;
             show.chAntiRatio = 1;
             show.iBeneathCardsNum = 8;
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[0].AddRange(table.Bottom);
+            table.Hands[seat].AddRange(table.Bottom);
             table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
+            if (seat != 0)
+                SetBeneath(table.Hands[seat].GetRange(table.Hands[seat].Count - 8, 8).ToArray());
         }
 
         // The banker's 8 cards go to the bottom; the banker leads.
-        static void SetBeneath(TCMD_REQUEST_SET_BENEATH request)
+        static void SetBeneath(int[] cards)
         {
-            for (int i = 0; i < request.iCardnum && i < 8; i++)
+            for (int i = 0; i < cards.Length && i < 8; i++)
             {
-                table.Hands[0].Remove(request.m_beneath_cards[i]);
-                table.Bottom[i] = request.m_beneath_cards[i];
+                table.Hands[table.Banker].Remove(cards[i]);
+                table.Bottom[i] = cards[i];
             }
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
