@@ -7,13 +7,16 @@ using UnityEngine.Internal;
 namespace Host
 {
     // The scenes of the build, in build order (SceneNames gives the indices), with the scripts at
-    // their roots in the order their Awake runs. Scripts are named, not referenced: one that is not
-    // in the build yet is skipped with a note.
+    // their roots in the order their Awake runs (a root named by a path is an object under a root).
+    // Scripts are named, not referenced: one that is not in the build yet is skipped with a note.
     public static class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.PopupsController", "Lobby.BottomNavigationBar" } };
-        static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "CompetitionGameUI", "FriendGameUI", "Chat", "GameRecord" } };
+        static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "CompetitionGameUI", "FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
+            // the table's controls that its scripts gather by their children: the bid bars, the menu
+            new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
+            new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" } };
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" } };
         static readonly string[][] PC = { new[] { "PC_ResManager", "PC_ResManager" }, new[] { "GHMouseCursor", "GHMouseCursor" } };

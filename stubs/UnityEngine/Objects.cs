@@ -43,7 +43,7 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Player.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { Player.Keep(target); }
         public static Object FindObjectOfType(Type type) { foreach (Object o in Player.FindObjects(type, true)) return o; return null; }
-        public static Object[] FindObjectsOfType(Type type) { return Player.FindObjects(type, false).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type) { List<Object> l = Player.FindObjects(type, false); Object[] a = (Object[])Array.CreateInstance(type, l.Count); l.CopyTo(a); return a; }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object { return Player.FindObjects(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
         public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }
