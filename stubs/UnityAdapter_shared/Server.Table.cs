@@ -172,7 +172,7 @@ namespace UnityAdapterShared
                     Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
-                    if (table.Status == GAME_STATUS.GS_ORDER)
+                    if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
                     {
                         // No one called: the next seat calls with a card of the level, else a joker.
                         List<int> hand = table.Hands[1];
@@ -189,12 +189,15 @@ namespace UnityAdapterShared
                     SetBeneath(Copy(beneathRequest.m_beneath_cards, beneathRequest.iCardnum));
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
-                    TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
-                    Play(0, Copy(give.m_cards, give.iCardnum));
-                    break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
-                    TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
-                    Play(0, Copy(chosen.Cards, chosen.iCardsNum));
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS_SF:
+                    // A play out of the player's turn is not taken.
+                    if (table.OnTurn != 0 || (table.Status != GAME_STATUS.GS_GIVE && table.Status != GAME_STATUS.GS_GIVE_CARD_SF))
+                        break;
+                    // The client's auto-play without chosen cards leaves the choice to the server.
+                    int[] cards = Cards(request);
+                    Play(0, cards == null || cards.Length == 0 ? Choose(0) : cards);
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_BASE_INFO:
                     Replay();
@@ -221,16 +224,36 @@ namespace UnityAdapterShared
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_FRIEND:
                     SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
                     break;
-                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
-                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
-                    int[] cardsSf = new int[giveSf.nCardLen];
-                    for (int i = 0; i < cardsSf.Length; i++)
-                        cardsSf[i] = giveSf.CardList[i];
-                    Play(0, cardsSf);
-                    break;
                 default:
                     Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
+            }
+        }
+
+        // The cards of a play request: chosen, or chosen by the client's auto-play, in either mode.
+        static int[] Cards(SJReqMsgTV request)
+        {
+            switch ((SJ_MSG_REQUEST_TYPE)request.iType)
+            {
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
+                    TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
+                    return Copy(give.m_cards, give.iCardnum);
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
+                    if (request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.nTLVNum == 0)
+                        return null;
+                    TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
+                    return Copy(chosen.Cards, chosen.iCardsNum);
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS_SF:
+                    if (request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS_SF.nTLVNum == 0)
+                        return null;
+                    TChooseCards chosenSf = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS_SF.astTLVInfo[0].stValue.select(3);
+                    return Copy(chosenSf.Cards, chosenSf.iCardsNum);
+                default:
+                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
+                    int[] cards = new int[giveSf.nCardLen];
+                    for (int i = 0; i < cards.Length; i++)
+                        cards[i] = giveSf.CardList[i];
+                    return cards;
             }
         }
 
@@ -377,13 +400,15 @@ namespace UnityAdapterShared
         {
             if (seat == 0 && !table.Trust)
                 return;
+            Play(seat, Choose(seat));
+        }
+
+        static int[] Choose(int seat)
+        {
             List<int> hand = table.Hands[seat];
             int[] lead = table.Trick[table.First];
             if (lead == null)
-            {
-                Play(seat, new int[] { hand[0] });
-                return;
-            }
+                return new int[] { hand[0] };
             List<int> play = new List<int>();
             int shape = (int)Info.Shape(lead, (byte)TrumpShape, RulePoint);
             foreach (int card in hand)
@@ -392,7 +417,7 @@ namespace UnityAdapterShared
             foreach (int card in hand)
                 if (play.Count < lead.Length && !play.Contains(card))
                     play.Add(card);
-            Play(seat, play.ToArray());
+            return play.ToArray();
         }
 
         // The end of the hand: the bottom's points go to the side that took the last trick when it
@@ -634,6 +659,8 @@ namespace UnityAdapterShared
             value.stNOTIFY_GIVE_CARD_SF_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF_START, value);
             table.First = table.Banker;
+            table.OnTurn = table.Banker;
+            table.Status = GAME_STATUS.GS_GIVE_CARD_SF;
             Continue(table.Banker);
         }
 
@@ -712,6 +739,7 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
             table.Trust = false;
+            table.Status = GAME_STATUS.GS_NOSTART;
         }
 
         // Trust on: the stand-in plays for the player, now if it is their turn.
@@ -731,7 +759,7 @@ namespace UnityAdapterShared
                 value.stNOTIFY_TRUST_SF = trustSf;
             }
             Push(table.Sf ? SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST_SF : SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST, value);
-            if (on && table.Hands != null && table.Hands[0].Count > 0 && table.Trick[0] == null && (table.Trick[table.First] != null || table.First == 0))
+            if (on && table.OnTurn == 0 && (table.Status == GAME_STATUS.GS_GIVE || table.Status == GAME_STATUS.GS_GIVE_CARD_SF))
                 Continue(0);
         }
 
