@@ -13,7 +13,7 @@ namespace Host
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.PopupsController", "Lobby.BottomNavigationBar" } };
-        static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "CompetitionGameUI", "FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
+        static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
             // the table's controls that its scripts gather by their children: the bid bars, the menu
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
             new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" } };
@@ -68,12 +68,18 @@ namespace Host
             foreach (string[] r in roots)
             {
                 List<Type> types = new List<Type>();
+                List<Type> disabled = new List<Type>();
                 for (int i = 1; i < r.Length; i++)
                 {
-                    Type t = Script(r[i]);
-                    if (t == null) missing.Add(r[i]); else types.Add(t);
+                    // "-Name": a script the scene holds disabled.
+                    string name = r[i].TrimStart('-');
+                    Type t = Script(name);
+                    if (t == null) missing.Add(name); else types.Add(t);
+                    if (t != null && r[i][0] == '-') disabled.Add(t);
                 }
-                list.Add(new SceneRoot(r[0], types.ToArray()));
+                SceneRoot root = new SceneRoot(r[0], types.ToArray());
+                root.Disabled = disabled.ToArray();
+                list.Add(root);
             }
             if (missing.Count > 0) notes.Add("note: scene " + scene + ": not in the build yet, skipped: " + string.Join(", ", missing));
             Player.RegisterScene(scene, list.ToArray());
