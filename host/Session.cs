@@ -23,8 +23,8 @@ namespace Host
             foreach (string note in Scenes.Register()) Write(note);
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
+            Player.SceneLoaded = Scenes.Wire;
             Player.LoadScene(name);
-            Scenes.Wire(name);
             Player.Run(1f);
         }
 
