@@ -209,8 +209,10 @@ public class FriednScoreRanking: MonoBehaviour
             }
             else
             {
-		// Unlike the VIP branches, this one does not null-check currImageTransform.
-		currImageTransform.gameObject.SetActive(false);		
+		if (currImageTransform != null)
+		{
+			currImageTransform.gameObject.SetActive(false);
+		}
                 Logger.Log("QQVIP Flush rank NADA");
             }
         }
@@ -366,9 +368,9 @@ public class FriednScoreRanking: MonoBehaviour
             //加载头像.
             int chRoundNum = homesinfo.chRoundNum;
 
-            // Avatars and owner come from the last round; chRoundNum of 0 would index -1 and
-            // throw.
-            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = homesinfo.astRspRoundRecord[chRoundNum - 1];
+            // Avatars and owner come from the last round; a room with no round yet shows the
+            // first entry.
+            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = homesinfo.astRspRoundRecord[Math.Max(chRoundNum - 1, 0)];
 
             for (int j = 0; j < 4; j++)
             {
@@ -571,7 +573,8 @@ public class FriednScoreRanking: MonoBehaviour
             rankingScroll.GetComponent<UIScrollView>().enabled = true;
         }
 
-        SpringPanel sp = GetComponent<SpringPanel>();
+        // The spring runs on the scroll view's panel.
+        SpringPanel sp = rankingScroll ? rankingScroll.GetComponent<SpringPanel>() : null;
         if (sp != null)
         {
             sp.enabled = false;

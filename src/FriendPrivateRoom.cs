@@ -120,7 +120,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                 List.Clear();
             }
 
-            for (int i = 0; i < Msg.nDateListTotal; i++)
+            for (int i = 0; i < Msg.nDateNumThisTime; i++)
             {
                 RenviNor.PrivateRoomInfo checkItem = Msg.DateInfoEx[i];
                 RenviNor.PrivateRoomOtherInfo otherInfo = Msg.OtherDateInfoEx[i];
@@ -436,9 +436,8 @@ public class FriendPrivateRoom : MonoBehaviour {
             t_bytes[0] = item.szConfig[2];
             t_bytes[1] = item.szConfig[3];
             Int16 t_ruleType = BitConverter.ToInt16(t_bytes, 0);
-            // The rule type is compared with both the table length and each entry's parsed
-            // RoomTypeID. If no entry matches, the label is set to an empty string.
-            if (t_ruleType < roomType.Length)
+            // The rule type is compared with each entry's parsed RoomTypeID. If no entry matches,
+            // the label is set to an empty string.
             {
                 string t_useRuleName = string.Empty;
                 for (int j = 0; j < roomType.Length; j++)

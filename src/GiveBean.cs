@@ -332,7 +332,8 @@ public class GiveBean  : UIBaseWindow
         // 构造数据包
         uint[] tempfriendList = new uint[30];
 
-        // More than 30 recipients would overrun the fixed array and throw.
+        // At most 30 recipients fit the fixed array.
+        sendCount = Math.Min(sendCount, tempfriendList.Length);
         for (int i = 0; i < sendCount; i++)
         {
             int tempIndex = i;
@@ -382,8 +383,9 @@ public class GiveBean  : UIBaseWindow
 
         // 构造数据包
         uint[] tempfriendList = new uint[30];
-        // Every listed request is ignored at once; more than 30 entries would overrun the array.
-        for (int i = 0; i < LocalStorage.GiveBeanInfoList.Count; i++)
+        // Every listed request is ignored at once, as many as the 30-entry array holds.
+        int ignoreCount = Math.Min(LocalStorage.GiveBeanInfoList.Count, tempfriendList.Length);
+        for (int i = 0; i < ignoreCount; i++)
         {
             int tempIndex = i;
             tempfriendList[tempIndex] = LocalStorage.GiveBeanInfoList[i].uin;
@@ -416,7 +418,7 @@ public class GiveBean  : UIBaseWindow
         msgIgnoreBean.IgnoreFriendList = tempfriendList;
         // The cast to short matches the message field; counts stay far below its range because the
         // array holds 30.
-        msgIgnoreBean.IgnoreNumber = (short)LocalStorage.GiveBeanInfoList.Count;
+        msgIgnoreBean.IgnoreNumber = (short)ignoreCount;
 
             GameManager.GetTsdkManager().OnRenviNor(msgIgnoreBean);
     }
@@ -578,20 +580,22 @@ public class GiveBean  : UIBaseWindow
                     }
                     Loading = false;
                     // leftNum here is the locally decremented value, so reaching 0 selects the
-                    // message about the limit having been hit.
-                    if (LocalStorage.DonnerInfo.HasValue && LocalStorage.DonnerInfo.Value.leftNum > 0)
+                    // message about the limit having been hit. Only a give-all sets sendCount; the
+                    // refresh after a single give or ignore shows no summary.
+                    if (sendCount > 0 && LocalStorage.DonnerInfo.HasValue && LocalStorage.DonnerInfo.Value.leftNum > 0)
                     {
                         UIManager.GetInstance().ShowMessageBox(
                             string.Format("成功将{0}欢乐豆赠送给{1}位好友", LocalStorage.PresentDonerCount * sendCount,
                                 sendCount),
                             () => { }, false);
                     }
-                    else
+                    else if (sendCount > 0)
                     {
                         UIManager.GetInstance().ShowMessageBox(
                             string.Format("您今天只剩{0}次送豆机会，系统将在{1}个好友请求中按顺序给前{2}个好友送豆。", sendCount,
                                 ListCount, sendCount), () => { }, false);
                     }
+                    sendCount = 0;
 
 
                     // 刷新另一边的数据

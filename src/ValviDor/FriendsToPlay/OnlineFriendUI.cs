@@ -272,7 +272,7 @@ namespace ValviDor.FriendsToPlay
             {
                 FriednScoreRanking scoreUI = scoreRankUI.GetComponent<FriednScoreRanking>();
                 scoreUI.RequestResetRanking();
-                LocalStorage.FriendPrivateRankingShouldFlush = false;
+                LocalStorage.FriendScoreRankingShouldFlush = false;
             }
             Logger.Log("FriendRankTap:");
         }
