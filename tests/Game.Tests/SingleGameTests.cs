@@ -1,0 +1,176 @@
+using System.Linq;
+using Host;
+using SingleGame;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The offline game against three robots, run from the host's SingleGame scene.
+    [Collection("Session")]
+    public class SingleGameTests
+    {
+        const string Root = "UI Root/";
+
+        static CardPanel Cards(Session s) { return s.Find(Root.TrimEnd('/')).GetComponent<CardPanel>(); }
+
+        static MySelf Me() { return SingleGameManager.Instance.GetPlayerManager().GetMySelf(); }
+
+        // A press and release on a card of the hand (one that is selected or not, as asked).
+        static void Tap(Session s, int code, bool selected)
+        {
+            Transform hand = Cards(s).transform.Find("Card/MyCard");
+            for (int i = 0; i < hand.childCount; i++)
+            {
+                ValviDor.MainGame.UpCardGameObject card = hand.GetChild(i).GetComponent<ValviDor.MainGame.UpCardGameObject>();
+                if (!card.gameObject.activeSelf || card.Card.bSelect != selected || UpCardTools.CardToByte(card.Card) != code) continue;
+                s.Click(Root + "Card/MyCard/" + card.name);
+                return;
+            }
+        }
+
+        // Selects these cards of the hand the way the player does.
+        static void Select(Session s, int[] codes)
+        {
+            foreach (int code in codes) Tap(s, code, false);
+        }
+
+        [Fact]
+        public void AHandIsPlayedFromTheStartButtonToItsResult()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            Assert.All(GameData.PlayerCardsList, hand => Assert.Equal(25, hand.Length));
+            Assert.Equal(8, GameData.BeneathCards.Length);
+
+            int banker = -1;
+            for (int t = 0; t < 900 && GameData.GameStatus != StateEnum.Balance; t++)
+            {
+                s.Wait(1f);
+                if (GameData.GameStatus == StateEnum.CallOrder)
+                {
+                    int call = System.Array.IndexOf(GameData.CanCall, true);
+                    if (call >= 0) s.Click(Root + "btns_QiangZhuGroup/qiangBtn" + call);
+                }
+                else if (GameData.GameStatus == StateEnum.CKBottomConfirm && GameData.WhoIsOrder == 1 && Me().MySelfCards.Length == 33)
+                {
+                    Select(s, Me().MySelfCards.Skip(25).ToArray());
+                    s.Click(Root + "btn_KouDi");
+                    Assert.Equal(25, Me().MySelfCards.Length);
+                }
+                else if (GameData.GameStatus == StateEnum.GiveCard)
+                {
+                    if (banker < 0) banker = GameData.WhoIsBanker;
+                    if (GameData.WhoIsOnTurn == 1)
+                    {
+                        Select(s, Me().OutCardAi.SelectOutCard().Select(c => c.CardToByte()).ToArray());
+                        s.Click(Root + "btn_PlayCard");
+                    }
+                }
+            }
+
+            Assert.Equal(StateEnum.Balance, GameData.GameStatus);
+            for (int i = 0; i < 4; i++)
+                Assert.Null(SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).MySelfCards);
+            Assert.NotEqual(-1, banker);
+            Assert.Equal(GameData.IsMySelfWin, GameData.WhoIsBanker == 1 || GameData.WhoIsBanker == 3);
+            Assert.Equal(GameData.IsMySelfWin ? GameData.OurLevel : GameData.OtherLevel, GameData.BankerTrumpNumber);
+            Assert.Equal(System.Math.Max(GameData.TotalScore, GameData.ResultTotal).ToString(), s.Find(Root + "DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
+            Assert.NotNull(s.Find(Root + "btn_QuickGame"));
+        }
+
+        [Fact]
+        public void AFollowOfAnotherSuitIsRefusedWhileTheLedSuitIsHeld()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            // Seat 2 called diamonds and leads its five of spades; the player holds a spade.
+            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
+            GameData.WhoIsOrder = 2;
+            GameDataFunc.OnCKBottomConfirm();
+            GameData.OrderShape = 4;
+            GameData.BankerTrumpNumber = 2;
+            players.GetPlayer(2).MySelfCards = new[] { 0x15 };
+            players.GetPlayer(0).MySelfCards = new[] { 0x16 };
+            players.GetPlayer(3).MySelfCards = new[] { 0x17 };
+            Me().MySelfCards = new[] { 0x13, 0x24 };
+            Me().ChangeState(StateEnum.StartGiveCard);
+            players.GetPlayer(2).ChangeState(StateEnum.GiveCard);
+            Assert.Equal(1, GameData.WhoIsOnTurn);
+
+            Select(s, new[] { 0x24 });
+            s.Click(Root + "btn_PlayCard");
+            Assert.Equal(2, Me().MySelfCards.Length);
+            Assert.Equal(1, GameData.WhoIsOnTurn);
+
+            Tap(s, 0x24, true);
+            Select(s, new[] { 0x13 });
+            s.Click(Root + "btn_PlayCard");
+            Assert.Equal(new[] { 0x24 }, Me().MySelfCards);
+            Assert.Equal(0, GameData.WhoIsOnTurn);
+        }
+
+        [Fact]
+        public void TheTrickGoesToTheTrumpAndItsPointsAreCounted()
+        {
+            // Spades are trump at level 2; seat 1 leads the five of hearts, seat 3 trumps it.
+            GameData.OrderShape = 1;
+            GameData.BankerTrumpNumber = 2;
+            GameData.WhoIsFirst = 1;
+            GameData.CurrentOutCards = new[] { new[] { 0x2D }, new[] { 0x25 }, new[] { 0x21 }, new[] { 0x13 } };
+            Assert.Equal(3, GameDataFunc.GetRoundWinner());
+            Assert.Equal(15, GameData.CurrentOutCards.Sum(GameDataFunc.GetScore));
+
+            // A pair led is not beaten by two odd trumps.
+            GameData.CurrentOutCards = new[] { new[] { 0x23, 0x23 }, new[] { 0x25, 0x25 }, new[] { 0x24, 0x26 }, new[] { 0x13, 0x14 } };
+            Assert.Equal(1, GameDataFunc.GetRoundWinner());
+        }
+
+        // The last trick of a hand: seat 1 leads, then 0, 3 and 2 play one card each.
+        static void LastTrick(Session s, int banker, int score, int[] plays)
+        {
+            s.Click(Root + "btn_QuickGame");
+            GameData.WhoIsOrder = banker;
+            GameDataFunc.OnCKBottomConfirm();
+            GameData.OrderShape = 1;
+            GameData.BankerTrumpNumber = 2;
+            GameData.OurLevel = GameData.OtherLevel = GameData.OtherTrumpNumber = 2;
+            GameData.TotalScore = score;
+            GameData.BeneathCards = new[] { 0x3D, 0x33, 0x34, 0x36, 0x37, 0x38, 0x39, 0x43 };
+            GameData.WhoIsFirst = GameData.WhoIsOnTurn = 1;
+            int[] order = { 1, 0, 3, 2 };
+            for (int i = 0; i < 4; i++)
+                SingleGameManager.Instance.GetPlayerManager().GetPlayer(order[i]).MySelfCards = new[] { plays[i] };
+            for (int i = 0; i < 4; i++)
+            {
+                StateParam param = new StateParam();
+                param.param = new object[] { plays[i] };
+                GameDataFunc.DealGiveCardData(SingleGameManager.Instance.GetPlayerManager().GetPlayer(order[i]), param);
+            }
+        }
+
+        [Fact]
+        public void TheBankerAndTheLevelsMoveAfterAWinAndAfterALoss()
+        {
+            Session s = new Session("SingleGame");
+
+            // The opponents (seat 0) held the bank; we take the last trick with a king: 110 + 10,
+            // and the bottom's king counts double: 140, one level up, and the bank is ours.
+            LastTrick(s, 0, 110, new[] { 0x2D, 0x23, 0x24, 0x26 });
+            Assert.Equal(StateEnum.Balance, GameData.GameStatus);
+            Assert.Equal(140, GameData.ResultTotal);
+            Assert.True(GameData.IsMySelfWin);
+            Assert.Equal(3, GameData.OurLevel);
+            Assert.Equal(1, GameData.WhoIsBanker);
+            Assert.Equal(3, GameData.BankerTrumpNumber);
+
+            // The opponents (seat 0) hold the bank again and take the last trick: 20 points, two
+            // levels up for them, and the bank passes to seat 2, still theirs.
+            LastTrick(s, 0, 20, new[] { 0x23, 0x21, 0x24, 0x26 });
+            Assert.False(GameData.IsMySelfWin);
+            Assert.Equal(4, GameData.OtherLevel);
+            Assert.Equal(2, GameData.WhoIsBanker);
+            Assert.Equal(4, GameData.BankerTrumpNumber);
+        }
+    }
+}
