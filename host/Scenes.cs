@@ -17,7 +17,9 @@ namespace Host
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" } };
         static readonly string[][] PC = { new[] { "PC_ResManager", "PC_ResManager" }, new[] { "GHMouseCursor", "GHMouseCursor" } };
-        static readonly string[][] SingleGame = { new[] { "UI Root", "UIRoot", "UIManager", "SingleGame.SingleGameManager", "SingleGame.GamePanel", "SingleGame.PlayerPanel", "SingleGame.CardPanel" } };
+        // The single game is started on its own (no Login before it), so its scene holds the game's
+        // manager object that Login would have left alive.
+        static readonly string[][] SingleGame = { new[] { "GameManagerInstance", "GameManager" }, new[] { "UI Root", "UIRoot", "UIManager", "SingleGame.SingleGameManager", "SingleGame.GamePanel", "SingleGame.PlayerPanel", "SingleGame.CardPanel" } };
         // The scenes' Inspector wiring that the scripts' jobs need, set once the roots are made
         // (before Start): script, array field, its elements (child names); and the children that
         // the scene starts hidden.
