@@ -169,18 +169,35 @@ namespace UnityAdapterShared
             switch ((SJ_MSG_REQUEST_TYPE)request.iType)
             {
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER:
-                    Order(request.stValue.stREQUEST_ORDER);
+                    Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
+                    break;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
+                    if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
+                    {
+                        // No one called: the next seat calls with a card of the level, else a joker.
+                        List<int> hand = table.Hands[1];
+                        int card = hand.Find(c => (c & 0x0f) == TrumpPoint && (c >> 4) != 0);
+                        if (card == 0)
+                            card = hand.Find(c => (c >> 4) == 0);
+                        if (card == 0)
+                            card = hand[0];
+                        Order(1, card, 1);
+                    }
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH:
-                    SetBeneath(request.stValue.stREQUEST_SET_BENEATH);
+                    TCMD_REQUEST_SET_BENEATH beneathRequest = request.stValue.stREQUEST_SET_BENEATH;
+                    SetBeneath(Copy(beneathRequest.m_beneath_cards, beneathRequest.iCardnum));
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
-                    TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
-                    Play(0, Copy(give.m_cards, give.iCardnum));
-                    break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
-                    TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
-                    Play(0, Copy(chosen.Cards, chosen.iCardsNum));
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS_SF:
+                    // A play out of the player's turn is not taken.
+                    if (table.OnTurn != 0 || (table.Status != GAME_STATUS.GS_GIVE && table.Status != GAME_STATUS.GS_GIVE_CARD_SF))
+                        break;
+                    // The client's auto-play without chosen cards leaves the choice to the server.
+                    int[] cards = Cards(request);
+                    Play(0, cards == null || cards.Length == 0 ? Choose(0) : cards);
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_BASE_INFO:
                     Replay();
@@ -207,29 +224,50 @@ namespace UnityAdapterShared
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_FRIEND:
                     SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
                     break;
-                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARD_SF:
-                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
-                    int[] cardsSf = new int[giveSf.nCardLen];
-                    for (int i = 0; i < cardsSf.Length; i++)
-                        cardsSf[i] = giveSf.CardList[i];
-                    Play(0, cardsSf);
-                    break;
                 default:
                     Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
             }
         }
 
-        // The player's call makes them the banker; the bottom cards go to them.
-        static void Order(TCMD_REQUEST_ORDER request)
+        // The cards of a play request: chosen, or chosen by the client's auto-play, in either mode.
+        static int[] Cards(SJReqMsgTV request)
         {
-            table.TrumpCard = request.iCharcard;
-            table.Banker = 0;
+            switch ((SJ_MSG_REQUEST_TYPE)request.iType)
+            {
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_GIVE_CARDS:
+                    TCMD_REQUEST_GIVE_CARDS give = request.stValue.stREQUEST_GIVE_CARDS;
+                    return Copy(give.m_cards, give.iCardnum);
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS:
+                    if (request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.nTLVNum == 0)
+                        return null;
+                    TChooseCards chosen = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS.astTLVInfo[0].stValue.select(3);
+                    return Copy(chosen.Cards, chosen.iCardsNum);
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_TRUST_ON_GIVE_CARDS_SF:
+                    if (request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS_SF.nTLVNum == 0)
+                        return null;
+                    TChooseCards chosenSf = (TChooseCards)request.stValue.stREQUEST_TRUST_ON_GIVE_CARDS_SF.astTLVInfo[0].stValue.select(3);
+                    return Copy(chosenSf.Cards, chosenSf.iCardsNum);
+                default:
+                    TCMD_REQUEST_GIVE_CARD_SF giveSf = request.stValue.stREQUEST_GIVE_CARD_SF;
+                    int[] cards = new int[giveSf.nCardLen];
+                    for (int i = 0; i < cards.Length; i++)
+                        cards[i] = giveSf.CardList[i];
+                    return cards;
+            }
+        }
+
+        // A call makes the caller the banker; the bottom cards go to them, and a stand-in banker
+        // buries its last 8.
+        static void Order(int seat, int card, int num)
+        {
+            table.TrumpCard = card;
+            table.Banker = seat;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
-            order.iWhoeschair = 0;
-            order.iNum = request.iNum;
-            order.iCharcard = request.iCharcard;
+            order.iWhoeschair = seat;
+            order.iNum = num;
+            order.iCharcard = card;
             order.chIsbanker = 1;
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
@@ -238,27 +276,29 @@ namespace UnityAdapterShared
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
             show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
-            show.iWhoIsOrderer = 0;
-            show.iBankerChair = 0;
+            show.iWhoIsOrderer = seat;
+            show.iBankerChair = seat;
             show.iTimeOfSetBeneath = 30;
-            show.chTrump = (sbyte)request.iCharcard;
-            show.chTrumpCount = (sbyte)request.iNum;
+            show.chTrump = (sbyte)card;
+            show.chTrumpCount = (sbyte)num;
             show.chAntiRatio = 1;
             show.iBeneathCardsNum = 8;
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[0].AddRange(table.Bottom);
+            table.Hands[seat].AddRange(table.Bottom);
             table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
+            if (seat != 0)
+                SetBeneath(table.Hands[seat].GetRange(table.Hands[seat].Count - 8, 8).ToArray());
         }
 
         // The banker's 8 cards go to the bottom; the banker leads.
-        static void SetBeneath(TCMD_REQUEST_SET_BENEATH request)
+        static void SetBeneath(int[] cards)
         {
-            for (int i = 0; i < request.iCardnum && i < 8; i++)
+            for (int i = 0; i < cards.Length && i < 8; i++)
             {
-                table.Hands[0].Remove(request.m_beneath_cards[i]);
-                table.Bottom[i] = request.m_beneath_cards[i];
+                table.Hands[table.Banker].Remove(cards[i]);
+                table.Bottom[i] = cards[i];
             }
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
@@ -360,13 +400,15 @@ namespace UnityAdapterShared
         {
             if (seat == 0 && !table.Trust)
                 return;
+            Play(seat, Choose(seat));
+        }
+
+        static int[] Choose(int seat)
+        {
             List<int> hand = table.Hands[seat];
             int[] lead = table.Trick[table.First];
             if (lead == null)
-            {
-                Play(seat, new int[] { hand[0] });
-                return;
-            }
+                return new int[] { hand[0] };
             List<int> play = new List<int>();
             int shape = (int)Info.Shape(lead, (byte)TrumpShape, RulePoint);
             foreach (int card in hand)
@@ -375,7 +417,7 @@ namespace UnityAdapterShared
             foreach (int card in hand)
                 if (play.Count < lead.Length && !play.Contains(card))
                     play.Add(card);
-            Play(seat, play.ToArray());
+            return play.ToArray();
         }
 
         // The end of the hand: the bottom's points go to the side that took the last trick when it
@@ -617,6 +659,8 @@ namespace UnityAdapterShared
             value.stNOTIFY_GIVE_CARD_SF_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF_START, value);
             table.First = table.Banker;
+            table.OnTurn = table.Banker;
+            table.Status = GAME_STATUS.GS_GIVE_CARD_SF;
             Continue(table.Banker);
         }
 
@@ -695,6 +739,7 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
             table.Trust = false;
+            table.Status = GAME_STATUS.GS_NOSTART;
         }
 
         // Trust on: the stand-in plays for the player, now if it is their turn.
@@ -714,7 +759,7 @@ namespace UnityAdapterShared
                 value.stNOTIFY_TRUST_SF = trustSf;
             }
             Push(table.Sf ? SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST_SF : SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST, value);
-            if (on && table.Hands != null && table.Hands[0].Count > 0 && table.Trick[0] == null && (table.Trick[table.First] != null || table.First == 0))
+            if (on && table.OnTurn == 0 && (table.Status == GAME_STATUS.GS_GIVE || table.Status == GAME_STATUS.GS_GIVE_CARD_SF))
                 Continue(0);
         }
 
