@@ -5,7 +5,6 @@
 using UnityEngine;
 
 using Apollo;
-using Logger = UnityLogger.Logger;
 
 using ValviDor;
 
