@@ -3,102 +3,100 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The missions window (WindowID_Missions): a row per mission, built by the controller once the
-/// list and its status have come back. A follow-up mission takes the row of the one it replaces.
+/// The missions window: a grid of MissionItem rows built from MissionSystemController's list,
+/// with a loading and a time-out state.
 /// </summary>
 public class MissionSystemGUI : UIBaseWindow
 {
-    private GameObject _loading;
-    private GameObject _timeOut;
-    private UIGrid _itemGrid;
-    private GameObject _itemPrefab;
-    private List<MissionItem> _items = new List<MissionItem>();
+    public UIGrid grid;
+    public GameObject missionItemPrefab;
+    public GameObject loading;
+    public GameObject timeOut;
+
+    private List<MissionItem> items = new List<MissionItem>();
 
     public override void InitWindowOnAwake()
     {
         base.InitWindowOnAwake();
         windowID = WindowID.WindowID_Missions;
         _btnClose = transform.Find("Close").gameObject;
-        _loading = transform.Find("Loading").gameObject;
-        _timeOut = transform.Find("TimeOut").gameObject;
-        _itemGrid = transform.Find("ScrollView/Grid").GetComponent<UIGrid>();
-        _itemPrefab = GameManager.GetResManager().LoadResource("Prefabs/MissionItem") as GameObject;
-    }
-
-    public override void InitWindowData()
-    {
-        windowData.AniType = UIWindowAnimationType.TwScale;
     }
 
     public void ShowLoading()
     {
-        _timeOut.SetActive(false);
-        _loading.SetActive(true);
+        NGUITools.SetActive(loading, true);
+        NGUITools.SetActive(timeOut, false);
     }
 
     public void HideLoading()
     {
-        _loading.SetActive(false);
+        NGUITools.SetActive(loading, false);
     }
 
     public void ShowTimeOut()
     {
-        _loading.SetActive(false);
-        _timeOut.SetActive(true);
+        NGUITools.SetActive(loading, false);
+        NGUITools.SetActive(timeOut, true);
     }
 
     public void ShowMissionAwardTimeout()
     {
-        Prompt.Show("网络错误，领取失败！");
+        Prompt.Show("领取奖励超时，请稍后重试");
     }
 
     /// <summary>
-    /// One row a frame, in the order of the list.
+    /// One row a frame, in the list's order.
     /// </summary>
     public IEnumerator BuildMissionItems(List<MissionModel> missions)
     {
-        foreach (MissionItem item in _items)
+        foreach (MissionItem item in items)
         {
             NGUITools.Destroy(item.gameObject);
         }
-        _items.Clear();
-
+        items.Clear();
         for (int i = 0; i < missions.Count; i++)
         {
-            MissionItem item = NGUITools.AddChild(_itemGrid.gameObject, _itemPrefab).GetComponent<MissionItem>();
-            item.Mission = missions[i];
-            _items.Add(item);
-            _itemGrid.Reposition();
+            items.Add(AddItem(missions[i], i));
             yield return null;
         }
+        grid.Reposition();
     }
 
     /// <summary>
-    /// The cached follow-up mission id replaces the mission at oldIndex, in the list and in its row.
+    /// The follow-up mission cached under id takes the place of the finished one at oldIndex.
     /// </summary>
     public void RemoveAndInsertItem(int id, int oldIndex)
     {
-        MissionSystemController controller = MissionSystemController.Instance;
-        MissionModel mission = controller.newMissionDic[id].mm;
-        controller.newMissionDic.Remove(id);
-        if (oldIndex >= controller.MissionList.Count)
+        MissionSystemController.NewMissionCache cache;
+        List<MissionModel> missions = MissionSystemController.Instance.MissionList;
+        if (!MissionSystemController.Instance.newMissionDic.TryGetValue(id, out cache) || oldIndex < 0 || oldIndex >= missions.Count)
         {
             return;
         }
-        controller.MissionList.RemoveAt(oldIndex);
-        controller.MissionList.Insert(oldIndex, mission);
-        if (oldIndex < _items.Count)
+        missions[oldIndex] = cache.mm;
+        if (oldIndex < items.Count)
         {
-            _items[oldIndex].Mission = mission;
+            NGUITools.Destroy(items[oldIndex].gameObject);
+            items[oldIndex] = AddItem(cache.mm, oldIndex);
+            grid.Reposition();
         }
     }
 
     public void Animation_Receive(int amount, AwardType item)
     {
-        ValviDor.Effect.Receive receive = (ValviDor.Effect.Receive)UIManager.GetInstance().ShowWindow(WindowID.WindowID_Receive);
-        if (receive)
+        ValviDor.Effect.Receive receiveWindow = (ValviDor.Effect.Receive)UIManager.GetInstance().ShowWindow(WindowID.WindowID_Receive);
+        if (receiveWindow)
         {
-            receive.SetIcon(null, item == AwardType.Diamond ? ValviDor.Effect.Receive.IconType.Diamond : ValviDor.Effect.Receive.IconType.Bean, amount);
+            receiveWindow.SetIcon(null, item == AwardType.Diamond ? ValviDor.Effect.Receive.IconType.Diamond : ValviDor.Effect.Receive.IconType.Bean, amount);
         }
+    }
+
+    MissionItem AddItem(MissionModel mission, int index)
+    {
+        GameObject go = NGUITools.AddChild(grid.gameObject, missionItemPrefab);
+        go.name = index.ToString("D2");
+        MissionItem item = go.GetComponent<MissionItem>();
+        item.Mission = mission;
+        return item;
     }
 }
