@@ -1,0 +1,682 @@
+// Stand-in for the native SDK and the game server (not the real ones): the replies of the social
+// part. The server keeps a few friends, friend requests, friends asking for beans, friend and
+// system mail and friend rooms (Seed) and answers from them: the request list and the friend
+// actions (with the notices they cause), the receive-requests switch, online friends, gifts from a
+// profile, creating a friend room, looking one up by its number, the friends' open rooms, the
+// room history, the mailbox (fetch, read, claim), bean asks, gifts and ignores, recalls and a
+// shared screenshot.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using RenviNor;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public partial class Mail
+        {
+            public bool Friend;
+            public uint From;
+            public DateTime SentAt;
+            public string Reward;   // "kind,amount" for friend mail, "itemId,amount" for system mail
+            public int Action;      // system mail: 1 a text to read, else a reward to claim
+        }
+
+        public partial class Room
+        {
+            public string Number;   // the six digits players join by
+            public uint Owner;
+            public int Players;
+            public int Rounds;
+            public byte[] Reserve = new byte[30];
+        }
+
+        // A player's friend request waiting for the player's answer, with its time.
+        public class FriendRequest
+        {
+            public Player From;
+            public DateTime At;
+        }
+
+        public static List<FriendRequest> FriendRequests = new List<FriendRequest>();
+        public static List<uint> BeanAskers = new List<uint>();
+        public static bool ReceiveFriendRequests = true;
+        public static int PresentsLeft = 5;
+        public const int PresentBeans = 1000;
+        public static int FriendMailChances = 3;
+        public static int RecallsLeft = 3;
+        static bool seeded;
+
+        static Player NewPlayer(uint uin, string nick)
+        {
+            Player player = new Player();
+            player.Uin = uin;
+            player.OpenId = "social" + uin;
+            player.Nick = nick;
+            player.Beans = 50000;
+            return player;
+        }
+
+        static string Avatar(uint uin)
+        {
+            return "http://avatar.invalid/" + uin;
+        }
+
+        // The social records, made once, when the first social request comes.
+        static void Seed()
+        {
+            if (seeded)
+            {
+                return;
+            }
+            seeded = true;
+            Friends.Add(NewPlayer(20001, "小明"));
+            Friends.Add(NewPlayer(20002, "小红"));
+            Friends.Add(NewPlayer(20003, "小刚"));
+            FriendRequests.Add(new FriendRequest { From = NewPlayer(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
+            FriendRequests.Add(new FriendRequest { From = NewPlayer(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
+            BeanAskers.Add(20001);
+            BeanAskers.Add(20002);
+            Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
+            Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
+            Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
+            Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = "2,20" });
+            AddRoom(19243, 20001, 2, 8, 1, 8);
+            AddRoom(19243, 20002, 4, 16, 2, 16);
+        }
+
+        // A friend room with the reserve block the create panel packs: length, type id, one option.
+        static Room AddRoom(uint sceneId, uint owner, int players, int rounds, short typeId, short option)
+        {
+            Room room = new Room();
+            room.SceneId = sceneId;
+            room.ServerId = 1;
+            room.RoomId = (short)(Rooms.Count + 1);
+            room.Number = (100000 + room.RoomId).ToString();
+            room.Owner = owner;
+            room.Players = players;
+            room.Rounds = rounds;
+            BitConverter.GetBytes((short)6).CopyTo(room.Reserve, 0);
+            BitConverter.GetBytes(typeId).CopyTo(room.Reserve, 2);
+            BitConverter.GetBytes(option).CopyTo(room.Reserve, 4);
+            Rooms.Add(room);
+            return room;
+        }
+
+        static string NickOf(uint uin)
+        {
+            Player player = Find(uin);
+            return player != null ? player.Nick : string.Empty;
+        }
+
+        // ---- friends ----
+
+        [On(UnityToTSDK.ReqFriendRequestReadList)]
+        static void FriendRequestList(U2TMsgCommon message)
+        {
+            Seed();
+            T2UFriendRequestList list = new T2UFriendRequestList();
+            list.uin = Self.Uin;
+            list.requests = new T2UFriendRequestItem[20];
+            list.requestCount = Math.Min(FriendRequests.Count, 20);
+            for (int i = 0; i < list.requestCount; i++)
+            {
+                FriendRequest request = FriendRequests[i];
+                list.requests[i].uin = request.From.Uin;
+                list.requests[i].accountType = 2;
+                list.requests[i].requestTime = (int)new DateTimeOffset(request.At).ToUnixTimeSeconds();
+                list.requests[i].nickname = Bytes(request.From.Nick, 128);
+                list.requests[i].avatarUrl = Bytes(Avatar(request.From.Uin), 1024);
+            }
+            Send(TSDKToUnity.OnNotifyFriendRequestReadList, list);
+        }
+
+        // Add sends a request the other player accepts at once (a notice follows); accept makes
+        // friends of a request, decline drops it; remove ends a friendship (20: not a friend).
+        [On(UnityToTSDK.ReqFriendAction)]
+        static void FriendAction(U2TMsgFriendAction message)
+        {
+            Seed();
+            T2UFriendAction result = new T2UFriendAction();
+            result.action = message.action;
+            result.uin = message.uin;
+            result.accountType = message.accountType;
+            FriendRequest request = FriendRequests.Find(r => r.From.Uin == message.uin);
+            Player friend = Friends.Find(f => f.Uin == message.uin);
+            switch (message.action)
+            {
+                case 1:
+                    Player other = Find(message.uin);
+                    if (friend != null)
+                    {
+                        result.result = 22;
+                    }
+                    else if (other == null)
+                    {
+                        result.result = 1;
+                    }
+                    Send(TSDKToUnity.OnNotifyFriendAction, result);
+                    if (result.result == 0)
+                    {
+                        Friends.Add(other);
+                        T2UFriendGenericNotify notify = new T2UFriendGenericNotify();
+                        notify.notifyType = 2;
+                        notify.uin = other.Uin;
+                        notify.accountType = 2;
+                        notify.nickname = Bytes(other.Nick, 128);
+                        notify.nicknameLen = Encoding.UTF8.GetByteCount(other.Nick);
+                        Send(TSDKToUnity.OnNotifyFriendGenericNotify, notify);
+                    }
+                    return;
+                case 2:
+                case 4:
+                    if (request == null)
+                    {
+                        result.result = 1;
+                        break;
+                    }
+                    FriendRequests.Remove(request);
+                    if (message.action == 2)
+                    {
+                        Friends.Add(request.From);
+                    }
+                    break;
+                case 3:
+                    if (friend == null)
+                    {
+                        result.result = 20;
+                        break;
+                    }
+                    Friends.Remove(friend);
+                    break;
+            }
+            Send(TSDKToUnity.OnNotifyFriendAction, result);
+        }
+
+        // The notice subscription; notices go out with the actions that cause them.
+        [On(UnityToTSDK.ReqFriendGenericNotifyRegister)]
+        static void FriendNotifyRegister(U2TMsgCommon message)
+        {
+            Seed();
+        }
+
+        [On(UnityToTSDK.ReqFriendPreferenceGetReceiveRequest)]
+        static void GetReceiveRequests(U2TMsgCommon message)
+        {
+            T2UMsgFriendPreferenceGetReceiveRequest reply = new T2UMsgFriendPreferenceGetReceiveRequest();
+            reply.value = ReceiveFriendRequests ? 1 : 0;
+            Send(TSDKToUnity.OnNotifyFriendPreferenceGetReceiveRequest, reply);
+        }
+
+        [On(UnityToTSDK.ReqFriendPreferenceSetReceiveRequest)]
+        static void SetReceiveRequests(U2TMsgFriendPreferenceSetReceiveRequest message)
+        {
+            ReceiveFriendRequests = message.value == 1;
+            T2UMsgFriendPreferenceSetReceiveRequest reply = new T2UMsgFriendPreferenceSetReceiveRequest();
+            reply.value = message.value;
+            Send(TSDKToUnity.OnNotifyFriendPreferenceSetReceiveRequest, reply);
+        }
+
+        // The friends with the player, all online; the player's own entry comes first.
+        [On(UnityToTSDK.ReqOnlineFriend)]
+        static void OnlineFriends(ReqOnlineFriend message)
+        {
+            Seed();
+            COnlineFriendListRsp list = new COnlineFriendListRsp();
+            list.friendInfos = new OnlineFriendInfo[30];
+            List<Player> players = new List<Player> { Self };
+            players.AddRange(Friends);
+            for (int i = message.beginIndex; i < players.Count && list.friendNum < Math.Min(message.maxFriendNum, 30); i++)
+            {
+                OnlineFriendInfo info = new OnlineFriendInfo();
+                info.iAccountType = 2;
+                info.unUin = players[i].Uin;
+                info.nickName = Bytes(players[i].Nick, 232);
+                info.m_shNickLen = (short)Encoding.UTF8.GetByteCount(players[i].Nick ?? string.Empty);
+                info.AvatarURL = Bytes(Avatar(players[i].Uin), 254);
+                info.m_shAlbumURLLen = (short)Avatar(players[i].Uin).Length;
+                info.onlineState = 1;
+                list.friendInfos[list.friendNum++] = info;
+            }
+            Send(TSDKToUnity.OnNotifyOnlineFriend, list);
+        }
+
+        // A gift from a profile: the receiver's charm grows by one.
+        [On(UnityToTSDK.ReqGiveGiftOnRank)]
+        static void GiftOnRank(U2TMsgRequestGiveGiftOnRank message)
+        {
+            T2UMsgNotifyGiveGiftOnRank reply = new T2UMsgNotifyGiveGiftOnRank();
+            Player target = Find(message.targetUin);
+            if (target == null)
+            {
+                reply.result = 1;
+            }
+            else
+            {
+                reply.sourceCharmDelta = 1;
+                reply.sourceCharmResult = 1;
+            }
+            Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
+        }
+
+        // ---- friend rooms ----
+
+        // A new room of the player's: its number and key; the client enters it with QuickEnterGame.
+        [On(UnityToTSDK.SendEnterPrivateGame)]
+        static void CreateFriendRoom(EnterPrivateGame message)
+        {
+            Seed();
+            Room room = AddRoom(message.unSceneID, Self.Uin, 0, message.iDuration, 0, 0);
+            if (message.szReserve != null)
+            {
+                Array.Copy(message.szReserve, room.Reserve, Math.Min(message.nReserveLen, (short)30));
+            }
+            T2UCreateRoomInfo info = new T2UCreateRoomInfo();
+            info.uSvrId = (uint)room.ServerId;
+            info.uRoomId = (uint)room.RoomId;
+            info.uSceneId = room.SceneId;
+            info.uExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
+            info.RoomId = Bytes(room.Number, 30);
+            info.RoodIdLength = (short)room.Number.Length;
+            info.RoomKey = Bytes(room.Number, 30);
+            info.RoomKeyLength = (short)room.Number.Length;
+            Send(TSDKToUnity.OnNotifyCreateFriendRoomInfo, info);
+        }
+
+        // A room looked up by its number; nResultID 1 when no room has it.
+        [On(UnityToTSDK.ReqQueryDateInfoByID)]
+        static void QueryFriendRoom(ReqQueryDateInfoByID message)
+        {
+            Seed();
+            string number = Text(message.szDateStr);
+            if (message.nDateStrLen > 0 && message.nDateStrLen < number.Length)
+            {
+                number = number.Substring(0, message.nDateStrLen);
+            }
+            Room room = Rooms.Find(r => r.Number == number);
+            CRspQueryDateByID reply = new CRspQueryDateByID();
+            if (room == null)
+            {
+                reply.nResultID = 1;
+                Send(TSDKToUnity.OnNotifyOnGetDateToEnterRoomByID, reply);
+                return;
+            }
+            reply.dwSvrID = (uint)room.ServerId;
+            reply.dwRoomID = (uint)room.RoomId;
+            reply.dwSceneID = room.SceneId;
+            reply.dwExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
+            reply.szDateID = Bytes(room.Number, 30);
+            reply.nDateIDLen = (short)room.Number.Length;
+            reply.szDateStr = Bytes(room.Number, 30);
+            reply.nDateStrLen = (short)room.Number.Length;
+            reply.iReqRoundNum = room.Rounds;
+            reply.dwCreateUin = room.Owner;
+            reply.szCreaterNickName = Bytes(room.Owner == Self.Uin ? Self.Nick : NickOf(room.Owner), 232);
+            reply.iPlayerNum = room.Players;
+            reply.szRoomPasswd = new byte[33];
+            reply.szReserve = new byte[32];
+            reply.nReserveLen = 30;
+            Array.Copy(room.Reserve, reply.szReserve, 30);
+            Send(TSDKToUnity.OnNotifyOnGetDateToEnterRoomByID, reply);
+        }
+
+        // The friends' rooms, a page of them from nStartIndex.
+        [On(UnityToTSDK.ReqFriendTogetherList)]
+        static void FriendRooms(ReqFriendTogetherList message)
+        {
+            Seed();
+            List<Room> rooms = Rooms.FindAll(r => r.Number != null && r.Owner != Self.Uin && Friends.Exists(f => f.Uin == r.Owner));
+            CRspFetchDateList list = new CRspFetchDateList();
+            list.DateInfoEx = new PrivateRoomInfo[32];
+            list.OtherDateInfoEx = new PrivateRoomOtherInfo[32];
+            list.nDateListTotal = rooms.Count;
+            for (int i = Math.Max(message.nStartIndex, 0); i < rooms.Count && list.nDateNumThisTime < Math.Min(message.nShowNum, 32); i++)
+            {
+                Room room = rooms[i];
+                int n = list.nDateNumThisTime++;
+                list.DateInfoEx[n].nPlayerNum = room.Players;
+                list.DateInfoEx[n].nFriendNum = 1;
+                list.DateInfoEx[n].accountType = 2;
+                list.DateInfoEx[n].szRoomNumber = Bytes(room.Number, 30);
+                list.DateInfoEx[n].roomNumLen = (short)room.Number.Length;
+                list.DateInfoEx[n].szPrivateKey = Bytes(room.Number, 30);
+                list.DateInfoEx[n].privateKeyLen = (short)room.Number.Length;
+                list.DateInfoEx[n].dwSceneID = (int)room.SceneId;
+                list.DateInfoEx[n].dwSvrID = room.ServerId;
+                list.DateInfoEx[n].dwRoomID = room.RoomId;
+                list.DateInfoEx[n].PlayerExData = new PrivateRoomPlayer[4];
+                list.DateInfoEx[n].PlayerExData[0].dwUin = room.Owner;
+                list.DateInfoEx[n].PlayerExData[0].m_abNick = Bytes(NickOf(room.Owner), 64);
+                list.DateInfoEx[n].PlayerExData[0].m_abAlbumURL = Bytes(Avatar(room.Owner), 256);
+                list.DateInfoEx[n].PlayerExData[0].m_shAlbumURLLen = (short)(Avatar(room.Owner).Length + 1);
+                list.OtherDateInfoEx[n].nOpenByFriend = 1;
+                list.OtherDateInfoEx[n].iSencenID = (int)room.SceneId;
+                list.OtherDateInfoEx[n].dwOwnerUin = room.Owner;
+                list.OtherDateInfoEx[n].szConfig = new byte[32];
+                Array.Copy(room.Reserve, list.OtherDateInfoEx[n].szConfig, 30);
+            }
+            Send(TSDKToUnity.OnNotifyFriendTogetherList, list);
+        }
+
+        // The player's friend rooms, newest first: the rooms of the player and the friends, each
+        // with the seats of its first round (the player and the friends).
+        [On(UnityToTSDK.RankCompetitionInfoReq)]
+        static void FriendRoomHistory(RankCompetitionInfoReq message)
+        {
+            Seed();
+            List<Room> rooms = Rooms.FindAll(r => r.Number != null && (r.Owner == Self.Uin || Friends.Exists(f => f.Uin == r.Owner)));
+            uint[] seats = new uint[4];
+            seats[0] = Self.Uin;
+            for (int i = 0; i < Friends.Count && i < 3; i++)
+            {
+                seats[i + 1] = Friends[i].Uin;
+            }
+            rooms.Reverse();
+            T2UMsgScoreRankingListExtended reply = new T2UMsgScoreRankingListExtended();
+            reply.dwGameUin = Self.Uin;
+            reply.astRoomList.astRoomInfo = new FriendPlayRecordRoomInfo[10];
+            reply.astPlayerExtInfo = new FriendPlayRecordPlayerExtInfo[100];
+            for (int i = 0; i < rooms.Count && i < 10; i++)
+            {
+                FriendPlayRecordRoomInfo info = new FriendPlayRecordRoomInfo();
+                info.iRoomID = int.Parse(rooms[i].Number);
+                info.dwCreateUin = rooms[i].Owner;
+                info.dwCreateTime = (uint)DateTimeOffset.UtcNow.AddHours(-i - 1).ToUnixTimeSeconds();
+                info.chMaxRound = (byte)rooms[i].Rounds;
+                info.chRoundNum = 1;
+                info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
+                info.astRspRoundRecord[0].Uin = seats;
+                info.astRspRoundRecord[0].dwOwnerUin = rooms[i].Owner;
+                info.astRspRoundRecord[0].Score = new int[] { 20, -20, 10, -10 };
+                reply.astRoomList.astRoomInfo[i] = info;
+                reply.astRoomList.chRoomNum++;
+            }
+            Send(TSDKToUnity.OnNotifyRankCompetitionInfo, reply);
+        }
+
+        // ---- mail ----
+
+        static T2UMsgMailInfo MailList(bool friend)
+        {
+            T2UMsgMailInfo info = new T2UMsgMailInfo();
+            info.uin = Self.Uin;
+            info.LeftNum = friend ? FriendMailChances : 0;
+            info.msg = new T2UMsgSMailMsg[60];
+            foreach (Mail mail in Mails)
+            {
+                if (mail.Friend != friend || mail.Read || info.msgNum == 60)
+                {
+                    continue;
+                }
+                T2UMsgSMailMsg msg = new T2UMsgSMailMsg();
+                msg.msgID = mail.Id;
+                msg.time = Bytes(mail.SentAt.ToString("yyyy-M-d-H:m:s"), 64);
+                msg.rewardInfo = Bytes(mail.Reward, 1024);
+                msg.msgContext = Bytes(mail.Text, 1024);
+                msg.action = Bytes(mail.Action.ToString(), 32);
+                msg.btnShowType = Bytes("0", 32);
+                if (friend)
+                {
+                    msg.uin = Bytes(mail.From.ToString(), 128);
+                    msg.nickName = Bytes(NickOf(mail.From), 64);
+                    msg.sketch = Bytes(Avatar(mail.From), 1024);
+                }
+                else
+                {
+                    msg.nickName = Bytes(mail.Title, 64);
+                    msg.btnCgiURL = Bytes("/cgi-bin/CommonMobileCGI/Mail_GetReward?msgid=$GroupMsgID$&pf=$pf$&paytoken=$paytoken$&pfkey=$pfkey$", 1024);
+                }
+                info.msg[info.msgNum++] = msg;
+            }
+            return info;
+        }
+
+        [On(UnityToTSDK.GetMailInfo)]
+        static void SystemMails(U2TMsgMailType message)
+        {
+            Seed();
+            Send(TSDKToUnity.RspMailInfo, MailList(false));
+        }
+
+        [On(UnityToTSDK.GetFMailInfo)]
+        static void FriendMails(U2TMsgMailType message)
+        {
+            Seed();
+            Send(TSDKToUnity.RspFMailInfo, MailList(true));
+        }
+
+        // Gives a mail's reward: friend mail "0,n" beans (one of today's chances), "1,n" charm;
+        // system mail "itemId,n" into the items (2 diamonds).
+        static int Claim(Mail mail)
+        {
+            string[] reward = mail.Reward.Split(',');
+            if (mail.Read || reward.Length < 2)
+            {
+                return 1;
+            }
+            int amount = int.Parse(reward[1]);
+            if (mail.Friend && reward[0] == "0")
+            {
+                if (FriendMailChances <= 0)
+                {
+                    return 2;
+                }
+                FriendMailChances--;
+                Self.Beans += amount;
+            }
+            else if (!mail.Friend)
+            {
+                int id = int.Parse(reward[0]);
+                if (id == 2)
+                {
+                    Self.Diamonds += amount;
+                }
+                else
+                {
+                    Self.Items[id] = (Self.Items.ContainsKey(id) ? Self.Items[id] : 0) + amount;
+                }
+            }
+            mail.Read = true;
+            return 0;
+        }
+
+        static void ReadMails(U2TMsgMailRead message, TSDKToUnity reply)
+        {
+            T2UMsgMailReaded result = new T2UMsgMailReaded();
+            for (int i = 0; i < message.msgNum && i < 30 && result.result == 0; i++)
+            {
+                Mail mail = Mails.Find(m => m.Id == message.msgID[i]);
+                result.result = mail == null ? 1 : (mail.Action == 1 ? 0 : Claim(mail));
+                if (mail != null)
+                {
+                    mail.Read = true;
+                }
+            }
+            Send(reply, result);
+        }
+
+        [On(UnityToTSDK.SendTextMailRead)]
+        static void ReadTextMail(U2TMsgMailRead message)
+        {
+            ReadMails(message, TSDKToUnity.RspTextMailRead);
+        }
+
+        [On(UnityToTSDK.SendFMailReaded)]
+        static void ReadFriendMail(U2TMsgMailRead message)
+        {
+            ReadMails(message, TSDKToUnity.RspFMailReaded);
+        }
+
+        [On(UnityToTSDK.SendFMailAllReaded)]
+        static void ReadAllFriendMail(U2TMsgMailRead message)
+        {
+            ReadMails(message, TSDKToUnity.RspFMailAllReaded);
+        }
+
+        // A system mail's reward, claimed by the URL the mail carries.
+        [Cgi("/Mail_GetReward", UnityToTSDK.SendSMailReaded, TSDKToUnity.RspSMailReaded)]
+        static string ClaimSystemMail(string url, string body)
+        {
+            int at = url.IndexOf("msgid=");
+            int id;
+            Mail mail = null;
+            if (at >= 0 && int.TryParse(url.Substring(at + 6).Split('&')[0], out id))
+            {
+                mail = Mails.Find(m => m.Id == id && !m.Friend);
+            }
+            return "{\"result\":" + (mail == null ? 1 : Claim(mail)) + "}";
+        }
+
+        // ---- beans between friends ----
+
+        [On(UnityToTSDK.ReqFetchRelationChain)]
+        static void RelationChain(U2TMsgCommon message)
+        {
+            Seed();
+            T2UMsgResponseFetchRelationChain chain = new T2UMsgResponseFetchRelationChain();
+            chain.items = new T2UMsgResponseFetchRelationInfo[31];
+            foreach (Player friend in Friends)
+            {
+                if (chain.count == 31)
+                {
+                    break;
+                }
+                T2UMsgResponseFetchRelationInfo info = new T2UMsgResponseFetchRelationInfo();
+                info.uin = friend.Uin;
+                info.accountType = 2;
+                info.nickname = Bytes(friend.Nick, 256);
+                info.nicknameLen = Encoding.UTF8.GetByteCount(friend.Nick);
+                info.avatarUrl = Bytes(Avatar(friend.Uin), 256);
+                info.avatarUrlLen = Avatar(friend.Uin).Length;
+                info.openId = Bytes(friend.OpenId, 40);
+                info.openIdLen = friend.OpenId.Length;
+                chain.items[chain.count++] = info;
+            }
+            Send(TSDKToUnity.OnNotifyFetchRelationChain, chain);
+        }
+
+        // The player asks friends for beans: each stand-in friend gives at once, by friend mail.
+        [On(UnityToTSDK.ReqAskForBean)]
+        static void AskForBeans(U2TMsgAskForBean message)
+        {
+            Seed();
+            T2UMsgPresentBean reply = new T2UMsgPresentBean();
+            reply.Sequence = message.Sequence;
+            for (int i = 0; i < message.FriendNumber && i < 30; i++)
+            {
+                if (Friends.Exists(f => f.Uin == message.FriendList[i]))
+                {
+                    Mails.Add(new Mail { Id = Mails.Count + 1, Friend = true, From = message.FriendList[i], SentAt = DateTime.Now, Reward = "0," + PresentBeans });
+                }
+            }
+            Send(TSDKToUnity.OnNotifyAskForBean, reply);
+        }
+
+        static T2UMsgQueryBeanList BeanList(int sequence)
+        {
+            T2UMsgQueryBeanList list = new T2UMsgQueryBeanList();
+            list.Sequence = sequence;
+            list.MaxPresentTime = 5;
+            list.CurLeftPresentTime = (short)PresentsLeft;
+            list.FriendList = new uint[30];
+            list.NickAndHead = new FriendNickAndHeadUrl[30];
+            list.PresentDonerCount = PresentBeans;
+            foreach (uint uin in BeanAskers)
+            {
+                if (list.FriendNumber == 30)
+                {
+                    break;
+                }
+                list.NickAndHead[list.FriendNumber].szNick = Bytes(NickOf(uin), 128);
+                list.NickAndHead[list.FriendNumber].szHeadUrl = Bytes(Avatar(uin), 256);
+                list.FriendList[list.FriendNumber++] = uin;
+            }
+            return list;
+        }
+
+        [On(UnityToTSDK.ReqQueryBeanList)]
+        static void QueryBeanList(U2TMsgQueryPresentList message)
+        {
+            Seed();
+            Send(TSDKToUnity.OnNotifyQuertBeanList, BeanList(message.Sequence));
+        }
+
+        [On(UnityToTSDK.ReqIgnoreDoner)]
+        static void IgnoreBeanAsks(U2TMsgIgnoreDoner message)
+        {
+            for (int i = 0; i < message.IgnoreNumber && i < 30; i++)
+            {
+                BeanAskers.Remove(message.IgnoreFriendList[i]);
+            }
+            T2UMsgIgnoreBean reply = new T2UMsgIgnoreBean();
+            reply.Sequence = message.Sequence;
+            Send(TSDKToUnity.OnNotifyIgnoreDoner, reply);
+        }
+
+        [On(UnityToTSDK.ReqPresentDonerForAsk)]
+        static void GiveBeansToAskers(U2TMsgPresentDoner message)
+        {
+            T2UMsgPresentBean reply = new T2UMsgPresentBean();
+            reply.Sequence = message.Sequence;
+            for (int i = 0; i < message.PresentNumber && i < 30; i++)
+            {
+                BeanAskers.Remove(message.PresentFriendList[i]);
+            }
+            Send(TSDKToUnity.OnNotifyGiveDonerForAsk, reply);
+        }
+
+        // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player.
+        [On(UnityToTSDK.GiveDonner)]
+        static void GiveBeans(U2TRequestCgiGiveDonner message)
+        {
+            uint uin;
+            Player friend = uint.TryParse(Text(message.RevUin), out uin) ? Friends.Find(f => f.Uin == uin) : null;
+            if (friend == null || PresentsLeft <= 0)
+            {
+                return;
+            }
+            PresentsLeft--;
+            Self.Beans -= PresentBeans;
+            friend.Beans += PresentBeans;
+            BeanAskers.Remove(uin);
+        }
+
+        // ---- recall, share ----
+
+        // A lapsed friend recalled: one reward of beans while today's recalls last.
+        [On(UnityToTSDK.ReqCallComeBack)]
+        static void CallComeBack(U2TReqCallComeBack message)
+        {
+            T2URspCallComeBack reply = new T2URspCallComeBack();
+            if (RecallsLeft <= 0)
+            {
+                reply.iRet = 1;
+            }
+            else
+            {
+                RecallsLeft--;
+                reply.dwRewardID = 1;
+                reply.dwRewardCount = 500;
+                Self.Beans += 500;
+            }
+            reply.iLeftCount = RecallsLeft;
+            reply.iTotalCount = 3 - RecallsLeft;
+            reply.stTotalCallReward.astReward = new TReward[8];
+            Send(TSDKToUnity.RspCallComeBack, reply);
+        }
+
+        // A shared screenshot: one reward of beans.
+        [On(UnityToTSDK.ReqNotifyShareSucc)]
+        static void ShareSucceeded(U2TMsgCommon message)
+        {
+            T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
+            reply.itemNum = 1;
+            reply.rewardItem = new ShareSuccRewardInfo[4];
+            reply.rewardItem[0].itemID = 1;
+            reply.rewardItem[0].itemNum = 200;
+            Self.Beans += 200;
+            Send(TSDKToUnity.RspNotifyShareSucc, reply);
+        }
+    }
+}
