@@ -556,13 +556,12 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFetchRelationChain, chain);
         }
 
-        // The player asks friends for beans: each stand-in friend gives at once, by friend mail.
+        // The player asks friends for beans (no reply): each stand-in friend gives at once, by
+        // friend mail.
         [On(UnityToTSDK.ReqAskForBean)]
         static void AskForBeans(U2TMsgAskForBean message)
         {
             Seed();
-            T2UMsgPresentBean reply = new T2UMsgPresentBean();
-            reply.Sequence = message.Sequence;
             for (int i = 0; i < message.FriendNumber && i < 30; i++)
             {
                 if (Friends.Exists(f => f.Uin == message.FriendList[i]))
@@ -570,7 +569,6 @@ namespace UnityAdapterShared
                     Mails.Add(new Mail { Id = Mails.Count + 1, Friend = true, From = message.FriendList[i], SentAt = DateTime.Now, Reward = "0," + PresentBeans });
                 }
             }
-            Send(TSDKToUnity.OnNotifyAskForBean, reply);
         }
 
         static T2UMsgQueryBeanList BeanList(int sequence)
