@@ -80,7 +80,6 @@ public class UiResourceDefine {
 		{WindowID.WindowID_MyBag,"MyBag.MyBagPopup"},
 		{WindowID.WindowID_Missions,"MissionSystemGUI"},
 		{WindowID.WindowID_UserAgreement,"UserAgreement"},
-		{WindowID.WindowID_Missions,"MissionSystemGUI"},
 		{WindowID.WindowID_MammonPanle,"MammonScript"},
 		{WindowID.WindowID_FriendRoomRule,"FriendRoomRulePanel"},
 		{WindowID.WindowID_JoinRoom,"JoinRoomPanel"},
