@@ -24,6 +24,8 @@ namespace Host
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;
+            // The table started on its own gets the game's manager object that Login leaves alive.
+            if (name == "NewMainGame" || name == "PCNewMainGame") new GameObject("GameManager").AddComponent(Scenes.Script("GameManager"));
             Player.LoadScene(name);
             Player.Run(1f);
         }

@@ -87,7 +87,7 @@ namespace UnityAdapterShared
                 user.tableId = 1;
                 string nick = seat == 0 ? Self.Nick : "Player " + seat;
                 user.Nick = Bytes(nick, 64);
-                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick);
+                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
                 user.HeadUrl = Bytes(string.Empty, 256);
                 user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
                 user.llMoney = seat == 0 ? Self.Beans : 10000;
