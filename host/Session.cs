@@ -24,8 +24,14 @@ namespace Host
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;
-            // The table started on its own gets the game's manager object that Login leaves alive.
-            if (name == "NewMainGame" || name == "PCNewMainGame") new GameObject("GameManager").AddComponent(Scenes.Script("GameManager"));
+            // The table started on its own gets what Login leaves: the game's manager object, the
+            // configs and the message centre that a signed-in player has.
+            if (name == "NewMainGame" || name == "PCNewMainGame")
+            {
+                MonoBehaviour tsdk = (MonoBehaviour)new GameObject("GameManager").AddComponent(Scenes.Script("GameManager")).GetComponent(Scenes.Script("TSDKWrapper"));
+                tsdk.StartCoroutine((System.Collections.IEnumerator)tsdk.GetType().GetMethod("PrepareConfigAndEnter").Invoke(tsdk, null));
+                Player.Run(1f);
+            }
             Player.LoadScene(name);
             Player.Run(1f);
         }
