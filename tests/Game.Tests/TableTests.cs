@@ -61,12 +61,13 @@ public class TableTests
         s.Wait(20f);
         Assert.Equal(25, psd.m_MySelfCards.Length);
 
-        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
-        s.Wait(1f);
-        Assert.True(psd.IsTrust());
+        Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
+        s.Click("UI Root/topleft/XiaLaButton");
+        Assert.Contains("isTrust = TrustState.TRUST_ON", s.Run("click UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn"));
         for (int t = 0; t < 300 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Wait(1f);
         Assert.Equal(GAME_STATUS.GS_SETTLE, psd.GameStatus);
         s.Wait(8f);
+        System.IO.File.WriteAllText("/tmp/t2_out.txt", s.Output);
         Assert.Contains("jixuBtn", s.Run("tree UI Root"));
         Assert.Equal(psd.TotalScore.ToString(), s.Find("UI Root/topRight/DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
     }
