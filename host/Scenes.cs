@@ -55,6 +55,7 @@ namespace Host
         public static void Wire(string scene)
         {
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireTable();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
@@ -68,6 +69,16 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        // The table's Inspector wiring: the chat button opens the chat section.
+        static void WireTable()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            if (root == null || chat == null) return;
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Chat Button").GetComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
 
         static void WireLobby(bool pc)
