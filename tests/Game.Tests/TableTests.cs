@@ -1,6 +1,7 @@
 using System.Linq;
 using Host;
 using RenviNor;
+using ValviDor.MainGame;
 using ValviDor.Model;
 using UnityEngine;
 using Xunit;
@@ -55,7 +56,7 @@ public class TableTests
         Assert.NotNull(call);
         s.Click("UI Root/QiangZhuGroup/" + call.name);
         s.Wait(13f);
-        Assert.Equal(25 + 8, s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<ValviDor.MainGame.UpCardGameObject>().Length);
+        Assert.Equal(25 + 8, s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>().Length);
         Assert.Equal(1, psd.whoIsBanker);
         Assert.Equal(33, psd.m_MySelfCards.Length);
         s.Wait(20f);
@@ -67,8 +68,64 @@ public class TableTests
         for (int t = 0; t < 300 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Wait(1f);
         Assert.Equal(GAME_STATUS.GS_SETTLE, psd.GameStatus);
         s.Wait(8f);
-        System.IO.File.WriteAllText("/tmp/t2_out.txt", s.Output);
         Assert.Contains("jixuBtn", s.Run("tree UI Root"));
         Assert.Equal(psd.TotalScore.ToString(), s.Find("UI Root/topRight/DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
+    }
+
+    static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
+
+    // The cards of the hand as the client shows them, and the deal of 25 waited for.
+    static Session Deal()
+    {
+        Session s = new Session("NewMainGame");
+        s.Click("UI Root/QuickGameButton");
+        s.Wait(25f);
+        return s;
+    }
+
+    // A follow of another kind than the lead while the hand holds the led kind: the client keeps
+    // the play button disabled and a click on it plays nothing.
+    [Fact]
+    public void AnIllegalFollowIsRefusedByTheClient()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        for (int t = 0; t < 300; t++)
+        {
+            s.Wait(0.5f);
+            if (psd.GameStatus != GAME_STATUS.GS_GIVE || psd.whoisOnTurn != 1 || psd.whoIsFirst == 1 || psd.m_CurrentOutCards[psd.whoIsFirst] == null || psd.m_CurrentOutCards[psd.whoIsFirst].Length != 1) continue;
+            UpCard lead = UpCardTools.SortCards(psd.Get_LVL(), new[] { UpCardTools.ByteToCard((byte)psd.m_CurrentOutCards[psd.whoIsFirst][0]) })[0];
+            UpCardGameObject[] hand = Hand(s);
+            UpCardGameObject other = System.Array.Find(hand, c => c.Card.m_Kind != lead.m_Kind);
+            if (other == null || !System.Array.Exists(hand, c => c.Card.m_Kind == lead.m_Kind)) break;
+            foreach (UpCardGameObject c in hand) if (c.Card.bSelect) s.Click("UI Root/MainGameController/MyCard/" + c.name);
+            s.Click("UI Root/MainGameController/MyCard/" + other.name);
+            Assert.True(other.Card.bSelect);
+            Assert.False(s.Find("UI Root/MainGameController/PlayCardBtn").GetComponent<UIButton>().isEnabled);
+            s.Click("UI Root/MainGameController/PlayCardBtn");
+            Assert.Equal(hand.Length, psd.m_MySelfCards.Length);
+            Assert.Equal(1, psd.whoisOnTurn);
+            return;
+        }
+        Assert.Fail("no follow with a choice of kinds came");
+    }
+
+    // Chat: a stock phrase sent from the chat section comes back as a bubble; the menu's exit,
+    // confirmed, leaves the room for the lobby.
+    [Fact]
+    public void ChatAndLeaveToTheLobby()
+    {
+        Session s = new Session("NewMainGame");
+        s.Click("UI Root/QuickGameButton");
+        s.Click("UI Root/Chat Button");
+        s.Click("UI Root/chatPrefab(Clone)/Background/Word Content/Wordgrid/commonLanguagePrefab(Clone)");
+        s.Wait(1f);
+        Assert.Equal(ChatConfig.CommonLanguages[0], s.Find("UI Root/Bubble Left(Clone)/Bubble/Word").GetComponent<UILabel>().text);
+
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(5f);
+        Assert.Equal("XuanChang", Application.loadedLevelName);
     }
 }
