@@ -97,12 +97,12 @@ public class TableTests
             UpCard lead = UpCardTools.SortCards(psd.Get_LVL(), new[] { UpCardTools.ByteToCard((byte)psd.m_CurrentOutCards[psd.whoIsFirst][0]) })[0];
             UpCardGameObject[] hand = Hand(s);
             UpCardGameObject other = System.Array.Find(hand, c => c.Card.m_Kind != lead.m_Kind);
-            if (other == null || !System.Array.Exists(hand, c => c.Card.m_Kind == lead.m_Kind)) break;
+            if (other == null || !System.Array.Exists(hand, c => c.Card.m_Kind == lead.m_Kind)) continue;
             foreach (UpCardGameObject c in hand) if (c.Card.bSelect) s.Click("UI Root/MainGameController/MyCard/" + c.name);
             s.Click("UI Root/MainGameController/MyCard/" + other.name);
             Assert.True(other.Card.bSelect);
-            Assert.False(s.Find("UI Root/MainGameController/PlayCardBtn").GetComponent<UIButton>().isEnabled);
-            s.Click("UI Root/MainGameController/PlayCardBtn");
+            Assert.False(s.Find("UI Root/PlayCardBtn").GetComponent<UIButton>().isEnabled);
+            s.Click("UI Root/PlayCardBtn");
             Assert.Equal(hand.Length, psd.m_MySelfCards.Length);
             Assert.Equal(1, psd.whoisOnTurn);
             return;
