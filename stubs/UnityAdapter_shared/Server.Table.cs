@@ -781,6 +781,9 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
+            // The room is kept; a player who sits down in it again is not under trust.
+            if (table != null)
+                table.Trust = false;
             table = null;
         }
 

@@ -43,7 +43,7 @@ public class TableTests
     [Fact]
     public void AHandIsPlayedFromTheQuickGameButtonToItsSettlement()
     {
-        Session s = new Session("NewMainGame");
+        Session s = Table();
         s.Click("UI Root/QuickGameButton");
         PlaySceneData psd = PlaySceneData.Instance;
         UIButton call = null;
@@ -56,7 +56,7 @@ public class TableTests
         Assert.NotNull(call);
         s.Click("UI Root/QiangZhuGroup/" + call.name);
         s.Wait(13f);
-        Assert.Equal(25 + 8, s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>().Length);
+        Assert.Equal(25 + 8, Hand(s).Length);
         Assert.Equal(1, psd.whoIsBanker);
         Assert.Equal(33, psd.m_MySelfCards.Length);
         s.Wait(20f);
@@ -68,8 +68,27 @@ public class TableTests
         for (int t = 0; t < 300 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Wait(1f);
         Assert.Equal(GAME_STATUS.GS_SETTLE, psd.GameStatus);
         s.Wait(8f);
-        Assert.Contains("jixuBtn", s.Run("tree UI Root"));
-        Assert.Equal(psd.TotalScore.ToString(), s.Find("UI Root/topRight/DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
+        GameObject result = s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)");
+        string score = System.Math.Max(psd.TotalScore, psd.ResultTotal).ToString();
+        Assert.Equal(score, s.Find("UI Root/topRight/DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
+        Assert.Equal(score, result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
+
+        // Continue: the next hand is dealt.
+        s.Click("UI Root/" + result.name + "/jixuBtn");
+        s.Wait(14f);
+        Assert.Equal(25, Hand(s).Length);
+    }
+
+    // The host's NewMainGame scene. The message centres are the program's singletons, made once
+    // for the whole run: they are made again here for this run's SDK wrapper.
+    static Session Table()
+    {
+        Session s = new Session("NewMainGame");
+        GameMsgCenter.Instance.Destory();
+        OtherMsgCenter.Instance.Destory();
+        GameMsgCenter center = GameMsgCenter.Instance;
+        OtherMsgCenter other = OtherMsgCenter.Instance;
+        return s;
     }
 
     static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
@@ -77,7 +96,7 @@ public class TableTests
     // The cards of the hand as the client shows them, and the deal of 25 waited for.
     static Session Deal()
     {
-        Session s = new Session("NewMainGame");
+        Session s = Table();
         s.Click("UI Root/QuickGameButton");
         s.Wait(25f);
         return s;
@@ -115,7 +134,7 @@ public class TableTests
     [Fact]
     public void ChatAndLeaveToTheLobby()
     {
-        Session s = new Session("NewMainGame");
+        Session s = Table();
         s.Click("UI Root/QuickGameButton");
         s.Click("UI Root/Chat Button");
         s.Click("UI Root/chatPrefab(Clone)/Background/Word Content/Wordgrid/commonLanguagePrefab(Clone)");
