@@ -43,17 +43,22 @@ public class TableTests
     [Fact]
     public void AHandIsPlayedFromTheQuickGameButtonToItsSettlement()
     {
-        Session s = Table();
-        s.Click("UI Root/QuickGameButton");
-        PlaySceneData psd = PlaySceneData.Instance;
+        // A deal without a card to call with is dealt again, at a new start.
+        Session s = null;
         UIButton call = null;
-        for (int t = 0; t < 40 && call == null; t++)
+        for (int deal = 0; deal < 8 && call == null; deal++)
         {
-            s.Wait(0.5f);
-            GameObject bar = s.Find("UI Root/QiangZhuGroup");
-            if (bar != null) call = System.Array.Find(bar.GetComponentsInChildren<UIButton>(), b => b.isEnabled && b.name.StartsWith("btn"));
+            s = Table();
+            s.Click("UI Root/QuickGameButton");
+            for (int t = 0; t < 40 && call == null; t++)
+            {
+                s.Wait(0.5f);
+                GameObject bar = s.Find("UI Root/QiangZhuGroup");
+                if (bar != null) call = System.Array.Find(bar.GetComponentsInChildren<UIButton>(), b => b.isEnabled && b.name.StartsWith("btn"));
+            }
         }
         Assert.NotNull(call);
+        PlaySceneData psd = PlaySceneData.Instance;
         s.Click("UI Root/QiangZhuGroup/" + call.name);
         s.Wait(13f);
         Assert.Equal(25 + 8, Hand(s).Length);
