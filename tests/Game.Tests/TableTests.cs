@@ -108,7 +108,7 @@ public class TableTests
     }
 
     // A follow of another kind than the lead while the hand holds the led kind: the client keeps
-    // the play button disabled and a click on it plays nothing.
+    // the play button disabled and a click on it plays nothing; a card of the led kind is played.
     [Fact]
     public void AnIllegalFollowIsRefusedByTheClient()
     {
@@ -129,6 +129,15 @@ public class TableTests
             s.Click("UI Root/PlayCardBtn");
             Assert.Equal(hand.Length, psd.m_MySelfCards.Length);
             Assert.Equal(1, psd.whoisOnTurn);
+
+            // A card of the led kind instead is played.
+            s.Click("UI Root/MainGameController/MyCard/" + other.name);
+            UpCardGameObject legal = System.Array.Find(hand, c => c.Card.m_Kind == lead.m_Kind);
+            s.Click("UI Root/MainGameController/MyCard/" + legal.name);
+            Assert.True(s.Find("UI Root/PlayCardBtn").GetComponent<UIButton>().isEnabled);
+            s.Click("UI Root/PlayCardBtn");
+            s.Wait(0.5f);
+            Assert.Equal(hand.Length - 1, psd.m_MySelfCards.Length);
             return;
         }
         Assert.Fail("no follow with a choice of kinds came");
