@@ -1,0 +1,113 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Apollo;
+using Host;
+using UnityAdapterShared;
+using UnityEngine;
+using Xunit;
+
+// The login jobs from the host's Login scene, each on a fresh data folder. The login buttons are
+// wired in the scene, which is not written: their handlers are called as that wiring does.
+[Collection("Session")]
+public class LoginTests : IDisposable
+{
+    readonly string data = Path.Combine(Path.GetTempPath(), "login-tests-" + Guid.NewGuid().ToString("N"));
+
+    public LoginTests()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+    }
+
+    static Session SignIn(string button)
+    {
+        Session s = new Session();
+        LoginManager login = s.Find("LoginManager").GetComponent<LoginManager>();
+        login.togSel.value = true;
+        typeof(LoginManager).GetMethod(button).Invoke(login, new object[] { null });
+        s.Run("wait 3");
+        return s;
+    }
+
+    [Fact]
+    public void GuestLoginTakesTheFiveConfigsIntoTheLobby()
+    {
+        SignIn("onGuestButtonClick");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.True(GameManager.GetConfigManager().IsAllDownload());
+        Assert.NotNull(GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>());
+        Assert.Equal(Server.Self.Uin, LocalStorage.Uin);
+        Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
+    }
+
+    [Theory]
+    [InlineData("onQQButtonClick", ApolloPlatform.QQ)]
+    [InlineData("onWeChatButtonClick", ApolloPlatform.Wechat)]
+    public void PlatformLoginSignsInAndPassesTheRealNameCheck(string button, ApolloPlatform platform)
+    {
+        SignIn(button);
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.Equal(platform, LoginManager.GetAccountInfo().Platform);
+        Assert.Equal(Server.Self.Nick, LocalStorage.NickString);
+        Assert.Equal(1, LocalStorage.IsRealName);
+    }
+
+    [Fact]
+    public void SecondStartLogsInAgainFromTheKeptRecord()
+    {
+        LocalStorage.AcceptUserAgreement = 1;
+        SignIn("onQQButtonClick");
+        ProcessStartInfo p = new ProcessStartInfo("dotnet", "host.dll");
+        p.WorkingDirectory = AppContext.BaseDirectory;
+        p.Environment["GAME_DATA_DIR"] = data;
+        p.RedirectStandardInput = true;
+        p.RedirectStandardOutput = true;
+        using (Process host = Process.Start(p))
+        {
+            host.StandardInput.WriteLine("wait 3");
+            host.StandardInput.WriteLine("quit");
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit();
+            Assert.Contains("NotifyLoginUin:" + LocalStorage.Uin, output);
+            Assert.Contains("Load Scene Name = : XuanChang", output);
+        }
+    }
+
+    [Fact]
+    public void LogoutReturnsToLoginAndSignsOut()
+    {
+        Session s = SignIn("onGuestButtonClick");
+        GameManager.GetTsdkManager().Logout(true);
+        s.Run("wait 2");
+        Assert.Equal("Login", Application.loadedLevelName);
+        Assert.Null(LoginManager.GetAccountInfo());
+    }
+
+    [Fact]
+    public void VersionCheckGetsItsAnswer()
+    {
+        Session s = new Session();
+        Assert.Contains("RspVersionUpdateInfo success.", s.Output);
+        Assert.Null(s.Find("Update"));
+    }
+
+    [Fact]
+    public void LoginEndWithoutReplyFailsAfterItsTimeLimit()
+    {
+        Session s = new Session();
+        object result = null;
+        EventCenter.StandardDelegate got = args => result = args[0];
+        EventCenter.AddEventHandler(EventID.Event_LoginEvent, got);
+        GameManager.GetTsdkManager().PrepareLoginHandler();
+        s.Run("wait 29");
+        Assert.Null(result);
+        s.Run("wait 2");
+        EventCenter.RemoveEventHandler(EventID.Event_LoginEvent, got);
+        Assert.Equal(ApolloResult.Timeout, result);
+    }
+}
