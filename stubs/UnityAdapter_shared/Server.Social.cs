@@ -2,9 +2,9 @@
 // part. The server keeps a few friends, friend requests, friends asking for beans, friend and
 // system mail and friend rooms (Seed) and answers from them: the request list and the friend
 // actions (with the notices they cause), the receive-requests switch, online friends, gifts from a
-// profile, creating a friend room, looking one up by its number, the friends' open rooms, the
-// room history, the mailbox (fetch, read, claim), bean asks, gifts and ignores, recalls and a
-// shared screenshot.
+// profile, creating a friend room, looking one up by its number, sitting down in one, the friends'
+// open rooms, the room history, the mailbox (fetch, read, claim), bean asks, gifts and ignores,
+// recalls and a shared screenshot.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -267,7 +267,7 @@ namespace UnityAdapterShared
         static void CreateFriendRoom(EnterPrivateGame message)
         {
             Seed();
-            Room room = AddRoom(message.unSceneID, Self.Uin, 0, message.iDuration, 0, 0);
+            Room room = AddRoom(message.unSceneID, Self.Uin, 1, message.iDuration, 0, 0);
             if (message.szReserve != null)
             {
                 Array.Copy(message.szReserve, room.Reserve, Math.Min(message.nReserveLen, (short)30));
@@ -282,6 +282,20 @@ namespace UnityAdapterShared
             info.RoomKey = Bytes(room.Number, 30);
             info.RoomKeyLength = (short)room.Number.Length;
             Send(TSDKToUnity.OnNotifyCreateFriendRoomInfo, info);
+        }
+
+        // Sitting down at a friend room's table, named by its number: a seat while one is free.
+        [On(UnityToTSDK.ReqUserSitDown)]
+        static void SitDown(CReqUserSitDown message)
+        {
+            string number = Text(message.szDateStr);
+            Room room = Rooms.Find(r => r.Number != null && r.Number == number);
+            T2UOnSitDownResult result = new T2UOnSitDownResult();
+            if (room == null || room.Players >= Room.Seats)
+            {
+                result.dwResultID = 1;
+            }
+            Send(TSDKToUnity.NotifySitDownResult, result);
         }
 
         // A room looked up by its number; nResultID 1 when no room has it.
