@@ -130,6 +130,8 @@ namespace UnityAdapterShared
             Player player = Find(message.uin);
             T2UMsgPersonalInfo info = new T2UMsgPersonalInfo();
             info.uin = message.uin;
+            // -1 a stranger, 243 a friend in the game.
+            info.relationship = Friends.Exists(f => f.Uin == message.uin) ? 243 : -1;
             if (player != null)
             {
                 info.credit = player.Beans;

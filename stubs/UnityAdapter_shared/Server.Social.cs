@@ -132,8 +132,9 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendRequestReadList, list);
         }
 
-        // Add sends a request the other player accepts at once (a notice follows); accept makes
-        // friends of a request, decline drops it; remove ends a friendship (20: not a friend).
+        // Add sends a request; a player the server keeps accepts it at once (a notice follows).
+        // Accept makes friends of a request, decline drops it; remove ends a friendship (20: not
+        // a friend).
         [On(UnityToTSDK.ReqFriendAction)]
         static void FriendAction(U2TMsgFriendAction message)
         {
@@ -152,12 +153,8 @@ namespace UnityAdapterShared
                     {
                         result.result = 22;
                     }
-                    else if (other == null)
-                    {
-                        result.result = 1;
-                    }
                     Send(TSDKToUnity.OnNotifyFriendAction, result);
-                    if (result.result == 0)
+                    if (result.result == 0 && other != null)
                     {
                         Friends.Add(other);
                         T2UFriendGenericNotify notify = new T2UFriendGenericNotify();
