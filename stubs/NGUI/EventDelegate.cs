@@ -22,20 +22,7 @@ public partial class EventDelegate
 	public EventDelegate (Callback call) { Set(call); }
 	public EventDelegate (MonoBehaviour target, string methodName) { Set(target, methodName); }
 
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mMethodName; } }
-
 	public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
-	public bool isEnabled
-	{
-		get
-		{
-			if (mCachedCallback != null) return true;
-			if (mTarget == null) return false;
-			return mTarget.enabled;
-		}
-	}
 
 	void Set (Callback call)
 	{
@@ -52,7 +39,7 @@ public partial class EventDelegate
 		}
 	}
 
-	public void Set (MonoBehaviour target, string methodName)
+	void Set (MonoBehaviour target, string methodName)
 	{
 		mCachedCallback = null;
 		mTarget = target;
@@ -78,13 +65,6 @@ public partial class EventDelegate
 		return false;
 	}
 
-	public void Clear ()
-	{
-		mTarget = null;
-		mMethodName = null;
-		mCachedCallback = null;
-	}
-
 	public override bool Equals (object obj)
 	{
 		if (obj == null) return !isValid;
@@ -104,12 +84,6 @@ public partial class EventDelegate
 	}
 
 	public override int GetHashCode () { return mCachedCallback != null ? mCachedCallback.GetHashCode() : (mMethodName ?? "").GetHashCode(); }
-
-	public override string ToString ()
-	{
-		if (mTarget != null) return mTarget.GetType() + "/" + mMethodName;
-		return mMethodName ?? "[delegate]";
-	}
 
 	/// <summary>Runs every delegate of the list in order; one-shot delegates leave the list.</summary>
 	static public void Execute (List<EventDelegate> list)

@@ -18,16 +18,6 @@ static public partial class NGUIMath
 		return v;
 	}
 
-	/// <summary>Moves from towards to like a spring, in millisecond steps.</summary>
-	static public Vector3 SpringLerp (Vector3 from, Vector3 to, float strength, float deltaTime)
-	{
-		if (deltaTime > 1f) deltaTime = 1f;
-		int ms = Mathf.RoundToInt(deltaTime * 1000f);
-		deltaTime = 0.001f * strength;
-		for (int i = 0; i < ms; ++i) from = Vector3.Lerp(from, to, deltaTime);
-		return from;
-	}
-
 	/// <summary>
 	/// The bounds of the active widgets under content (itself included), in the space of relativeTo.
 	/// </summary>

@@ -83,8 +83,6 @@ static public partial class NGUITools
 		if (go) go.SetActive(state);
 	}
 
-	static public bool GetActive (Behaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
-
 	static public void Destroy (Object obj)
 	{
 		if (obj != null)

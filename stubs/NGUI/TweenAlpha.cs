@@ -41,7 +41,4 @@ public partial class TweenAlpha : UITweener
 		}
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue () { from = value; }
-	public override void SetEndToCurrentValue () { to = value; }
 }

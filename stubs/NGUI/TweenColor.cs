@@ -36,7 +36,4 @@ public partial class TweenColor : UITweener
 		}
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue () { from = value; }
-	public override void SetEndToCurrentValue () { to = value; }
 }

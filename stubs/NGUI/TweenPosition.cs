@@ -35,7 +35,4 @@ public partial class TweenPosition : UITweener
 		}
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue () { from = value; }
-	public override void SetEndToCurrentValue () { to = value; }
 }

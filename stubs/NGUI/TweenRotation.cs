@@ -35,7 +35,4 @@ public partial class TweenRotation : UITweener
 		}
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue () { from = value.eulerAngles; }
-	public override void SetEndToCurrentValue () { to = value.eulerAngles; }
 }

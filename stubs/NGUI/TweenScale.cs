@@ -27,7 +27,4 @@ public partial class TweenScale : UITweener
 		}
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue () { from = value; }
-	public override void SetEndToCurrentValue () { to = value; }
 }

@@ -1,14 +1,7 @@
-// Stand-in for the NGUI UI library (3.x API): a sprite atlas. There is no art here; an atlas
-// only carries its name.
+// Stand-in for the NGUI UI library (3.x API): a sprite atlas. There is no art here; sprites keep
+// only their atlas and sprite name.
 using UnityEngine;
 
 public partial class UIAtlas : MonoBehaviour
 {
-	[SerializeField] Material material;
-
-	public Material spriteMaterial
-	{
-		get { return material; }
-		set { material = value; }
-	}
 }

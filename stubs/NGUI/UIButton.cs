@@ -8,7 +8,6 @@ public partial class UIButton : UIButtonColor
 	/// <summary>The button whose onClick list is running.</summary>
 	static public UIButton current;
 
-	public bool dragHighlight = false;
 	public string hoverSprite;
 	public string pressedSprite;
 	public string disabledSprite;

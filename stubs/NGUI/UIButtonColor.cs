@@ -21,7 +21,6 @@ public partial class UIButtonColor : MonoBehaviour
 	public Color disabledColor = Color.grey;
 	public float duration = 0.2f;
 
-	[System.NonSerialized] protected Color mStartingColor;
 	[System.NonSerialized] protected Color mDefaultColor;
 	[System.NonSerialized] protected bool mInitDone = false;
 	[System.NonSerialized] protected UIWidget mWidget;
@@ -63,8 +62,6 @@ public partial class UIButtonColor : MonoBehaviour
 		set { enabled = value; }
 	}
 
-	public void ResetDefaultColor () { defaultColor = mStartingColor; }
-
 	protected virtual void Awake ()
 	{
 		if (!mInitDone) OnInit();
@@ -76,7 +73,6 @@ public partial class UIButtonColor : MonoBehaviour
 		if (tweenTarget == null) tweenTarget = gameObject;
 		mWidget = NGUITools.Existing<UIWidget>(tweenTarget);
 		mDefaultColor = (mWidget != null) ? mWidget.color : Color.white;
-		mStartingColor = mDefaultColor;
 	}
 
 	protected virtual void OnEnable ()
@@ -98,15 +94,6 @@ public partial class UIButtonColor : MonoBehaviour
 		}
 	}
 
-	protected virtual void OnHover (bool isOver)
-	{
-		if (isEnabled)
-		{
-			if (!mInitDone) OnInit();
-			if (tweenTarget != null) SetState(isOver ? State.Hover : State.Normal, false);
-		}
-	}
-
 	protected virtual void OnPress (bool isPressed)
 	{
 		if (isEnabled)
@@ -114,16 +101,6 @@ public partial class UIButtonColor : MonoBehaviour
 			if (!mInitDone) OnInit();
 			if (tweenTarget != null) SetState(isPressed ? State.Pressed : State.Normal, false);
 		}
-	}
-
-	protected virtual void OnDragOver ()
-	{
-		if (isEnabled && tweenTarget != null) SetState(State.Pressed, false);
-	}
-
-	protected virtual void OnDragOut ()
-	{
-		if (isEnabled && tweenTarget != null) SetState(State.Normal, false);
 	}
 
 	public virtual void SetState (State state, bool instant)

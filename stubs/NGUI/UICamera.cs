@@ -6,21 +6,4 @@ public partial class UICamera : MonoBehaviour
 {
 	/// <summary>The camera that sent the current event.</summary>
 	static public Camera currentCamera = null;
-
-	/// <summary>The UI camera that sent the current event.</summary>
-	static public UICamera current = null;
-
-	/// <summary>The object the input currently rests on.</summary>
-	static public GameObject hoveredObject;
-
-	/// <summary>The object that received the last press.</summary>
-	static public GameObject selectedObject;
-
-	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
-
-	/// <summary>Sends a message to the object, as a touch or click would.</summary>
-	static public void Notify (GameObject go, string funcName, object obj)
-	{
-		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-	}
 }

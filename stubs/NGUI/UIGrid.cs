@@ -30,9 +30,7 @@ public partial class UIGrid : MonoBehaviour
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool animateSmoothly = false;
 	public bool hideInactive = false;
-	public bool keepWithinPanel = false;
 	public OnReposition onReposition;
 	public System.Comparison<Transform> onCustomSort;
 
@@ -86,25 +84,6 @@ public partial class UIGrid : MonoBehaviour
 				--j;
 			}
 			list[j + 1] = t;
-		}
-	}
-
-	public Transform GetChild (int index)
-	{
-		List<Transform> list = GetChildList();
-		return (index < list.Count) ? list[index] : null;
-	}
-
-	public int GetIndex (Transform trans) { return GetChildList().IndexOf(trans); }
-
-	public void AddChild (Transform trans) { AddChild(trans, true); }
-
-	public void AddChild (Transform trans, bool sort)
-	{
-		if (trans != null)
-		{
-			trans.parent = transform;
-			ResetPosition(GetChildList());
 		}
 	}
 

@@ -5,50 +5,15 @@ using UnityEngine;
 
 public partial class UIInput : MonoBehaviour
 {
-	public enum InputType
-	{
-		Standard,
-		AutoCorrect,
-		Password,
-	}
-
-	public enum KeyboardType
-	{
-		Default = 0,
-		ASCIICapable = 1,
-		NumbersAndPunctuation = 2,
-		URL = 3,
-		NumberPad = 4,
-		PhonePad = 5,
-		NamePhonePad = 6,
-		EmailAddress = 7,
-	}
-
 	/// <summary>The input whose event list is running.</summary>
 	static public UIInput current;
 
-	/// <summary>The input being typed into.</summary>
-	static public UIInput selection;
-
 	public UILabel label;
-	public InputType inputType = InputType.Standard;
-	public KeyboardType keyboardType = KeyboardType.Default;
-	public int characterLimit = 0;
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected string mValue;
-	[System.NonSerialized] protected string mDefaultText = "";
-
-	public string defaultText
-	{
-		get { return mDefaultText; }
-		set
-		{
-			mDefaultText = value;
-			UpdateLabel();
-		}
-	}
+	[System.NonSerialized] protected string mDefaultText;
 
 	public string value
 	{
@@ -56,7 +21,6 @@ public partial class UIInput : MonoBehaviour
 		set
 		{
 			value = value ?? "";
-			if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
 			if (mValue != value)
 			{
 				mValue = value;
@@ -66,21 +30,12 @@ public partial class UIInput : MonoBehaviour
 		}
 	}
 
-	public bool isSelected
-	{
-		get { return selection == this; }
-		set
-		{
-			if (!value) { if (selection == this) selection = null; }
-			else selection = this;
-		}
-	}
-
+	/// <summary>Shows the value in the label, or the label's first text (the hint) when empty.</summary>
 	public void UpdateLabel ()
 	{
 		if (label == null) return;
-		if (string.IsNullOrEmpty(mValue)) label.text = mDefaultText;
-		else label.text = (inputType == InputType.Password) ? new string('*', mValue.Length) : mValue;
+		if (mDefaultText == null) mDefaultText = label.text;
+		label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
 	}
 
 	protected void ExecuteOnChange ()
@@ -103,6 +58,4 @@ public partial class UIInput : MonoBehaviour
 			finally { current = null; }
 		}
 	}
-
-	public void RemoveFocus () { isSelected = false; }
 }

@@ -21,33 +21,20 @@ public partial class UILabel : UIWidget
 		ResizeHeight,
 	}
 
-	public enum Crispness
-	{
-		Never,
-		OnDesktop,
-		Always,
-	}
-
 	[SerializeField] string mText = "";
 	[SerializeField] int mFontSize = 16;
-	[SerializeField] FontStyle mFontStyle = FontStyle.Normal;
 	[SerializeField] NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 	[SerializeField] bool mEncoding = true;
 	[SerializeField] int mMaxLineCount = 0;
 	[SerializeField] Effect mEffectStyle = Effect.None;
 	[SerializeField] Color mEffectColor = Color.black;
-	[SerializeField] Vector2 mEffectDistance = Vector2.one;
 	[SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
 	[SerializeField] bool mApplyGradient = false;
-	[SerializeField] Color mGradientTop = Color.white;
-	[SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
 	[SerializeField] int mSpacingX = 0;
 	[SerializeField] int mSpacingY = 0;
 	[SerializeField] bool mUseFloatSpacing = false;
 	[SerializeField] float mFloatSpacingX = 0;
 	[SerializeField] float mFloatSpacingY = 0;
-	[System.NonSerialized] UIFont mFont;
-	[SerializeField] Font mTrueTypeFont;
 
 	string mProcessedText = "";
 	Vector2 mPrintedSize = Vector2.zero;
@@ -78,25 +65,14 @@ public partial class UILabel : UIWidget
 		}
 	}
 
-	public FontStyle fontStyle { get { return mFontStyle; } set { mFontStyle = value; MarkAsChanged(); } }
 	public NGUIText.Alignment alignment { get { return mAlignment; } set { mAlignment = value; MarkAsChanged(); } }
-	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; MarkAsChanged(); } }
-	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value; MarkAsChanged(); } }
-	public bool multiLine { get { return mMaxLineCount != 1; } set { mMaxLineCount = value ? 0 : 1; MarkAsChanged(); } }
 	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
-	public Vector2 effectDistance { get { return mEffectDistance; } set { mEffectDistance = value; } }
 	public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; MarkAsChanged(); } }
 	public bool applyGradient { get { return mApplyGradient; } set { mApplyGradient = value; } }
-	public Color gradientTop { get { return mGradientTop; } set { mGradientTop = value; } }
-	public Color gradientBottom { get { return mGradientBottom; } set { mGradientBottom = value; } }
-	public int spacingX { get { return mSpacingX; } set { mSpacingX = value; MarkAsChanged(); } }
 	public int spacingY { get { return mSpacingY; } set { mSpacingY = value; MarkAsChanged(); } }
 	public bool useFloatSpacing { get { return mUseFloatSpacing; } set { mUseFloatSpacing = value; MarkAsChanged(); } }
-	public float floatSpacingX { get { return mFloatSpacingX; } set { mFloatSpacingX = value; MarkAsChanged(); } }
 	public float floatSpacingY { get { return mFloatSpacingY; } set { mFloatSpacingY = value; MarkAsChanged(); } }
-	public UIFont bitmapFont { get { return mFont; } set { mFont = value; MarkAsChanged(); } }
-	public Font trueTypeFont { get { return mTrueTypeFont; } set { mTrueTypeFont = value; MarkAsChanged(); } }
 
 	float effectiveSpacingX { get { return mUseFloatSpacing ? mFloatSpacingX : mSpacingX; } }
 	float effectiveSpacingY { get { return mUseFloatSpacing ? mFloatSpacingY : mSpacingY; } }
@@ -165,15 +141,5 @@ public partial class UILabel : UIWidget
 	{
 		if (mOverflow == Overflow.ResizeFreely || mOverflow == Overflow.ResizeHeight) ProcessText();
 		base.MakePixelPerfect();
-	}
-
-	/// <summary>Changes the size to fit the text (all of it, on one line per paragraph).</summary>
-	public void AssumeNaturalSize ()
-	{
-		Overflow ov = mOverflow;
-		mOverflow = Overflow.ResizeFreely;
-		ProcessText();
-		mOverflow = ov;
-		mShouldBeProcessed = true;
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for the NGUI UI library (3.x API): a panel groups widgets; it keeps its alpha, depth,
 // sorting order and clip region (the scroll views move its clip offset).
-using System.Collections.Generic;
 using UnityEngine;
 
 public partial class UIPanel : UIRect
@@ -12,19 +11,6 @@ public partial class UIPanel : UIRect
 		SoftClip,
 		ConstrainButDontClip,
 	}
-
-	public enum RenderQueue
-	{
-		Automatic,
-		StartAt,
-		Explicit,
-	}
-
-	/// <summary>Every enabled panel.</summary>
-	static public List<UIPanel> list = new List<UIPanel>();
-
-	public RenderQueue renderQueue = RenderQueue.Automatic;
-	public int startingRenderQueue = 3000;
 
 	[SerializeField] float mAlpha = 1f;
 	[SerializeField] Clipping mClipping = Clipping.None;
@@ -58,8 +44,6 @@ public partial class UIPanel : UIRect
 		set { mClipping = value; }
 	}
 
-	public bool hasClipping { get { return mClipping == Clipping.SoftClip || mClipping == Clipping.TextureMask; } }
-
 	public Vector2 clipOffset
 	{
 		get { return mClipOffset; }
@@ -83,18 +67,12 @@ public partial class UIPanel : UIRect
 	public float width { get { return mClipRange.z; } }
 	public float height { get { return mClipRange.w; } }
 
-	void OnEnable () { if (!list.Contains(this)) list.Add(this); }
-	void OnDisable () { list.Remove(this); }
-
 	public override float CalculateFinalAlpha (int frameID)
 	{
 		UIRect pt = parent;
 		finalAlpha = (pt != null) ? pt.CalculateFinalAlpha(frameID) * mAlpha : mAlpha;
 		return finalAlpha;
 	}
-
-	public void Refresh () { }
-	public void SetDirty () { }
 
 	/// <summary>Orders panels by depth, then by sorting order.</summary>
 	static public int CompareFunc (UIPanel a, UIPanel b)

@@ -14,34 +14,17 @@ public partial class UIPlayAnimation : MonoBehaviour
 	public string clipName;
 	public Trigger trigger = Trigger.OnClick;
 	public Direction playDirection = Direction.Forward;
-	public bool resetOnPlay = false;
-	public bool clearSelection = false;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
 	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	void OnClick () { if (enabled && trigger == Trigger.OnClick) Play(true); }
-	void OnDoubleClick () { if (enabled && trigger == Trigger.OnDoubleClick) Play(true); }
 
 	void OnPress (bool isPressed)
 	{
 		if (!enabled) return;
 		if (trigger == Trigger.OnPress || trigger == (isPressed ? Trigger.OnPressTrue : Trigger.OnPressFalse))
 			Play(isPressed);
-	}
-
-	void OnHover (bool isOver)
-	{
-		if (!enabled) return;
-		if (trigger == Trigger.OnHover || trigger == (isOver ? Trigger.OnHoverTrue : Trigger.OnHoverFalse))
-			Play(isOver);
-	}
-
-	void OnSelect (bool isSelected)
-	{
-		if (!enabled) return;
-		if (trigger == Trigger.OnSelect || trigger == (isSelected ? Trigger.OnSelectTrue : Trigger.OnSelectFalse))
-			Play(isSelected);
 	}
 
 	public void Play (bool forward)
@@ -66,7 +49,4 @@ public partial class UIPlayAnimation : MonoBehaviour
 			finally { current = null; }
 		}
 	}
-
-	public void PlayForward () { Play(true); }
-	public void PlayReverse () { Play(false); }
 }

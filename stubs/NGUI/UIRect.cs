@@ -50,16 +50,11 @@ public abstract partial class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
-	public GameObject cachedGameObject { get { return gameObject; } }
-	public Transform cachedTransform { get { return transform; } }
-
 	/// <summary>The nearest rect above this one.</summary>
 	public UIRect parent { get { return transform.parent != null ? NGUITools.FindInParents<UIRect>(transform.parent) : null; } }
 
 	/// <summary>The alpha with that of the rects above multiplied in.</summary>
 	public abstract float CalculateFinalAlpha (int frameID);
-
-	public bool isAnchored { get { return leftAnchor.target || rightAnchor.target || topAnchor.target || bottomAnchor.target; } }
 
 	public void SetAnchor (Transform t)
 	{
@@ -88,7 +83,4 @@ public abstract partial class UIRect : MonoBehaviour
 		bottomAnchor.absolute = bottom;
 		topAnchor.absolute = top;
 	}
-
-	public void ResetAnchors () { }
-	public void UpdateAnchors () { }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the NGUI UI library (3.x API): a scrolled panel. Its content moves by moving the
 // panel's transform and the opposite clip offset; the bounds come from the widgets below it.
 // There is no drag input here, so the drag notifications fire only when a script drags it.
-using System.Collections.Generic;
 using UnityEngine;
 
 public partial class UIScrollView : MonoBehaviour
@@ -14,36 +13,14 @@ public partial class UIScrollView : MonoBehaviour
 		Custom,
 	}
 
-	public enum DragEffect
-	{
-		None,
-		Momentum,
-		MomentumAndSpring,
-	}
-
-	public enum ShowCondition
-	{
-		Always,
-		OnlyIfNeeded,
-		WhenDragging,
-	}
-
 	public delegate void OnDragNotification ();
 
 	/// <summary>Reports the content's offset while it is dragged past its edge.</summary>
 	public delegate void OnDragOverNotification (Vector3 offset);
 
-	/// <summary>Every enabled scroll view.</summary>
-	static public List<UIScrollView> list = new List<UIScrollView>();
-
 	public Movement movement = Movement.Horizontal;
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public bool restrictWithinPanel = true;
-	public bool disableDragIfFits = false;
-	public float momentumAmount = 35f;
 	[System.NonSerialized] public UIProgressBar horizontalScrollBar;
 	[System.NonSerialized] public UIProgressBar verticalScrollBar;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
 	public Vector2 customMovement = new Vector2(1f, 0f);
 	public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 
@@ -58,8 +35,6 @@ public partial class UIScrollView : MonoBehaviour
 	[System.NonSerialized] protected bool mCalculatedBounds = false;
 	[System.NonSerialized] protected Bounds mBounds;
 
-	[System.NonSerialized] public Vector3 currentMomentum = Vector3.zero;
-
 	public UIPanel panel
 	{
 		get
@@ -68,8 +43,6 @@ public partial class UIScrollView : MonoBehaviour
 			return mPanel;
 		}
 	}
-
-	public bool isDragging { get { return false; } }
 
 	public virtual Bounds bounds
 	{
@@ -87,17 +60,6 @@ public partial class UIScrollView : MonoBehaviour
 	public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); } }
 	public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); } }
 
-	/// <summary>Whether the content is wider than the view.</summary>
-	public virtual bool shouldMoveHorizontally
-	{
-		get
-		{
-			float ms = bounds.size.x;
-			if (panel.clipping == UIPanel.Clipping.SoftClip) ms += panel.clipSoftness.x * 2f;
-			return Mathf.RoundToInt(ms - panel.width) > 0;
-		}
-	}
-
 	/// <summary>Whether the content is taller than the view.</summary>
 	public virtual bool shouldMoveVertically
 	{
@@ -111,20 +73,11 @@ public partial class UIScrollView : MonoBehaviour
 
 	void Awake () { mPanel = GetComponent<UIPanel>(); }
 
-	void OnEnable ()
-	{
-		if (!list.Contains(this)) list.Add(this);
-	}
-
-	void OnDisable () { list.Remove(this); }
-
 	protected virtual void Start ()
 	{
 		if (horizontalScrollBar != null) EventDelegate.Add(horizontalScrollBar.onChange, OnScrollBar);
 		if (verticalScrollBar != null) EventDelegate.Add(verticalScrollBar.onChange, OnScrollBar);
 	}
-
-	public void InvalidateBounds () { mCalculatedBounds = false; }
 
 	public void DisableSpring ()
 	{
@@ -226,13 +179,6 @@ public partial class UIScrollView : MonoBehaviour
 		co.y -= relative.y;
 		mPanel.clipOffset = co;
 		UpdateScrollbars(false);
-	}
-
-	public void MoveAbsolute (Vector3 absolute)
-	{
-		Vector3 a = transform.InverseTransformPoint(absolute);
-		Vector3 b = transform.InverseTransformPoint(Vector3.zero);
-		MoveRelative(a - b);
 	}
 
 	/// <summary>Sets the scroll bars from where the content stands in the view.</summary>

@@ -8,16 +8,12 @@ public partial class UISpriteAnimation : MonoBehaviour
 	[SerializeField] protected int mFPS = 30;
 	[SerializeField] protected string mPrefix = "";
 	[SerializeField] protected bool mLoop = true;
-	[SerializeField] protected bool mSnap = true;
 
 	protected float mDelta = 0f;
 	protected bool mActive = true;
 
-	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 	public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; ResetToBeginning(); } } }
-	public bool loop { get { return mLoop; } set { mLoop = value; } }
 	public bool isPlaying { get { return mActive; } }
-	public int frames { get { return 0; } }
 
 	protected virtual void Update ()
 	{
@@ -27,9 +23,6 @@ public partial class UISpriteAnimation : MonoBehaviour
 			if (mDelta >= 1f / mFPS) mActive = false;
 		}
 	}
-
-	public void Play () { mActive = true; }
-	public void Pause () { mActive = false; }
 
 	public void ResetToBeginning ()
 	{

@@ -4,12 +4,9 @@ using UnityEngine;
 
 public partial class UITexture : UIWidget
 {
-	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
 	[SerializeField] Texture mTexture;
-	[SerializeField] Material mMat;
-	[SerializeField] Shader mShader;
 
-	public override Texture mainTexture
+	public Texture mainTexture
 	{
 		get { return mTexture; }
 		set
@@ -20,24 +17,6 @@ public partial class UITexture : UIWidget
 				MarkAsChanged();
 			}
 		}
-	}
-
-	public override Material material
-	{
-		get { return mMat; }
-		set { mMat = value; }
-	}
-
-	public Shader shader
-	{
-		get { return mShader; }
-		set { mShader = value; }
-	}
-
-	public Rect uvRect
-	{
-		get { return mRect; }
-		set { mRect = value; }
 	}
 
 	public override void MakePixelPerfect ()

@@ -34,22 +34,6 @@ public partial class UIToggle : MonoBehaviour
 		}
 	}
 
-	public bool isChecked
-	{
-		get { return value; }
-		set { this.value = value; }
-	}
-
-	static public UIToggle GetActiveToggle (int group)
-	{
-		for (int i = 0; i < list.Count; ++i)
-		{
-			UIToggle toggle = list[i];
-			if (toggle != null && toggle.group == group && toggle.mIsActive) return toggle;
-		}
-		return null;
-	}
-
 	void OnEnable () { if (!list.Contains(this)) list.Add(this); }
 	void OnDisable () { list.Remove(this); }
 

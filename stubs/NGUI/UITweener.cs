@@ -61,14 +61,6 @@ public abstract partial class UITweener : MonoBehaviour
 		}
 	}
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
-	public AnimationOrTween.Direction direction { get { return amountPerDelta < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; } }
-
 	protected virtual void Start () { Update(); }
 
 	protected void Update ()
@@ -140,14 +132,6 @@ public abstract partial class UITweener : MonoBehaviour
 
 	public void SetOnFinished (EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 	public void SetOnFinished (EventDelegate del) { EventDelegate.Set(onFinished, del); }
-	public void AddOnFinished (EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-	public void AddOnFinished (EventDelegate del) { EventDelegate.Add(onFinished, del); }
-
-	public void RemoveOnFinished (EventDelegate del)
-	{
-		if (onFinished != null) onFinished.Remove(del);
-		if (mTemp != null) mTemp.Remove(del);
-	}
 
 	protected virtual void OnDisable () { mStarted = false; }
 
@@ -229,13 +213,6 @@ public abstract partial class UITweener : MonoBehaviour
 		Sample(mFactor, false);
 	}
 
-	public void Toggle ()
-	{
-		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-		else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		enabled = true;
-	}
-
 	abstract protected void OnUpdate (float factor, bool isFinished);
 
 	/// <summary>The tween of the type on the object (added when missing), set to play once from its start.</summary>
@@ -267,7 +244,4 @@ public abstract partial class UITweener : MonoBehaviour
 		comp.enabled = true;
 		return comp;
 	}
-
-	public virtual void SetStartToCurrentValue () { }
-	public virtual void SetEndToCurrentValue () { }
 }

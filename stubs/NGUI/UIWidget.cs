@@ -18,28 +18,13 @@ public partial class UIWidget : UIRect
 		BottomRight,
 	}
 
-	public enum AspectRatioSource
-	{
-		Free,
-		BasedOnWidth,
-		BasedOnHeight,
-	}
-
-	public delegate void OnDimensionsChanged ();
-
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
 	[SerializeField] protected int mWidth = 100;
 	[SerializeField] protected int mHeight = 100;
 	[SerializeField] protected int mDepth = 0;
 
-	public OnDimensionsChanged onChange;
-	public bool autoResizeBoxCollider = false;
-	public bool hideIfOffScreen = false;
-	public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
-	public float aspectRatio = 1f;
-
-	[NonSerialized] public UIPanel mPanel;
+	[NonSerialized] UIPanel mPanel;
 
 	public Color color
 	{
@@ -73,12 +58,6 @@ public partial class UIWidget : UIRect
 		set { mPivot = value; }
 	}
 
-	public Pivot rawPivot
-	{
-		get { return mPivot; }
-		set { mPivot = value; }
-	}
-
 	public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(pivot); } }
 
 	public virtual int minWidth { get { return 2; } }
@@ -94,12 +73,6 @@ public partial class UIWidget : UIRect
 	{
 		get { return mHeight; }
 		set { SetDimensions(mWidth, value); }
-	}
-
-	public Vector2 localSize
-	{
-		get { return new Vector2(mWidth, mHeight); }
-		set { SetDimensions(Mathf.RoundToInt(value.x), Mathf.RoundToInt(value.y)); }
 	}
 
 	public int depth
@@ -118,14 +91,10 @@ public partial class UIWidget : UIRect
 			if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
 			return mPanel;
 		}
-		set { mPanel = value; }
 	}
 
 	/// <summary>Visible when enabled, active and not faded out.</summary>
 	public bool isVisible { get { return enabled && gameObject.activeInHierarchy && CalculateFinalAlpha(0) > 0.001f; } }
-
-	public virtual Texture mainTexture { get { return null; } set { } }
-	public virtual Material material { get { return null; } set { } }
 
 	public virtual Vector4 drawingDimensions
 	{
@@ -175,15 +144,7 @@ public partial class UIWidget : UIRect
 			mWidth = w;
 			mHeight = h;
 			MarkAsChanged();
-			if (onChange != null) onChange();
 		}
-	}
-
-	public void SetRect (float x, float y, float width, float height)
-	{
-		Vector2 po = pivotOffset;
-		transform.localPosition = new Vector3(Mathf.Floor(x + po.x * width + 0.5f), Mathf.Floor(y + po.y * height + 0.5f), transform.localPosition.z);
-		SetDimensions(Mathf.FloorToInt(width + 0.5f), Mathf.FloorToInt(height + 0.5f));
 	}
 
 	/// <summary>No colliders are sized here: nothing is hit-tested.</summary>
