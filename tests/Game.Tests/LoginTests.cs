@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Apollo;
 using Host;
 using UnityAdapterShared;
@@ -17,6 +18,8 @@ public class LoginTests : IDisposable
     public LoginTests()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+        // A new start of the program: the anti-cheat manager is made again, as in a new process.
+        typeof(TssUnityManager).GetField("_already_created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
     }
 
     public void Dispose()
@@ -60,8 +63,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void SecondStartLogsInAgainFromTheKeptRecord()
     {
-        LocalStorage.AcceptUserAgreement = 1;
         SignIn("onQQButtonClick");
+        LocalStorage.AcceptUserAgreement = 1;
         ProcessStartInfo p = new ProcessStartInfo("dotnet", "host.dll");
         p.WorkingDirectory = AppContext.BaseDirectory;
         p.Environment["GAME_DATA_DIR"] = data;
