@@ -54,6 +54,7 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
@@ -68,6 +69,24 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid.
+        static readonly string[][] LoginButtons = { new[] { "GuestButton", "onGuestButtonClick" }, new[] { "QQButton", "onQQButtonClick" }, new[] { "WeChatButton", "onWeChatButtonClick" } };
+
+        static void WireLogin()
+        {
+            GameObject root = Player.FindPath("LoginManager");
+            Type manager = Script("LoginManager"), listener = Script("UIEventListener");
+            if (root == null || manager == null || listener == null) return;
+            Component login = root.GetComponent(manager);
+            FieldInfo onClick = listener.GetField("onClick");
+            foreach (string[] b in LoginButtons)
+            {
+                GameObject button = root.transform.Find("LoginBariAndroid/" + b[0]).gameObject;
+                object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
+                onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
+            }
         }
 
         static void WireLobby(bool pc)
@@ -89,11 +108,12 @@ namespace Host
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
             }
             modeType.GetField("Buttons").SetValue(modes, buttons);
-            Add(entries.Find("Match"), "TipOfMatchModeButton", "BtnType", 0);
-            Add(entries.Find("Classic"), "GetScencePlayerCount", "ScenceType", 0);
-            Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);
+            Type label = Script("UILabel");
+            Transform match = entries.Find("Match"), classic = entries.Find("Classic");
+            Add(match, "TipOfMatchModeButton", "BtnType", 0, "TipElement", match.Find("Tip").gameObject, "Label", match.Find("Tip/Label").GetComponent(label));
+            Add(classic, "GetScencePlayerCount", "ScenceType", 0, "PlayCountlabel", classic.Find("Count").GetComponent(label));
+            Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
-            Add(root.transform.Find("TstReminder"), "Lobby.Match.TstReminder");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
             if (popups != null && destroy != null)
             {
