@@ -141,6 +141,7 @@ public class ActivityConfigRender
                    {
                        Logger.Log("LoadActivityConfig  Exception: " + e.Message);
                        OnFailed();
+                       return;
                    }
 
                    OnReadMissionInfo(message.iMissionInfoNum, message.astMissionInfoList, message.stLuckMissionInfo);

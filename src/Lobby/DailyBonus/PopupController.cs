@@ -64,9 +64,7 @@ namespace Lobby.DailyBonus
                                 Logger.Log(LOGPREFIX + "Response - DO Popup.");
                                 isRequestLuckyWheel = true;
 
-                                int randValue = 100;
-                                int times = 2;
-                                int[] datas = { LuckyWheelData.luckyWheelConfigID, randValue, times, (int)LuckyWheelData.LuckyWheelDrawMode.DRAW_MODE_HORTATION_BANK };
+                                int[] datas = { LuckyWheelData.luckyWheelConfigID, (int)CUSTOMIZE_CONFIG_ID.CCI_LUCKYWHEEL, (int)CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES };
                                 LuckyWheelData.RequestCustomizeConfig(datas);
 
                             }

@@ -1,0 +1,170 @@
+// Part of the stand-in for the native SDK and the game server (not the real ones): the store's
+// replies. Spending beans or diamonds on goods of StreamingAssets/item.xml.243 (refused with 1004
+// when the balance is short), the bag, the scene skin in use and the customize configs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml.Linq;
+using RenviNor;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        // The skin in use, as "skinID&flag"; empty until the client sets one.
+        public static string Skin = string.Empty;
+
+        // Customize configs by id, as the server keeps them (XML text); an id not here goes out empty.
+        public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
+        {
+            { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000001\" nPrice=\"8\" nOriginalPrice=\"10\" nProductNum=\"10000\" strDiscount=\"8\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
+            { 130, "<AllSelectUIActivities><SelectUIActivities><imageName>lucky</imageName><activitiesUrl></activitiesUrl><btnType>1</btnType><DiamondWheelSwitch>0</DiamondWheelSwitch></SelectUIActivities></AllSelectUIActivities>" },
+        };
+
+        static Dictionary<string, string> Arguments(string body)
+        {
+            Dictionary<string, string> arguments = new Dictionary<string, string>();
+            foreach (string pair in body.Split('&'))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq > 0)
+                {
+                    arguments[pair.Substring(0, eq)] = pair.Substring(eq + 1);
+                }
+            }
+            return arguments;
+        }
+
+        // The goods entry of item.xml.243 with this goodindex, or null.
+        static XElement Goods(string goodIndex)
+        {
+            string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "item.xml.243");
+            foreach (XElement item in XDocument.Load(path).Descendants("Item"))
+            {
+                if ((string)item.Attribute("goodindex") == goodIndex)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        [Cgi("/MobilePay_BuyItemByDiamond", UnityToTSDK.ExchangeItem, TSDKToUnity.RspExchangeItem)]
+        [Cgi("/MobilePay_BuyItemByBean", UnityToTSDK.ExchangeItem, TSDKToUnity.RspExchangeItem)]
+        static string BuyItem(string url, string body)
+        {
+            Dictionary<string, string> arguments = Arguments(body);
+            string goodIndex;
+            arguments.TryGetValue("goodsindex", out goodIndex);
+            int count = arguments.ContainsKey("buycount") ? int.Parse(arguments["buycount"]) : 1;
+            bool byBean = url.Contains("ByBean");
+            long price;
+            long number;
+            int itemId;
+            if (arguments.ContainsKey("precisemarketing"))
+            {
+                // The broke-shop offer: beans for the diamonds it names.
+                price = long.Parse(arguments["diamondnum"]);
+                number = long.Parse(arguments["goodsnum"]);
+                itemId = 1;
+            }
+            else
+            {
+                XElement goods = Goods(goodIndex);
+                if (goods == null)
+                {
+                    return "{\"ret\":1001,\"msg\":\"no such goods\"}";
+                }
+                price = long.Parse((string)goods.Attribute("price")) * count;
+                number = long.Parse((string)goods.Attribute("number")) * count;
+                itemId = int.Parse((string)goods.Attribute("mapItemId"));
+            }
+            if ((byBean ? Self.Beans : Self.Diamonds) < price)
+            {
+                return "{\"ret\":1004,\"msg\":\"balance short\"}";
+            }
+            if (byBean)
+            {
+                Self.Beans -= price;
+            }
+            else
+            {
+                Self.Diamonds -= price;
+            }
+            if (itemId == 1)
+            {
+                Self.Beans += number;
+            }
+            else
+            {
+                int held;
+                Self.Items.TryGetValue(itemId, out held);
+                Self.Items[itemId] = held + (int)number;
+            }
+            return "{\"ret\":0,\"leftbean\":" + Self.Beans + ",\"leftdiamond\":" + Self.Diamonds + "}";
+        }
+
+        [On(UnityToTSDK.ReqGetItemInfo)]
+        static void ItemInfo(U2TMsgRequestItemInfo message)
+        {
+            T2UMsgResponseItemInfos infos = new T2UMsgResponseItemInfos();
+            infos.uin = message.uin;
+            infos.serverTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            infos.infos = new T2UMsgResponseItemInfo[256];
+            foreach (KeyValuePair<int, int> held in Self.Items)
+            {
+                T2UMsgResponseItemInfo info = new T2UMsgResponseItemInfo();
+                info.iD = held.Key;
+                info.count = held.Value;
+                infos.infos[infos.count++] = info;
+            }
+            Send(TSDKToUnity.RspGetItemInfo, infos);
+        }
+
+        // iCmd CmdSetSkin stores the skin; OperationGet answers it (16006 when none was set).
+        [On(UnityToTSDK.ReqManipulatePlayerConfig)]
+        static void PlayerConfig(U2TManipulatePlayerConfig message)
+        {
+            if (message.iCmd == (int)Cmd_Player.CmdSetSkin)
+            {
+                Skin = Encoding.UTF8.GetString(message.szData, 0, message.nDataLen);
+                return;
+            }
+            T2UManipulatePlayerConfig reply = new T2UManipulatePlayerConfig();
+            reply.szTransparent = new byte[256];
+            reply.iCmd = message.iCmd;
+            reply.iDataType = message.iDataType;
+            reply.iResult = Skin.Length == 0 ? 16006 : 0;
+            reply.szData = Bytes(Skin, 1024);
+            reply.nDataLen = (short)Encoding.UTF8.GetByteCount(Skin);
+            Send(TSDKToUnity.RspManipulatePlayerConfig, reply);
+        }
+
+        // Config 2 (the broke shop) has its own reply id; the others come as OnNotifyCustomizeConfig.
+        [On(UnityToTSDK.ReqCustomizeConfig)]
+        static void CustomizeConfig(U2TMsgCustomizeConfig message)
+        {
+            T2UCustomizeConfig reply = new T2UCustomizeConfig();
+            reply.customizeConfigContents = new T2UCustomizeConfigContent[10];
+            bool brokeShop = false;
+            for (int i = 0; i < message.iConfigNum && i < 10; i++)
+            {
+                int id = message.iConfigIDs[i];
+                string text;
+                CustomizeConfigs.TryGetValue(id, out text);
+                T2UCustomizeConfigContent content = new T2UCustomizeConfigContent();
+                content.iID = id;
+                content.configContent = Bytes(text, 16384);
+                content.configLen = Encoding.UTF8.GetByteCount(text ?? string.Empty);
+                reply.customizeConfigContents[reply.configNum++] = content;
+                brokeShop |= id == 2;
+            }
+            for (int i = reply.configNum; i < 10; i++)
+            {
+                reply.customizeConfigContents[i].configContent = new byte[16384];
+            }
+            Send(brokeShop ? TSDKToUnity.OnNotifyBrokeShopConfig : TSDKToUnity.OnNotifyCustomizeConfig, reply);
+        }
+    }
+}
