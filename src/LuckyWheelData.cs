@@ -117,7 +117,7 @@ public class LuckyWheelData
                                 {
                                     System.Xml.Serialization.XmlSerializer serializer =
                                           new System.Xml.Serialization.XmlSerializer(typeof(LuckyWheelConfig));
-                                    System.IO.TextReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent));
+                                    System.IO.TextReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                                     luckyWheelConfig = (LuckyWheelConfig)DeserializeConfig(serializer, reader);
                                     reader.Close();
                                     reader.Dispose();
@@ -130,7 +130,7 @@ public class LuckyWheelData
                                 {
                                     System.Xml.Serialization.XmlSerializer serializer =
                                           new System.Xml.Serialization.XmlSerializer(typeof(LoginRewardsConfig));
-                                    System.IO.TextReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent));
+                                    System.IO.TextReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                                     loginRewardsConfig = (LoginRewardsConfig)DeserializeConfig(serializer, reader);
                                     reader.Close();
                                     reader.Dispose();
@@ -139,7 +139,7 @@ public class LuckyWheelData
                             // 3.场景选择ui配置
                             else if (y.customizeConfigContents[i].iID == (int)RenviNor.CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES)
                             {
-                                // tempbuffer is filled but the reader below parses configContent
+                                // tempbuffer is filled but the reader below parses configContent, up to configLen,
                                 // directly.
                                 byte[] tempbuffer = new byte[y.customizeConfigContents[i].configLen];
                                 Array.Copy(y.customizeConfigContents[i].configContent, 0, tempbuffer, 0,
@@ -147,7 +147,7 @@ public class LuckyWheelData
 
                                 System.Xml.Serialization.XmlSerializer serializerConfiguration =
                                 new System.Xml.Serialization.XmlSerializer(typeof(AllSelectUIActivities));
-                                System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent));
+                                System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
 
                                 AllSelectUIActivities ReadWish = DeserializeConfig(serializerConfiguration, reader) as AllSelectUIActivities;
                                 selectUIActivities = ReadWish.SelectUiAct;

@@ -1126,7 +1126,7 @@ public class TSDKWrapper : MonoBehaviour
                         if (y.customizeConfigContents[i].configLen != 0)
                         {
                             XmlSerializer brokeShopCinfigSerializer = new XmlSerializer(typeof(BrokeShopConfig));
-                            TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
+                            TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                             LocalStorage.LocalBrokeShopConfig = (BrokeShopConfig)brokeShopCinfigSerializer.Deserialize(XmlReader.Create(xmlreader, new XmlReaderSettings { XmlResolver = null }));
                             Logger.Log("RequestBrokeShopConfig.configContent={0}", GetString(y.customizeConfigContents[i].configContent));
                             xmlreader.Close();
@@ -1423,7 +1423,7 @@ public class TSDKWrapper : MonoBehaviour
                           byte[] input = new byte[y.customizeConfigContents[i].configLen];
                           Array.Copy(y.customizeConfigContents[i].configContent, 0, input, 0, y.customizeConfigContents[i].configLen);
                           XmlSerializer xmlsslzer = new XmlSerializer(typeof(AllSelectUIActivities));
-                          StreamReader xmlreder = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
+                          StreamReader xmlreder = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                           AllSelectUIActivities deserializeOB = xmlsslzer.Deserialize(XmlReader.Create(xmlreder, new XmlReaderSettings { XmlResolver = null })) as AllSelectUIActivities;
                           ActivityController.Instance.ActivitiesUInit(deserializeOB.SelectUiAct);
                           xmlreder.Close();
@@ -1466,7 +1466,7 @@ public class TSDKWrapper : MonoBehaviour
                             if (y.customizeConfigContents[i].configLen != 0)
                             {
                                 XmlSerializer brokeShopCinfigSerializer = new XmlSerializer(typeof(BrokeShopConfig));
-                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
+                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                                 LocalStorage.LocalBrokeShopConfig = (BrokeShopConfig)brokeShopCinfigSerializer.Deserialize(XmlReader.Create(xmlreader, new XmlReaderSettings { XmlResolver = null }));
                                 Logger.Log("RequestBrokeShopConfig.configContent={0}", GetString(y.customizeConfigContents[i].configContent));
                                 xmlreader.Close();
