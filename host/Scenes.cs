@@ -12,7 +12,9 @@ namespace Host
     public static class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.PopupsController", "Lobby.BottomNavigationBar" } };
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" },
+            // the popup chain sits on its own object: it destroys that object when the chain ends
+            new[] { "PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
             // the table's controls that its scripts gather by their children: the bid bars, the menu
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
@@ -110,7 +112,7 @@ namespace Host
                     prefab.AddComponent(destroy);
                     prefabs.Add(prefab);
                 }
-                popups.GetField("PopupPrefabs").SetValue(root.GetComponent(popups), prefabs.ToArray());
+                popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
         }

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityAdapterShared;
+using Xunit;
+
+// The store, as the host runs it: signed in as a guest and in the lobby.
+public class StoreFixture
+{
+    public readonly Session Session;
+
+    public StoreFixture()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N")));
+        Session = new Session();
+        Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        UnityEngine.Object.FindObjectOfType<LoginManager>().onQQButtonClick(null);
+        Session.Run("wait 8");
+    }
+}
+
+[Collection("Session")]
+public class StoreTests : IClassFixture<StoreFixture>
+{
+    readonly StoreFixture f;
+    public StoreTests(StoreFixture fixture) { f = fixture; }
+
+    static GoodsItem Goods(string name, string platform = "", string version = "", string onShelf = "", string offShelf = "")
+    {
+        return new GoodsItem { Name = name, Type = "coin", Platform = platform, Version = version, MaxVersion = "", OnShelf = onShelf, OffShelf = offShelf };
+    }
+
+    // Goods are listed for this platform, from their version on and between their shelf dates.
+    [Fact]
+    public void ShopListsOnlyGoodsForThisPlatformVersionAndDate()
+    {
+        Apollo.ApolloPlatform platform = LoginManager.CurrentPlatform;
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.QQ;
+        string past = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+        string future = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
+        StorePlatformConfig config = new StorePlatformConfig();
+        config.ItemSet = new[] { Goods("any"), Goods("qq", "qq"), Goods("weixin", "weixin"), Goods("new version", "", "9.0.0"),
+            Goods("on shelf", "", "", past, future), Goods("not yet", "", "", future), Goods("gone", "", "", "", past) };
+
+        string[] listed = config.GetActiveItemSet("coin").Select(g => g.Name).ToArray();
+        LoginManager.CurrentPlatform = platform;
+
+        Assert.Equal(new[] { "any", "qq", "on shelf" }, listed);
+    }
+
+    // Buying diamonds with money goes through the billing stand-in, which answers unpaid.
+    [Fact]
+    public void MoneyPurchaseEndsUnpaid()
+    {
+        bool bought = false;
+        EventCenter.StandardDelegate onBought = args => bought = true;
+        EventCenter.AddEventHandler(EventID.Event_BuyDiamondSucceed, onBought);
+        long? diamonds = LocalStorage.Diamond;
+
+        StoreNew.GetDiamond(new GoodsItem { Number = "60", Price = "6", Type = "diamond" });
+        f.Session.Run("wait 1");
+        EventCenter.RemoveEventHandler(EventID.Event_BuyDiamondSucceed, onBought);
+
+        Assert.False(bought);
+        Assert.Equal(diamonds, LocalStorage.Diamond);
+    }
+
+    // Beans bought with diamonds: the server's new balances come back; a short balance is refused.
+    [Fact]
+    public void BeansBoughtWithDiamondsAndRefusedWhenShort()
+    {
+        Server.Self.Diamonds = 100;
+        long beans = Server.Self.Beans;
+        CGIManager.GetDiamondNumber();
+        f.Session.Run("wait 1");
+        Assert.Equal(100, LocalStorage.Diamond);
+
+        StoreNew.CheckExchangeItem(StoreNew.StoreType.NORMAL_SHOP, "goodsindex=243000001&buycount=1", "10");
+        f.Session.Run("wait 1");
+        Assert.Equal(90, LocalStorage.Diamond);
+        Assert.Equal(beans + 10000, LocalStorage.Coin);
+
+        Server.Self.Diamonds = 5;
+        StoreNew.CheckExchangeItem(StoreNew.StoreType.NORMAL_SHOP, "goodsindex=243000001&buycount=1", "10");
+        f.Session.Run("wait 1");
+        Assert.Equal(90, LocalStorage.Diamond);
+        Assert.Equal(5, Server.Self.Diamonds);
+        string tree = f.Session.Run("tree");
+        Assert.Contains("余额不足", tree);
+    }
+}
