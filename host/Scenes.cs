@@ -33,6 +33,8 @@ namespace Host
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
+        // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
+        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
@@ -89,6 +91,11 @@ namespace Host
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
             }
             modeType.GetField("Buttons").SetValue(modes, buttons);
+            foreach (string[] e in LobbySocial)
+            {
+                object onClick = button.GetField("onClick").GetValue(root.transform.Find(e[0]).gameObject.GetComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(manager), e[1]) });
+            }
             Add(entries.Find("Match"), "TipOfMatchModeButton", "BtnType", 0);
             Add(entries.Find("Classic"), "GetScencePlayerCount", "ScenceType", 0);
             Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);

@@ -22,3 +22,37 @@ public class SocialTests
         Assert.Null(FriendRoomInfoT.FromString("http://example.invalid/?gd_1_2"));
     }
 }
+
+// The social jobs from the lobby: the program started with a kept sign-in record reaches the
+// XuanChang lobby, and each job runs from there.
+public class SocialFixture
+{
+    public readonly Host.Session Session;
+
+    public SocialFixture()
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-tests-" + System.Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(dir);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n62226109_62226109isGuide\ti1\n62226109_GuideTimes9\ti1\n62226109_GuideTimesBool9\ti1\n");
+        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        Session = new Host.Session();
+        Session.Run("wait 3");
+    }
+}
+
+[Collection("Session")]
+public class SocialJobTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialJobTests(SocialFixture fixture) { f = fixture; }
+
+    [Fact]
+    public void ReachesTheLobbyAndOpensFriendsPlay()
+    {
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
+    }
+}
