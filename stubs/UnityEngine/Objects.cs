@@ -99,7 +99,7 @@ namespace UnityEngine
             SetActive(state);
         }
 
-        public Component AddComponent(Type componentType) { return Player.AddComponent(this, componentType, false); }
+        public Component AddComponent(Type componentType) { return Player.AddComponent(this, componentType, placeholder); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className) { Type t = Player.FindType(className); return t == null ? null : AddComponent(t); }
 

@@ -36,8 +36,13 @@ public class SocialFixture
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n62226109_62226109isGuide\ti1\n62226109_GuideTimes9\ti1\n62226109_GuideTimesBool9\ti1\n");
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        // Runs before this one in the same process left TssUnityManager's created-once flag set
+        // (the engine's reset let go of its instance) and a player signed in; a fresh process has
+        // neither.
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session = new Host.Session();
-        Session.Run("wait 3");
+        Session.Run("wait 6");
     }
 }
 
@@ -54,5 +59,15 @@ public class SocialJobTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
+    }
+
+    [Fact]
+    public void MailboxListsTheSystemMail()
+    {
+        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
+        Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
+        Assert.Contains("BtnType  [UILabel \"领取\"]", tree);
+        Assert.Contains("Name  [UILabel \"系统消息\"]", tree);
     }
 }
