@@ -33,6 +33,7 @@ namespace Host
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
+        static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
@@ -131,6 +132,13 @@ namespace Host
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(root.GetComponent(popups), prefabs.ToArray());
+            }
+            // Prefabs that carry their script: the match lobby and the Tst panel.
+            foreach (string[] p in LobbyPrefabs)
+            {
+                GameObject prefab = (GameObject)Resources.Load(p[0]);
+                Type t = Script(p[1]);
+                if (t != null && prefab.GetComponent(t) == null) prefab.AddComponent(t);
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
         }
