@@ -96,6 +96,10 @@ namespace Host
             Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
             Add(root.transform.Find("TstReminder"), "Lobby.Match.TstReminder");
+            // the activity icons, the activity centre and its controller, found under the root
+            Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
+            Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
+            Add(root.transform.Find("ActivityController"), "ActivityController");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
             if (popups != null && destroy != null)
             {

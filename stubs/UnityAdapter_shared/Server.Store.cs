@@ -15,10 +15,23 @@ namespace UnityAdapterShared
         // The skin in use, as "skinID&flag"; empty until the client sets one.
         public static string Skin = string.Empty;
 
+        // The lucky wheel: its config id, one free spin a day, the spins taken today.
+        public const int WheelConfigId = 101;
+        public static int WheelFreeSpins = 1;
+        public static int WheelSpinsToday;
+        static readonly Random wheel = new Random();
+
         // Customize configs by id, as the server keeps them (XML text); an id not here goes out empty.
         public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
         {
             { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000001\" nPrice=\"8\" nOriginalPrice=\"10\" nProductNum=\"10000\" strDiscount=\"8\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
+            { 1, "<ContLoginRewards><RewardItems><item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" /></RewardItems></ContLoginRewards>" },
+            { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
+                + "</RouletteItems></RouletteConfig>" },
             { 130, "<AllSelectUIActivities><SelectUIActivities><imageName>lucky</imageName><activitiesUrl></activitiesUrl><btnType>1</btnType><DiamondWheelSwitch>0</DiamondWheelSwitch></SelectUIActivities></AllSelectUIActivities>" },
         };
 
@@ -165,6 +178,68 @@ namespace UnityAdapterShared
                 reply.customizeConfigContents[i].configContent = new byte[16384];
             }
             Send(brokeShop ? TSDKToUnity.OnNotifyBrokeShopConfig : TSDKToUnity.OnNotifyCustomizeConfig, reply);
+        }
+
+        [On(UnityToTSDK.ReqLuckyWheelStatus)]
+        static void LuckyWheelStatus(U2TMsgCommon message)
+        {
+            T2UMsgLuckyWheelStatus status = new T2UMsgLuckyWheelStatus();
+            status.iSucLoginDay = 1;
+            status.iTodayCount = WheelSpinsToday;
+            status.iConfigID = WheelConfigId;
+            status.iFreeCount = WheelFreeSpins;
+            Send(TSDKToUnity.OnNotifyLuckyWheelStatus, status);
+        }
+
+        // A spin: a free one while any is left, else it costs iDiamondCost (refused when short);
+        // the server picks the reward among the wheel config's items and credits it.
+        [On(UnityToTSDK.ReqLLuckyWheelResult)]
+        static void LuckyWheelSpin(U2TMsgLuckyWheelResult message)
+        {
+            T2UMsgLuckyWheelResult result = new T2UMsgLuckyWheelResult();
+            result.iLoginRewardIndex = -1;
+            if (WheelFreeSpins == 0 && Self.Diamonds < message.iDiamondCost)
+            {
+                result.iRet = 1004;
+                Send(TSDKToUnity.OnNotifyLuckyWheelResult, result);
+                return;
+            }
+            if (WheelFreeSpins > 0)
+            {
+                WheelFreeSpins--;
+            }
+            else
+            {
+                Self.Diamonds -= message.iDiamondCost;
+            }
+            WheelSpinsToday++;
+            XElement[] items = new List<XElement>(XDocument.Parse(CustomizeConfigs[WheelConfigId]).Descendants("item")).ToArray();
+            result.iLuckyRewardIndex = wheel.Next(items.Length);
+            XElement item = items[result.iLuckyRewardIndex];
+            int id = (int)item.Attribute("strItemID");
+            int num = (int)item.Attribute("nItemNum");
+            if (id == 1)
+            {
+                Self.Beans += num;
+            }
+            else if (id == 2)
+            {
+                Self.Diamonds += num;
+            }
+            else
+            {
+                int held;
+                Self.Items.TryGetValue(id, out held);
+                Self.Items[id] = held + num;
+            }
+            Send(TSDKToUnity.OnNotifyLuckyWheelResult, result);
+        }
+
+        // The player's QQ membership, which the lucky wheel's privilege panel shows: none.
+        [On(UnityToTSDK.QQVipQuery)]
+        static void QQVip(U2TMsgCommon message)
+        {
+            Send(TSDKToUnity.QQVipReply, new T2UMsgQQVipStatus());
         }
     }
 }

@@ -89,4 +89,22 @@ public class StoreTests : IClassFixture<StoreFixture>
         string tree = f.Session.Run("tree");
         Assert.Contains("余额不足", tree);
     }
+
+    // The daily bonus opens the lucky wheel with the free spin; the spin shows the server's pick.
+    [Fact]
+    public void LuckyWheelSpinShowsTheServersPick()
+    {
+        Server.Self.Diamonds = 100;
+        CGIManager.GetDiamondNumber();
+        f.Session.Run("wait 1");
+        int spins = Server.WheelSpinsToday;
+
+        f.Session.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/wheel/go");
+        f.Session.Run("wait 10");
+
+        Assert.Equal(spins + 1, Server.WheelSpinsToday);
+        Assert.Equal(0, Server.WheelFreeSpins);
+        string receive = f.Session.Run("tree \"UI Root/LuckyWheelNew(Clone)/Content/Receive\"");
+        Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
+    }
 }
