@@ -35,6 +35,8 @@ namespace Host
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
+        // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
+        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
@@ -56,6 +58,7 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
@@ -70,6 +73,24 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid.
+        static readonly string[][] LoginButtons = { new[] { "GuestButton", "onGuestButtonClick" }, new[] { "QQButton", "onQQButtonClick" }, new[] { "WeChatButton", "onWeChatButtonClick" } };
+
+        static void WireLogin()
+        {
+            GameObject root = Player.FindPath("LoginManager");
+            Type manager = Script("LoginManager"), listener = Script("UIEventListener");
+            if (root == null || manager == null || listener == null) return;
+            Component login = root.GetComponent(manager);
+            FieldInfo onClick = listener.GetField("onClick");
+            foreach (string[] b in LoginButtons)
+            {
+                GameObject button = root.transform.Find("LoginBariAndroid/" + b[0]).gameObject;
+                object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
+                onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
+            }
         }
 
         static void WireLobby(bool pc)
@@ -91,11 +112,17 @@ namespace Host
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
             }
             modeType.GetField("Buttons").SetValue(modes, buttons);
-            Add(entries.Find("Match"), "TipOfMatchModeButton", "BtnType", 0);
-            Add(entries.Find("Classic"), "GetScencePlayerCount", "ScenceType", 0);
-            Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);
+            foreach (string[] e in LobbySocial)
+            {
+                object onClick = button.GetField("onClick").GetValue(root.transform.Find(e[0]).gameObject.GetComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(manager), e[1]) });
+            }
+            Type label = Script("UILabel");
+            Transform match = entries.Find("Match"), classic = entries.Find("Classic");
+            Add(match, "TipOfMatchModeButton", "BtnType", 0, "TipElement", match.Find("Tip").gameObject, "Label", match.Find("Tip/Label").GetComponent(label));
+            Add(classic, "GetScencePlayerCount", "ScenceType", 0, "PlayCountlabel", classic.Find("Count").GetComponent(label));
+            Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
-            Add(root.transform.Find("TstReminder"), "Lobby.Match.TstReminder");
             // the activity icons, the activity centre and its controller, found under the root
             Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
