@@ -124,6 +124,10 @@ namespace Host
             Add(classic, "GetScencePlayerCount", "ScenceType", 0, "PlayCountlabel", classic.Find("Count").GetComponent(label));
             Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
+            // the activity icons, the activity centre and its controller, found under the root
+            Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
+            Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
+            Add(root.transform.Find("ActivityController"), "ActivityController");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
             if (popups != null && destroy != null)
             {
