@@ -61,6 +61,7 @@ namespace Host
         {
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireTable();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
@@ -92,6 +93,16 @@ namespace Host
                 object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
                 onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
             }
+        }
+
+        // The table's Inspector wiring: the chat button opens the chat section.
+        static void WireTable()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            if (root == null || chat == null) return;
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Chat Button").GetComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
 
         static void WireLobby(bool pc)
