@@ -12,7 +12,7 @@ namespace Host
     public static class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.PopupsController", "Lobby.BottomNavigationBar" } };
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
             // the table's controls that its scripts gather by their children: the bid bars, the menu
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
@@ -29,6 +29,8 @@ namespace Host
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
         static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
 
+        // The popup chain's controller sits on its own object under UI Root: it destroys its object
+        // when the chain ends.
         // The lobby's Inspector wiring: the mode buttons under "Partitions/EntriesGameObject/Entries"
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
@@ -117,7 +119,7 @@ namespace Host
                     prefab.AddComponent(destroy);
                     prefabs.Add(prefab);
                 }
-                popups.GetField("PopupPrefabs").SetValue(root.GetComponent(popups), prefabs.ToArray());
+                popups.GetField("PopupPrefabs").SetValue(root.transform.Find("PopupsController").GetComponent(popups), prefabs.ToArray());
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
         }

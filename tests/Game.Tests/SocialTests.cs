@@ -61,13 +61,26 @@ public class SocialJobTests : IClassFixture<SocialFixture>
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
     }
 
+    // The mailbox lists the system mail; reading the text mail opens it, claiming the reward mail
+    // shows the reward and the row goes. The rows' buttons are wired in the missing prefab to
+    // MailItemObject.OnClick_ReceiveButton, which is what a click on them runs.
     [Fact]
-    public void MailboxListsTheSystemMail()
+    public void MailboxReadsOneAndClaimsItsReward()
     {
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
         Assert.Contains("BtnType  [UILabel \"领取\"]", tree);
         Assert.Contains("Name  [UILabel \"系统消息\"]", tree);
+        Mail2.MailItemObject[] rows = f.Session.Find("UI Root/MailPanel(Clone)/MailListGrid").GetComponentsInChildren<Mail2.MailItemObject>();
+        System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text == "系统消息").OnClick_ReceiveButton();
+        f.Session.Run("wait 2");
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_MailTextView));
+        System.Array.Find(rows, r => r != null && r.transform.Find("Name").GetComponent<UILabel>().text == "系统奖励").OnClick_ReceiveButton();
+        f.Session.Run("wait 2");
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
+        Assert.DoesNotContain("系统奖励", f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\""));
+        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
+        f.Session.Run("wait 2");
     }
 }
