@@ -31,6 +31,8 @@ namespace Host
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
         static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
 
+        // The popup chain's controller sits on its own object under UI Root: it destroys its object
+        // when the chain ends.
         // The lobby's Inspector wiring: the mode buttons under "Partitions/EntriesGameObject/Entries"
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
