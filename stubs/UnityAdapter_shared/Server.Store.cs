@@ -241,5 +241,120 @@ namespace UnityAdapterShared
         {
             Send(TSDKToUnity.QQVipReply, new T2UMsgQQVipStatus());
         }
+
+        // Missions of StreamingAssets/MissionSysConfig.xml.243 (type 1, the daily ones), by id: the
+        // progress made (games played for mission 1) and whether the award was taken.
+        public static HashSet<int> MissionsAwarded = new HashSet<int>();
+
+        static XElement[] DailyMissions()
+        {
+            string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "MissionSysConfig.xml.243");
+            return new List<XElement>(XDocument.Load(path).Descendants("MissionInfo")).FindAll(m => (string)m.Attribute("missionType") == "1").ToArray();
+        }
+
+        // 2 in progress, 3 finished and awaiting its award, 6 ended (the award taken).
+        static int MissionStatus(XElement mission, out int progress)
+        {
+            int id = (int)mission.Attribute("missionID");
+            int count = (int)mission.Attribute("count");
+            progress = id == 1 ? Math.Min(Self.GameCount, count) : 0;
+            return MissionsAwarded.Contains(id) ? 6 : progress >= count ? 3 : 2;
+        }
+
+        static T2UMissionInfo MissionInfo(XElement mission)
+        {
+            int progress;
+            T2UMissionInfo info = new T2UMissionInfo();
+            info.missionType = (int)mission.Attribute("missionType");
+            info.missionID = (int)mission.Attribute("missionID");
+            info.missionStat = MissionStatus(mission, out progress) == 6 ? 6 : 1;
+            info.descInfo = new byte[256];
+            info.rewardInfo = new byte[256];
+            return info;
+        }
+
+        [On(UnityToTSDK.ReqAllMissions)]
+        static void AllMissions(U2TMsgCommon message)
+        {
+            T2UMissions all = new T2UMissions();
+            all.transparent = new byte[256];
+            all.uin = Self.Uin;
+            all.missionInfo = new T2UMissionInfo[60];
+            XElement[] missions = DailyMissions();
+            for (int i = 0; i < 60; i++)
+            {
+                all.missionInfo[i] = i < missions.Length ? MissionInfo(missions[i]) : new T2UMissionInfo { descInfo = new byte[256], rewardInfo = new byte[256] };
+            }
+            all.missionNum = missions.Length;
+            Send(TSDKToUnity.OnNotifyAllMissions, all);
+        }
+
+        // The client registers for completed-mission pushes; nothing is pushed on its own.
+        [On(UnityToTSDK.RegisterMissionStatus)]
+        static void RegisterMissionStatus(U2TMsgCommon message)
+        {
+        }
+
+        [On(UnityToTSDK.ReqMissionStatus)]
+        static void MissionStatus(U2TMsgRequestMissionStatus message)
+        {
+            T2UMsgMissionStatusMgr status = new T2UMsgMissionStatusMgr();
+            status.uin = Self.Uin;
+            status.missionStatus = new T2UMsgMissionStatus[128];
+            for (int i = 0; i < 128; i++)
+            {
+                status.missionStatus[i].countValue = new long[4];
+                status.missionStatus[i].reserved = new byte[32];
+            }
+            foreach (XElement mission in DailyMissions())
+            {
+                int id = (int)mission.Attribute("missionID");
+                if (Array.IndexOf(message.vecMissionID, id, 0, message.size) < 0)
+                {
+                    continue;
+                }
+                int progress;
+                T2UMsgMissionStatus one = status.missionStatus[status.missionNum];
+                one.missionID = (short)id;
+                one.missionStatus = (short)MissionStatus(mission, out progress);
+                one.countValueNum = 1;
+                one.countValue[0] = progress;
+                status.missionStatus[status.missionNum++] = one;
+            }
+            Send(TSDKToUnity.OnNotifyMissionStatus, status);
+        }
+
+        // The award of a finished mission: its reward credited (reType 1 beans, else diamonds).
+        [On(UnityToTSDK.ReqMissionAward)]
+        static void MissionAward(U2TMsgRequestMissionAward message)
+        {
+            T2UMissionAward award = new T2UMissionAward();
+            award.transparent = new byte[256];
+            award.resultInfo = new byte[256];
+            award.uin = Self.Uin;
+            award.resultID = 1;
+            award.missionInfo = new T2UMissionInfo { descInfo = new byte[256], rewardInfo = new byte[256] };
+            XElement mission = Array.Find(DailyMissions(), m => (int)m.Attribute("missionID") == message.missionID);
+            int progress;
+            if (mission != null && MissionStatus(mission, out progress) == 3)
+            {
+                XElement reward = mission.Element("reward");
+                if ((int)reward.Attribute("reType") == 1)
+                {
+                    Self.Beans += (int)reward.Attribute("value");
+                }
+                else
+                {
+                    Self.Diamonds += (int)reward.Attribute("value");
+                }
+                MissionsAwarded.Add(message.missionID);
+                award.resultID = 0;
+                award.missionInfo = MissionInfo(mission);
+            }
+            // The mission id goes back little-endian in the transparent bytes.
+            BitConverter.GetBytes(message.missionID).CopyTo(award.transparent, 0);
+            award.transparentLen = 4;
+            Send(TSDKToUnity.OnNotifyMissionAward, award);
+        }
     }
 }
