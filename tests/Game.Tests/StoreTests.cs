@@ -107,4 +107,17 @@ public class StoreTests : IClassFixture<StoreFixture>
         string receive = f.Session.Run("tree \"UI Root/LuckyWheelNew(Clone)/Content/Receive\"");
         Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
     }
+
+    // The missions window lists the daily missions with their progress; a finished one offers its award.
+    [Fact]
+    public void MissionsListedWithProgressAndAFinishedOneClaimable()
+    {
+        Server.Self.GameCount = 3;
+        Singleton<UIEventManager>.Instance.ShowMissionSystemGUI();
+        f.Session.Run("wait 2");
+        string window = f.Session.Run("tree \"UI Root/MissionSystemGUI(Clone)\"");
+        Assert.Contains("missionTitleLable  [UILabel \"每日胜利\"]", window);
+        Assert.Contains("ProgressLabel  [UILabel \"0/1\"]", window);
+        Assert.Contains("MissionCommonButtonGo  [UIButton, UISprite sprite=, AwardButton]", window);
+    }
 }
