@@ -451,6 +451,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
+            MatchHandSettled(money.m_score[0]);
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_NEW_ROUND round = new TCMD_NOTIFY_NEW_ROUND();
