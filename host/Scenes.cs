@@ -18,7 +18,10 @@ namespace Host
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
             new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" } };
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
-        static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" } };
+        static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" },
+            // the call bar's five buttons and four counters, gathered by their children
+            new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" },
+            new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" } };
         static readonly string[][] PC = { new[] { "PC_ResManager", "PC_ResManager" }, new[] { "GHMouseCursor", "GHMouseCursor" } };
         // The single game is started on its own (no Login before it), so its scene holds the game's
         // manager object that Login would have left alive.
@@ -55,6 +58,7 @@ namespace Host
         public static void Wire(string scene)
         {
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
+            if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
@@ -68,6 +72,28 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the
+        // controller, and the tips, guides and boxes start hidden.
+        static readonly string[] TutorialHidden = { "zany/mask", "zany/tipBox0", "zany/tipBox20", "zany/tipBox50", "zany/tipBox60", "zany/click5", "zany/click30", "zany/click90", "zany/guideSprite70", "zany/tipWireframe40", "handGuide/guideSprite", "PlayCardBtn/Finger", "Tip Box 01", "Tip Box 11", "Tip Box 31", "Tip Box 61", "Tip Label 11", "Tip Label 21", "Tip Label 31", "Tip Label 41", "Tip Label 51", "Tip Label 61" };
+
+        static void WireTutorial()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type controller = Script("TutorialViewController");
+            if (root == null || controller == null) return;
+            Component c = root.GetComponent(controller);
+            Type button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate"), events = Script("UIEventListener");
+            foreach (string h in TutorialHidden) root.transform.Find(h).gameObject.SetActive(false);
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Tip Box 01").gameObject.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, "OnTutorialTipBoxClicked0") });
+            foreach (string box in new[] { "Tip Box 11", "Tip Box 31", "Tip Box 61" })
+            {
+                object l = events.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { root.transform.Find(box).gameObject });
+                FieldInfo f = events.GetField("onClick");
+                f.SetValue(l, Delegate.CreateDelegate(f.FieldType, c, "OnTutorialTipBoxClicked"));
+            }
         }
 
         static void WireLobby(bool pc)

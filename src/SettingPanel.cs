@@ -241,7 +241,7 @@ public class SettingPanel : UIBaseWindow
         CfgAvailableItem[] itemCfg = GameManager.GetConfigManager().GetConfig<StoreConfig>().AvailableItems;
         foreach (var item in itemCfg)
         {
-            if (item.ID.CompareTo((long)itemid) == 0)
+            if (item.ID.CompareTo((int)itemid) == 0)
             {
                 url = item._url;
                 fileName = item.FileName;
