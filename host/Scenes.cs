@@ -75,7 +75,7 @@ namespace Host
         }
 
         // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the
-        // controller, and the tips, guides and boxes start hidden.
+        // controller, the tips, guides and boxes start hidden, the reward popup's script.
         static readonly string[] TutorialHidden = { "zany/mask", "zany/tipBox0", "zany/tipBox20", "zany/tipBox50", "zany/tipBox60", "zany/click5", "zany/click30", "zany/click90", "zany/guideSprite70", "zany/tipWireframe40", "handGuide/guideSprite", "PlayCardBtn/Finger", "Tip Box 01", "Tip Box 11", "Tip Box 31", "Tip Box 61", "Tip Label 11", "Tip Label 21", "Tip Label 31", "Tip Label 41", "Tip Label 51", "Tip Label 61" };
 
         static void WireTutorial()
@@ -94,6 +94,9 @@ namespace Host
                 FieldInfo f = events.GetField("onClick");
                 f.SetValue(l, Delegate.CreateDelegate(f.FieldType, c, "OnTutorialTipBoxClicked"));
             }
+            // the reward popup's prefab carries its script (asked of the placeholder, it is made)
+            Type award = Script("TutorialAcceptAward");
+            if (award != null) ((GameObject)Resources.Load("Prefabs/TutorialAcceptAward")).GetComponent(award);
         }
 
         static void WireLobby(bool pc)
