@@ -295,33 +295,19 @@ namespace UnityAdapterShared
         {
         }
 
-        [On(UnityToTSDK.ReqMissionStatus)]
-        static void MissionStatus(U2TMsgRequestMissionStatus message)
+        // The status of a daily mission for the status query (Server.Tutorial.cs answers it), with
+        // its progress in countValue[0]; 0 for an id that is none of them.
+        static short DailyMissionStatus(int id, long[] countValue)
         {
-            T2UMsgMissionStatusMgr status = new T2UMsgMissionStatusMgr();
-            status.uin = Self.Uin;
-            status.missionStatus = new T2UMsgMissionStatus[128];
-            for (int i = 0; i < 128; i++)
+            XElement mission = Array.Find(DailyMissions(), m => (int)m.Attribute("missionID") == id);
+            if (mission == null)
             {
-                status.missionStatus[i].countValue = new long[4];
-                status.missionStatus[i].reserved = new byte[32];
+                return 0;
             }
-            foreach (XElement mission in DailyMissions())
-            {
-                int id = (int)mission.Attribute("missionID");
-                if (Array.IndexOf(message.vecMissionID, id, 0, message.size) < 0)
-                {
-                    continue;
-                }
-                int progress;
-                T2UMsgMissionStatus one = status.missionStatus[status.missionNum];
-                one.missionID = (short)id;
-                one.missionStatus = (short)MissionStatus(mission, out progress);
-                one.countValueNum = 1;
-                one.countValue[0] = progress;
-                status.missionStatus[status.missionNum++] = one;
-            }
-            Send(TSDKToUnity.OnNotifyMissionStatus, status);
+            int progress;
+            short status = (short)MissionStatus(mission, out progress);
+            countValue[0] = progress;
+            return status;
         }
 
         // The award of a finished mission: its reward credited (reType 1 beans, else diamonds).

@@ -36,8 +36,9 @@ namespace UnityAdapterShared
                 int id = message.vecMissionID[i];
                 mgr.missionStatus[i].gameID = 243;
                 mgr.missionStatus[i].missionID = (short)id;
-                mgr.missionStatus[i].missionStatus = (short)(id == TutorialMission ? TutorialStatus(Self.Uin) : 0);
                 mgr.missionStatus[i].countValue = new long[4];
+                mgr.missionStatus[i].missionStatus = (short)(id == TutorialMission ? TutorialStatus(Self.Uin) : DailyMissionStatus(id, mgr.missionStatus[i].countValue));
+                mgr.missionStatus[i].countValueNum = (ushort)(id == TutorialMission ? 0 : 1);
                 mgr.missionStatus[i].reserved = new byte[32];
                 tutorial |= id == TutorialMission;
             }

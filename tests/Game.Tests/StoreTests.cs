@@ -5,18 +5,27 @@ using Host;
 using UnityAdapterShared;
 using Xunit;
 
-// The store, as the host runs it: signed in as a guest and in the lobby.
-public class StoreFixture
+// The store, as the host runs it: the agreement, a guest login, the lobby.
+public class StoreFixture : IDisposable
 {
     public readonly Session Session;
 
     public StoreFixture()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N")));
+        // The anti-cheat manager is made once per process; an earlier in-process run destroyed it.
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session = new Session();
         Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-        UnityEngine.Object.FindObjectOfType<LoginManager>().onQQButtonClick(null);
+        Session.Click("LoginManager/LoginBariAndroid/GuestButton");
         Session.Run("wait 8");
+    }
+
+    // Later runs in the process start signed out, as a fresh process does.
+    public void Dispose()
+    {
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
+        LocalStorage.Uin = 0;
     }
 }
 
