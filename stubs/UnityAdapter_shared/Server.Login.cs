@@ -70,6 +70,9 @@ namespace UnityAdapterShared
             T2UMsgSetLoginUin uin = new T2UMsgSetLoginUin();
             uin.loginUin = Self.Uin;
             Send(TSDKToUnity.NotifyLoginUin, uin);
+            // The SDK tells the client its network once connected: WiFi (the client's checks of
+            // IsConnectNetwork read it).
+            Send(TSDKToUnity.NotifyNetworkChange, new T2UNetworkChange { currentApn = 1 });
 
             T2UMsgSelfInfo self = new T2UMsgSelfInfo();
             self.openid = Bytes(Self.OpenId, 512);

@@ -83,4 +83,26 @@ public class SocialJobTests : IClassFixture<SocialFixture>
         f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
         f.Session.Run("wait 2");
     }
+
+    // Joining a friend room by its 6-digit number from the friends-play lobby: a number no room
+    // has is refused; a friend's room shows its owner and rules before the player joins. The
+    // lobby's join button is wired in the missing prefab to OnlineFriendUI.JoinPrivateRoomButton.
+    [Fact]
+    public void JoinsAFriendRoomByItsNumber()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Find("UI Root/FriendToPlayRoot").GetComponent<ValviDor.FriendsToPlay.OnlineFriendUI>().JoinPrivateRoomButton();
+        f.Session.Run("wait 1");
+        f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 999999");
+        f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string refused = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("该房间已经关闭", refused);
+
+        f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 100001");
+        f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string found = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
+        Assert.Contains("Name  [UILabel \"小明\"]", found);
+        Assert.Contains("ID  [UILabel \"100001\"]", found);
+    }
 }
