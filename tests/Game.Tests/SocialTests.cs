@@ -60,6 +60,13 @@ public class SocialJobTests : IClassFixture<SocialFixture>
         f.Session.Run("wait 1");
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
     }
+}
+
+[Collection("Session")]
+public class SocialMailTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialMailTests(SocialFixture fixture) { f = fixture; }
 
     // The mailbox lists the system mail; reading the text mail opens it, claiming the reward mail
     // shows the reward and the row goes. The rows' buttons are wired in the missing prefab to
@@ -104,5 +111,34 @@ public class SocialJobTests : IClassFixture<SocialFixture>
         string found = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
         Assert.Contains("Name  [UILabel \"小明\"]", found);
         Assert.Contains("ID  [UILabel \"100001\"]", found);
+    }
+}
+
+[Collection("Session")]
+public class SocialBeanTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialBeanTests(SocialFixture fixture) { f = fixture; }
+
+    // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
+    // for beans are listed. The tab button is wired in the
+    // missing prefab to MailPanel.OnClick_FriendMailTab.
+    [Fact]
+    public void FriendMailIsClaimedAndBeanAskersListed()
+    {
+        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        f.Session.Run("wait 2");
+        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_FriendMailTab();
+        string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
+        Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
+        f.Session.Run("wait 2");
+        Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/FriendMailChancesLeftLabel\""));
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
+
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/AskBean\"");
+        tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\"");
+        Assert.Contains("NameLabel  [UILabel \"小明\"]", tree);
+        Assert.Contains("NameLabel  [UILabel \"小红\"]", tree);
     }
 }
