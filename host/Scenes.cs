@@ -12,13 +12,18 @@ namespace Host
     public static class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/PopupsController", "Lobby.PopupsController" } };
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" },
+            // the popup chain sits on its own object: it destroys that object when the chain ends
+            new[] { "PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord" }, new[] { "LibertyMultiple" },
             // the table's controls that its scripts gather by their children: the bid bars, the menu
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
             new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" } };
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
-        static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" } };
+        static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" },
+            // the call bar's five buttons and four counters, gathered by their children
+            new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" },
+            new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" } };
         static readonly string[][] PC = { new[] { "PC_ResManager", "PC_ResManager" }, new[] { "GHMouseCursor", "GHMouseCursor" } };
         // The single game is started on its own (no Login before it), so its scene holds the game's
         // manager object that Login would have left alive.
@@ -37,6 +42,7 @@ namespace Host
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
         // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
         static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
+        static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
@@ -58,7 +64,10 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireTable();
+            if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
@@ -72,6 +81,59 @@ namespace Host
                 t.GetField(a[1]).SetValue(c, items);
             }
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
+        }
+
+        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid.
+        static readonly string[][] LoginButtons = { new[] { "GuestButton", "onGuestButtonClick" }, new[] { "QQButton", "onQQButtonClick" }, new[] { "WeChatButton", "onWeChatButtonClick" } };
+
+        static void WireLogin()
+        {
+            GameObject root = Player.FindPath("LoginManager");
+            Type manager = Script("LoginManager"), listener = Script("UIEventListener");
+            if (root == null || manager == null || listener == null) return;
+            Component login = root.GetComponent(manager);
+            FieldInfo onClick = listener.GetField("onClick");
+            foreach (string[] b in LoginButtons)
+            {
+                GameObject button = root.transform.Find("LoginBariAndroid/" + b[0]).gameObject;
+                object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
+                onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
+            }
+        }
+
+        // The table's Inspector wiring: the chat button opens the chat section.
+        static void WireTable()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            if (root == null || chat == null) return;
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Chat Button").GetComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
+        }
+
+        // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the
+        // controller, the tips, guides and boxes start hidden, the reward popup's script.
+        static readonly string[] TutorialHidden = { "zany/mask", "zany/tipBox0", "zany/tipBox20", "zany/tipBox50", "zany/tipBox60", "zany/click5", "zany/click30", "zany/click90", "zany/guideSprite70", "zany/tipWireframe40", "handGuide/guideSprite", "PlayCardBtn/Finger", "Tip Box 01", "Tip Box 11", "Tip Box 31", "Tip Box 61", "Tip Label 11", "Tip Label 21", "Tip Label 31", "Tip Label 41", "Tip Label 51", "Tip Label 61" };
+
+        static void WireTutorial()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type controller = Script("TutorialViewController");
+            if (root == null || controller == null) return;
+            Component c = root.GetComponent(controller);
+            Type button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate"), events = Script("UIEventListener");
+            foreach (string h in TutorialHidden) root.transform.Find(h).gameObject.SetActive(false);
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Tip Box 01").gameObject.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, "OnTutorialTipBoxClicked0") });
+            foreach (string box in new[] { "Tip Box 11", "Tip Box 31", "Tip Box 61" })
+            {
+                object l = events.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { root.transform.Find(box).gameObject });
+                FieldInfo f = events.GetField("onClick");
+                f.SetValue(l, Delegate.CreateDelegate(f.FieldType, c, "OnTutorialTipBoxClicked"));
+            }
+            // the reward popup's prefab carries its script (asked of the placeholder, it is made)
+            Type award = Script("TutorialAcceptAward");
+            if (award != null) ((GameObject)Resources.Load("Prefabs/TutorialAcceptAward")).GetComponent(award);
         }
 
         static void WireLobby(bool pc)
@@ -98,11 +160,16 @@ namespace Host
                 object onClick = button.GetField("onClick").GetValue(root.transform.Find(e[0]).gameObject.GetComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(manager), e[1]) });
             }
-            Add(entries.Find("Match"), "TipOfMatchModeButton", "BtnType", 0);
-            Add(entries.Find("Classic"), "GetScencePlayerCount", "ScenceType", 0);
-            Add(entries.Find("Match"), "GetScencePlayerCount", "Match", true, "OlympicMatch", true);
+            Type label = Script("UILabel");
+            Transform match = entries.Find("Match"), classic = entries.Find("Classic");
+            Add(match, "TipOfMatchModeButton", "BtnType", 0, "TipElement", match.Find("Tip").gameObject, "Label", match.Find("Tip/Label").GetComponent(label));
+            Add(classic, "GetScencePlayerCount", "ScenceType", 0, "PlayCountlabel", classic.Find("Count").GetComponent(label));
+            Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
-            Add(root.transform.Find("TstReminder"), "Lobby.Match.TstReminder");
+            // the activity icons, the activity centre and its controller, found under the root
+            Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
+            Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
+            Add(root.transform.Find("ActivityController"), "ActivityController");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
             if (popups != null && destroy != null)
             {
@@ -119,7 +186,14 @@ namespace Host
                     prefab.AddComponent(destroy);
                     prefabs.Add(prefab);
                 }
-                popups.GetField("PopupPrefabs").SetValue(root.transform.Find("PopupsController").GetComponent(popups), prefabs.ToArray());
+                popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
+            }
+            // Prefabs that carry their script: the match lobby and the Tst panel.
+            foreach (string[] p in LobbyPrefabs)
+            {
+                GameObject prefab = (GameObject)Resources.Load(p[0]);
+                Type t = Script(p[1]);
+                if (t != null && prefab.GetComponent(t) == null) prefab.AddComponent(t);
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
         }
