@@ -70,6 +70,9 @@ namespace UnityAdapterShared
             T2UMsgSetLoginUin uin = new T2UMsgSetLoginUin();
             uin.loginUin = Self.Uin;
             Send(TSDKToUnity.NotifyLoginUin, uin);
+            // The SDK tells the client its network once connected: WiFi (the client's checks of
+            // IsConnectNetwork read it).
+            Send(TSDKToUnity.NotifyNetworkChange, new T2UNetworkChange { currentApn = 1 });
 
             T2UMsgSelfInfo self = new T2UMsgSelfInfo();
             self.openid = Bytes(Self.OpenId, 512);
@@ -130,6 +133,8 @@ namespace UnityAdapterShared
             Player player = Find(message.uin);
             T2UMsgPersonalInfo info = new T2UMsgPersonalInfo();
             info.uin = message.uin;
+            // -1 a stranger, 243 a friend in the game.
+            info.relationship = Friends.Exists(f => f.Uin == message.uin) ? 243 : -1;
             if (player != null)
             {
                 info.credit = player.Beans;

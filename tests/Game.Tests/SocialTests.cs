@@ -22,3 +22,123 @@ public class SocialTests
         Assert.Null(FriendRoomInfoT.FromString("http://example.invalid/?gd_1_2"));
     }
 }
+
+// The social jobs from the lobby: the program started with a kept sign-in record reaches the
+// XuanChang lobby, and each job runs from there.
+public class SocialFixture
+{
+    public readonly Host.Session Session;
+
+    public SocialFixture()
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-tests-" + System.Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(dir);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n62226109_62226109isGuide\ti1\n62226109_GuideTimes9\ti1\n62226109_GuideTimesBool9\ti1\n");
+        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        // Runs before this one in the same process left TssUnityManager's created-once flag set
+        // (the engine's reset let go of its instance) and a player signed in; a fresh process has
+        // neither.
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session = new Host.Session();
+        Session.Run("wait 6");
+    }
+}
+
+[Collection("Session")]
+public class SocialJobTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialJobTests(SocialFixture fixture) { f = fixture; }
+
+    [Fact]
+    public void ReachesTheLobbyAndOpensFriendsPlay()
+    {
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
+    }
+}
+
+[Collection("Session")]
+public class SocialMailTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialMailTests(SocialFixture fixture) { f = fixture; }
+
+    // The mailbox lists the system mail; reading the text mail opens it, claiming the reward mail
+    // shows the reward and the row goes. The rows' buttons are wired in the missing prefab to
+    // MailItemObject.OnClick_ReceiveButton, which is what a click on them runs.
+    [Fact]
+    public void MailboxReadsOneAndClaimsItsReward()
+    {
+        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
+        Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
+        Assert.Contains("BtnType  [UILabel \"领取\"]", tree);
+        Assert.Contains("Name  [UILabel \"系统消息\"]", tree);
+        Mail2.MailItemObject[] rows = f.Session.Find("UI Root/MailPanel(Clone)/MailListGrid").GetComponentsInChildren<Mail2.MailItemObject>();
+        System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text == "系统消息").OnClick_ReceiveButton();
+        f.Session.Run("wait 2");
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_MailTextView));
+        System.Array.Find(rows, r => r != null && r.transform.Find("Name").GetComponent<UILabel>().text == "系统奖励").OnClick_ReceiveButton();
+        f.Session.Run("wait 2");
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
+        Assert.DoesNotContain("系统奖励", f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\""));
+        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
+        f.Session.Run("wait 2");
+    }
+
+    // Joining a friend room by its 6-digit number from the friends-play lobby: a number no room
+    // has is refused; a friend's room shows its owner and rules before the player joins. The
+    // lobby's join button is wired in the missing prefab to OnlineFriendUI.JoinPrivateRoomButton.
+    [Fact]
+    public void JoinsAFriendRoomByItsNumber()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Find("UI Root/FriendToPlayRoot").GetComponent<ValviDor.FriendsToPlay.OnlineFriendUI>().JoinPrivateRoomButton();
+        f.Session.Run("wait 1");
+        f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 999999");
+        f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string refused = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("该房间已经关闭", refused);
+
+        f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 100001");
+        f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string found = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
+        Assert.Contains("Name  [UILabel \"小明\"]", found);
+        Assert.Contains("ID  [UILabel \"100001\"]", found);
+    }
+}
+
+[Collection("Session")]
+public class SocialBeanTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialBeanTests(SocialFixture fixture) { f = fixture; }
+
+    // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
+    // for beans are listed. The tab button is wired in the
+    // missing prefab to MailPanel.OnClick_FriendMailTab.
+    [Fact]
+    public void FriendMailIsClaimedAndBeanAskersListed()
+    {
+        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        f.Session.Run("wait 2");
+        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_FriendMailTab();
+        string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
+        Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
+        f.Session.Run("wait 2");
+        Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/FriendMailChancesLeftLabel\""));
+        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
+
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/AskBean\"");
+        tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\"");
+        Assert.Contains("NameLabel  [UILabel \"小明\"]", tree);
+        Assert.Contains("NameLabel  [UILabel \"小红\"]", tree);
+    }
+}
