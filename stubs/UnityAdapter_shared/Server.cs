@@ -106,10 +106,8 @@ namespace UnityAdapterShared
         {
             callback = func;
             replies.Clear();
-            // The stand-in lives in the client's process: a client that starts anew finds no
-            // table and no rooms of an earlier run.
+            // A client that starts anew holds no seat at a table.
             table = null;
-            Rooms.Clear();
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
