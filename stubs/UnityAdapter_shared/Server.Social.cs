@@ -66,6 +66,13 @@ namespace UnityAdapterShared
         // The social records, made once, when the first social request comes.
         static void Seed()
         {
+            // The friends' open rooms are seeded again when a client that starts anew has cleared the
+            // rooms.
+            if (!Rooms.Exists(r => r.Number != null))
+            {
+                AddRoom(19243, 20001, 2, 8, 1, 8);
+                AddRoom(19243, 20002, 4, 16, 2, 16);
+            }
             if (seeded)
             {
                 return;
@@ -82,8 +89,6 @@ namespace UnityAdapterShared
             Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
             Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
             Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = "2,20" });
-            AddRoom(19243, 20001, 2, 8, 1, 8);
-            AddRoom(19243, 20002, 4, 16, 2, 16);
         }
 
         // A friend room with the reserve block the create panel packs: length, type id, one option.
