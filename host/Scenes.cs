@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -196,6 +197,28 @@ namespace Host
                 if (t != null && prefab.GetComponent(t) == null) prefab.AddComponent(t);
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
+            WireShop();
+        }
+
+        // The shop's Inspector wiring: its prefab carries the window's script with its tabs in
+        // GoodsType order, one radio group; each copy hands a tab's change to UISelectTab.
+        static readonly string[] ShopTabs = { "coinTab", "diamondTab", "toolsTab", "exchangeTab", "sceneSkinTab" };
+
+        static void WireShop()
+        {
+            Type store = Script("StoreNew"), toggle = Script("UIToggle");
+            if (store == null) return;
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/StoreNew");
+            Component s = prefab.GetComponent(store) ?? prefab.AddComponent(store);
+            IList list = (IList)store.GetField("toggleList").GetValue(s);
+            if (list.Count > 0) return;
+            foreach (string tab in ShopTabs)
+            {
+                Component t = (Component)store.GetField(tab).GetValue(s);
+                toggle.GetField("group").SetValue(t, 1);
+                list.Add(t);
+            }
+            prefab.AddComponent<ShopTabs>();
         }
 
         // Adds a script to a child the scene holds, with the given field values, before it is
@@ -241,6 +264,24 @@ namespace Host
             if (game == null) game = Assembly.Load("Game");
             Type t = game.GetType(name, false);
             return t != null && typeof(UnityEngine.Component).IsAssignableFrom(t) ? t : null;
+        }
+    }
+
+    // On each copy of the shop, once its window has woken: a tab's onChange calls UISelectTab
+    // with that tab (an Inspector call with an argument, which EventDelegate cannot name).
+    public class ShopTabs : MonoBehaviour
+    {
+        void Awake()
+        {
+            Type store = Scenes.Script("StoreNew"), toggle = Scenes.Script("UIToggle"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            Component s = GetComponent(store);
+            foreach (Component t in (IList)store.GetField("toggleList").GetValue(s))
+            {
+                Component tab = t;
+                Action select = () => store.GetMethod("UISelectTab").Invoke(s, new object[] { tab });
+                object onChange = toggle.GetField("onChange").GetValue(tab);
+                onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, select.Target, select.Method)) });
+            }
         }
     }
 }

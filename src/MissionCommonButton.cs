@@ -35,18 +35,17 @@ public class MissionCommonButton:MonoBehaviour
 
 	void OnEnable()
 	{
-		// Adds the handler only when the list is empty. Repeated enable cycles then never stack
+		// Adds its own handler when the list lacks it. Repeated enable cycles then never stack
 		// duplicate calls.
-		if (Button.onClick.Count <= 0)
+		if (!Button.onClick.Contains(new EventDelegate(this, "OnButtonClicked")))
 			Button.onClick.Add(new EventDelegate(this, "OnButtonClicked")); 
 		IsEnabled = Button.isEnabled;
 	}
 
 	void OnDisable()
 	{
-		// Clears every onClick entry, including any added elsewhere.
-		if (Button.onClick.Count > 0)
-			Button.onClick.Clear();
+		// Removes only its own handler: a button component swapped in beside it keeps its own.
+		Button.onClick.Remove(new EventDelegate(this, "OnButtonClicked"));
 	}
 	
 	public virtual void Show()

@@ -56,7 +56,9 @@ public partial class EventDelegate
 		}
 		if (mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
-			MethodInfo mi = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			// As NGUI does, the method is looked up the target's base classes too (a private one there).
+			MethodInfo mi = null;
+			for (Type t = mTarget.GetType(); mi == null && t != null; t = t.BaseType) mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 			if (mi == null) return false;
 			try { mi.Invoke(mTarget, null); }
 			catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }

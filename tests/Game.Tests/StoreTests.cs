@@ -129,4 +129,43 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Contains("ProgressLabel  [UILabel \"0/1\"]", window);
         Assert.Contains("MissionCommonButtonGo  [UIButton, UISprite sprite=, AwardButton]", window);
     }
+
+    // From the lobby by clicks: the shop's coin tab lists the goods; beans bought with diamonds.
+    [Fact]
+    public void ShopOpenedByClickSellsBeansForDiamonds()
+    {
+        Server.Self.Diamonds = 100;
+        CGIManager.GetDiamondNumber();
+        f.Session.Run("wait 1");
+        long beans = Server.Self.Beans;
+
+        f.Session.Click("UI Root/topBar/Add Coin Button");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/goodsGrid/243000001/Buy Button");
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        f.Session.Run("wait 2");
+
+        Assert.Equal(beans + 10000, Server.Self.Beans);
+        Assert.True(Server.Self.Diamonds < 100);
+        Assert.Equal(Server.Self.Diamonds, LocalStorage.Diamond);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
+        f.Session.Run("wait 1");
+    }
+
+    // A finished mission's award button, swapped in for the old one, claims the award by a click.
+    [Fact]
+    public void FinishedMissionAwardClaimedByClick()
+    {
+        Server.Self.GameCount = 3;
+        Singleton<UIEventManager>.Instance.ShowMissionSystemGUI();
+        f.Session.Run("wait 2");
+        long beans = Server.Self.Beans;
+
+        f.Session.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
+        f.Session.Run("wait 2");
+
+        Assert.Equal(beans + 1000, Server.Self.Beans);
+        Assert.Single(Server.MissionsAwarded);
+    }
 }
