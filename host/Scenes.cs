@@ -198,6 +198,40 @@ namespace Host
             }
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
+            WireFriendRequests();
+        }
+
+        // The friend requests window's Inspector wiring: its prefab carries the window's script
+        // with its elements; the row prefab carries the row's script, its accept and decline
+        // buttons hand their click to it.
+        static void WireFriendRequests()
+        {
+            Type window = Script("FriendRequestsUI"), row = Script("FriendRequestItemUI");
+            if (window == null || row == null) return;
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/FriendRequests");
+            // asked of the placeholder, the scripts are made, their elements blank objects
+            object e = window.GetField("Elements").GetValue(prefab.GetComponent(window));
+            if (e.GetType().GetField("RequestGrid").GetValue(e) == null)
+            {
+                Set(e, "RequestGrid", prefab.transform.Find("RequestGrid").GetComponent(Script("UIGrid")), "NoItemTip", prefab.transform.Find("NoItemTip").gameObject, "NoItemPromptText", prefab.transform.Find("NoItemTip/PromptText").GetComponent(Script("UILabel")), "HasItemTip", prefab.transform.Find("HasItemTip").gameObject, "Mask", prefab.transform.Find("Mask").GetComponent(Script("UISprite")));
+            }
+            GameObject item = (GameObject)Resources.Load("Prefabs/FriendRequestItem");
+            Component r = item.GetComponent(row);
+            object elements = row.GetField("Elements").GetValue(r);
+            if (elements.GetType().GetField("Container").GetValue(elements) != null) return;
+            Transform box = item.transform.Find("Container");
+            Set(elements, "Container", box.gameObject, "Avatar", box.Find("Avatar").GetComponent(Script("UITexture")), "Nickname", box.Find("Nickname").GetComponent(Script("UILabel")), "Separator", item.transform.Find("Separator").gameObject);
+            Type button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            foreach (string[] b in new[] { new[] { "AcceptButton", "AcceptAction" }, new[] { "DeclineButton", "DeclineAction" } })
+            {
+                object onClick = button.GetField("onClick").GetValue(box.Find(b[0]).gameObject.AddComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, b[1]) });
+            }
+        }
+
+        static void Set(object o, params object[] fields)
+        {
+            for (int i = 0; i + 1 < fields.Length; i += 2) o.GetType().GetField((string)fields[i]).SetValue(o, fields[i + 1]);
         }
 
         // The shop's Inspector wiring: its prefab carries the window's script with its tabs in

@@ -142,3 +142,27 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         Assert.Contains("NameLabel  [UILabel \"小红\"]", tree);
     }
 }
+
+[Collection("Session")]
+public class SocialRequestTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialRequestTests(SocialFixture fixture) { f = fixture; }
+
+    // The friend requests window (opened as the profile's requests button opens it) lists the
+    // server's two requests; accepting one takes its row and its request away.
+    [Fact]
+    public void FriendRequestsListAndAcceptOne()
+    {
+        NGUITools.AddChild(UIManager.GetInstance().uiroot.gameObject, GameManager.GetResManager().LoadResource("Prefabs/FriendRequests") as UnityEngine.GameObject);
+        string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Contains("Nickname  [UILabel \"阿强\"]", tree);
+        Assert.Contains("Nickname  [UILabel \"阿珍\"]", tree);
+        f.Session.Run("click \"UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton\"");
+        tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Equal(1, GameManager.GetFriendManager().Requests.Count);
+        Assert.DoesNotContain("阿珍", tree);
+        Assert.Contains("阿强", tree);
+        FriendRequestsUI.CloseExistingInstance();
+    }
+}
