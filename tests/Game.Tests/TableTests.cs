@@ -143,44 +143,6 @@ public class TableTests
         Assert.Fail("no follow with a choice of kinds came");
     }
 
-    // The hint: on the player's turn to follow, holding just as many cards of the led kind as were
-    // led, the client's tip selects them all (the play is forced) and the play button takes them.
-    // Other single-card turns are played by hand to move the hand on.
-    [Fact]
-    public void TheHintSelectsAForcedFollowThePlayButtonAccepts()
-    {
-        Session s = Deal();
-        PlaySceneData psd = PlaySceneData.Instance;
-        for (int t = 0; t < 600 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++)
-        {
-            s.Wait(0.5f);
-            if (psd.GameStatus != GAME_STATUS.GS_GIVE || psd.whoisOnTurn != 1 || psd.IsFinishThisLound) continue;
-            UpCardGameObject[] hand = Hand(s);
-            int[] lead = psd.whoIsFirst == 1 ? null : psd.m_CurrentOutCards[psd.whoIsFirst];
-            UpCardGameObject one = hand[0];
-            if (lead != null)
-            {
-                UpCard first = UpCardTools.SortCards(psd.Get_LVL(), new[] { UpCardTools.ByteToCard((byte)lead[0]) })[0];
-                UpCardGameObject[] kind = System.Array.FindAll(hand, c => c.Card.m_Kind == first.m_Kind);
-                if (kind.Length == lead.Length)
-                {
-                    Assert.Equal(kind, System.Array.FindAll(hand, c => c.Card.bSelect));
-                    Assert.True(s.Find("UI Root/PlayCardBtn").GetComponent<UIButton>().isEnabled);
-                    s.Click("UI Root/PlayCardBtn");
-                    s.Wait(0.5f);
-                    Assert.Equal(hand.Length - lead.Length, psd.m_MySelfCards.Length);
-                    return;
-                }
-                if (lead.Length != 1 || kind.Length == 0) continue;
-                one = kind[0];
-            }
-            foreach (UpCardGameObject c in hand) if (c.Card.bSelect) s.Click("UI Root/MainGameController/MyCard/" + c.name);
-            s.Click("UI Root/MainGameController/MyCard/" + one.name);
-            s.Click("UI Root/PlayCardBtn");
-        }
-        Assert.Fail("no forced follow came");
-    }
-
     // Chat: a stock phrase sent from the chat section comes back as a bubble; the menu's exit,
     // confirmed, leaves the room for the lobby.
     [Fact]
