@@ -77,9 +77,22 @@ namespace UnityAdapterShared
             int itemId;
             if (arguments.ContainsKey("precisemarketing"))
             {
-                // The broke-shop offer: beans for the diamonds it names.
-                price = long.Parse(arguments["diamondnum"]);
-                number = long.Parse(arguments["goodsnum"]);
+                // The broke-shop offer (customize config 2, the offer the client shows): beans for
+                // the diamonds it names.
+                XElement offer = null;
+                foreach (XElement item in XDocument.Parse(CustomizeConfigs[2]).Descendants("item"))
+                {
+                    if ((string)item.Attribute("strProductID") == goodIndex)
+                    {
+                        offer = item;
+                    }
+                }
+                if (offer == null)
+                {
+                    return "{\"ret\":200,\"msg\":\"no such goods\"}";
+                }
+                price = (long)offer.Attribute("nPrice");
+                number = (long)offer.Attribute("nProductNum");
                 itemId = 1;
             }
             else

@@ -292,6 +292,7 @@ namespace UnityEngine
         {
             string name = Path.GetFileName(path);
             string file = FindFile(path);
+            if (type == typeof(Object) && path.StartsWith("Textures/")) type = typeof(Texture2D);
             if (type == typeof(TextAsset) || (type == typeof(Object) && file != null))
             {
                 if (file == null) return null;
