@@ -143,6 +143,9 @@ namespace Host
             Type modeType = Script("ModeSelectButtons");
             if (root == null || modeType == null) return;
             Transform entries = root.transform.Find("Partitions/EntriesGameObject/Entries");
+            // LobbyManager is a reference to the root's manager: a plain child of that name keeps the
+            // placeholder from making a second lobby manager for the field
+            new GameObject("LobbyManager").transform.SetParent(entries, false);
             Component modes = entries.gameObject.AddComponent(modeType);
             Type manager = Script("UIEventManager");
             if (manager != null) modeType.GetField("LobbyManager").SetValue(modes, root.GetComponent(manager));

@@ -25,7 +25,14 @@ namespace UnityAdapterShared
         public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
         {
             { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000001\" nPrice=\"8\" nOriginalPrice=\"10\" nProductNum=\"10000\" strDiscount=\"8\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
-            { 1, "<ContLoginRewards><RewardItems><item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" /></RewardItems></ContLoginRewards>" },
+            // the five days of the login rewards that the wheel's window shows
+            { 1, "<ContLoginRewards><RewardItems>"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"2\" strItemNameOnWheel=\"1000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"3\" strItemNameOnWheel=\"1500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"4\" strItemNameOnWheel=\"2000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
+                + "</RewardItems></ContLoginRewards>" },
             { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
