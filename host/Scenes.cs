@@ -44,7 +44,7 @@ namespace Host
         // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
         static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
-        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
+        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -171,7 +171,8 @@ namespace Host
             Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
             // the activity icons, the activity centre and its controller, found under the root
-            Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
+            Transform activities = root.transform.Find("Activity/Activities/ActivitiesGrid");
+            Add(activities, "ActivitiesUI", "Grid", activities.GetComponent(Script("UIGrid")));
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
             Add(root.transform.Find("ActivityController"), "ActivityController");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
@@ -188,6 +189,7 @@ namespace Host
                     prefab.transform.SetParent(holder.transform);
                     prefab.AddComponent(t);
                     prefab.AddComponent(destroy);
+                    if (name == "ReturnBonus.Panel") StoreScenes.ReturnBonus(prefab);
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
@@ -202,6 +204,7 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
+            StoreScenes.WireLobby();
         }
 
         // The friend requests window's Inspector wiring: its prefab carries the window's script

@@ -25,6 +25,17 @@ public class MammonScript : UIBaseWindow
         _btnClose = transform.Find("Close").gameObject;
     }
 
+    // Closing the window ends the mascot's popup, which the lobby's popup chain waits for.
+    public override void HideWindow(System.Action action = null)
+    {
+        base.HideWindow(action);
+        MammonPop pop = FindObjectOfType<MammonPop>();
+        if (pop != null)
+        {
+            Destroy(pop.gameObject);
+        }
+    }
+
     public override void ShowWindow(object[] data)
     {
         if (MammonData != null)
