@@ -24,7 +24,7 @@ namespace UnityAdapterShared
         // Customize configs by id, as the server keeps them (XML text); an id not here goes out empty.
         public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
         {
-            { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000001\" nPrice=\"8\" nOriginalPrice=\"10\" nProductNum=\"10000\" strDiscount=\"8\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
+            { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000003\" nPrice=\"80\" nOriginalPrice=\"100\" nProductNum=\"120000\" strDiscount=\"8折\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
             // the five days of the login rewards that the wheel's window shows
             { 1, "<ContLoginRewards><RewardItems>"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
