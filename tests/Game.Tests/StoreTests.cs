@@ -141,13 +141,15 @@ public class StoreTests : IClassFixture<StoreFixture>
 
         f.Session.Click("UI Root/topBar/Add Coin Button");
         f.Session.Run("wait 2");
+        string tile = f.Session.Run("tree \"UI Root/StoreNew(Clone)/goodsGrid/243000001/Buy Button/Price\"");
+        int shown = int.Parse(System.Text.RegularExpressions.Regex.Match(tile, "\"([0-9]+)\"").Groups[1].Value);
         f.Session.Click("UI Root/StoreNew(Clone)/goodsGrid/243000001/Buy Button");
         f.Session.Run("wait 1");
         f.Session.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         f.Session.Run("wait 2");
 
         Assert.Equal(beans + 10000, Server.Self.Beans);
-        Assert.True(Server.Self.Diamonds < 100);
+        Assert.Equal(100 - shown, Server.Self.Diamonds);
         Assert.Equal(Server.Self.Diamonds, LocalStorage.Diamond);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
         f.Session.Run("wait 1");
@@ -167,5 +169,105 @@ public class StoreTests : IClassFixture<StoreFixture>
 
         Assert.Equal(beans + 1000, Server.Self.Beans);
         Assert.Single(Server.MissionsAwarded);
+    }
+}
+
+// The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
+public static class LobbySession
+{
+    public static Session Login()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N")));
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("wait 8");
+        return s;
+    }
+
+    // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
+    // notice, the return bonus, the mascot; returns what the chain showed.
+    public static string EndPopupChain(Session s)
+    {
+        string shown = "";
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
+        {
+            shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
+            s.Click("UI Root/" + close);
+            s.Run("wait 3");
+        }
+        return shown;
+    }
+
+    public static void LogOut()
+    {
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
+        LocalStorage.Uin = 0;
+    }
+}
+
+[Collection("Session")]
+public class PopupChainTests
+{
+    // The chain shows its popups one after another; once closed, the lobby shows the activity
+    // icons, and the first charge's offer ends unpaid.
+    [Fact]
+    public void PopupChainThenActivityIconsAndFirstChargeUnpaid()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            string shown = LobbySession.EndPopupChain(s);
+            Assert.Contains("Welcome back", shown);
+            Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime]", shown);
+            Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
+            Assert.Null(s.Find("PopupsController"));
+            string icons = s.Run("tree \"UI Root/Activity/Activities/ActivitiesGrid\"");
+            Assert.Contains("ActBtnLucky", icons);
+            long diamonds = Server.Self.Diamonds;
+
+            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn4");
+            s.Run("wait 2");
+            Assert.Contains("_clickButtonLabel  [UILabel \"立即充值\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
+            s.Click("UI Root/RechargeActivity(Clone)/ClickButton");
+            s.Run("wait 2");
+            Assert.Equal(1, Server.FirstChargeStatus);
+            Assert.Equal(diamonds, Server.Self.Diamonds);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class BrokeShopTests
+{
+    // A room the player can't afford offers the beans it needs at the broke-shop price; bought
+    // with diamonds, the room is entered.
+    [Fact]
+    public void UnaffordableRoomOffersBeansAtTheBrokeShopPriceAndEnters()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            LobbySession.EndPopupChain(s);
+            Server.Self.Beans = 1000;
+            LocalStorage.Coin = 1000;
+            Server.Self.Diamonds = 100;
+            CGIManager.GetDiamondNumber();
+            s.Run("wait 1");
+
+            s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+            s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room1");
+            s.Run("wait 1");
+            Assert.Contains("Price  [UILabel \"80 兑换\"]", s.Run("tree \"UI Root/brokeShop(Clone)\""));
+            s.Click("UI Root/brokeShop(Clone)/douzi0/btnBuy");
+            s.Run("wait 3");
+
+            Assert.Equal(20, Server.Self.Diamonds);
+            Assert.Equal(121000, Server.Self.Beans);
+            Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        }
+        finally { LobbySession.LogOut(); }
     }
 }
