@@ -204,7 +204,7 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
-            StoreScenes.WireLobby();
+            StoreScenes.WireLobby(root);
         }
 
         // The friend requests window's Inspector wiring: its prefab carries the window's script

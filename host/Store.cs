@@ -18,9 +18,13 @@ namespace Host
         // The return bonus popup: the event's lifetime and its panel, whose labels show its values.
         static readonly string[] ReturnBonusLabels = { "TopPrompt", "LoginBonus", "RequiredGamesPerDay", "FirstDayBonus", "SecondDayBonus", "ThirdDayBonus" };
 
-        public static void WireLobby()
+        public static void WireLobby(GameObject root)
         {
             Type destroy = Scenes.Script("WithEvents.Destroy"), button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            // the lobby's activity entry opens the activity centre (TryShowAnnouncement, not as a popup)
+            Type controller = Scenes.Script("ActivityController");
+            Component activities = root.transform.Find("ActivityController").GetComponent(controller);
+            Click(root.transform.Find("EntriesBase/Entries/Activity").gameObject, () => controller.GetMethod("TryShowAnnouncement").Invoke(activities, new object[] { false }));
             foreach (string[] p in Prefabs)
             {
                 GameObject prefab = (GameObject)Resources.Load(p[0]);
@@ -34,6 +38,14 @@ namespace Host
                     onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, p[i + 1]) });
                 }
             }
+        }
+
+        // A button's click that runs an action (an Inspector call with arguments).
+        static void Click(GameObject g, Action action)
+        {
+            Type button = Scenes.Script("UIButton"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            object onClick = button.GetField("onClick").GetValue(g.GetComponent(button) ?? g.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, action.Target, action.Method)) });
         }
 
         // The popup for the return bonus in the chain: its panel on the event's lifetime, the labels

@@ -155,6 +155,28 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
+    // The lobby's activity entry opens the activity centre on its first activity; its finished
+    // mission's award is claimed by a click, once.
+    [Fact]
+    public void ActivityCentreAwardClaimedByClick()
+    {
+        long beans = Server.Self.Beans;
+        f.Session.Click("UI Root/EntriesBase/Entries/Activity");
+        f.Session.Run("wait 2");
+        string page = f.Session.Run("tree \"UI Root/Activity(Clone)/GamePanel/Web_Content\"");
+        Assert.Contains("Title_Text  [UILabel \"Daily games\"]", page);
+        Assert.Contains("Label  [UILabel \"领取奖励\"]", page);
+
+        f.Session.Click("UI Root/Activity(Clone)/GamePanel/Web_Content/Bottom_Texture/Btn");
+        f.Session.Run("wait 3");
+
+        Assert.Equal(beans + 2000, Server.Self.Beans);
+        Assert.Equal(Server.Self.Beans, LocalStorage.Coin);
+        Assert.Contains("Btn_Dis", f.Session.Run("tree \"UI Root/Activity(Clone)/GamePanel/Web_Content/Bottom_Texture\""));
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_ActivityUI);
+        f.Session.Run("wait 1");
+    }
+
     // A finished mission's award button, swapped in for the old one, claims the award by a click.
     [Fact]
     public void FinishedMissionAwardClaimedByClick()

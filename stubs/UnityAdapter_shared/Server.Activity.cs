@@ -1,0 +1,87 @@
+// Part of the stand-in for the native SDK and the game server (not the real ones): the activity
+// centre. Its group config holds length-prefixed protobuf ActivityConfig records (an activity with
+// a mission and its award, a notice), with the missions' status; the award of a finished mission
+// (430) is credited once.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using RenviNor;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public const int ActivityGroupConfigId = 3001;
+        // The activity's mission: 3 finished (its award claimable), 4 the award taken.
+        public const int ActivityMissionId = 9001;
+        public static int ActivityMissionStatus = 3;
+        const int ActivityAwardBeans = 2000;
+
+        static Configuration.ActivityConfig[] ActivityConfigs()
+        {
+            return new[]
+            {
+                new Configuration.ActivityConfig { id = 1, type = 0, title = "Daily games", description = "Play three games today.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", missionID = ActivityMissionId, redFlag = 1, awardList = "1:" + ActivityAwardBeans },
+                new Configuration.ActivityConfig { id = 2, type = 1, title = "Notice", description = "New rooms are open.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", redFlag = 1, awardList = string.Empty },
+            };
+        }
+
+        [On(UnityToTSDK.ReqGroupCustomizeConfig)]
+        static void GroupCustomizeConfig(U2TMsgGroupCustomizeConfig message)
+        {
+            MemoryStream records = new MemoryStream();
+            foreach (Configuration.ActivityConfig config in ActivityConfigs())
+            {
+                MemoryStream record = new MemoryStream();
+                ProtoBuf.Serializer.Serialize(record, config);
+                records.Write(BitConverter.GetBytes((int)record.Length), 0, 4);
+                record.WriteTo(records);
+            }
+            T2UGroupCustomizeConfig reply = new T2UGroupCustomizeConfig();
+            reply.szM_ucTransparent = new byte[256];
+            reply.astMissionInfoList = new TMissionInfo[20];
+            for (int i = 0; i < reply.astMissionInfoList.Length; i++)
+            {
+                reply.astMissionInfoList[i].astChildInfoList = new TChildInfo[10];
+                for (int j = 0; j < 10; j++)
+                {
+                    reply.astMissionInfoList[i].astChildInfoList[j].szDesc = new byte[1024];
+                }
+            }
+            reply.iMissionInfoNum = 1;
+            reply.astMissionInfoList[0].iMissionID = ActivityMissionId;
+            reply.astMissionInfoList[0].nMissionStatus = (short)ActivityMissionStatus;
+            reply.customizeConfigContents = new T2UGroupCustomizeConfigContent[32];
+            for (int i = 0; i < reply.customizeConfigContents.Length; i++)
+            {
+                reply.customizeConfigContents[i].szMd5 = new byte[16];
+                reply.customizeConfigContents[i].szCfg = new byte[30000];
+            }
+            reply.RspGroupConfigFlag = new int[32];
+            reply.nRspGroupConfigNum = 1;
+            reply.customizeConfigContents[0].iID = ActivityGroupConfigId;
+            reply.customizeConfigContents[0].iCfgLen = (int)records.Length;
+            records.ToArray().CopyTo(reply.customizeConfigContents[0].szCfg, 0);
+            Send(TSDKToUnity.OnNotifyGroupCustomizeConfig, reply);
+        }
+
+        [On(UnityToTSDK.ReqActivityReward)]
+        static void ActivityAward(U2TMsgGetActivityAward message)
+        {
+            T2UMsgActivityAward award = new T2UMsgActivityAward();
+            award.iMissionID = message.iMissionID;
+            award.astRewardInfoList = new TRewarInfo[10];
+            award.iResult = 1;
+            if (message.iMissionID == ActivityMissionId && ActivityMissionStatus == 3)
+            {
+                Self.Beans += ActivityAwardBeans;
+                ActivityMissionStatus = 4;
+                award.iResult = 0;
+                award.iRewardInfoNum = 1;
+                award.astRewardInfoList[0].iItemId = 1;
+                award.astRewardInfoList[0].iItemCount = ActivityAwardBeans;
+            }
+            Send(TSDKToUnity.RspActivityReward, award);
+        }
+    }
+}
