@@ -15,28 +15,57 @@ namespace Host
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
         };
 
+        // The shop's exchange tab: its panel, rows and popups.
+        static readonly string[][] ExchangePrefabs =
+        {
+            new[] { "Prefabs/Lobby/Exchange/ExchangeInterfaceInStore", "ValviDor.Exchange.ExchangeInterfaceInStore", "PersonalInfoButton", "PersonalInfo_OnClick", "RecordButton", "ExchangeRecord_OnClick", "NoticeButton", "Notice_OnClick" },
+            new[] { "Prefabs/Lobby/Exchange/ExchangeItemInStore", "ValviDor.Exchange.ExchangeItemInStore", "Btn_Exchange", "ExchangeButton_OnClick" },
+            new[] { "Prefabs/Lobby/Exchange/ExchangeNoticePopup", "ValviDor.Exchange.ExchangeNoticePopup", "CloseButton", "Close" },
+            new[] { "Prefabs/Lobby/Exchange/ExchangePersonalInfoPopup", "ValviDor.Exchange.PersonalInfoPopup", "SaveButton", "Save_OnClick", "CloseButton", "Close" },
+            new[] { "Prefabs/Lobby/Exchange/ExchangeConfirmPhoneQQPopup", "ValviDor.Exchange.ConfirmPhoneQQPopup", "ExchangeButton", "DoExchange_OnClick", "CloseButton", "Close" },
+            new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopup", "ValviDor.Exchange.ExchangeRecordPopup", "CloseButton", "Close" },
+        };
+
         // The return bonus popup: the event's lifetime and its panel, whose labels show its values.
         static readonly string[] ReturnBonusLabels = { "TopPrompt", "LoginBonus", "RequiredGamesPerDay", "FirstDayBonus", "SecondDayBonus", "ThirdDayBonus" };
 
         public static void WireLobby(GameObject root)
         {
-            Type destroy = Scenes.Script("WithEvents.Destroy"), button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            Type destroy = Scenes.Script("WithEvents.Destroy");
             // the lobby's activity entry opens the activity centre (TryShowAnnouncement, not as a popup)
             Type controller = Scenes.Script("ActivityController");
             Component activities = root.transform.Find("ActivityController").GetComponent(controller);
             Click(root.transform.Find("EntriesBase/Entries/Activity").gameObject, () => controller.GetMethod("TryShowAnnouncement").Invoke(activities, new object[] { false }));
-            foreach (string[] p in Prefabs)
+            // the shop's balances sit in their own boxes, which the exchange tab hides
+            Type store = Scenes.Script("StoreNew");
+            GameObject shop = (GameObject)Resources.Load("Prefabs/StoreNew");
+            foreach (string label in new[] { "coinLabel", "diamondLabel" })
             {
-                GameObject prefab = (GameObject)Resources.Load(p[0]);
-                Type t = Scenes.Script(p[1]);
-                if (t == null || Array.Exists(prefab.GetComponents<Component>(), x => t.IsInstanceOfType(x))) continue;
-                prefab.AddComponent(destroy);
-                Component c = prefab.AddComponent(t);
-                for (int i = 2; i + 1 < p.Length; i += 2)
-                {
-                    object onClick = button.GetField("onClick").GetValue(prefab.transform.Find(p[i]).gameObject.AddComponent(button));
-                    onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, p[i + 1]) });
-                }
+                Transform l = ((Component)store.GetField(label).GetValue(shop.GetComponent(store))).transform;
+                if (l.parent != shop.transform) continue;
+                GameObject box = new GameObject(label + "Box");
+                box.transform.SetParent(shop.transform, false);
+                l.SetParent(box.transform, false);
+            }
+            foreach (string[] p in Prefabs) Wire(p, destroy);
+            foreach (string[] p in ExchangePrefabs) Wire(p, null);
+        }
+
+        // A prefab's script and its buttons' clicks; a popup of the chain also carries the destroy hook.
+        static void Wire(string[] p, Type destroy)
+        {
+            Type button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            GameObject prefab = (GameObject)Resources.Load(p[0]);
+            Type t = Scenes.Script(p[1]);
+            if (t == null || Array.Exists(prefab.GetComponents<Component>(), x => t.IsInstanceOfType(x))) return;
+            // a row's parent is the panel that makes it, not a child of its own
+            if (p[1] == "ValviDor.Exchange.ExchangeItemInStore") new GameObject("parent").transform.SetParent(prefab.transform, false);
+            if (destroy != null) prefab.AddComponent(destroy);
+            Component c = prefab.AddComponent(t);
+            for (int i = 2; i + 1 < p.Length; i += 2)
+            {
+                object onClick = button.GetField("onClick").GetValue(prefab.transform.Find(p[i]).gameObject.AddComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, p[i + 1]) });
             }
         }
 

@@ -1,7 +1,7 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the activity
 // centre. Its group config holds length-prefixed protobuf ActivityConfig records (an activity with
 // a mission and its award, a notice), with the missions' status; the award of a finished mission
-// (430) is credited once.
+// (430: beans and two exchange tickets) is credited once.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,12 +16,13 @@ namespace UnityAdapterShared
         public const int ActivityMissionId = 9001;
         public static int ActivityMissionStatus = 3;
         const int ActivityAwardBeans = 2000;
+        const int ActivityAwardTickets = 2;
 
         static Configuration.ActivityConfig[] ActivityConfigs()
         {
             return new[]
             {
-                new Configuration.ActivityConfig { id = 1, type = 0, title = "Daily games", description = "Play three games today.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", missionID = ActivityMissionId, redFlag = 1, awardList = "1:" + ActivityAwardBeans },
+                new Configuration.ActivityConfig { id = 1, type = 0, title = "Daily games", description = "Play three games today.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", missionID = ActivityMissionId, redFlag = 1, awardList = "1:" + ActivityAwardBeans + ";6:" + ActivityAwardTickets },
                 new Configuration.ActivityConfig { id = 2, type = 1, title = "Notice", description = "New rooms are open.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", redFlag = 1, awardList = string.Empty },
             };
         }
@@ -74,12 +75,15 @@ namespace UnityAdapterShared
             award.iResult = 1;
             if (message.iMissionID == ActivityMissionId && ActivityMissionStatus == 3)
             {
-                Self.Beans += ActivityAwardBeans;
+                Credit(1, ActivityAwardBeans);
+                Credit(6, ActivityAwardTickets);
                 ActivityMissionStatus = 4;
                 award.iResult = 0;
-                award.iRewardInfoNum = 1;
+                award.iRewardInfoNum = 2;
                 award.astRewardInfoList[0].iItemId = 1;
                 award.astRewardInfoList[0].iItemCount = ActivityAwardBeans;
+                award.astRewardInfoList[1].iItemId = 6;
+                award.astRewardInfoList[1].iItemCount = ActivityAwardTickets;
             }
             Send(TSDKToUnity.RspActivityReward, award);
         }

@@ -177,6 +177,47 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
+    // With tickets held, the shop shows its exchange tab; the personal info form is saved and a
+    // ticket is exchanged for a phone top-up, which the records list.
+    [Fact]
+    public void ExchangeTabSavesPersonalInfoAndExchangesATicket()
+    {
+        Server.Self.Items[6] = 2;
+        MyBag.Data.Refresh();
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/topBar/Add Coin Button");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/exchangeTab");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/ExchangeNoticePopup(Clone)/CloseButton");
+        f.Session.Click("UI Root/StoreNew(Clone)/ExchangeInterfaceInStore(Clone)/PersonalInfoButton");
+        f.Session.Run("wait 2");
+        f.Session.Run("type \"UI Root/ExchangePersonalInfoPopup(Clone)/PhoneInput\" 13800138000");
+        f.Session.Run("type \"UI Root/ExchangePersonalInfoPopup(Clone)/QQNumInput\" 10001");
+        f.Session.Run("type \"UI Root/ExchangePersonalInfoPopup(Clone)/IDCardInput\" 110101199001011234");
+        f.Session.Click("UI Root/ExchangePersonalInfoPopup(Clone)/SaveButton");
+        f.Session.Run("wait 2");
+        Assert.Contains("个人信息已保存", f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+        f.Session.Click("UI Root/Alert(Clone)/AlertBox/CenterButton");
+
+        f.Session.Click("UI Root/StoreNew(Clone)/goodsGrid/ExchangeItemInStore(Clone)/Btn_Exchange");
+        f.Session.Run("wait 2");
+        Assert.Contains("UIInput \"13800138000\"", f.Session.Run("tree \"UI Root/ExchangeConfirmPhoneQQPopup(Clone)\""));
+        f.Session.Click("UI Root/ExchangeConfirmPhoneQQPopup(Clone)/ExchangeButton");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/Alert(Clone)/AlertBox/CenterButton");
+        f.Session.Click("UI Root/StoreNew(Clone)/ExchangeInterfaceInStore(Clone)/RecordButton");
+        f.Session.Run("wait 2");
+
+        Assert.Equal(1, Server.Self.Items[6]);
+        string records = f.Session.Run("tree \"UI Root/ExchangeRecordPopup(Clone)\"");
+        Assert.Contains("GetItemNameLabel  [UILabel \"10元话费\"]", records);
+        Assert.Contains("RecipientNameLabel  [UILabel \"13800138000\"]", records);
+        f.Session.Click("UI Root/ExchangeRecordPopup(Clone)/CloseButton");
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
+        f.Session.Run("wait 1");
+    }
+
     // A finished mission's award button, swapped in for the old one, claims the award by a click.
     [Fact]
     public void FinishedMissionAwardClaimedByClick()
