@@ -24,6 +24,8 @@ namespace Host
             new[] { "Prefabs/Lobby/Exchange/ExchangePersonalInfoPopup", "ValviDor.Exchange.PersonalInfoPopup", "SaveButton", "Save_OnClick", "CloseButton", "Close" },
             new[] { "Prefabs/Lobby/Exchange/ExchangeConfirmPhoneQQPopup", "ValviDor.Exchange.ConfirmPhoneQQPopup", "ExchangeButton", "DoExchange_OnClick", "CloseButton", "Close" },
             new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopup", "ValviDor.Exchange.ExchangeRecordPopup", "CloseButton", "Close" },
+            // the bag's row: a scene skin's use button
+            new[] { "Prefabs/MyBagItem", "MyBag.MyBagItemObject2", "btn_SkinState", "OnClick_SkinUsed" },
         };
 
         // The return bonus popup: the event's lifetime and its panel, whose labels show its values.
@@ -47,6 +49,11 @@ namespace Host
                 box.transform.SetParent(shop.transform, false);
                 l.SetParent(box.transform, false);
             }
+            // the shop's bag button opens the bag
+            Component s = shop.GetComponent(store);
+            Type button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            object bag = button.GetField("onClick").GetValue(store.GetField("myBagButton").GetValue(s));
+            if (((System.Collections.IList)bag).Count == 0) bag.GetType().GetMethod("Add").Invoke(bag, new[] { Activator.CreateInstance(listener, s, "ShowMyBag") });
             foreach (string[] p in Prefabs) Wire(p, destroy);
             foreach (string[] p in ExchangePrefabs) Wire(p, null);
         }

@@ -218,6 +218,45 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
+    // The shop's bag button opens the bag, which lists the game tools and skins held.
+    [Fact]
+    public void BagListsTheItemsHeld()
+    {
+        Server.Self.Items[3] = 2;
+        Server.Self.Items[243020001] = 1;
+        f.Session.Click("UI Root/topBar/Add Coin Button");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/myBagButton");
+        f.Session.Run("wait 2");
+
+        string bag = f.Session.Run("tree \"UI Root/MyBagPopup(Clone)/ScrollView/Grid\"");
+        Assert.Equal(2, bag.Split("MyBagItem(Clone)").Length - 1);
+        Assert.Contains("lab_skinName  [UILabel \"绿野场景\"]", bag);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_MyBag);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
+        f.Session.Run("wait 1");
+    }
+
+    // A skin held is put in use from the shop's skin tab; the server keeps it.
+    [Fact]
+    public void SceneSkinPutInUseFromTheShop()
+    {
+        Server.Self.Items[243020001] = 1;
+        MyBag.Data.Refresh();
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/topBar/Add Coin Button");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinTab");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/btn_skinState");
+        f.Session.Run("wait 2");
+
+        Assert.Equal("243020001&1", Server.Skin);
+        Assert.Equal(243020001u, LocalStorage.currentUsingSceneSkin);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
+        f.Session.Run("wait 1");
+    }
+
     // A finished mission's award button, swapped in for the old one, claims the award by a click.
     [Fact]
     public void FinishedMissionAwardClaimedByClick()
