@@ -199,6 +199,65 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
+            WireMatchDetails();
+        }
+
+        // The match rows' and the details window's Inspector wiring: a row's click opens its
+        // details, its main button (a child carrying MatchItemMajorButton) signs up or enters; the
+        // details window's prefab carries its script, whose sign-up button hands its click to
+        // SignUpMatch. The scripts' element groups are blank children named after their fields.
+        static void WireMatchDetails()
+        {
+            Type row = Script("Lobby.Match.MatchItemObject"), major = Script("Lobby.Match.MatchItemMajorButton"), details = Script("MatchDetailsPanel");
+            if (row == null || major == null || details == null) return;
+            Type button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
+            // The list zone points at its panel (a field the Inspector hides) and holds its grid.
+            Type lobby = Script("Lobby.Match.MatchLobbyPanel"), zone = Script("Lobby.Match.MatchListZone");
+            Component lp = ((GameObject)Resources.Load("Prefabs/Lobby/Match/MatchLobbyPanel")).GetComponent(lobby);
+            GameObject scroll = (GameObject)lobby.GetField("MatchLobbyListScrollObj").GetValue(lp);
+            if (Array.Find(scroll.GetComponents<Component>(), c => zone.IsInstanceOfType(c)) == null)
+            {
+                scroll.transform.Find("Grid").gameObject.AddComponent(Script("UIGrid"));
+                Component z = scroll.AddComponent(zone);
+                UnityEngine.Object.DestroyImmediate(((Component)zone.GetField("Panel").GetValue(z)).gameObject);
+                zone.GetField("Panel").SetValue(z, lp);
+            }
+            GameObject item = (GameObject)Resources.Load("Prefabs/Lobby/Match/MatchListItem");
+            object onClick = button.GetField("onClick").GetValue(item.GetComponent(button));
+            if (((IList)onClick).Count > 0) return;
+            Component r = item.GetComponent(row);
+            Elements(r, item.transform);
+            Elements(item.transform.Find("MajorButton").GetComponent(major), item.transform.Find("MajorButton"));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");
+            Component panel = prefab.GetComponent(details) ?? prefab.AddComponent(details);
+            Component signup = (Component)details.GetField("DetailsPanelSignupButton").GetValue(panel);
+            Elements(signup, signup.transform);
+            onClick = button.GetField("onClick").GetValue(signup.GetType().GetField("ButtonAction").GetValue(signup));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, panel, "SignUpMatch") });
+        }
+
+        // Fills a script's groups of elements (plain classes of the game holding objects, labels,
+        // sprites) with blank children named after their fields, below the child of the group's name.
+        static void Elements(object o, Transform at)
+        {
+            foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                Type t = f.FieldType;
+                if (!t.IsClass || t == typeof(string) || t.IsArray || typeof(UnityEngine.Object).IsAssignableFrom(t) || t.Assembly != o.GetType().Assembly) continue;
+                object group = f.GetValue(o) ?? Activator.CreateInstance(t);
+                Transform child = at.Find(f.Name);
+                foreach (FieldInfo e in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (e.GetValue(group) != null && !e.FieldType.IsArray) continue;
+                    if (e.FieldType == typeof(GameObject)) e.SetValue(group, child.Find(e.Name).gameObject);
+                    else if (typeof(Component).IsAssignableFrom(e.FieldType)) e.SetValue(group, child.Find(e.Name).GetComponent(e.FieldType));
+                    else if (e.FieldType.IsArray && e.GetValue(group) != null && typeof(Component).IsAssignableFrom(e.FieldType.GetElementType()))
+                        for (int i = 0; i < ((Array)e.GetValue(group)).Length; i++) ((Array)e.GetValue(group)).SetValue(child.Find(e.Name + i).GetComponent(e.FieldType.GetElementType()), i);
+                }
+                Elements(group, child);
+                f.SetValue(o, group);
+            }
         }
 
         // The friend requests window's Inspector wiring: its prefab carries the window's script
