@@ -1,13 +1,14 @@
 // Stand-in for the native SDK and the game server (not the real ones): the replies of the lobby's
 // matches. The server's series are those of the match config it serves
 // (StreamingAssets/MatchConfig.xml.243): the Olympic list under OlympicSettings' OverallMatchId and
-// the Tst list under RollType's TST id. Each series has one game open for sign-up that starts ten
-// minutes after the server first lists it; sign-up costs the series' bean fee, once per player;
+// the Tst list under RollType's TST id. Each series has one game, open for sign-up and for entering
+// until it starts ten minutes after the server first lists it; sign-up costs the series' bean fee, once per player;
 // starting a joined game gives the room of the series' scene, and entering it sits the player
 // there. Series-list replies go out under the match id, as the client registers them.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using RenviNor;
 
@@ -23,6 +24,7 @@ namespace UnityAdapterShared
             public int GameId;
             public int StartTime;
             public int Fee;
+            public int Prize;               // the first place's beans
             public List<uint> Joined = new List<uint>();
         }
 
@@ -30,7 +32,7 @@ namespace UnityAdapterShared
         // generic error).
         const short ErrBeanNotEnough = 16663;
         const short ErrAlreadyJoined = 16607;
-        const int OpenForSignup = 2;
+        const int OpenForEnter = 3;
 
         static List<Series> series;
         static int tstMatchId;
@@ -65,6 +67,7 @@ namespace UnityAdapterShared
                 s.GameId = s.Id * 100 + 1;
                 s.StartTime = start;
                 s.Fee = (int)item.Element("BeanPerScore").Attribute("ticked");
+                s.Prize = int.Parse(new string(((string)item.Element("Awards").Element("Award")).TakeWhile(char.IsDigit).ToArray()));
                 series.Add(s);
             }
         }
@@ -77,7 +80,7 @@ namespace UnityAdapterShared
             game.iSeriesId = s.Id;
             game.iStartTime = s.StartTime;
             game.iEndTime = s.StartTime;
-            game.iStatus = OpenForSignup;
+            game.iStatus = OpenForEnter;
             game.iPlayerNum = s.Joined.Count;
             return game;
         }
@@ -233,6 +236,8 @@ namespace UnityAdapterShared
                 room.RoomId = message.shRoomID;
                 Rooms.Add(room);
             }
+            table = room;
+            matchSeries = AllSeries().Find(x => x.SceneId == room.SceneId);
             OpenMatchSession();
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;

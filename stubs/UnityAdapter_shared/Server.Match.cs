@@ -1,10 +1,13 @@
 // Stand-in for the native SDK and the game server (not the real ones): the in-match requests of a
-// match room (412 introduction, 414 sign-up, 415 quit, 416 match info) and the round-status
-// pushes. The server keeps the player's stage in the match of the room last entered: signed up or
-// not, the session that a sign-up (or entering a match room) opens, the round and its status. A
-// settled hand (MatchHandSettled, called by the table's settlement) ends the round: a loss
-// eliminates the player, a win promotes them to the next round, and the last round's win ends the
-// match with its result.
+// match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points)
+// and the round-status pushes. The server keeps the player's stage in the match of the room last
+// entered: signed up or not, the session that a sign-up (or entering a match room) opens, the
+// round and its status, the player's points. A player waiting to be assigned is seated at the
+// table with the three stand-in players when they next ask for the match info (the next round's
+// table waits MatchAssignSeconds, while the last round's results show). A settled hand
+// (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
+// player, a win promotes them to the next round, and the last round's win ends the match with its
+// result.
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -15,6 +18,7 @@ namespace UnityAdapterShared
         const int StageSign = 1;
         const int StageFail = 2;
         const int RoundWaitAssign = 0;
+        const int RoundInPlay = 2;
         const int RoundWaitToUpgrade = 3;
         const int RoundUpgrade = 4;
         const int RoundDieOut = 5;
@@ -22,12 +26,16 @@ namespace UnityAdapterShared
         const int MatchRounds = 2;
         const int MatchPollMilliseconds = 3000;
         const int MatchStartPoint = 1000;
+        const float MatchAssignSeconds = 30f;
 
         static int matchStage = StageInit;
         static int matchSession = -1;
         static int lastSession;
         static int matchRound = 1;
         static int matchRoundStatus = RoundWaitAssign;
+        static float matchAssignAt;
+        static int matchPoints;
+        static Series matchSeries;
 
         static void OpenMatchSession()
         {
@@ -35,6 +43,8 @@ namespace UnityAdapterShared
             matchSession = ++lastSession;
             matchRound = 1;
             matchRoundStatus = RoundWaitAssign;
+            matchAssignAt = UnityEngine.Time.time;
+            matchPoints = MatchStartPoint;
         }
 
         static RspMatchInfo MatchInfoNow()
@@ -61,6 +71,7 @@ namespace UnityAdapterShared
             {
                 return;
             }
+            matchPoints += (int)score;
             if (score < 0)
             {
                 matchStage = StageFail;
@@ -78,11 +89,22 @@ namespace UnityAdapterShared
                 Send(TSDKToUnity.OnNotifyMatchMatchInfo, MatchInfoNow());
                 matchRound++;
                 matchRoundStatus = RoundWaitAssign;
+                matchAssignAt = UnityEngine.Time.time + MatchAssignSeconds;
             }
-            Send(TSDKToUnity.OnNotifyMatchMatchInfo, MatchInfoNow());
+            RspMatchInfo result = MatchInfoNow();
+            // The winner's prize, as the victory screen reads it: kind, item, count, name.
+            if (matchRoundStatus == RoundEndWithResult && matchSeries != null)
+            {
+                result.szDesc = Bytes("1,40000001," + matchSeries.Prize + ",欢乐豆", 128);
+                Self.Beans += matchSeries.Prize;
+            }
+            Send(TSDKToUnity.OnNotifyMatchMatchInfo, result);
+            // The match is over for the player: out of it, nothing more to report.
             if (matchRoundStatus != RoundWaitAssign)
             {
                 matchSession = -1;
+                matchStage = StageInit;
+                matchRoundStatus = RoundWaitAssign;
             }
         }
 
@@ -120,6 +142,41 @@ namespace UnityAdapterShared
         static void MatchInfo(U2TChallengeMatchInfoReq message)
         {
             Send(TSDKToUnity.OnNotifyMatchMatchInfo, MatchInfoNow());
+            if (matchSession >= 0 && matchRoundStatus == RoundWaitAssign && UnityEngine.Time.time >= matchAssignAt)
+            {
+                matchRoundStatus = RoundInPlay;
+                Ready(new U2TMsgCommon());
+            }
+        }
+
+        [On(UnityToTSDK.ReqMatchPlayerDeatil)]
+        static void MatchPlayerDetail(U2TChallengeMatchPlayerDeatilReq message)
+        {
+            RspMatchPersonalRecord record = new RspMatchPersonalRecord();
+            record.uUin = Self.Uin;
+            Send(TSDKToUnity.OnNotifyPersonalRecord, record);
+        }
+
+        // The points of the table's four (the stand-in players keep their start points), ranked.
+        [On(UnityToTSDK.ReqMatchRank)]
+        static void MatchRank(U2TChallengeMatchRankReq message)
+        {
+            RspMatchRankData rank = new RspMatchRankData();
+            rank.playerData = new RspMatchPlayerRankInfo[32];
+            rank.iPlayerNum = Room.Seats;
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                RspMatchPlayerRankInfo row = new RspMatchPlayerRankInfo();
+                row.uUin = Self.Uin + (uint)seat;
+                row.iTotalScore = seat == 0 ? matchPoints : MatchStartPoint;
+                row.iRank = seat == 0 ? (matchPoints >= MatchStartPoint ? 1 : Room.Seats) : (matchPoints >= MatchStartPoint ? seat + 1 : seat);
+                string nick = seat == 0 ? Self.Nick : "Player " + seat;
+                row.szNickNameStr = Bytes(nick, 64);
+                row.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
+                rank.playerData[seat] = row;
+            }
+            Send(TSDKToUnity.RspPlayerJiFenInfo, rank);
+            Send(TSDKToUnity.OnNotifyMatchRankInGame, rank);
         }
     }
 }
