@@ -68,6 +68,7 @@ namespace Host
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireTable();
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
             if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
@@ -222,6 +223,9 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(((Component)zone.GetField("Panel").GetValue(z)).gameObject);
                 zone.GetField("Panel").SetValue(z, lp);
             }
+            // The Tst tab's ranking button.
+            object rankClick = button.GetField("onClick").GetValue(lp.transform.Find("TstRankButton").GetComponent(button));
+            if (((IList)rankClick).Count == 0) rankClick.GetType().GetMethod("Add").Invoke(rankClick, new[] { Activator.CreateInstance(listener, lp, "ShowTstMatchRank") });
             GameObject item = (GameObject)Resources.Load("Prefabs/Lobby/Match/MatchListItem");
             object onClick = button.GetField("onClick").GetValue(item.GetComponent(button));
             if (((IList)onClick).Count > 0) return;
@@ -235,6 +239,13 @@ namespace Host
             Elements(signup, signup.transform);
             onClick = button.GetField("onClick").GetValue(signup.GetType().GetField("ButtonAction").GetValue(signup));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, panel, "SignUpMatch") });
+        }
+
+        // The match room's UI camera, which the result screens' blurred background captures.
+        static void WireMatchRoom()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            if (root != null) root.transform.Find("Camera").gameObject.AddComponent<Camera>();
         }
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,

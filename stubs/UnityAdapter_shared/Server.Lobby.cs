@@ -190,7 +190,7 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGameRank, rank);
         }
 
-        // The Tst ranking: the players of the Tst series, the asking player first among equals.
+        // The Tst ranking: the players of the Tst series by their best match points.
         [On(UnityToTSDK.ReqTstRank)]
         static void TstRank(U2TMsgRequestTstRank message)
         {
@@ -209,18 +209,27 @@ namespace UnityAdapterShared
                     }
                 }
             }
+            players.Sort((a, b) => Best(b).CompareTo(Best(a)));
             for (int i = message.iRankStart; i < players.Count && rank.nGlobalRankNum < rank.astGlobalRank.Length; i++)
             {
                 TstRankInfo row = new TstRankInfo();
                 row.dwUin = players[i];
                 row.iRank = i + 1;
+                bestScores.TryGetValue(players[i], out row.iBestScore);
                 rank.astGlobalRank[rank.nGlobalRankNum++] = row;
                 if (players[i] == Self.Uin)
                 {
                     rank.iMyGlobalRank = i + 1;
+                    rank.iScore = row.iBestScore;
                 }
             }
             Send(TSDKToUnity.RspTstRank, rank);
+        }
+
+        static int Best(uint uin)
+        {
+            int best;
+            return bestScores.TryGetValue(uin, out best) ? best : 0;
         }
 
         // Entering a joined game's room opens the player's match session there.

@@ -8,6 +8,7 @@
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result.
+using System;
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -36,6 +37,7 @@ namespace UnityAdapterShared
         static float matchAssignAt;
         static int matchPoints;
         static Series matchSeries;
+        static readonly System.Collections.Generic.Dictionary<uint, int> bestScores = new System.Collections.Generic.Dictionary<uint, int>();
 
         static void OpenMatchSession()
         {
@@ -102,6 +104,11 @@ namespace UnityAdapterShared
             // The match is over for the player: out of it, nothing more to report.
             if (matchRoundStatus != RoundWaitAssign)
             {
+                if (matchSeries != null)
+                {
+                    int best;
+                    bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints) : matchPoints;
+                }
                 matchSession = -1;
                 matchStage = StageInit;
                 matchRoundStatus = RoundWaitAssign;
