@@ -107,3 +107,82 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         finally { LoginManager.CurrentPlatform = platform; }
     }
 }
+
+// The match lobby's jobs, each from a fresh start through the host's scenes and clicks: the Tst
+// tab lists the stand-in's series.
+[Collection("Session")]
+public class MatchTests
+{
+    const string Row = "UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid/MatchListItem(Clone)";
+
+    static Session MatchLobby()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N")));
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Wait(5);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        return s;
+    }
+
+    static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
+
+    // The details window's sign-up signs up through the row (the fee is taken); signing up again
+    // before the row shows the new state is refused by the server. The joined match entered: the
+    // HUD, the VS overlay at the start of a hand; after each hand (played under trust) promotion
+    // or elimination, and the victory after the last round. Back in the lobby, the Tst ranking
+    // lists the player with their points. (One run: the second tap on a row's button would meet
+    // the message box's caller trace through a reflection stub of the engine stand-in.)
+    [Fact]
+    public void SignUpEnterAMatchAndItsRankingFromTheLobby()
+    {
+        Session s = MatchLobby();
+        s.Click(Row);
+        Assert.Equal("报 名", Text(s, "UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/TextCenter/Label"));
+        s.Click("UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/ButtonAction");
+        Assert.Contains("确定消耗100豆子报名", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        Assert.NotNull(s.Find("UI Root/OlympicSignupSuccessAlert(Clone)"));
+        s.Click(Row + "/MajorButton");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(1);
+        Assert.Equal("报名失败，请稍后再试。(1.16607)", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+        Assert.Equal("19900", Text(s, "UI Root/coinLabel"));
+        Assert.Equal("进入比赛", Text(s, Row + "/MajorButton/TextCenter/Label"));
+
+        s.Click(Row + "/MajorButton");
+        s.Wait(3);
+        Assert.Equal("NewMainGame", Application.loadedLevelName);
+        Assert.Equal("1000", Text(s, "UI Root/competition/score"));
+        s.Wait(5);
+        Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        string end = null;
+        bool promoted = false;
+        for (int t = 0; t < 400 && end == null; t++)
+        {
+            s.Wait(1);
+            promoted |= s.Find("UI Root/PromotionRoot") != null;
+            if (s.Find("UI Root/EliminateRoot") != null) end = "EliminateRoot/eliminatePanel";
+            if (s.Find("UI Root/VictoryRoot") != null) end = "VictoryRoot/VictoryPanel";
+        }
+        Assert.NotNull(end);
+        if (end.StartsWith("Victory"))
+        {
+            Assert.True(promoted);
+            Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
+        }
+        s.Click("UI Root/" + end + "/back_btn");
+        s.Wait(5);
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        s.Click("UI Root/MatchLobbyPanel/TstRankButton");
+        string rows = s.Run("tree \"UI Root/TSTRankPanel(Clone)/MatchDetailsSprite/Tab2Details_PC/ScrollView/Grid\"");
+        Assert.Contains("Name  [UILabel \"" + LocalStorage.NickString + "\"]", rows);
+    }
+}
