@@ -201,6 +201,22 @@ namespace Host
             WireShop();
             WireFriendRequests();
             WireMatchDetails();
+            WireFriendRecords();
+        }
+
+        // The friends-play lobby's room history: its tab (a toggle whose change calls FriendRankTap
+        // with itself) and the history's prefab carrying its script; a row's click (wired by the
+        // script) opens the room's record window.
+        static void WireFriendRecords()
+        {
+            Type ranking = Script("FriednScoreRanking");
+            if (ranking == null || Script("ValviDor.FriendsToPlay.OnlineFriendUI") == null) return;
+            GameObject history = (GameObject)Resources.Load("Prefabs/FriendToPlayScoreRank");
+            if (Array.Find(history.GetComponents<Component>(), c => ranking.IsInstanceOfType(c)) != null) return;
+            history.AddComponent(ranking);
+            GameObject tab = ((GameObject)Resources.Load("Prefabs/FriendToPlayRoot")).transform.Find("left/FriendToPlay/FriendRankTab").gameObject;
+            tab.AddComponent(Script("UIToggle"));
+            tab.AddComponent<FriendRankTab>();
         }
 
         // The match rows' and the details window's Inspector wiring: a row's click opens its
@@ -386,6 +402,20 @@ namespace Host
                 object onChange = toggle.GetField("onChange").GetValue(tab);
                 onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, select.Target, select.Method)) });
             }
+        }
+    }
+
+    // On each copy of the friends-play lobby: its room history tab's onChange calls the lobby's
+    // FriendRankTap with the tab (an Inspector call with an argument, which EventDelegate cannot name).
+    public class FriendRankTab : MonoBehaviour
+    {
+        void Awake()
+        {
+            Type toggle = Scenes.Script("UIToggle"), ui = Scenes.Script("ValviDor.FriendsToPlay.OnlineFriendUI"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            Component tab = GetComponent(toggle);
+            Action change = () => ui.GetMethod("FriendRankTap").Invoke(GetComponentInParent(ui), new object[] { tab });
+            object onChange = toggle.GetField("onChange").GetValue(tab);
+            onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, change.Target, change.Method)) });
         }
     }
 }
