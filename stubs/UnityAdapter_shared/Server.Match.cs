@@ -58,9 +58,10 @@ namespace UnityAdapterShared
             info.iRoundIdx = matchRound;
             info.iGameIdx = 1;
             info.iRoundType = matchRound < MatchRounds ? 1 : 2;
-            info.iRank = 1;
             info.iTotalPeople = Room.Seats;
             info.iPromotionRank = Room.Seats / 2;
+            // An eliminated player ranks just below the promotion places.
+            info.iRank = matchStage == StageFail ? info.iPromotionRank + 1 : 1;
             info.iPointRadix = 100;
             info.iCurrencyRadix = 100;
             return info;
