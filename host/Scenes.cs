@@ -239,7 +239,17 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(((Component)zone.GetField("Panel").GetValue(z)).gameObject);
                 zone.GetField("Panel").SetValue(z, lp);
             }
-            // The Tst tab's ranking button.
+            // The tab strip (a child of the panel) and the Tst tab's ranking button.
+            Type tabs = Script("Lobby.Match.MatchTypeTab");
+            if (tabs != null && Array.Find(lp.GetComponentsInChildren<Component>(true), c => tabs.IsInstanceOfType(c)) == null)
+            {
+                Component tab = lp.transform.Find("MatchTypeTab").gameObject.AddComponent(tabs);
+                // its panel is the one it sits in; its roll (unused but for the look-up it saves) stays idle
+                Component made = (Component)tabs.GetField("Panel").GetValue(tab);
+                if (made != null && made.transform.parent == tab.transform) UnityEngine.Object.DestroyImmediate(made.gameObject);
+                tabs.GetField("Panel").SetValue(tab, lp);
+                ((Component)tabs.GetField("RollCon").GetValue(tab)).gameObject.SetActive(false);
+            }
             object rankClick = button.GetField("onClick").GetValue(lp.transform.Find("TstRankButton").GetComponent(button));
             if (((IList)rankClick).Count == 0) rankClick.GetType().GetMethod("Add").Invoke(rankClick, new[] { Activator.CreateInstance(listener, lp, "ShowTstMatchRank") });
             GameObject item = (GameObject)Resources.Load("Prefabs/Lobby/Match/MatchListItem");
