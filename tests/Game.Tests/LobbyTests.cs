@@ -107,3 +107,113 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         finally { LoginManager.CurrentPlatform = platform; }
     }
 }
+
+// The match lobby's jobs, each from a fresh start through the host's scenes and clicks: the Tst
+// tab lists the stand-in's series.
+[Collection("Session")]
+public class MatchTests
+{
+    const string Row = "UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid/MatchListItem(Clone)";
+
+    static Session MatchLobby()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N")));
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        // The table's message centres are made once per process: made again for this run's SDK.
+        ValviDor.Model.GameMsgCenter.Instance.Destory();
+        ValviDor.Model.OtherMsgCenter.Instance.Destory();
+        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
+        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Wait(5);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        return s;
+    }
+
+    static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
+
+    // The details window's sign-up signs up through the row (the fee is taken); signing up again
+    // before the row shows the new state is refused by the server. The joined match entered: the
+    // HUD, the VS overlay at the start of a hand; after each hand (played under trust) promotion
+    // or elimination, and the victory after the last round. Back in the lobby, the Tst ranking
+    // lists the player with their points. (One run: the second tap on a row's button would meet
+    // the message box's caller trace through a reflection stub of the engine stand-in.)
+    [Fact]
+    public void SignUpEnterAMatchAndItsRankingFromTheLobby()
+    {
+        Session s = MatchLobby();
+        s.Click(Row);
+        Assert.Equal("报 名", Text(s, "UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/TextCenter/Label"));
+        s.Click("UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/ButtonAction");
+        Assert.Contains("确定消耗100豆子报名", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        Assert.NotNull(s.Find("UI Root/OlympicSignupSuccessAlert(Clone)"));
+        s.Click(Row + "/MajorButton");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(1);
+        Assert.Equal("报名失败，请稍后再试。(1.16607)", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+        Assert.Equal("19900", Text(s, "UI Root/coinLabel"));
+        Assert.Equal("进入比赛", Text(s, Row + "/MajorButton/TextCenter/Label"));
+
+        s.Click(Row + "/MajorButton");
+        s.Wait(3);
+        Assert.Equal("NewMainGame", Application.loadedLevelName);
+        Assert.Equal("1000", Text(s, "UI Root/competition/score"));
+        s.Wait(5);
+        Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        string end = null;
+        bool promoted = false;
+        for (int t = 0; t < 400 && end == null; t++)
+        {
+            s.Wait(1);
+            promoted |= s.Find("UI Root/PromotionRoot") != null;
+            if (s.Find("UI Root/EliminateRoot") != null) end = "EliminateRoot/eliminatePanel";
+            if (s.Find("UI Root/VictoryRoot") != null) end = "VictoryRoot/VictoryPanel";
+        }
+        Assert.NotNull(end);
+        if (end.StartsWith("Victory"))
+        {
+            Assert.True(promoted);
+            Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
+        }
+        s.Click("UI Root/" + end + "/back_btn");
+        s.Wait(5);
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        s.Click("UI Root/MatchLobbyPanel/TstRankButton");
+        string rows = s.Run("tree \"UI Root/TSTRankPanel(Clone)/MatchDetailsSprite/Tab2Details_PC/ScrollView/Grid\"");
+        Assert.Contains("Name  [UILabel \"" + LocalStorage.NickString + "\"]", rows);
+    }
+
+    // The friends-play lobby's room history (a QQ player's): a room's row opens its record window,
+    // whose total-score tab ranks the room's four players by their points.
+    [Fact]
+    public void RoomHistoryRowOpensItsRecord()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
+        File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n");
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        // The kept record signs in again only while no player is signed in (an earlier run's).
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        s.Wait(6);
+        s.Click("UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay");
+        s.Wait(2);
+        s.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab");
+        s.Wait(2);
+        s.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)");
+        GameObject grid = s.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid");
+        string[] points = new string[grid.transform.childCount];
+        for (int i = 0; i < points.Length; i++) points[i] = grid.transform.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text;
+        Assert.Equal(new[] { "20", "10", "-10", "-20" }, points);
+    }
+}
