@@ -68,6 +68,7 @@ namespace Host
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireTable();
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") StoreScenes.WireTable();
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
             if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Internal;
 
 namespace Host
 {
@@ -74,6 +75,19 @@ namespace Host
                 object onClick = button.GetField("onClick").GetValue(prefab.transform.Find(p[i]).gameObject.AddComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, p[i + 1]) });
             }
+        }
+
+        // The table's gift system on its root, with the players' faces in local seat order (right,
+        // bottom, left, top), where gifts fly from and to.
+        static readonly string[] Faces = { "youbian/Sprite", "xiabian/Sprite", "zuobian/Sprite", "shangbian/Sprite" };
+
+        public static void WireTable()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type gifts = Scenes.Script("GiftSystem");
+            if (root == null || gifts == null) return;
+            Component g = root.AddComponent(gifts);
+            gifts.GetField("playerFaces").SetValue(g, Array.ConvertAll(Faces, f => root.transform.Find(f)));
         }
 
         // A button's click that runs an action (an Inspector call with arguments).

@@ -105,13 +105,17 @@ namespace UnityAdapterShared
             return record.OpenId;
         }
 
-        // A download: the server's current file (StreamingAssets) goes over the client's copy, where
-        // the client keeps it, before the end is reported.
+        // A download: the server's current file (StreamingAssets) goes over the client's copy where
+        // the client keeps it, when they differ, before the end is reported.
         [On(UnityToTSDK.DownloadCfgIni)]
         static void DownloadConfig(U2TMsgDownloadConfig message)
         {
             string name = Text(message.szFileName);
-            System.IO.File.Copy(System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, name), new ConfigProvider.ConfigEntry { FileName = name }.FilePath, true);
+            string server = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, name), client = new ConfigProvider.ConfigEntry { FileName = name }.FilePath;
+            if (!System.IO.File.Exists(client) || System.IO.File.ReadAllText(client) != System.IO.File.ReadAllText(server))
+            {
+                System.IO.File.Copy(server, client, true);
+            }
             T2UMsgDownloadConfigFinished finished = new T2UMsgDownloadConfigFinished();
             finished.shStuffID = message.shStuffID;
             Send(TSDKToUnity.RspDownloadCfgEnd, finished);

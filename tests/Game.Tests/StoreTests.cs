@@ -274,6 +274,17 @@ public class StoreTests : IClassFixture<StoreFixture>
     }
 }
 
+// The runs of this process keep their data in a folder of their own unless a test names one: the
+// client's config cache is fixed at its first run, and the default folder outlives the process.
+static class DataFolder
+{
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+    }
+}
+
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
@@ -282,6 +293,11 @@ public static class LobbySession
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N")));
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session s = new Session();
+        // The table's message centres are made once per process: made again for this run's SDK.
+        ValviDor.Model.GameMsgCenter.Instance.Destory();
+        ValviDor.Model.OtherMsgCenter.Instance.Destory();
+        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
+        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/LoginBariAndroid/GuestButton");
         s.Run("wait 8");
@@ -369,6 +385,36 @@ public class BrokeShopTests
             Assert.Equal(20, Server.Self.Diamonds);
             Assert.Equal(121000, Server.Self.Beans);
             Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class TableGiftTests
+{
+    // At the table, once cards are played, another player's profile offers the gifts of the
+    // room's scene; the one sent costs its beans and flies to that player with its charm.
+    [Fact]
+    public void GiftSentToAPlayerAtTheTable()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+            s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+            s.Wait(1f);
+            ValviDor.Model.PlaySceneData table = s.Find("UI Root").GetComponent<ValviDor.Model.PlaySceneData>();
+            for (int t = 0; t < 200 && table.GameStatus != ZalnoMex.GAME_STATUS.GS_GIVE; t++) s.Wait(1f);
+            long beans = Server.Self.Beans;
+
+            s.Click("UI Root/youbian/Sprite");
+            s.Wait(1f);
+            s.Click("UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower");
+            s.Wait(1f);
+
+            Assert.Equal(beans - 100, Server.Self.Beans);
+            Assert.Contains("Charm Delta  [UILabel \"+1\"]", s.Run("tree \"UI Root/charmAnimationPrefab(Clone)\""));
         }
         finally { LobbySession.LogOut(); }
     }
