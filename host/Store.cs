@@ -16,7 +16,8 @@ namespace Host
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
         };
 
-        // The shop's exchange tab: its panel, rows and popups.
+        // The shop's exchange tab: its panel, rows and popups; the settings, feedback and about
+        // windows; the bag's row.
         static readonly string[][] ExchangePrefabs =
         {
             new[] { "Prefabs/Lobby/Exchange/ExchangeInterfaceInStore", "ValviDor.Exchange.ExchangeInterfaceInStore", "PersonalInfoButton", "PersonalInfo_OnClick", "RecordButton", "ExchangeRecord_OnClick", "NoticeButton", "Notice_OnClick" },
@@ -25,6 +26,11 @@ namespace Host
             new[] { "Prefabs/Lobby/Exchange/ExchangePersonalInfoPopup", "ValviDor.Exchange.PersonalInfoPopup", "SaveButton", "Save_OnClick", "CloseButton", "Close" },
             new[] { "Prefabs/Lobby/Exchange/ExchangeConfirmPhoneQQPopup", "ValviDor.Exchange.ConfirmPhoneQQPopup", "ExchangeButton", "DoExchange_OnClick", "CloseButton", "Close" },
             new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopup", "ValviDor.Exchange.ExchangeRecordPopup", "CloseButton", "Close" },
+            // the settings window's account (logout), feedback, about and help buttons, and the
+            // feedback and about windows
+            new[] { "Prefabs/SetingPanel", "SettingPanel", "Bg/tanchuang2/zhanghaoyouke", "Logout", "Bg/tanchuang2/zhanghao", "Logout", "Bg/Feedback", "ShowFankui", "Bg/About", "ShowAbout", "Bg/Help", "ShowHelp" },
+            new[] { "Prefabs/fankuiPanel", "Feedback", "submitbutton", "Send_Click", "CloseButton", "Close_Click" },
+            new[] { "Prefabs/guanyuPanel", "About", "CloseButton", "Close" },
             // the bag's row: a scene skin's use button
             new[] { "Prefabs/MyBagItem", "MyBag.MyBagItemObject2", "btn_SkinState", "OnClick_SkinUsed" },
         };

@@ -257,6 +257,37 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
+    // From the settings: feedback is sent (then the client's log uploaded); about shows the
+    // version; help opens.
+    [Fact]
+    public void FeedbackSentAboutAndHelpFromTheSettings()
+    {
+        int uploads = Server.LogUploads;
+        f.Session.Click("UI Root/topBar/SettingButton");
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/SetingPanel(Clone)/Bg/Feedback");
+        f.Session.Run("wait 1");
+        f.Session.Run("type \"UI Root/fankuiPanel/content\" The wheel is great");
+        f.Session.Click("UI Root/fankuiPanel/submitbutton");
+        f.Session.Run("wait 2");
+        Assert.StartsWith("The wheel is great", Server.Feedbacks[Server.Feedbacks.Count - 1]);
+        Assert.Equal(uploads + 1, Server.LogUploads);
+        f.Session.Click("UI Root/fankuiPanel/CloseButton");
+        f.Session.Run("wait 1");
+
+        f.Session.Click("UI Root/SetingPanel(Clone)/Bg/About");
+        f.Session.Run("wait 1");
+        Assert.Contains("banbenhao  [UILabel \"版本号：V3.9.33\"]", f.Session.Run("tree \"UI Root/guanyuPanel(Clone)\""));
+        f.Session.Click("UI Root/guanyuPanel(Clone)/CloseButton");
+        f.Session.Click("UI Root/topBar/SettingButton");
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/SetingPanel(Clone)/Bg/Help");
+        f.Session.Run("wait 1");
+        Assert.NotNull(f.Session.Find("UI Root/bangzhuPanel(Clone)"));
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Help);
+        f.Session.Run("wait 1");
+    }
+
     // A finished mission's award button, swapped in for the old one, claims the award by a click.
     [Fact]
     public void FinishedMissionAwardClaimedByClick()
@@ -415,6 +446,48 @@ public class TableGiftTests
 
             Assert.Equal(beans - 100, Server.Self.Beans);
             Assert.Contains("Charm Delta  [UILabel \"+1\"]", s.Run("tree \"UI Root/charmAnimationPrefab(Clone)\""));
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class SettingsTests
+{
+    // The music switch turned off in the settings stays off at the next start: the background
+    // sound is muted from the start on.
+    [Fact]
+    public void MusicSwitchKeptAcrossARestart()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            s.Click("UI Root/topBar/SettingButton");
+            s.Wait(1f);
+            s.Click("UI Root/SetingPanel(Clone)/Bg/tanchuang2/SwitchesGrid/MusicSwitchContainer/yinyueswitch");
+            LobbySession.LogOut();
+
+            s = new Session();
+            UnityEngine.AudioSource music = Array.Find(GameManager.GetAudioManager().GetComponents<UnityEngine.AudioSource>(), a => a.loop);
+            Assert.True(music.mute);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+
+    // The settings' account button asks, then signs out to the Login scene.
+    [Fact]
+    public void LogoutFromTheSettingsReturnsToLogin()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            s.Click("UI Root/topBar/SettingButton");
+            s.Wait(1f);
+            s.Click("UI Root/SetingPanel(Clone)/Bg/tanchuang2/zhanghaoyouke");
+            s.Wait(1f);
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Wait(3f);
+            Assert.Equal("Login", UnityEngine.Application.loadedLevelName);
         }
         finally { LobbySession.LogOut(); }
     }
