@@ -10,7 +10,7 @@ namespace Host
     // The scenes of the build, in build order (SceneNames gives the indices), with the scripts at
     // their roots in the order their Awake runs (a root named by a path is an object under a root).
     // Scripts are named, not referenced: one that is not in the build yet is skipped with a note.
-    public static class Scenes
+    public static partial class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" },
@@ -199,6 +199,7 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
+            WireSocial();
         }
 
         // The friend requests window's Inspector wiring: its prefab carries the window's script

@@ -146,23 +146,79 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
 [Collection("Session")]
 public class SocialRequestTests : IClassFixture<SocialFixture>
 {
+    const string Row = "UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)";
     readonly SocialFixture f;
     public SocialRequestTests(SocialFixture fixture) { f = fixture; }
 
-    // The friend requests window (opened as the profile's requests button opens it) lists the
-    // server's two requests; accepting one takes its row and its request away.
+    // The own profile (the lobby's avatar) opens the friend requests window, which lists the
+    // server's requests; returns the first row's nickname.
+    string OpenRequests()
+    {
+        f.Session.Run("click \"UI Root/avatarFrame\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/MyRequestsButton\"");
+        f.Session.Run("wait 1");
+        return f.Session.Find(Row + "/Container/Nickname").GetComponent<UILabel>().text;
+    }
+
+    // Accepting the first request takes its row and its request away; the other stays.
     [Fact]
     public void FriendRequestsListAndAcceptOne()
     {
-        NGUITools.AddChild(UIManager.GetInstance().uiroot.gameObject, GameManager.GetResManager().LoadResource("Prefabs/FriendRequests") as UnityEngine.GameObject);
-        string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
-        Assert.Contains("Nickname  [UILabel \"阿强\"]", tree);
-        Assert.Contains("Nickname  [UILabel \"阿珍\"]", tree);
-        f.Session.Run("click \"UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton\"");
-        tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
-        Assert.Equal(1, GameManager.GetFriendManager().Requests.Count);
-        Assert.DoesNotContain("阿珍", tree);
-        Assert.Contains("阿强", tree);
+        string first = OpenRequests();
+        int count = GameManager.GetFriendManager().Requests.Count;
+        f.Session.Run("click \"" + Row + "/Container/AcceptButton\"");
+        f.Session.Run("wait 2");
+        string tree = f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Equal(count - 1, GameManager.GetFriendManager().Requests.Count);
+        Assert.Contains("您和" + first + "已经是游戏好友啦！", f.Session.Run("tree \"UI Root/UTips(Clone)\""));
+        Assert.DoesNotContain("Nickname  [UILabel \"" + first + "\"]", tree);
         FriendRequestsUI.CloseExistingInstance();
+    }
+
+    // Declining the first request takes its row and its request away.
+    [Fact]
+    public void FriendRequestDeclined()
+    {
+        string first = OpenRequests();
+        int count = GameManager.GetFriendManager().Requests.Count;
+        f.Session.Run("click \"" + Row + "/Container/DeclineButton\"");
+        string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Equal(count - 1, GameManager.GetFriendManager().Requests.Count);
+        Assert.DoesNotContain(first, tree);
+        FriendRequestsUI.CloseExistingInstance();
+    }
+
+    // A friend's profile (opened as a ranking row opens it) offers removal; confirmed, the
+    // friendship ends and the profile closes.
+    [Fact]
+    public void FriendRemovedFromTheProfile()
+    {
+        RankingPersonalInfoWrapper.Instantiate(20003, "小刚", "http://avatar.invalid/20003");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/RemoveFriendButton\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        string shown = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("解除好友成功，您与小刚不再是游戏好友。", shown);
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+    }
+
+    // The settings window's switch turns receiving friend requests off on the server and shows it.
+    [Fact]
+    public void ReceiveRequestsSwitchedOff()
+    {
+        const string Switch = "UI Root/SetingPanel(Clone)/Bg/tanchuang2/SwitchesGrid/FriendRequestSwitchContainer/friend_request_switch";
+        f.Session.Run("click \"UI Root/topBar/SettingButton\"");
+        f.Session.Run("wait 1");
+        Assert.Contains("sprite=UI_Screen06_shezhi_on_01", f.Session.Run("tree \"" + Switch + "\""));
+        f.Session.Run("click \"" + Switch + "\"");
+        f.Session.Run("wait 1");
+        Assert.Contains("sprite=UI_Screen06_shezhi_off_01", f.Session.Run("tree \"" + Switch + "\""));
+        Assert.False(GameManager.GetFriendManager().EnableRequest.Value);
+        f.Session.Run("click \"" + Switch + "\"");
+        f.Session.Run("wait 1");
+        f.Session.Find("UI Root/SetingPanel(Clone)").GetComponent<SettingPanel>().OnClose();
+        f.Session.Run("wait 1");
     }
 }

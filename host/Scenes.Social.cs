@@ -1,0 +1,37 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    // The social windows' Inspector wiring (the social part's own block).
+    public static partial class Scenes
+    {
+        // The profile window's prefab carries its script; its friend buttons hand their click to it.
+        static readonly string[][] ProfileButtons = { new[] { "SendRequestButton", "SendFriendRequest" }, new[] { "MyRequestsButton", "OpenFriendRequestsPopup" }, new[] { "RemoveFriendButton", "RemoveFriend" } };
+
+        static void WireSocial()
+        {
+            Type profile = Script("PersonalInfo");
+            if (profile == null) return;
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/PersonalInfoPanel");
+            Component p = prefab.GetComponent(profile);
+            if (Clicks(prefab.transform.Find("Box/ContentBackground/Friend/MyRequestsButton").gameObject) > 0) return;
+            foreach (string[] b in ProfileButtons) OnClick(prefab.transform.Find("Box/ContentBackground/Friend/" + b[0]).gameObject, p, b[1]);
+        }
+
+        static int Clicks(GameObject target)
+        {
+            Component b = target.GetComponent(Script("UIButton"));
+            return b == null ? 0 : ((System.Collections.IList)b.GetType().GetField("onClick").GetValue(b)).Count;
+        }
+
+        // Adds to a button's onClick the call of a script's method, as an Inspector entry would.
+        static void OnClick(GameObject target, Component script, string method)
+        {
+            Type button = Script("UIButton");
+            object onClick = button.GetField("onClick").GetValue(target.GetComponent(button) ?? target.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), script, method) });
+        }
+    }
+}
