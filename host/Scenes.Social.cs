@@ -10,8 +10,24 @@ namespace Host
         // The profile window's prefab carries its script; its friend buttons hand their click to it.
         static readonly string[][] ProfileButtons = { new[] { "SendRequestButton", "SendFriendRequest" }, new[] { "MyRequestsButton", "OpenFriendRequestsPopup" }, new[] { "RemoveFriendButton", "RemoveFriend" } };
 
+        // The friends-play lobby's buttons (child, OnlineFriendUI method).
+        static readonly string[][] FriendsPlayButtons = { new[] { "PlayWay/Entries/CreateRoom", "CreatePrivateRoomButton" }, new[] { "PlayWay/Entries/JoinRoom", "JoinPrivateRoomButton" }, new[] { "PlayWay/Entries/QuickJoin", "QuickJoinRoom" } };
+
+        // The create-room window's children that its script finds by GameObject.Find (which makes
+        // none on a placeholder).
+        static readonly string[] CreateRoomChildren = { "GamePanel/Btn_Close", "GamePanel/PlayModes/scrollview", "GamePanel/PlayModeOptions/Btn_Creat", "GamePanel/PlayModeOptions/Lab_TicketNum", "GamePanel/PlayModeOptions/scrollview", "GamePanel/PlayModeOptions/Option_OneKey/CheckBox1" };
+
         static void WireSocial()
         {
+            GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
+            foreach (string c in CreateRoomChildren) create.transform.Find(c);
+
+            Type friendsPlay = Script("ValviDor.FriendsToPlay.OnlineFriendUI");
+            GameObject root = (GameObject)Resources.Load("Prefabs/FriendToPlayRoot");
+            Component ui = root.GetComponent(friendsPlay);
+            if (Clicks(root.transform.Find(FriendsPlayButtons[0][0]).gameObject) == 0)
+                foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
+
             Type profile = Script("PersonalInfo");
             if (profile == null) return;
             GameObject prefab = (GameObject)Resources.Load("Prefabs/PersonalInfoPanel");

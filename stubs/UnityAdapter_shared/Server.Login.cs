@@ -1,7 +1,7 @@
 // Stand-in for the native SDK and the game server (not the real ones): the replies of the login
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
-// player's info and the login end, then with the five config downloads (the client already holds
+// player's info and the login end, then with the five config downloads (the server's copies of
 // the files), money, personal info, online numbers, the version-update check and entering a room.
 using System;
 using System.Collections.Generic;
@@ -107,6 +107,9 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.DownloadCfgIni)]
         static void DownloadConfig(U2TMsgDownloadConfig message)
         {
+            // The server's copy of the file (StreamingAssets) goes into the client's data folder.
+            string from = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, Text(message.szFileName));
+            if (System.IO.File.Exists(from)) System.IO.File.Copy(from, System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, Text(message.szFileName)), true);
             T2UMsgDownloadConfigFinished finished = new T2UMsgDownloadConfigFinished();
             finished.shStuffID = message.shStuffID;
             Send(TSDKToUnity.RspDownloadCfgEnd, finished);

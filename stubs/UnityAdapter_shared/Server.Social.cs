@@ -264,12 +264,57 @@ namespace UnityAdapterShared
 
         // ---- friend rooms ----
 
+        // The room card (the bag item the create panel counts, FriendTicket in 243.xml); a
+        // gift of one once a day, asked for when the friends-play lobby opens.
+        public const int RoomCard = 1001;
+        public static Dictionary<uint, DateTime> RoomCardGiftDays = new Dictionary<uint, DateTime>();
+
+        // No friend room type is free to open at present.
+        [On(UnityToTSDK.ReqFriendFreeDateInfo)]
+        static void FriendFreeDates(FriendFreeDateInfo message)
+        {
+            T2UFriendFreeDateInfo info = new T2UFriendFreeDateInfo();
+            info.dwServerTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            info.stFreeMsgInfo.szFreeMsg = new byte[128];
+            info.stFreeGameList.astFreeGameInfo = new FreeGameListInfo[32];
+            Send(TSDKToUnity.RspFriendFreeDateInfo, info);
+        }
+
+        // The day's gift of room cards (reserve byte 1); other kinds have none (3: today's given).
+        [On(UnityToTSDK.ReqFriendRoomCardInfo)]
+        static void RoomCardGift(FriendRoomCardInfo message)
+        {
+            T2UFriendRoomCardInfo gift = new T2UFriendRoomCardInfo();
+            gift.dwGameUin = Self.Uin;
+            gift.szReserve = new byte[256];
+            if (message.nReserveLen < 1 || message.szReserve[0] != 1 || (RoomCardGiftDays.ContainsKey(Self.Uin) && RoomCardGiftDays[Self.Uin] == DateTime.Today))
+            {
+                gift.iResult = 3;
+                gift.szMsg = new byte[256];
+                Send(TSDKToUnity.RspFriendRoomCardInfo, gift);
+                return;
+            }
+            RoomCardGiftDays[Self.Uin] = DateTime.Today;
+            Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + 1;
+            gift.nTicketNum = 1;
+            gift.szMsg = Bytes("今日赠送您1张房卡", 256);
+            gift.nMsgLen = (short)Encoding.UTF8.GetByteCount("今日赠送您1张房卡");
+            gift.nReserveLen = 5;
+            gift.szReserve[0] = 1;
+            BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(RoomCard)).CopyTo(gift.szReserve, 1);
+            Send(TSDKToUnity.RspFriendRoomCardInfo, gift);
+        }
+
         // A new room of the player's: its number and key; the client enters it with QuickEnterGame.
         [On(UnityToTSDK.SendEnterPrivateGame)]
         static void CreateFriendRoom(EnterPrivateGame message)
         {
             Seed();
             Room room = AddRoom(message.unSceneID, Self.Uin, 1, message.iDuration, 0, 0);
+            // one room card for every 8 rounds (the create options' card counts)
+            int cards;
+            Self.Items.TryGetValue(RoomCard, out cards);
+            Self.Items[RoomCard] = Math.Max(0, cards - message.iDuration / 8);
             if (message.szReserve != null)
             {
                 Array.Copy(message.szReserve, room.Reserve, Math.Min(message.nReserveLen, (short)30));

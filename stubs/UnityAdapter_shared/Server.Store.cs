@@ -75,7 +75,7 @@ namespace UnityAdapterShared
             long price;
             long number;
             int itemId;
-            if (arguments.ContainsKey("precisemarketing"))
+            if (body.Contains("precisemarketing=1"))
             {
                 // The broke-shop offer: beans for the diamonds it names.
                 price = long.Parse(arguments["diamondnum"]);

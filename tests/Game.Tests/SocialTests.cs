@@ -92,14 +92,13 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     }
 
     // Joining a friend room by its 6-digit number from the friends-play lobby: a number no room
-    // has is refused; a friend's room shows its owner and rules before the player joins. The
-    // lobby's join button is wired in the missing prefab to OnlineFriendUI.JoinPrivateRoomButton.
+    // has is refused; a friend's room shows its owner and rules before the player joins.
     [Fact]
     public void JoinsAFriendRoomByItsNumber()
     {
         f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
-        f.Session.Find("UI Root/FriendToPlayRoot").GetComponent<ValviDor.FriendsToPlay.OnlineFriendUI>().JoinPrivateRoomButton();
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
         f.Session.Run("wait 1");
         f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 999999");
         f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
@@ -219,6 +218,65 @@ public class SocialRequestTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"" + Switch + "\"");
         f.Session.Run("wait 1");
         f.Session.Find("UI Root/SetingPanel(Clone)").GetComponent<SettingPanel>().OnClose();
+        f.Session.Run("wait 1");
+    }
+}
+
+[Collection("Session")]
+public class SocialRoomTests : IClassFixture<SocialFixture>
+{
+    const string Panel = "UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions";
+    readonly SocialFixture f;
+    public SocialRoomTests(SocialFixture fixture) { f = fixture; }
+
+    void OpenCreatePanel(Host.Session s)
+    {
+        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+    }
+
+    // A friend room of the second kind with 8 rounds (the day's gift of a room card): its table
+    // loads with its number. The program started anew joins it by that number, and the join
+    // panel reads the rules back from the option bytes the create panel packed. The kind's row
+    // is one of two of the same name, so its click handler is called.
+    [Fact]
+    public void CreatedRoomsOptionsReadBackByTheJoinPanel()
+    {
+        OpenCreatePanel(f.Session);
+        f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponentsInChildren<FriendCreatRoomItem>()[1].OnClick();
+        f.Session.Run("click \"" + Panel + "/scrollview/FriendCreateOptionItem3(Clone)/CheckBox1\"");
+        f.Session.Run("click \"" + Panel + "/Btn_Creat\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        string number = f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text.Replace("房间:", "");
+
+        Host.Session again = new SocialFixture().Session;
+        again.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        again.Run("wait 1");
+        again.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
+        again.Run("wait 1");
+        again.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" " + number);
+        again.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string rules = again.Run("wait 1") + again.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
+        Assert.Contains("ID  [UILabel \"" + number + "\"]", rules);
+        Assert.Contains("Label  [UILabel \"找朋友\"]", rules);
+        Assert.Contains("Label  [UILabel \"8局\"]", rules);
+    }
+
+    // Rounds that need more room cards than the player has ask before buying the rest with
+    // diamonds.
+    [Fact]
+    public void RoomCardShortfallAsksToBuy()
+    {
+        OpenCreatePanel(f.Session);
+        f.Session.Run("click \"" + Panel + "/scrollview/FriendCreateOptionItem3(Clone)/CheckBox2\"");
+        Assert.Contains("需要2张房卡", f.Session.Run("tree \"" + Panel + "/Lab_TicketNum\""));
+        f.Session.Run("click \"" + Panel + "/Btn_Creat\"");
+        Assert.Contains("您的房卡不足，确定要消耗", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/CancelButton\"");
+        f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponent<FriendCreatRoomPanel>().HideWindow(null);
         f.Session.Run("wait 1");
     }
 }
