@@ -17,8 +17,15 @@ namespace Host
         // none on a placeholder).
         static readonly string[] CreateRoomChildren = { "GamePanel/Btn_Close", "GamePanel/PlayModes/scrollview", "GamePanel/PlayModeOptions/Btn_Creat", "GamePanel/PlayModeOptions/Lab_TicketNum", "GamePanel/PlayModeOptions/scrollview", "GamePanel/PlayModeOptions/Option_OneKey/CheckBox1" };
 
+        // The friends-play lobby's two tabs (child, OnlineFriendUI method taking the tab); the rooms
+        // tab starts selected.
+        internal static readonly string[][] FriendsPlayTabs = { new[] { "left/FriendToPlay/RoomTab", "FriendPrivateTap" }, new[] { "left/FriendToPlay/RankTab", "FriendRankTap" } };
+        // Prefabs that carry their script: the friends' rooms tab, the room history tab.
+        static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" }, new[] { "Prefabs/FriendToPlayScoreRank", "FriednScoreRanking" } };
+
         static void WireSocial()
         {
+            foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);
 
@@ -26,7 +33,17 @@ namespace Host
             GameObject root = (GameObject)Resources.Load("Prefabs/FriendToPlayRoot");
             Component ui = root.GetComponent(friendsPlay);
             if (Clicks(root.transform.Find(FriendsPlayButtons[0][0]).gameObject) == 0)
+            {
                 foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
+                Type toggle = Script("UIToggle");
+                foreach (string[] t in FriendsPlayTabs)
+                {
+                    Component tab = root.transform.Find(t[0]).GetComponent(toggle);
+                    toggle.GetField("group").SetValue(tab, 2);
+                    toggle.GetProperty("value").SetValue(tab, t == FriendsPlayTabs[0]);
+                }
+                root.AddComponent<FriendsPlayTabs>();
+            }
 
             Type profile = Script("PersonalInfo");
             if (profile == null) return;
@@ -48,6 +65,25 @@ namespace Host
             Type button = Script("UIButton");
             object onClick = button.GetField("onClick").GetValue(target.GetComponent(button) ?? target.AddComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), script, method) });
+        }
+    }
+
+    // On each copy of the friends-play lobby: a tab's change calls its method with the tab (an
+    // Inspector call with an argument, which EventDelegate cannot name).
+    public class FriendsPlayTabs : MonoBehaviour
+    {
+        void Awake()
+        {
+            Type toggle = Scenes.Script("UIToggle"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            Component ui = GetComponent(Scenes.Script("ValviDor.FriendsToPlay.OnlineFriendUI"));
+            foreach (string[] t in Scenes.FriendsPlayTabs)
+            {
+                Component tab = transform.Find(t[0]).GetComponent(toggle);
+                MethodInfo method = ui.GetType().GetMethod(t[1]);
+                Action call = () => method.Invoke(ui, new object[] { tab });
+                object onChange = toggle.GetField("onChange").GetValue(tab);
+                onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });
+            }
         }
     }
 }

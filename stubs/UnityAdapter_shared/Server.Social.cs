@@ -446,12 +446,30 @@ namespace UnityAdapterShared
                 info.dwCreateTime = (uint)DateTimeOffset.UtcNow.AddHours(-i - 1).ToUnixTimeSeconds();
                 info.chMaxRound = (byte)rooms[i].Rounds;
                 info.chRoundNum = 1;
+                info.chPlayMode = rooms[i].Reserve[2];
                 info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
                 info.astRspRoundRecord[0].Uin = seats;
                 info.astRspRoundRecord[0].dwOwnerUin = rooms[i].Owner;
                 info.astRspRoundRecord[0].Score = new int[] { 20, -20, 10, -10 };
+                info.astRspRoundRecord[0].dwEndTime = info.dwCreateTime + 600;
                 reply.astRoomList.astRoomInfo[i] = info;
                 reply.astRoomList.chRoomNum++;
+            }
+            // the seated players' names and faces
+            foreach (uint uin in seats)
+            {
+                if (uin == 0)
+                {
+                    continue;
+                }
+                string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
+                FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
+                player.dwGameUin = uin;
+                player.szNick = Bytes(nick, 32);
+                player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
+                player.szAlblum = Bytes(Avatar(uin), 256);
+                player.nAlblumLen = (short)Avatar(uin).Length;
+                reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
             }
             Send(TSDKToUnity.OnNotifyRankCompetitionInfo, reply);
         }

@@ -280,3 +280,55 @@ public class SocialRoomTests : IClassFixture<SocialFixture>
         f.Session.Run("wait 1");
     }
 }
+
+[Collection("Session")]
+public class SocialRoomListTests : IClassFixture<SocialFixture>
+{
+    const string Tabs = "UI Root/FriendToPlayRoot/left/FriendToPlay/";
+    readonly SocialFixture f;
+    public SocialRoomListTests(SocialFixture fixture) { f = fixture; }
+
+    // The rooms tab, chosen again after the history tab, lists the friends' open rooms with
+    // their rule and seats; a room with a free seat is entered from its row.
+    [Fact]
+    public void FriendsOpenRoomsListedAndOneEntered()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"" + Tabs + "RankTab\"");
+        f.Session.Run("click \"" + Tabs + "RoomTab\"");
+        string rows = f.Session.Run("wait 1") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
+        Assert.Contains("Lab_RoomID  [UILabel \"房间号 100001\"]", rows);
+        Assert.Contains("Lab_Num  [UILabel \"2/4\"]", rows);
+        Assert.Contains("Lab  [UILabel \"升级\"]", rows);
+        f.Session.Run("click \"" + Tabs + "FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
+    }
+}
+
+[Collection("Session")]
+public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialRoomHistoryTests(SocialFixture fixture) { f = fixture; }
+
+    // The history tab lists the player's friend rooms with the player's score; a row opens the
+    // room's record with the players' names and scores.
+    [Fact]
+    public void RoomHistoryOpensARoomsRecord()
+    {
+        const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/RankTab\"");
+        Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
+        f.Session.Run("click \"" + Rows + "\"");
+        string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
+        Assert.Contains("Lab_NickName  [UILabel \"小明\"]", record);
+        Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
+        f.Session.Run("wait 1");
+    }
+}
