@@ -23,8 +23,15 @@ namespace Host
         // Prefabs that carry their script: the friends' rooms tab, the room history tab.
         static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" }, new[] { "Prefabs/FriendToPlayScoreRank", "FriednScoreRanking" } };
 
+        // The mailbox's tabs and close button (child, MailPanel method).
+        static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
+
         static void WireSocial()
         {
+            GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
+            Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
+            if (Clicks(mail.transform.Find(MailButtons[0][0]).gameObject) == 0)
+                foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
             foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);

@@ -83,6 +83,11 @@ public class GiveBean  : UIBaseWindow
         sendCount = 0;
         friendList.Clear();
         ClearGridListChild();
+        // 今日送豆次数
+        GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2UIsGivenDonner>(RenviNor.TSDKToUnity.OnNotifyIsGivenDonner, true, (x, y) => { if (y.result == 0) LocalStorage.DonnerInfo = y; });
+        RenviNor.U2TMsgCommon msgDonner = new RenviNor.U2TMsgCommon();
+        msgDonner.cmdId = (int)RenviNor.UnityToTSDK.ReqIsGivenDonner;
+        GameManager.GetTsdkManager().OnRenviNor(msgDonner);
     }
 
     /// <summary>

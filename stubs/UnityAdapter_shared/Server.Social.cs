@@ -703,6 +703,29 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGiveDonerForAsk, reply);
         }
 
+        public static List<uint> BeansGivenToday = new List<uint>();
+
+        // Today's gifts of beans: the chances left and, for each friend, whether one may still go.
+        [On(UnityToTSDK.ReqIsGivenDonner)]
+        static void GivenBeans(U2TMsgCommon message)
+        {
+            Seed();
+            T2UIsGivenDonner info = new T2UIsGivenDonner();
+            info.leftNum = PresentsLeft;
+            info.maxNum = 5;
+            info.donnerInfo = new T2UMsgDonnerInfo[60];
+            foreach (Player friend in Friends)
+            {
+                if (info.nodeNum == 60)
+                {
+                    break;
+                }
+                info.donnerInfo[info.nodeNum].uin = friend.Uin;
+                info.donnerInfo[info.nodeNum++].canGive = BeansGivenToday.Contains(friend.Uin) ? 0 : 1;
+            }
+            Send(TSDKToUnity.OnNotifyIsGivenDonner, info);
+        }
+
         // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player.
         [On(UnityToTSDK.GiveDonner)]
         static void GiveBeans(U2TRequestCgiGiveDonner message)
@@ -714,6 +737,7 @@ namespace UnityAdapterShared
                 return;
             }
             PresentsLeft--;
+            BeansGivenToday.Add(uin);
             Self.Beans -= PresentBeans;
             friend.Beans += PresentBeans;
             BeanAskers.Remove(uin);

@@ -120,14 +120,15 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     public SocialBeanTests(SocialFixture fixture) { f = fixture; }
 
     // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
-    // for beans are listed. The tab button is wired in the
-    // missing prefab to MailPanel.OnClick_FriendMailTab.
+    // for beans are listed, one is given beans (today's gifts counted first) and the other
+    // ignored.
     [Fact]
-    public void FriendMailIsClaimedAndBeanAskersListed()
+    public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
+        const string Row = "UI Root/GiveBeanPrefab(Clone)/GiveGrid/FriendPrefab(Clone)";
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         f.Session.Run("wait 2");
-        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_FriendMailTab();
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
@@ -139,6 +140,13 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\"");
         Assert.Contains("NameLabel  [UILabel \"小明\"]", tree);
         Assert.Contains("NameLabel  [UILabel \"小红\"]", tree);
+        f.Session.Run("click \"" + Row + "/agree\"");
+        tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("成功赠送好友 [-][E0731B]小明[-] [834509]1000欢乐豆。", tree);
+        Assert.Contains("FriendCount  [UILabel \"索豆好友：1个\"]", tree);
+        Assert.Equal(4, LocalStorage.DonnerInfo.Value.leftNum);
+        f.Session.Run("click \"" + Row + "/ignore\"");
+        Assert.Contains("FriendCount  [UILabel \"索豆好友：0个\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\""));
     }
 }
 
