@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Internal;
 
 namespace Host
 {
@@ -64,6 +65,18 @@ namespace Host
         {
             Component b = target.GetComponent(Script("UIButton"));
             return b == null ? 0 : ((System.Collections.IList)b.GetType().GetField("onClick").GetValue(b)).Count;
+        }
+
+        // The table's gift system: the players' faces by local seat (right, bottom, left, top).
+        static void WireGifts()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type gifts = Script("GiftSystem");
+            if (root == null || gifts == null || root.GetComponent(gifts) == null) return;
+            Transform[] faces = new Transform[4];
+            string[] seats = { "youbian", "xiabian", "zuobian", "shangbian" };
+            for (int i = 0; i < 4; i++) faces[i] = root.transform.Find(seats[i] + "/Sprite");
+            gifts.GetField("playerFaces").SetValue(root.GetComponent(gifts), faces);
         }
 
         // Adds to a button's onClick the call of a script's method, as an Inspector entry would.

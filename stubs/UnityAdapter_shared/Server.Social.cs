@@ -262,6 +262,37 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
         }
 
+        // A gift at the table: its price (item.xml.243) leaves the giver, the table sees it and
+        // the receiver's charm grows by the gift's charm.
+        [On(UnityToTSDK.ReqGiveGiftOnTable)]
+        static void GiftOnTable(U2TMsgRequestGiveGiftOnTable message)
+        {
+            System.Xml.Linq.XElement level = null;
+            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "item.xml.243");
+            foreach (System.Xml.Linq.XElement item in System.Xml.Linq.XDocument.Load(path).Descendants("item"))
+            {
+                if ((string)item.Attribute("id") == message.itemId.ToString() && item.Element("itemLevel") != null)
+                {
+                    level = item.Element("itemLevel").Element("level");
+                }
+            }
+            T2UMsgResponseGiveGiftOnTable result = new T2UMsgResponseGiveGiftOnTable();
+            int price = level == null ? 0 : int.Parse((string)level.Attribute("price"));
+            result.result = level == null ? 1 : (Self.Beans < price ? 12917 : 0);
+            Send(TSDKToUnity.OnGiveGiftOnTable, result);
+            if (result.result != 0)
+            {
+                return;
+            }
+            Self.Beans -= price;
+            T2UMsgNotifyGiveGiftOnTable gift = new T2UMsgNotifyGiveGiftOnTable();
+            gift.sourceUin = Self.Uin;
+            gift.targetUin = message.targetUin;
+            gift.itemId = message.itemId;
+            gift.targetCharmDelta = int.Parse((string)level.Attribute("charm"));
+            Send(TSDKToUnity.OnNotifyGiveGiftOnTable, gift);
+        }
+
         // ---- friend rooms ----
 
         // The room card (the bag item the create panel counts, FriendTicket in 243.xml); a
