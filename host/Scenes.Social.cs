@@ -18,11 +18,11 @@ namespace Host
         // none on a placeholder).
         static readonly string[] CreateRoomChildren = { "GamePanel/Btn_Close", "GamePanel/PlayModes/scrollview", "GamePanel/PlayModeOptions/Btn_Creat", "GamePanel/PlayModeOptions/Lab_TicketNum", "GamePanel/PlayModeOptions/scrollview", "GamePanel/PlayModeOptions/Option_OneKey/CheckBox1" };
 
-        // The friends-play lobby's two tabs (child, OnlineFriendUI method taking the tab); the rooms
-        // tab starts selected.
-        internal static readonly string[][] FriendsPlayTabs = { new[] { "left/FriendToPlay/RoomTab", "FriendPrivateTap" }, new[] { "left/FriendToPlay/RankTab", "FriendRankTap" } };
-        // Prefabs that carry their script: the friends' rooms tab, the room history tab.
-        static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" }, new[] { "Prefabs/FriendToPlayScoreRank", "FriednScoreRanking" } };
+        // The friends-play lobby's rooms tab (child, OnlineFriendUI method taking the tab; the
+        // history tab is WireFriendRecords').
+        internal static readonly string[][] FriendsPlayTabs = { new[] { "left/FriendToPlay/FriendPrivateTab", "FriendPrivateTap" } };
+        // Prefabs that carry their script: the friends' rooms tab.
+        static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" } };
 
         // The mailbox's tabs and close button (child, MailPanel method).
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
@@ -43,13 +43,7 @@ namespace Host
             if (Clicks(root.transform.Find(FriendsPlayButtons[0][0]).gameObject) == 0)
             {
                 foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
-                Type toggle = Script("UIToggle");
-                foreach (string[] t in FriendsPlayTabs)
-                {
-                    Component tab = root.transform.Find(t[0]).GetComponent(toggle);
-                    toggle.GetField("group").SetValue(tab, 2);
-                    toggle.GetProperty("value").SetValue(tab, t == FriendsPlayTabs[0]);
-                }
+                foreach (string[] t in FriendsPlayTabs) root.transform.Find(t[0]).GetComponent(Script("UIToggle"));
                 root.AddComponent<FriendsPlayTabs>();
             }
 
@@ -88,8 +82,8 @@ namespace Host
         }
     }
 
-    // On each copy of the friends-play lobby: a tab's change calls its method with the tab (an
-    // Inspector call with an argument, which EventDelegate cannot name).
+    // On each copy of the friends-play lobby: the rooms tab's change calls its method with the tab
+    // (an Inspector call with an argument, which EventDelegate cannot name).
     public class FriendsPlayTabs : MonoBehaviour
     {
         void Awake()

@@ -244,22 +244,35 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyOnlineFriend, list);
         }
 
-        // A gift from a profile: the receiver's charm grows by one.
+        // A gift from a profile in the lobby: its price leaves the giver, whose charm grows by the
+        // gift's charm (12: too few beans).
         [On(UnityToTSDK.ReqGiveGiftOnRank)]
         static void GiftOnRank(U2TMsgRequestGiveGiftOnRank message)
         {
             T2UMsgNotifyGiveGiftOnRank reply = new T2UMsgNotifyGiveGiftOnRank();
-            Player target = Find(message.targetUin);
-            if (target == null)
+            System.Xml.Linq.XElement level = GiftLevel(message.itemId);
+            int price = level == null ? 0 : int.Parse((string)level.Attribute("price"));
+            reply.result = Find(message.targetUin) == null || level == null ? 1 : (Self.Beans < price ? 12 : 0);
+            if (reply.result == 0)
             {
-                reply.result = 1;
-            }
-            else
-            {
-                reply.sourceCharmDelta = 1;
-                reply.sourceCharmResult = 1;
+                Self.Beans -= price;
+                reply.sourceCharmDelta = int.Parse((string)level.Attribute("charm"));
             }
             Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
+        }
+
+        // A gift's first level in item.xml.243 (price, charm), or null.
+        static System.Xml.Linq.XElement GiftLevel(int itemId)
+        {
+            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "item.xml.243");
+            foreach (System.Xml.Linq.XElement item in System.Xml.Linq.XDocument.Load(path).Descendants("item"))
+            {
+                if ((string)item.Attribute("id") == itemId.ToString() && item.Element("itemLevel") != null)
+                {
+                    return item.Element("itemLevel").Element("level");
+                }
+            }
+            return null;
         }
 
         // A gift at the table: its price (item.xml.243) leaves the giver, the table sees it and
@@ -267,15 +280,7 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqGiveGiftOnTable)]
         static void GiftOnTable(U2TMsgRequestGiveGiftOnTable message)
         {
-            System.Xml.Linq.XElement level = null;
-            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "item.xml.243");
-            foreach (System.Xml.Linq.XElement item in System.Xml.Linq.XDocument.Load(path).Descendants("item"))
-            {
-                if ((string)item.Attribute("id") == message.itemId.ToString() && item.Element("itemLevel") != null)
-                {
-                    level = item.Element("itemLevel").Element("level");
-                }
-            }
+            System.Xml.Linq.XElement level = GiftLevel(message.itemId);
             T2UMsgResponseGiveGiftOnTable result = new T2UMsgResponseGiveGiftOnTable();
             int price = level == null ? 0 : int.Parse((string)level.Attribute("price"));
             result.result = level == null ? 1 : (Self.Beans < price ? 12917 : 0);

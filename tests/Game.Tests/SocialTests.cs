@@ -42,6 +42,11 @@ public class SocialFixture
         LocalStorage.Uin = 0;
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session = new Host.Session();
+        // The table's message centres are made once per process: made again for this run's SDK.
+        ValviDor.Model.GameMsgCenter.Instance.Destory();
+        ValviDor.Model.OtherMsgCenter.Instance.Destory();
+        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
+        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
         Session.Run("wait 6");
     }
 }
@@ -296,15 +301,14 @@ public class SocialRoomListTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialRoomListTests(SocialFixture fixture) { f = fixture; }
 
-    // The rooms tab, chosen again after the history tab, lists the friends' open rooms with
-    // their rule and seats; a room with a free seat is entered from its row.
+    // The rooms tab lists the friends' open rooms with their rule and seats; a room with a free
+    // seat is entered from its row.
     [Fact]
     public void FriendsOpenRoomsListedAndOneEntered()
     {
         f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
-        f.Session.Run("click \"" + Tabs + "RankTab\"");
-        f.Session.Run("click \"" + Tabs + "RoomTab\"");
+        f.Session.Run("click \"" + Tabs + "FriendPrivateTab\"");
         string rows = f.Session.Run("wait 1") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
         Assert.Contains("Lab_RoomID  [UILabel \"房间号 100001\"]", rows);
         Assert.Contains("Lab_Num  [UILabel \"2/4\"]", rows);
@@ -330,7 +334,7 @@ public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
         const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
         f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/RankTab\"");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
         Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
         f.Session.Run("click \"" + Rows + "\"");
         string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
@@ -338,5 +342,46 @@ public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
         Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
         f.Session.Run("wait 1");
+    }
+}
+
+[Collection("Session")]
+public class SocialProfileTests : IClassFixture<SocialFixture>
+{
+    const string Gift = "UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower";
+    readonly SocialFixture f;
+    public SocialProfileTests(SocialFixture fixture) { f = fixture; }
+
+    // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
+    // figures; its flower is sent and the giver's charm grows.
+    [Fact]
+    public void ProfileInTheLobbySendsAGift()
+    {
+        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
+        string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
+        Assert.Contains("Number  [UILabel \"20002\"]", profile);
+        Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        f.Session.Run("click \"" + Gift + "\"");
+        Assert.Contains("礼物赠送成功，魅力值+1", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\""));
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+    }
+
+    // At a classic table, another player's avatar opens the player's profile; the flower sent
+    // from it flies across the table.
+    [Fact]
+    public void ProfileAtTheTableSendsAGift()
+    {
+        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        f.Session.Run("click \"UI Root/Partitions/EntriesGameObject/Entries/Classic\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton\"");
+        string nick = "";
+        for (int t = 0; t < 40 && nick == ""; t++) nick = f.Session.Run("wait 0.5") == null ? "" : f.Session.Find("UI Root/youbian/Label(name)").GetComponent<UILabel>().text;
+        f.Session.Run("click \"UI Root/youbian/Sprite\"");
+        Assert.Contains("NicknameField  [UILabel \"" + nick + "\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        f.Session.Run("click \"" + Gift + "\"");
+        f.Session.Run("wait 1");
+        Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
     }
 }
