@@ -29,6 +29,9 @@ namespace Host
 
         static void WireSocial()
         {
+            // the lobby's UI camera, which the share windows capture and zoom
+            GameObject camera = Player.FindPath("UI Root").transform.Find("Camera").gameObject;
+            if (camera.GetComponent<Camera>() == null) camera.AddComponent<Camera>();
             GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
             Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
             if (Clicks(mail.transform.Find(MailButtons[0][0]).gameObject) == 0)

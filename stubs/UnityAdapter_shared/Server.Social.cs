@@ -803,16 +803,39 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspCallComeBack, reply);
         }
 
-        // A shared screenshot: one reward of beans.
+        // Sharing: the first share of the day is rewarded with beans (status 3 not shared yet, 4
+        // rewarded, 2 shared already).
+        public static Dictionary<uint, DateTime> ShareRewardDays = new Dictionary<uint, DateTime>();
+
+        static bool SharedToday()
+        {
+            return ShareRewardDays.ContainsKey(Self.Uin) && ShareRewardDays[Self.Uin] == DateTime.Today;
+        }
+
+        [On(UnityToTSDK.ReqShareStatus)]
+        static void ShareStatus(U2TMsgCommon message)
+        {
+            T2UNotifyShareStatus status = new T2UNotifyShareStatus();
+            status.result = SharedToday() ? 2 : 3;
+            status.msg = Bytes("分享可得200欢乐豆", 256);
+            status.msgLen = Encoding.UTF8.GetByteCount("分享可得200欢乐豆");
+            Send(TSDKToUnity.RspShareStatus, status);
+        }
+
         [On(UnityToTSDK.ReqNotifyShareSucc)]
         static void ShareSucceeded(U2TMsgCommon message)
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
-            reply.itemNum = 1;
             reply.rewardItem = new ShareSuccRewardInfo[4];
-            reply.rewardItem[0].itemID = 1;
-            reply.rewardItem[0].itemNum = 200;
-            Self.Beans += 200;
+            reply.result = SharedToday() ? 2 : 4;
+            if (reply.result == 4)
+            {
+                ShareRewardDays[Self.Uin] = DateTime.Today;
+                reply.itemNum = 1;
+                reply.rewardItem[0].itemID = 1;
+                reply.rewardItem[0].itemNum = 200;
+                Self.Beans += 200;
+            }
             Send(TSDKToUnity.RspNotifyShareSucc, reply);
         }
     }

@@ -385,3 +385,27 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
     }
 }
+
+[Collection("Session")]
+public class SocialShareTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialShareTests(SocialFixture fixture) { f = fixture; }
+
+    // A room's record shared to a QQ chat: the screenshot goes through the platform's share,
+    // which reports success, and the day's first share shows its reward.
+    [Fact]
+    public void SharingARoomsRecordShowsTheReward()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
+        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+    }
+}
