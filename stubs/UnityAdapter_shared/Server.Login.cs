@@ -1,8 +1,9 @@
 // Stand-in for the native SDK and the game server (not the real ones): the replies of the login
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
-// player's info and the login end, then with the five config downloads (the server's copies of
-// the files), money, personal info, online numbers, the version-update check and entering a room.
+// player's info and the login end, then with the five config downloads (the server's files over
+// the client's copies), money, personal info, online numbers, the version-update check and
+// entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
@@ -104,12 +105,13 @@ namespace UnityAdapterShared
             return record.OpenId;
         }
 
+        // A download: the server's current file (StreamingAssets) goes over the client's copy, where
+        // the client keeps it, before the end is reported.
         [On(UnityToTSDK.DownloadCfgIni)]
         static void DownloadConfig(U2TMsgDownloadConfig message)
         {
-            // The server's copy of the file (StreamingAssets) goes into the client's data folder.
-            string from = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, Text(message.szFileName));
-            if (System.IO.File.Exists(from)) System.IO.File.Copy(from, System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, Text(message.szFileName)), true);
+            string name = Text(message.szFileName);
+            System.IO.File.Copy(System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, name), new ConfigProvider.ConfigEntry { FileName = name }.FilePath, true);
             T2UMsgDownloadConfigFinished finished = new T2UMsgDownloadConfigFinished();
             finished.shStuffID = message.shStuffID;
             Send(TSDKToUnity.RspDownloadCfgEnd, finished);
