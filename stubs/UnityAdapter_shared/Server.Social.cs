@@ -83,6 +83,7 @@ namespace UnityAdapterShared
             Friends.Add(NewPlayer(20003, "小刚"));
             FriendRequests.Add(new FriendRequest { From = NewPlayer(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
             FriendRequests.Add(new FriendRequest { From = NewPlayer(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
+            RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
             BeanAskers.Add(20001);
             BeanAskers.Add(20002);
             Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
@@ -196,11 +197,42 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendAction, result);
         }
 
-        // The notice subscription; notices go out with the actions that cause them.
+        // A friend's invitation to the friend's open room, waiting for the player.
+        public class RoomInvite
+        {
+            public uint From;
+            public string Number;
+        }
+
+        public static List<RoomInvite> RoomInvites = new List<RoomInvite>();
+
+        // The notice subscription; notices go out with the actions that cause them, and the
+        // invitations waiting for the player come at once.
         [On(UnityToTSDK.ReqFriendGenericNotifyRegister)]
         static void FriendNotifyRegister(U2TMsgCommon message)
         {
             Seed();
+            foreach (RoomInvite invite in RoomInvites)
+            {
+                Room room = Rooms.Find(r => r.Number == invite.Number);
+                if (room == null)
+                {
+                    continue;
+                }
+                FriendInvitedDataDef data = new FriendInvitedDataDef();
+                data.dwUin = invite.From;
+                data.iAccountType = 2;
+                data.dwSceneID = room.SceneId;
+                data.m_abNick = Bytes(NickOf(invite.From), 64);
+                data.m_shNickLen = (short)Encoding.UTF8.GetByteCount(NickOf(invite.From));
+                data.m_abAlbumURL = Bytes(Avatar(invite.From), 256);
+                data.m_shAlbumURLLen = (short)Avatar(invite.From).Length;
+                data.szDateID = Bytes(room.Number, 30);
+                data.nDateIDLen = (short)room.Number.Length;
+                data.szDateStr = Bytes(room.Number, 30);
+                data.nDateStrLen = (short)room.Number.Length;
+                Send(TSDKToUnity.OnNotifyFriendInvitedData, data);
+            }
         }
 
         [On(UnityToTSDK.ReqFriendPreferenceGetReceiveRequest)]

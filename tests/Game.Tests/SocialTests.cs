@@ -409,3 +409,23 @@ public class SocialShareTests : IClassFixture<SocialFixture>
         Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
     }
 }
+
+[Collection("Session")]
+public class SocialInviteTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialInviteTests(SocialFixture fixture) { f = fixture; }
+
+    // A friend's invitation waiting at sign-in shows on the lobby; its box names the friend and
+    // its yes button enters the friend's room.
+    [Fact]
+    public void EntersAFriendsRoomFromAnInvitation()
+    {
+        f.Session.Run("click \"UI Root/friendToPlayInvite/bg\"");
+        Assert.Contains("NickName  [UILabel \"小明\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/FriendToPlayInviteBox\""));
+        f.Session.Run("click \"UI Root/FriendToPlayInviteBox/YesBtn\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
+    }
+}
