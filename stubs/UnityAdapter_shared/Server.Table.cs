@@ -39,9 +39,25 @@ namespace UnityAdapterShared
             public GAME_STATUS Status;
             public int OnTurn;
             public int[][] LastTrick = new int[4][];
+            public float TrustDue = -1;     // seconds until the stand-in plays a trusted turn
         }
 
-        static readonly Random random = new Random();
+        // The pace of a trusted seat: its turn is played this long after it comes.
+        const float TrustPace = 2f;
+
+        // A trusted turn that has come is played once its time is up, if trust is still on.
+        static void TableTick(float dt)
+        {
+            if (table == null || table.TrustDue < 0 || (table.TrustDue -= dt) >= 0)
+                return;
+            table.TrustDue = -1;
+            if (table.Trust && table.OnTurn == 0 && (table.Status == GAME_STATUS.GS_GIVE || table.Status == GAME_STATUS.GS_GIVE_CARD_SF))
+                Play(0, Choose(0));
+        }
+
+        // The deal's shuffle; GAME_SERVER_SEED, when set, seeds it anew at each sit-down, so that a
+        // run deals the same hands.
+        static Random random = new Random();
         static Room table;
 
         static int TrumpShape { get { return (table.TrumpCard >> 4) & 0x0f; } }
@@ -70,6 +86,9 @@ namespace UnityAdapterShared
         {
             if (table == null)
             {
+                string seed = Environment.GetEnvironmentVariable("GAME_SERVER_SEED");
+                if (!string.IsNullOrEmpty(seed))
+                    random = new Random(int.Parse(seed));
                 table = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
                 table.Sf = FindFriendScene(table.SceneId);
             }
@@ -257,18 +276,21 @@ namespace UnityAdapterShared
             }
         }
 
-        // A call makes the caller the banker; the bottom cards go to them, and a stand-in banker
-        // buries its last 8.
+        // A call names the trump; in the first hand the caller becomes the banker, later the banker
+        // the last settlement named stays. The bottom cards go to the banker, and a stand-in
+        // banker buries its last 8.
         static void Order(int seat, int card, int num)
         {
             table.TrumpCard = card;
-            table.Banker = seat;
+            if (table.Banker == 4)
+                table.Banker = seat;
+            int banker = table.Banker;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
             order.iWhoeschair = seat;
             order.iNum = num;
             order.iCharcard = card;
-            order.chIsbanker = 1;
+            order.chIsbanker = (sbyte)(seat == banker ? 1 : 0);
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER, value);
@@ -277,7 +299,7 @@ namespace UnityAdapterShared
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
             show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
             show.iWhoIsOrderer = seat;
-            show.iBankerChair = seat;
+            show.iBankerChair = banker;
             show.iTimeOfSetBeneath = 30;
             show.chTrump = (sbyte)card;
             show.chTrumpCount = (sbyte)num;
@@ -286,10 +308,10 @@ namespace UnityAdapterShared
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[seat].AddRange(table.Bottom);
+            table.Hands[banker].AddRange(table.Bottom);
             table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
-            if (seat != 0)
-                SetBeneath(table.Hands[seat].GetRange(table.Hands[seat].Count - 8, 8).ToArray());
+            if (banker != 0)
+                SetBeneath(table.Hands[banker].GetRange(table.Hands[banker].Count - 8, 8).ToArray());
         }
 
         // The banker's 8 cards go to the bottom; the banker leads.
@@ -398,8 +420,11 @@ namespace UnityAdapterShared
         // a leader plays one card.
         static void Continue(int seat)
         {
-            if (seat == 0 && !table.Trust)
+            if (seat == 0)
+            {
+                table.TrustDue = table.Trust ? TrustPace : -1;
                 return;
+            }
             Play(seat, Choose(seat));
         }
 
@@ -743,7 +768,8 @@ namespace UnityAdapterShared
             table.Status = GAME_STATUS.GS_NOSTART;
         }
 
-        // Trust on: the stand-in plays for the player, now if it is their turn.
+        // Trust on: the stand-in plays for the player's turns as they come, this one too; off: the
+        // player plays again.
         static void Trust(bool on)
         {
             table.Trust = on;

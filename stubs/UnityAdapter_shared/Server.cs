@@ -114,6 +114,7 @@ namespace UnityAdapterShared
         [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
         static unsafe int UpdateFrame(float dt)
         {
+            TableTick(dt);
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();
