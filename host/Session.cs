@@ -30,6 +30,8 @@ namespace Host
             {
                 MonoBehaviour tsdk = (MonoBehaviour)new GameObject("GameManager").AddComponent(Scenes.Script("GameManager")).GetComponent(Scenes.Script("TSDKWrapper"));
                 tsdk.StartCoroutine((System.Collections.IEnumerator)tsdk.GetType().GetMethod("PrepareConfigAndEnter").Invoke(tsdk, null));
+                // the card-margin setting, as sign-in reads it
+                tsdk.GetType().Assembly.GetType("SettingPanel").GetMethod("SyncCardMarginSetting").Invoke(null, null);
                 Player.Run(1f);
             }
             Player.LoadScene(name);

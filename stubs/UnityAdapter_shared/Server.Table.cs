@@ -79,17 +79,24 @@ namespace UnityAdapterShared
             return config.Contains("sceneID=\"" + sceneId + "\" fieldType=\"4\"");
         }
 
-        // Sit down (or change table), the four players, all ready, and a new hand.
+        // Sit down (or change table), the four players, all ready, and a new hand; ready again
+        // after a hand: the next hand at the same table.
         [On(UnityToTSDK.ReqReady)]
         [On(UnityToTSDK.ReqChangeTable)]
         static void Ready(U2TMsgCommon message)
         {
-            if (table == null)
+            // Sitting down, or changing table: a new table in the room entered last, its levels
+            // at 2 and no banker yet.
+            if (table == null || message.cmdId == (int)UnityToTSDK.ReqChangeTable)
             {
                 string seed = Environment.GetEnvironmentVariable("GAME_SERVER_SEED");
                 if (!string.IsNullOrEmpty(seed))
                     random = new Random(int.Parse(seed));
-                table = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                Room room = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                table = new Room();
+                table.SceneId = room.SceneId;
+                table.ServerId = room.ServerId;
+                table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
             }
             T2UOnSitDownResult sit = new T2UOnSitDownResult();
@@ -805,12 +812,10 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyChat, chat);
         }
 
+        // The room is kept; a player who sits down in it again does so at a new table.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
-            // The room is kept; a player who sits down in it again is not under trust.
-            if (table != null)
-                table.Trust = false;
             table = null;
         }
 

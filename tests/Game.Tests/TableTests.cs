@@ -84,10 +84,13 @@ public class TableTests
         Assert.Equal(25, Hand(s).Length);
     }
 
-    // The host's NewMainGame scene. The message centres are the program's singletons, made once
-    // for the whole run: they are made again here for this run's SDK wrapper.
-    static Session Table()
+    // The host's NewMainGame scene, its deals seeded, its saved data new. The message centres are
+    // the program's singletons, made once for the whole run: they are made again here for this
+    // run's SDK wrapper.
+    static Session Table(int seed = 4)
     {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
+        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
         Session s = new Session("NewMainGame");
         GameMsgCenter.Instance.Destory();
         OtherMsgCenter.Instance.Destory();
@@ -160,5 +163,205 @@ public class TableTests
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         s.Wait(5f);
         Assert.Equal("XuanChang", Application.loadedLevelName);
+    }
+
+    // Frames until the condition holds, at most the given seconds.
+    static void Until(Session s, System.Func<bool> done, float seconds = 300f)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.5f) s.Wait(0.5f);
+        Assert.True(done());
+    }
+
+    static bool MyTurn(PlaySceneData psd) { return psd.GameStatus == GAME_STATUS.GS_GIVE && psd.whoisOnTurn == 1 && !psd.IsFinishThisLound; }
+
+    // The hand's cards of the kind led in this trick (none when the player leads).
+    static UpCardGameObject[] LedKind(Session s, PlaySceneData psd)
+    {
+        if (psd.whoIsFirst == 1) return new UpCardGameObject[0];
+        UpCard lead = UpCardTools.SortCards(psd.Get_LVL(), new[] { UpCardTools.ByteToCard((byte)psd.m_CurrentOutCards[psd.whoIsFirst][0]) })[0];
+        return System.Array.FindAll(Hand(s), c => c.Card.m_Kind == lead.m_Kind);
+    }
+
+    // The player's turns are played by taps, a card of the led kind if any, until one is found
+    // that the test wants.
+    static void PlayUntil(Session s, System.Func<UpCardGameObject[], bool> wanted)
+    {
+        PlaySceneData psd = PlaySceneData.Instance;
+        for (int t = 0; t < 600 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++)
+        {
+            s.Wait(0.5f);
+            if (!MyTurn(psd)) continue;
+            UpCardGameObject[] kind = LedKind(s, psd);
+            if (wanted(kind)) return;
+            foreach (UpCardGameObject c in Hand(s)) if (c.Card.bSelect) s.Click("UI Root/MainGameController/MyCard/" + c.name);
+            s.Click("UI Root/MainGameController/MyCard/" + (kind.Length > 0 ? kind[0] : Hand(s)[0]).name);
+            s.Click("UI Root/PlayCardBtn");
+        }
+        Assert.Fail("the wanted turn did not come");
+    }
+
+    // Trust on by the menu: the stand-in plays the player's turns as they come, one by one; trust
+    // off by the trust panel's button: the next turn waits for the player, who plays it by taps.
+    [Fact]
+    public void TrustOnPlaysTheTurnsAsTheyComeAndTrustOffHandsThemBack()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => MyTurn(psd));
+        int cards = psd.m_MySelfCards.Length;
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        s.Wait(0.5f);
+        Assert.True(psd.IsTrust());
+        Assert.Equal(cards, psd.m_MySelfCards.Length);
+        Until(s, () => psd.m_MySelfCards.Length == cards - 2);
+        Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
+
+        s.Click("UI Root/tuoguanPanel/tuoguanBtn");
+        s.Wait(0.5f);
+        Assert.False(psd.IsTrust());
+        Until(s, () => MyTurn(psd));
+        int left = psd.m_MySelfCards.Length;
+        s.Wait(5f);
+        Assert.Equal(left, psd.m_MySelfCards.Length);
+        PlayUntil(s, kind => true);
+        foreach (UpCardGameObject c in Hand(s)) if (c.Card.bSelect) s.Click("UI Root/MainGameController/MyCard/" + c.name);
+        UpCardGameObject[] led = LedKind(s, psd);
+        s.Click("UI Root/MainGameController/MyCard/" + (led.Length > 0 ? led[0] : Hand(s)[0]).name);
+        s.Click("UI Root/PlayCardBtn");
+        s.Wait(0.5f);
+        Assert.Equal(left - 1, psd.m_MySelfCards.Length);
+    }
+
+    // The hint: on the player's turn to follow, holding just one card of the kind led, the client
+    // selects it by itself (the play is forced) and the play button takes it.
+    [Fact]
+    public void TheHintSelectsAForcedFollowThePlayButtonAccepts()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        PlayUntil(s, kind => kind.Length == 1);
+        UpCardGameObject[] forced = LedKind(s, psd);
+        Assert.Equal(forced, System.Array.FindAll(Hand(s), c => c.Card.bSelect));
+        Assert.True(s.Find("UI Root/PlayCardBtn").GetComponent<UIButton>().isEnabled);
+        int cards = psd.m_MySelfCards.Length;
+        s.Click("UI Root/PlayCardBtn");
+        s.Wait(0.5f);
+        Assert.Equal(cards - 1, psd.m_MySelfCards.Length);
+    }
+
+    // With the card-margin setting on (its default, as sign-in reads it), the kind led is spread
+    // wider on the player's turn to follow; a tap on a card of it selects that card alone (the
+    // one-tap select drops the card tapped before), and the play button takes it.
+    [Fact]
+    public void OneTapSelectsALegalFollowInTheWidenedKind()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        PlayUntil(s, kind => kind.Length >= 2 && kind.Length < Hand(s).Length - 3);
+        UpCardGameObject[] kind = LedKind(s, psd), hand = Hand(s);
+        int other = 0;
+        while (hand[other].Card.m_Kind == kind[0].Card.m_Kind || hand[other + 1].Card.m_Kind == kind[0].Card.m_Kind) other++;
+        Assert.True(kind[1].Card.changeX - kind[0].Card.changeX > hand[other + 1].Card.changeX - hand[other].Card.changeX);
+
+        s.Click("UI Root/MainGameController/MyCard/" + kind[0].name);
+        s.Click("UI Root/MainGameController/MyCard/" + kind[1].name);
+        Assert.Equal(new[] { kind[1] }, System.Array.FindAll(Hand(s), c => c.Card.bSelect));
+        Assert.True(s.Find("UI Root/PlayCardBtn").GetComponent<UIButton>().isEnabled);
+        s.Click("UI Root/PlayCardBtn");
+        s.Wait(0.5f);
+        Assert.Equal(hand.Length - 1, psd.m_MySelfCards.Length);
+    }
+
+    // The cards the played-card views show, by their codes.
+    static int[] Shown(Session s)
+    {
+        return s.Find("UI Root").GetComponentsInChildren<OutCardGameObject>().Select(c => (int)c.Card.ToServerCardCode()).OrderBy(c => c).ToArray();
+    }
+
+    static int[] Codes(params int[][] plays) { return plays.SelectMany(p => p ?? new int[0]).OrderBy(c => c).ToArray(); }
+
+    // The last trick by click: the played-card views show the trick before this one, and after
+    // 2 s the current one again; the bottom cards by click: its 8 cards beside them, for 3 s.
+    [Fact]
+    public void TheLastTrickAndTheBottomCardsAreShownByClick()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        PlayUntil(s, kind => psd.HasPastOneTurn);
+        int[] current = Codes(psd.GetCurrentOutCards());
+        Assert.Equal(current, Shown(s));
+        s.Click("UI Root/bottomRight/ShangLunButton");
+        Assert.Equal(4, Shown(s).Length);
+        Assert.Equal(Codes(psd.GetLastOutCards()), Shown(s));
+        s.Wait(2.5f);
+        Assert.Equal(current, Shown(s));
+
+        s.Click("UI Root/bottomRight/KanDiPaiButton");
+        Assert.Equal(Codes(current, psd.GetBeneathCards().Take(8).ToArray()), Shown(s));
+        s.Wait(3.5f);
+        Assert.Equal(current, Shown(s));
+    }
+
+    // Levels: over two hands played under trust, the result window's level labels end at the
+    // levels the settlement gives each side, a level won in the first hand is kept in the second,
+    // and each hand here wins a level.
+    [Fact]
+    public void TheResultWindowShowsTheLevelsEachSideReached()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        int our = 2, other = 2;
+        for (int hand = 0; hand < 2; hand++)
+        {
+            Until(s, () => MyTurn(psd), 60f);
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+            Until(s, () => s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+            s.Wait(4f);
+            Transform result = (s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)")).transform;
+            Assert.Equal(Helper.NumberToCard(psd.OurLevel), result.Find("wenzi1_3/Level").GetComponent<UILabel>().text);
+            Assert.Equal(Helper.NumberToCard(psd.OtherLevel), result.Find("wenzi0_2/Level").GetComponent<UILabel>().text);
+            Assert.True(psd.OurLevel >= our && psd.OtherLevel >= other && psd.OurLevel + psd.OtherLevel > our + other);
+            our = psd.OurLevel;
+            other = psd.OtherLevel;
+            s.Click("UI Root/" + result.name + "/jixuBtn");
+        }
+    }
+
+    // Change table: after a hand whose settlement raised a level, the result window is closed
+    // and the menu's change-table seats the player at a new table, dealt at level 2 with no banker.
+    [Fact]
+    public void ChangeTableFromTheMenuDealsAtANewTable()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => MyTurn(psd), 60f);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Until(s, () => s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+        Assert.True(psd.OurLevel + psd.OtherLevel > 4);
+        s.Click("UI Root/" + (s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)")).name + "/tuichuButton");
+        s.Click("UI Root/topleft/XiaLaButton");
+        Assert.True(s.Find("UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn").GetComponent<UIButton>().isEnabled);
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn");
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_ORDER, 30f);
+        s.Wait(12f);
+        Assert.Equal(25, Hand(s).Length);
+        Assert.Equal(new[] { 2, 2, 4 }, new[] { psd.bankerTrumpNumber, psd.otherTrumpNumber, psd.whoIsBanker });
+    }
+
+    // The card tracker: at a deal its button stays hidden while the bag holds no tracker, and
+    // shows when the bag holds one.
+    [Fact]
+    public void TheCardTrackerShowsOnlyWhenTheBagHoldsOne()
+    {
+        UnityAdapterShared.Server.Self.Items.Remove(3);
+        Session s = Deal();
+        Assert.Null(s.Find("UI Root/RemeberCardSprite"));
+        UnityAdapterShared.Server.Self.Items[3] = 1;
+        s = Deal();
+        Assert.NotNull(s.Find("UI Root/RemeberCardSprite"));
+        UnityAdapterShared.Server.Self.Items.Remove(3);
     }
 }
