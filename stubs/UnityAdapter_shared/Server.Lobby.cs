@@ -234,6 +234,7 @@ namespace UnityAdapterShared
                 Rooms.Add(room);
             }
             OpenMatchSession();
+            Entered = room;
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;
             enter.nRoomID = room.RoomId;

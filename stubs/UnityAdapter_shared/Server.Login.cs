@@ -192,6 +192,7 @@ namespace UnityAdapterShared
                 room.RoomId = (short)(Rooms.Count + 1);
                 Rooms.Add(room);
             }
+            Entered = room;
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;
             enter.nRoomID = room.RoomId;

@@ -297,6 +297,10 @@ namespace UnityAdapterShared
             {
                 result.dwResultID = 1;
             }
+            else
+            {
+                Entered = room;
+            }
             Send(TSDKToUnity.NotifySitDownResult, result);
         }
 

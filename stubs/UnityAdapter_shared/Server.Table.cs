@@ -59,6 +59,8 @@ namespace UnityAdapterShared
         // run deals the same hands.
         static Random random = new Random();
         static Room table;
+        // The room the player entered (or sat down in) last.
+        static Room Entered;
 
         static int TrumpShape { get { return (table.TrumpCard >> 4) & 0x0f; } }
         static int TrumpPoint { get { return table.Levels[table.Banker == 4 ? 0 : table.Banker % 2]; } }
@@ -85,14 +87,14 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqChangeTable)]
         static void Ready(U2TMsgCommon message)
         {
-            // Sitting down, or changing table: a new table in the room entered last, its levels
-            // at 2 and no banker yet.
+            // Sitting down, or changing table: a new table in the room entered last (none for a
+            // table started on its own), its levels at 2 and no banker yet.
             if (table == null || message.cmdId == (int)UnityToTSDK.ReqChangeTable)
             {
                 string seed = Environment.GetEnvironmentVariable("GAME_SERVER_SEED");
                 if (!string.IsNullOrEmpty(seed))
                     random = new Random(int.Parse(seed));
-                Room room = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                Room room = Entered ?? new Room();
                 table = new Room();
                 table.SceneId = room.SceneId;
                 table.ServerId = room.ServerId;

@@ -106,8 +106,9 @@ namespace UnityAdapterShared
         {
             callback = func;
             replies.Clear();
-            // A client that starts anew holds no seat at a table.
+            // A client that starts anew holds no seat at a table, in no room.
             table = null;
+            Entered = null;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.

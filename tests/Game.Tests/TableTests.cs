@@ -91,6 +91,9 @@ public class TableTests
     {
         System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
+        // the room type of a process that entered no room, the player the server knows
+        LocalStorage.RoomType = ROOM_TYPE.NORMAL;
+        LocalStorage.Uin = UnityAdapterShared.Server.Self.Uin;
         Session s = new Session("NewMainGame");
         GameMsgCenter.Instance.Destory();
         OtherMsgCenter.Instance.Destory();
@@ -363,5 +366,55 @@ public class TableTests
         s = Deal();
         Assert.NotNull(s.Find("UI Root/RemeberCardSprite"));
         UnityAdapterShared.Server.Self.Items.Remove(3);
+    }
+
+    // The find-friend mode from the lobby's entry, through its phases: the player bids 90 and
+    // banks, names the trump, the client buries 8 at the 30 s timeout, the player names the friend
+    // card and plays under trust; the mode's result window shows the points the other side took.
+    [Fact]
+    public void AFindFriendHandFromTheLobbyToItsResultWindow()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
+        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Wait(5f);
+        // the message centres are made anew for this run's SDK wrapper, as in a fresh process
+        GameMsgCenter.Instance.Destory();
+        OtherMsgCenter.Instance.Destory();
+        Assert.NotNull(GameMsgCenter.Instance);
+        Assert.NotNull(OtherMsgCenter.Instance);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
+        s.Wait(5f);
+        PlaySceneData psd = PlaySceneData.Instance;
+        Assert.True(psd.IsFindFriendRoom);
+        s.Click("UI Root/QuickGameButton");
+        s.Wait(11f);
+        Assert.NotNull(s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup"));
+        s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn3");
+        s.Wait(1f);
+        Assert.Equal(GAME_STATUS.GS_ORDER_TRUMP, psd.GameStatus);
+        Assert.Equal(1, psd.whoIsBanker);
+        s.Click("UI Root/FindFriendDingZhuGroup/btn0");
+        s.Wait(1f);
+        Assert.Equal(GAME_STATUS.GS_SET_BENEATH, psd.GameStatus);
+        Assert.Equal(33, Hand(s).Length);
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_SET_FRIEND, 35f);
+        Assert.Equal(25, psd.m_MySelfCards.Length);
+        s.Click("UI Root/SetFriendPanel(Clone)/Grid/cardPrefab(Clone)");
+        s.Click("UI Root/SetFriendPanel(Clone)/surebtn");
+        s.Wait(1f);
+        Assert.Equal(GAME_STATUS.GS_GIVE_CARD_SF, psd.GameStatus);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
+        GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
+        Assert.Equal(psd.m_sfResultData.nNonBankerScore >= 90, result.name == "SfGameLose(Clone)");
+        Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
+        LocalStorage.Uin = 0;
     }
 }
