@@ -814,11 +814,12 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyChat, chat);
         }
 
-        // The room is kept; a player who sits down in it again does so at a new table.
+        // The room is kept; the player leaves its table and is in no room.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
             table = null;
+            Entered = null;
         }
 
         // A game message from the server: a SoNotifyMsgTV in the body of a T2UMsgGameMsg.
