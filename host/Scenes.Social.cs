@@ -1,0 +1,106 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Internal;
+
+namespace Host
+{
+    // The social windows' Inspector wiring (the social part's own block).
+    public static partial class Scenes
+    {
+        // The profile window's prefab carries its script; its friend buttons hand their click to it.
+        static readonly string[][] ProfileButtons = { new[] { "SendRequestButton", "SendFriendRequest" }, new[] { "MyRequestsButton", "OpenFriendRequestsPopup" }, new[] { "RemoveFriendButton", "RemoveFriend" } };
+
+        // The friends-play lobby's buttons (child, OnlineFriendUI method).
+        static readonly string[][] FriendsPlayButtons = { new[] { "PlayWay/Entries/CreateRoom", "CreatePrivateRoomButton" }, new[] { "PlayWay/Entries/JoinRoom", "JoinPrivateRoomButton" }, new[] { "PlayWay/Entries/QuickJoin", "QuickJoinRoom" } };
+
+        // The create-room window's children that its script finds by GameObject.Find (which makes
+        // none on a placeholder).
+        static readonly string[] CreateRoomChildren = { "GamePanel/Btn_Close", "GamePanel/PlayModes/scrollview", "GamePanel/PlayModeOptions/Btn_Creat", "GamePanel/PlayModeOptions/Lab_TicketNum", "GamePanel/PlayModeOptions/scrollview", "GamePanel/PlayModeOptions/Option_OneKey/CheckBox1" };
+
+        // The friends-play lobby's rooms tab (child, OnlineFriendUI method taking the tab; the
+        // history tab is WireFriendRecords').
+        internal static readonly string[][] FriendsPlayTabs = { new[] { "left/FriendToPlay/FriendPrivateTab", "FriendPrivateTap" } };
+        // Prefabs that carry their script: the friends' rooms tab.
+        static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" } };
+
+        // The mailbox's tabs and close button (child, MailPanel method).
+        static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
+
+        static void WireSocial()
+        {
+            // the lobby's UI camera, which the share windows capture and zoom
+            GameObject camera = Player.FindPath("UI Root").transform.Find("Camera").gameObject;
+            if (camera.GetComponent<Camera>() == null) camera.AddComponent<Camera>();
+            GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
+            Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
+            if (Clicks(mail.transform.Find(MailButtons[0][0]).gameObject) == 0)
+                foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
+            foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
+            GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
+            foreach (string c in CreateRoomChildren) create.transform.Find(c);
+
+            Type friendsPlay = Script("ValviDor.FriendsToPlay.OnlineFriendUI");
+            GameObject root = (GameObject)Resources.Load("Prefabs/FriendToPlayRoot");
+            Component ui = root.GetComponent(friendsPlay);
+            if (Clicks(root.transform.Find(FriendsPlayButtons[0][0]).gameObject) == 0)
+            {
+                foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
+                foreach (string[] t in FriendsPlayTabs) root.transform.Find(t[0]).GetComponent(Script("UIToggle"));
+                root.AddComponent<FriendsPlayTabs>();
+            }
+
+            Type profile = Script("PersonalInfo");
+            if (profile == null) return;
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/PersonalInfoPanel");
+            Component p = prefab.GetComponent(profile);
+            if (Clicks(prefab.transform.Find("Box/ContentBackground/Friend/MyRequestsButton").gameObject) > 0) return;
+            foreach (string[] b in ProfileButtons) OnClick(prefab.transform.Find("Box/ContentBackground/Friend/" + b[0]).gameObject, p, b[1]);
+        }
+
+        static int Clicks(GameObject target)
+        {
+            Component b = target.GetComponent(Script("UIButton"));
+            return b == null ? 0 : ((System.Collections.IList)b.GetType().GetField("onClick").GetValue(b)).Count;
+        }
+
+        // The table's gift system: the players' faces by local seat (right, bottom, left, top).
+        static void WireGifts()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            Type gifts = Script("GiftSystem");
+            if (root == null || gifts == null || root.GetComponent(gifts) == null) return;
+            Transform[] faces = new Transform[4];
+            string[] seats = { "youbian", "xiabian", "zuobian", "shangbian" };
+            for (int i = 0; i < 4; i++) faces[i] = root.transform.Find(seats[i] + "/Sprite");
+            gifts.GetField("playerFaces").SetValue(root.GetComponent(gifts), faces);
+        }
+
+        // Adds to a button's onClick the call of a script's method, as an Inspector entry would.
+        static void OnClick(GameObject target, Component script, string method)
+        {
+            Type button = Script("UIButton");
+            object onClick = button.GetField("onClick").GetValue(target.GetComponent(button) ?? target.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), script, method) });
+        }
+    }
+
+    // On each copy of the friends-play lobby: the rooms tab's change calls its method with the tab
+    // (an Inspector call with an argument, which EventDelegate cannot name).
+    public class FriendsPlayTabs : MonoBehaviour
+    {
+        void Awake()
+        {
+            Type toggle = Scenes.Script("UIToggle"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            Component ui = GetComponent(Scenes.Script("ValviDor.FriendsToPlay.OnlineFriendUI"));
+            foreach (string[] t in Scenes.FriendsPlayTabs)
+            {
+                Component tab = transform.Find(t[0]).GetComponent(toggle);
+                MethodInfo method = ui.GetType().GetMethod(t[1]);
+                Action call = () => method.Invoke(ui, new object[] { tab });
+                object onChange = toggle.GetField("onChange").GetValue(tab);
+                onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });
+            }
+        }
+    }
+}
