@@ -44,7 +44,7 @@ namespace Host
         // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
         static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
-        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController" };
+        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -144,6 +144,9 @@ namespace Host
             Type modeType = Script("ModeSelectButtons");
             if (root == null || modeType == null) return;
             Transform entries = root.transform.Find("Partitions/EntriesGameObject/Entries");
+            // LobbyManager is a reference to the root's manager: a plain child of that name keeps the
+            // placeholder from making a second lobby manager for the field
+            new GameObject("LobbyManager").transform.SetParent(entries, false);
             Component modes = entries.gameObject.AddComponent(modeType);
             Type manager = Script("UIEventManager");
             if (manager != null) modeType.GetField("LobbyManager").SetValue(modes, root.GetComponent(manager));
@@ -169,7 +172,8 @@ namespace Host
             Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
             // the activity icons, the activity centre and its controller, found under the root
-            Add(root.transform.Find("Activity/Activities/ActivitiesGrid"), "ActivitiesUI");
+            Transform activities = root.transform.Find("Activity/Activities/ActivitiesGrid");
+            Add(activities, "ActivitiesUI", "Grid", activities.GetComponent(Script("UIGrid")));
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
             Add(root.transform.Find("ActivityController"), "ActivityController");
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
@@ -186,6 +190,7 @@ namespace Host
                     prefab.transform.SetParent(holder.transform);
                     prefab.AddComponent(t);
                     prefab.AddComponent(destroy);
+                    if (name == "ReturnBonus.Panel") StoreScenes.ReturnBonus(prefab);
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
@@ -200,6 +205,7 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
+            StoreScenes.WireLobby(root);
             WireMatchDetails();
             WireFriendRecords();
             WireSocial();
