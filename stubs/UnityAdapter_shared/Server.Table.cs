@@ -1,9 +1,12 @@
 // Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the
-// player at server seat 0 and three stand-in players; ready and start, a random deal of two decks
-// (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, the
-// counter-bury window (the stand-in players give it up), tricks in
-// turn (the stand-in players play cards of the led shape from their hands, else any), the points
-// the non-banker side takes and the settlement from them; trust, chat, leaving, and the table's
+// player at server seat 0 and three stand-in players, at a new table of the room entered last for
+// each sit-down or change of table; ready and start, a random deal of two decks (4 x 25 and 8
+// bottom cards; GAME_SERVER_SEED seeds it), the trump call (the first hand's caller banks, later
+// the banker the settlement named), the bottom cards to the banker and back, the counter-bury
+// window (the stand-in players give it up), tricks in turn (the stand-in players play cards of
+// the led shape from their hands, else any), the points the non-banker side takes and the
+// settlement from them; trust (the player's turns played one by one, TrustPace seconds after each
+// comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
 // score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
