@@ -248,6 +248,7 @@ namespace UnityAdapterShared
             table = room;
             matchSeries = AllSeries().Find(x => x.SceneId == room.SceneId);
             OpenMatchSession();
+            Entered = room;
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;
             enter.nRoomID = room.RoomId;
