@@ -106,14 +106,16 @@ namespace UnityAdapterShared
         {
             callback = func;
             replies.Clear();
-            // A client that starts anew holds no seat at a table.
+            // A client that starts anew holds no seat at a table, in no room.
             table = null;
+            Entered = null;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
         [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
         static unsafe int UpdateFrame(float dt)
         {
+            TableTick(dt);
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();

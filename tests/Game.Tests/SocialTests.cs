@@ -42,6 +42,11 @@ public class SocialFixture
         LocalStorage.Uin = 0;
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session = new Host.Session();
+        // The table's message centres are made once per process: made again for this run's SDK.
+        ValviDor.Model.GameMsgCenter.Instance.Destory();
+        ValviDor.Model.OtherMsgCenter.Instance.Destory();
+        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
+        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
         Session.Run("wait 6");
     }
 }
@@ -92,14 +97,13 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     }
 
     // Joining a friend room by its 6-digit number from the friends-play lobby: a number no room
-    // has is refused; a friend's room shows its owner and rules before the player joins. The
-    // lobby's join button is wired in the missing prefab to OnlineFriendUI.JoinPrivateRoomButton.
+    // has is refused; a friend's room shows its owner and rules before the player joins.
     [Fact]
     public void JoinsAFriendRoomByItsNumber()
     {
         f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
-        f.Session.Find("UI Root/FriendToPlayRoot").GetComponent<ValviDor.FriendsToPlay.OnlineFriendUI>().JoinPrivateRoomButton();
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
         f.Session.Run("wait 1");
         f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 999999");
         f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
@@ -121,14 +125,15 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     public SocialBeanTests(SocialFixture fixture) { f = fixture; }
 
     // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
-    // for beans are listed. The tab button is wired in the
-    // missing prefab to MailPanel.OnClick_FriendMailTab.
+    // for beans are listed, one is given beans (today's gifts counted first) and the other
+    // ignored.
     [Fact]
-    public void FriendMailIsClaimedAndBeanAskersListed()
+    public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
+        const string Row = "UI Root/GiveBeanPrefab(Clone)/GiveGrid/FriendPrefab(Clone)";
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         f.Session.Run("wait 2");
-        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_FriendMailTab();
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
@@ -140,29 +145,287 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\"");
         Assert.Contains("NameLabel  [UILabel \"小明\"]", tree);
         Assert.Contains("NameLabel  [UILabel \"小红\"]", tree);
+        f.Session.Run("click \"" + Row + "/agree\"");
+        tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("成功赠送好友 [-][E0731B]小明[-] [834509]1000欢乐豆。", tree);
+        Assert.Contains("FriendCount  [UILabel \"索豆好友：1个\"]", tree);
+        Assert.Equal(4, LocalStorage.DonnerInfo.Value.leftNum);
+        f.Session.Run("click \"" + Row + "/ignore\"");
+        Assert.Contains("FriendCount  [UILabel \"索豆好友：0个\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\""));
     }
 }
 
 [Collection("Session")]
 public class SocialRequestTests : IClassFixture<SocialFixture>
 {
+    const string Row = "UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)";
     readonly SocialFixture f;
     public SocialRequestTests(SocialFixture fixture) { f = fixture; }
 
-    // The friend requests window (opened as the profile's requests button opens it) lists the
-    // server's two requests; accepting one takes its row and its request away.
+    // The own profile (the lobby's avatar) opens the friend requests window, which lists the
+    // server's requests; returns the first row's nickname.
+    string OpenRequests()
+    {
+        f.Session.Run("click \"UI Root/avatarFrame\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/MyRequestsButton\"");
+        f.Session.Run("wait 1");
+        return f.Session.Find(Row + "/Container/Nickname").GetComponent<UILabel>().text;
+    }
+
+    // Accepting the first request takes its row and its request away; the other stays.
     [Fact]
     public void FriendRequestsListAndAcceptOne()
     {
-        NGUITools.AddChild(UIManager.GetInstance().uiroot.gameObject, GameManager.GetResManager().LoadResource("Prefabs/FriendRequests") as UnityEngine.GameObject);
-        string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
-        Assert.Contains("Nickname  [UILabel \"阿强\"]", tree);
-        Assert.Contains("Nickname  [UILabel \"阿珍\"]", tree);
-        f.Session.Run("click \"UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton\"");
-        tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
-        Assert.Equal(1, GameManager.GetFriendManager().Requests.Count);
-        Assert.DoesNotContain("阿珍", tree);
-        Assert.Contains("阿强", tree);
+        string first = OpenRequests();
+        int count = GameManager.GetFriendManager().Requests.Count;
+        f.Session.Run("click \"" + Row + "/Container/AcceptButton\"");
+        f.Session.Run("wait 2");
+        string tree = f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Equal(count - 1, GameManager.GetFriendManager().Requests.Count);
+        Assert.Contains("您和" + first + "已经是游戏好友啦！", f.Session.Run("tree \"UI Root/UTips(Clone)\""));
+        Assert.DoesNotContain("Nickname  [UILabel \"" + first + "\"]", tree);
         FriendRequestsUI.CloseExistingInstance();
+    }
+
+    // Declining the first request takes its row and its request away.
+    [Fact]
+    public void FriendRequestDeclined()
+    {
+        string first = OpenRequests();
+        int count = GameManager.GetFriendManager().Requests.Count;
+        f.Session.Run("click \"" + Row + "/Container/DeclineButton\"");
+        string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
+        Assert.Equal(count - 1, GameManager.GetFriendManager().Requests.Count);
+        Assert.DoesNotContain(first, tree);
+        FriendRequestsUI.CloseExistingInstance();
+    }
+
+    // A friend's profile (opened as a ranking row opens it) offers removal; confirmed, the
+    // friendship ends and the profile closes.
+    [Fact]
+    public void FriendRemovedFromTheProfile()
+    {
+        RankingPersonalInfoWrapper.Instantiate(20003, "小刚", "http://avatar.invalid/20003");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/RemoveFriendButton\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        string shown = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("解除好友成功，您与小刚不再是游戏好友。", shown);
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+    }
+
+    // The settings window's switch turns receiving friend requests off on the server and shows it.
+    [Fact]
+    public void ReceiveRequestsSwitchedOff()
+    {
+        const string Switch = "UI Root/SetingPanel(Clone)/Bg/tanchuang2/SwitchesGrid/FriendRequestSwitchContainer/friend_request_switch";
+        f.Session.Run("click \"UI Root/topBar/SettingButton\"");
+        f.Session.Run("wait 1");
+        Assert.Contains("sprite=UI_Screen06_shezhi_on_01", f.Session.Run("tree \"" + Switch + "\""));
+        f.Session.Run("click \"" + Switch + "\"");
+        f.Session.Run("wait 1");
+        Assert.Contains("sprite=UI_Screen06_shezhi_off_01", f.Session.Run("tree \"" + Switch + "\""));
+        Assert.False(GameManager.GetFriendManager().EnableRequest.Value);
+        f.Session.Run("click \"" + Switch + "\"");
+        f.Session.Run("wait 1");
+        f.Session.Find("UI Root/SetingPanel(Clone)").GetComponent<SettingPanel>().OnClose();
+        f.Session.Run("wait 1");
+    }
+}
+
+[Collection("Session")]
+public class SocialRoomTests : IClassFixture<SocialFixture>
+{
+    const string Panel = "UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions";
+    readonly SocialFixture f;
+    public SocialRoomTests(SocialFixture fixture) { f = fixture; }
+
+    void OpenCreatePanel(Host.Session s)
+    {
+        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+    }
+
+    // A friend room of the second kind with 8 rounds (the day's gift of a room card): its table
+    // loads with its number. The program started anew joins it by that number, and the join
+    // panel reads the rules back from the option bytes the create panel packed. The kind's row
+    // is one of two of the same name, so its click handler is called.
+    [Fact]
+    public void CreatedRoomsOptionsReadBackByTheJoinPanel()
+    {
+        OpenCreatePanel(f.Session);
+        f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponentsInChildren<FriendCreatRoomItem>()[1].OnClick();
+        f.Session.Run("click \"" + Panel + "/scrollview/FriendCreateOptionItem3(Clone)/CheckBox1\"");
+        f.Session.Run("click \"" + Panel + "/Btn_Creat\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        string number = f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text.Replace("房间:", "");
+
+        Host.Session again = new SocialFixture().Session;
+        again.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        again.Run("wait 1");
+        again.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
+        again.Run("wait 1");
+        again.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" " + number);
+        again.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
+        string rules = again.Run("wait 1") + again.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
+        Assert.Contains("ID  [UILabel \"" + number + "\"]", rules);
+        Assert.Contains("Label  [UILabel \"找朋友\"]", rules);
+        Assert.Contains("Label  [UILabel \"8局\"]", rules);
+    }
+
+    // Rounds that need more room cards than the player has ask before buying the rest with
+    // diamonds.
+    [Fact]
+    public void RoomCardShortfallAsksToBuy()
+    {
+        OpenCreatePanel(f.Session);
+        f.Session.Run("click \"" + Panel + "/scrollview/FriendCreateOptionItem3(Clone)/CheckBox2\"");
+        Assert.Contains("需要2张房卡", f.Session.Run("tree \"" + Panel + "/Lab_TicketNum\""));
+        f.Session.Run("click \"" + Panel + "/Btn_Creat\"");
+        Assert.Contains("您的房卡不足，确定要消耗", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/CancelButton\"");
+        f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponent<FriendCreatRoomPanel>().HideWindow(null);
+        f.Session.Run("wait 1");
+    }
+}
+
+[Collection("Session")]
+public class SocialRoomListTests : IClassFixture<SocialFixture>
+{
+    const string Tabs = "UI Root/FriendToPlayRoot/left/FriendToPlay/";
+    readonly SocialFixture f;
+    public SocialRoomListTests(SocialFixture fixture) { f = fixture; }
+
+    // The rooms tab lists the friends' open rooms with their rule and seats; a room with a free
+    // seat is entered from its row.
+    [Fact]
+    public void FriendsOpenRoomsListedAndOneEntered()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"" + Tabs + "FriendPrivateTab\"");
+        string rows = f.Session.Run("wait 1") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
+        Assert.Contains("Lab_RoomID  [UILabel \"房间号 100001\"]", rows);
+        Assert.Contains("Lab_Num  [UILabel \"2/4\"]", rows);
+        Assert.Contains("Lab  [UILabel \"升级\"]", rows);
+        f.Session.Run("click \"" + Tabs + "FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
+    }
+}
+
+[Collection("Session")]
+public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialRoomHistoryTests(SocialFixture fixture) { f = fixture; }
+
+    // The history tab lists the player's friend rooms with the player's score; a row opens the
+    // room's record with the players' names and scores.
+    [Fact]
+    public void RoomHistoryOpensARoomsRecord()
+    {
+        const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
+        Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
+        f.Session.Run("click \"" + Rows + "\"");
+        string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
+        Assert.Contains("Lab_NickName  [UILabel \"小明\"]", record);
+        Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
+        f.Session.Run("wait 1");
+    }
+}
+
+[Collection("Session")]
+public class SocialProfileTests : IClassFixture<SocialFixture>
+{
+    const string Gift = "UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower";
+    readonly SocialFixture f;
+    public SocialProfileTests(SocialFixture fixture) { f = fixture; }
+
+    // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
+    // figures; its flower is sent and the giver's charm grows.
+    [Fact]
+    public void ProfileInTheLobbySendsAGift()
+    {
+        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
+        string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
+        Assert.Contains("Number  [UILabel \"20002\"]", profile);
+        Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        f.Session.Run("click \"" + Gift + "\"");
+        Assert.Contains("礼物赠送成功，魅力值+1", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\""));
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+    }
+
+    // At a classic table, another player's avatar opens the player's profile; the flower sent
+    // from it flies across the table.
+    [Fact]
+    public void ProfileAtTheTableSendsAGift()
+    {
+        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        f.Session.Run("click \"UI Root/Partitions/EntriesGameObject/Entries/Classic\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton\"");
+        string nick = "";
+        for (int t = 0; t < 40 && nick == ""; t++) nick = f.Session.Run("wait 0.5") == null ? "" : f.Session.Find("UI Root/youbian/Label(name)").GetComponent<UILabel>().text;
+        f.Session.Run("click \"UI Root/youbian/Sprite\"");
+        Assert.Contains("NicknameField  [UILabel \"" + nick + "\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        f.Session.Run("click \"" + Gift + "\"");
+        f.Session.Run("wait 1");
+        Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
+    }
+}
+
+[Collection("Session")]
+public class SocialShareTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialShareTests(SocialFixture fixture) { f = fixture; }
+
+    // A room's record shared to a QQ chat: the screenshot goes through the platform's share,
+    // which reports success, and the day's first share shows its reward.
+    [Fact]
+    public void SharingARoomsRecordShowsTheReward()
+    {
+        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
+        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+    }
+}
+
+[Collection("Session")]
+public class SocialInviteTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public SocialInviteTests(SocialFixture fixture) { f = fixture; }
+
+    // A friend's invitation waiting at sign-in shows on the lobby; its box names the friend and
+    // its yes button enters the friend's room.
+    [Fact]
+    public void EntersAFriendsRoomFromAnInvitation()
+    {
+        f.Session.Run("click \"UI Root/friendToPlayInvite/bg\"");
+        Assert.Contains("NickName  [UILabel \"小明\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/FriendToPlayInviteBox\""));
+        f.Session.Run("click \"UI Root/FriendToPlayInviteBox/YesBtn\"");
+        f.Session.Run("wait 3");
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
     }
 }

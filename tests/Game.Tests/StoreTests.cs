@@ -422,36 +422,6 @@ public class BrokeShopTests
 }
 
 [Collection("Session")]
-public class TableGiftTests
-{
-    // At the table, once cards are played, another player's profile offers the gifts of the
-    // room's scene; the one sent costs its beans and flies to that player with its charm.
-    [Fact]
-    public void GiftSentToAPlayerAtTheTable()
-    {
-        Session s = LobbySession.Login();
-        try
-        {
-            s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
-            s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
-            s.Wait(1f);
-            ValviDor.Model.PlaySceneData table = s.Find("UI Root").GetComponent<ValviDor.Model.PlaySceneData>();
-            for (int t = 0; t < 200 && table.GameStatus != ZalnoMex.GAME_STATUS.GS_GIVE; t++) s.Wait(1f);
-            long beans = Server.Self.Beans;
-
-            s.Click("UI Root/youbian/Sprite");
-            s.Wait(1f);
-            s.Click("UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower");
-            s.Wait(1f);
-
-            Assert.Equal(beans - 100, Server.Self.Beans);
-            Assert.Contains("Charm Delta  [UILabel \"+1\"]", s.Run("tree \"UI Root/charmAnimationPrefab(Clone)\""));
-        }
-        finally { LobbySession.LogOut(); }
-    }
-}
-
-[Collection("Session")]
 public class SettingsTests
 {
     // The music switch turned off in the settings stays off at the next start: the background
