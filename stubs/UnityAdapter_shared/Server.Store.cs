@@ -15,8 +15,10 @@ namespace UnityAdapterShared
         // The skin in use, as "skinID&flag"; empty until the client sets one.
         public static string Skin = string.Empty;
 
-        // The lucky wheel: its config id, one free spin a day, the spins taken today.
+        // The lucky wheel: its config id (the free wheel's while a free spin is left: no diamond
+        // price), one free spin a day, the spins taken today.
         public const int WheelConfigId = 101;
+        public const int FreeWheelConfigId = 100;
         public static int WheelFreeSpins = 1;
         public static int WheelSpinsToday;
         static readonly Random wheel = new Random();
@@ -34,6 +36,12 @@ namespace UnityAdapterShared
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
                 + "</RewardItems></ContLoginRewards>" },
             { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
+                + "</RouletteItems></RouletteConfig>" },
+            { FreeWheelConfigId, "<RouletteConfig><DiamondPrice>0</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
@@ -206,7 +214,7 @@ namespace UnityAdapterShared
             T2UMsgLuckyWheelStatus status = new T2UMsgLuckyWheelStatus();
             status.iSucLoginDay = 1;
             status.iTodayCount = WheelSpinsToday;
-            status.iConfigID = WheelConfigId;
+            status.iConfigID = WheelFreeSpins > 0 ? FreeWheelConfigId : WheelConfigId;
             status.iFreeCount = WheelFreeSpins;
             Send(TSDKToUnity.OnNotifyLuckyWheelStatus, status);
         }
