@@ -82,6 +82,7 @@ namespace UnityAdapterShared
 
             end.nResult = 0;
             Send(TSDKToUnity.RspGameLoginEnd, end);
+            SignedIn(message.loginType != 3);
         }
 
         // The SDK's sign-in on the platform of loginType (1 WeChat, 2 QQ, 3 guest): the kept record

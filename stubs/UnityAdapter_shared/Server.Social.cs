@@ -207,10 +207,29 @@ namespace UnityAdapterShared
         public static List<RoomInvite> RoomInvites = new List<RoomInvite>();
 
         // The notice subscription; notices go out with the actions that cause them, and the
-        // invitations waiting for the player come at once.
+        // invitations waiting for the player come once a player with friends (QQ, WeChat) is
+        // signed in.
+        static bool subscribed, signedInWithFriends;
+
         [On(UnityToTSDK.ReqFriendGenericNotifyRegister)]
         static void FriendNotifyRegister(U2TMsgCommon message)
         {
+            subscribed = true;
+            SendRoomInvites();
+        }
+
+        static void SignedIn(bool withFriends)
+        {
+            signedInWithFriends = withFriends;
+            SendRoomInvites();
+        }
+
+        static void SendRoomInvites()
+        {
+            if (!subscribed || !signedInWithFriends)
+            {
+                return;
+            }
             Seed();
             foreach (RoomInvite invite in RoomInvites)
             {

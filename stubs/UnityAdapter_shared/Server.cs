@@ -109,6 +109,7 @@ namespace UnityAdapterShared
             // A client that starts anew holds no seat at a table, in no room.
             table = null;
             Entered = null;
+            subscribed = signedInWithFriends = false;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
