@@ -24,8 +24,15 @@ namespace UnityAdapterShared
         // Customize configs by id, as the server keeps them (XML text); an id not here goes out empty.
         public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
         {
-            { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000001\" nPrice=\"8\" nOriginalPrice=\"10\" nProductNum=\"10000\" strDiscount=\"8\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
-            { 1, "<ContLoginRewards><RewardItems><item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" /></RewardItems></ContLoginRewards>" },
+            { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000003\" nPrice=\"80\" nOriginalPrice=\"100\" nProductNum=\"120000\" strDiscount=\"8折\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
+            // the five days of the login rewards that the wheel's window shows
+            { 1, "<ContLoginRewards><RewardItems>"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"2\" strItemNameOnWheel=\"1000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"3\" strItemNameOnWheel=\"1500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"4\" strItemNameOnWheel=\"2000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
+                + "</RewardItems></ContLoginRewards>" },
             { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
@@ -77,9 +84,22 @@ namespace UnityAdapterShared
             int itemId;
             if (arguments.ContainsKey("precisemarketing"))
             {
-                // The broke-shop offer: beans for the diamonds it names.
-                price = long.Parse(arguments["diamondnum"]);
-                number = long.Parse(arguments["goodsnum"]);
+                // The broke-shop offer (customize config 2, the offer the client shows): beans for
+                // the diamonds it names.
+                XElement offer = null;
+                foreach (XElement item in XDocument.Parse(CustomizeConfigs[2]).Descendants("item"))
+                {
+                    if ((string)item.Attribute("strProductID") == goodIndex)
+                    {
+                        offer = item;
+                    }
+                }
+                if (offer == null)
+                {
+                    return "{\"ret\":200,\"msg\":\"no such goods\"}";
+                }
+                price = (long)offer.Attribute("nPrice");
+                number = (long)offer.Attribute("nProductNum");
                 itemId = 1;
             }
             else
