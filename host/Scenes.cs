@@ -208,6 +208,32 @@ namespace Host
             WireMatchDetails();
             WireFriendRecords();
             StoreScenes.WireLobby(root);
+            WireSettings();
+        }
+
+        // The settings window and the windows it opens (prefab, script, then child and method
+        // pairs): a button's click calls its window's method, as its Inspector entry would; the
+        // help window holds the official group's number (FeedbackQQqun).
+        static readonly string[][] SettingsButtons =
+        {
+            new[] { "Prefabs/SetingPanel", "SettingPanel", "Bg/tanchuang2/zhanghao", "Logout", "Bg/tanchuang2/zhanghaoyouke", "Logout", "Bg/tanchuang2/bangzhu", "ShowHelp", "Bg/tanchuang2/guanyu", "ShowAbout", "Bg/tanchuang2/fankui", "ShowFankui", "Bg/CloseButton", "OnClose" },
+            new[] { "Prefabs/bangzhuPanel", "HelpPanel", "CloseButton", "OnClose" },
+            new[] { "Prefabs/guanyuPanel", "About", "CloseButton", "Close" },
+            new[] { "Prefabs/fankuiPanel", "Feedback", "submitbutton", "Send_Click", "CloseButton", "Close_Click" },
+        };
+
+        static void WireSettings()
+        {
+            foreach (string[] b in SettingsButtons)
+            {
+                GameObject prefab = (GameObject)Resources.Load(b[0]);
+                // asked of the placeholder, GetComponent would make the script
+                if (Array.Exists(prefab.GetComponents<Component>(), c => c is WindowButtons) || Script(b[1]) == null) continue;
+                prefab.AddComponent<WindowButtons>().Calls = b;
+            }
+            GameObject group = ((GameObject)Resources.Load("Prefabs/bangzhuPanel")).transform.Find("QQqun").gameObject;
+            Type qq = Script("FeedbackQQqun");
+            if (qq != null && !Array.Exists(group.GetComponents<Component>(), c => qq.IsInstanceOfType(c))) group.AddComponent(qq);
         }
 
         // The friends-play lobby's room history: its tab (a toggle whose change calls FriendRankTap
@@ -417,6 +443,32 @@ namespace Host
                 Action select = () => store.GetMethod("UISelectTab").Invoke(s, new object[] { tab });
                 object onChange = toggle.GetField("onChange").GetValue(tab);
                 onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, select.Target, select.Method)) });
+            }
+        }
+    }
+
+    // On each copy of a window's prefab: its buttons' clicks call the window's methods (Calls: prefab,
+    // script, then child and method pairs), an optional argument left at its default. The window's
+    // script is the one its manager adds to the copy.
+    public class WindowButtons : MonoBehaviour
+    {
+        public string[] Calls;
+
+        void Awake()
+        {
+            Type button = Scenes.Script("UIButton"), callback = Assembly.Load("Game").GetType("EventDelegate+Callback");
+            for (int i = 2; i + 1 < Calls.Length; i += 2)
+            {
+                string method = Calls[i + 1];
+                GameObject child = transform.Find(Calls[i]).gameObject;
+                Action call = () =>
+                {
+                    Component window = GetComponent(Scenes.Script(Calls[1]));
+                    MethodInfo m = window.GetType().GetMethod(method);
+                    m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.DefaultValue));
+                };
+                object onClick = button.GetField("onClick").GetValue(child.GetComponent(button) ?? child.AddComponent(button));
+                onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });
             }
         }
     }
