@@ -216,7 +216,8 @@ namespace Host
         // help window holds the official group's number (FeedbackQQqun).
         static readonly string[][] SettingsButtons =
         {
-            new[] { "Prefabs/SetingPanel", "SettingPanel", "Bg/tanchuang2/zhanghao", "Logout", "Bg/tanchuang2/zhanghaoyouke", "Logout", "Bg/tanchuang2/bangzhu", "ShowHelp", "Bg/tanchuang2/guanyu", "ShowAbout", "Bg/tanchuang2/fankui", "ShowFankui", "Bg/CloseButton", "OnClose" },
+            new[] { "Prefabs/SetingPanel", "SettingPanel", "Bg/tanchuang2/zhanghao", "Logout", "Bg/tanchuang2/zhanghaoyouke", "Logout", "Bg/tanchuang2/bangzhu", "ShowHelp", "Bg/tanchuang2/guanyu", "ShowAbout", "Bg/tanchuang2/fankui", "ShowFankui", "Bg/CloseButton", "OnClose",
+                "Bg/tanchuang2/yinsizhengce", "ShowYinSiZhengCe", "Bg/tanchuang2/fuwutiaokuan", "ShowFuWuTiaoKuan", "Bg/tanchuang2/fuwuxieyi", "ShowFuWuXieYi" },
             new[] { "Prefabs/bangzhuPanel", "HelpPanel", "CloseButton", "OnClose" },
             new[] { "Prefabs/guanyuPanel", "About", "CloseButton", "Close" },
             new[] { "Prefabs/fankuiPanel", "Feedback", "submitbutton", "Send_Click", "CloseButton", "Close_Click" },
