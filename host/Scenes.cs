@@ -205,9 +205,9 @@ namespace Host
             if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
             WireShop();
             WireFriendRequests();
+            StoreScenes.WireLobby(root);
             WireMatchDetails();
             WireFriendRecords();
-            StoreScenes.WireLobby(root);
             WireSettings();
         }
 
