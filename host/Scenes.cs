@@ -466,7 +466,10 @@ namespace Host
                 {
                     Component window = GetComponent(Scenes.Script(Calls[1]));
                     MethodInfo m = window.GetType().GetMethod(method);
-                    m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.DefaultValue));
+                    // a plain call goes through a delegate, as the engine's: no reflection frame is
+                    // left for a script's stack walk (the message box's caller trace) to meet
+                    if (m.GetParameters().Length == 0) ((Action)Delegate.CreateDelegate(typeof(Action), window, m))();
+                    else m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.DefaultValue));
                 };
                 object onClick = button.GetField("onClick").GetValue(child.GetComponent(button) ?? child.AddComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });
