@@ -58,7 +58,6 @@ public class SettingsTests : IClassFixture<SettingsFixture>
     public SettingsTests(SettingsFixture fixture)
     {
         f = fixture;
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", f.Data);
         if (Application.loadedLevelName != "XuanChang") f.Restart();
         s.Click("UI Root/topBar/SettingButton");
         s.Wait(1);
