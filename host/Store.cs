@@ -15,7 +15,7 @@ namespace Host
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
         };
 
-        // The shop's exchange tab: its panel, rows and popups.
+        // The shop's exchange tab: its panel, rows and popups; the bag's row.
         static readonly string[][] ExchangePrefabs =
         {
             new[] { "Prefabs/Lobby/Exchange/ExchangeInterfaceInStore", "ValviDor.Exchange.ExchangeInterfaceInStore", "PersonalInfoButton", "PersonalInfo_OnClick", "RecordButton", "ExchangeRecord_OnClick", "NoticeButton", "Notice_OnClick" },

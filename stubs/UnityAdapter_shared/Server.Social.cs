@@ -83,6 +83,7 @@ namespace UnityAdapterShared
             Friends.Add(NewPlayer(20003, "小刚"));
             FriendRequests.Add(new FriendRequest { From = NewPlayer(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
             FriendRequests.Add(new FriendRequest { From = NewPlayer(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
+            RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
             BeanAskers.Add(20001);
             BeanAskers.Add(20002);
             Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
@@ -196,11 +197,42 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendAction, result);
         }
 
-        // The notice subscription; notices go out with the actions that cause them.
+        // A friend's invitation to the friend's open room, waiting for the player.
+        public class RoomInvite
+        {
+            public uint From;
+            public string Number;
+        }
+
+        public static List<RoomInvite> RoomInvites = new List<RoomInvite>();
+
+        // The notice subscription; notices go out with the actions that cause them, and the
+        // invitations waiting for the player come at once.
         [On(UnityToTSDK.ReqFriendGenericNotifyRegister)]
         static void FriendNotifyRegister(U2TMsgCommon message)
         {
             Seed();
+            foreach (RoomInvite invite in RoomInvites)
+            {
+                Room room = Rooms.Find(r => r.Number == invite.Number);
+                if (room == null)
+                {
+                    continue;
+                }
+                FriendInvitedDataDef data = new FriendInvitedDataDef();
+                data.dwUin = invite.From;
+                data.iAccountType = 2;
+                data.dwSceneID = room.SceneId;
+                data.m_abNick = Bytes(NickOf(invite.From), 64);
+                data.m_shNickLen = (short)Encoding.UTF8.GetByteCount(NickOf(invite.From));
+                data.m_abAlbumURL = Bytes(Avatar(invite.From), 256);
+                data.m_shAlbumURLLen = (short)Avatar(invite.From).Length;
+                data.szDateID = Bytes(room.Number, 30);
+                data.nDateIDLen = (short)room.Number.Length;
+                data.szDateStr = Bytes(room.Number, 30);
+                data.nDateStrLen = (short)room.Number.Length;
+                Send(TSDKToUnity.OnNotifyFriendInvitedData, data);
+            }
         }
 
         [On(UnityToTSDK.ReqFriendPreferenceGetReceiveRequest)]
@@ -244,25 +276,102 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyOnlineFriend, list);
         }
 
-        // A gift from a profile: the receiver's charm grows by one.
+        // A gift from a profile in the lobby: its price leaves the giver, whose charm grows by the
+        // gift's charm (12: too few beans).
         [On(UnityToTSDK.ReqGiveGiftOnRank)]
         static void GiftOnRank(U2TMsgRequestGiveGiftOnRank message)
         {
             T2UMsgNotifyGiveGiftOnRank reply = new T2UMsgNotifyGiveGiftOnRank();
-            Player target = Find(message.targetUin);
-            if (target == null)
+            System.Xml.Linq.XElement level = GiftLevel(message.itemId);
+            int price = level == null ? 0 : int.Parse((string)level.Attribute("price"));
+            reply.result = Find(message.targetUin) == null || level == null ? 1 : (Self.Beans < price ? 12 : 0);
+            if (reply.result == 0)
             {
-                reply.result = 1;
-            }
-            else
-            {
-                reply.sourceCharmDelta = 1;
-                reply.sourceCharmResult = 1;
+                Self.Beans -= price;
+                reply.sourceCharmDelta = int.Parse((string)level.Attribute("charm"));
             }
             Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
         }
 
+        // A gift's first level in item.xml.243 (price, charm), or null.
+        static System.Xml.Linq.XElement GiftLevel(int itemId)
+        {
+            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "item.xml.243");
+            foreach (System.Xml.Linq.XElement item in System.Xml.Linq.XDocument.Load(path).Descendants("item"))
+            {
+                if ((string)item.Attribute("id") == itemId.ToString() && item.Element("itemLevel") != null)
+                {
+                    return item.Element("itemLevel").Element("level");
+                }
+            }
+            return null;
+        }
+
+        // A gift at the table: its price (item.xml.243) leaves the giver, the table sees it and
+        // the receiver's charm grows by the gift's charm.
+        [On(UnityToTSDK.ReqGiveGiftOnTable)]
+        static void GiftOnTable(U2TMsgRequestGiveGiftOnTable message)
+        {
+            System.Xml.Linq.XElement level = GiftLevel(message.itemId);
+            T2UMsgResponseGiveGiftOnTable result = new T2UMsgResponseGiveGiftOnTable();
+            int price = level == null ? 0 : int.Parse((string)level.Attribute("price"));
+            result.result = level == null ? 1 : (Self.Beans < price ? 12917 : 0);
+            Send(TSDKToUnity.OnGiveGiftOnTable, result);
+            if (result.result != 0)
+            {
+                return;
+            }
+            Self.Beans -= price;
+            T2UMsgNotifyGiveGiftOnTable gift = new T2UMsgNotifyGiveGiftOnTable();
+            gift.sourceUin = Self.Uin;
+            gift.targetUin = message.targetUin;
+            gift.itemId = message.itemId;
+            gift.targetCharmDelta = int.Parse((string)level.Attribute("charm"));
+            Send(TSDKToUnity.OnNotifyGiveGiftOnTable, gift);
+        }
+
         // ---- friend rooms ----
+
+        // The room card (the bag item the create panel counts, FriendTicket in 243.xml); a
+        // gift of one once a day, asked for when the friends-play lobby opens.
+        public const int RoomCard = 1001;
+        public static Dictionary<uint, DateTime> RoomCardGiftDays = new Dictionary<uint, DateTime>();
+
+        // No friend room type is free to open at present.
+        [On(UnityToTSDK.ReqFriendFreeDateInfo)]
+        static void FriendFreeDates(FriendFreeDateInfo message)
+        {
+            T2UFriendFreeDateInfo info = new T2UFriendFreeDateInfo();
+            info.dwServerTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            info.stFreeMsgInfo.szFreeMsg = new byte[128];
+            info.stFreeGameList.astFreeGameInfo = new FreeGameListInfo[32];
+            Send(TSDKToUnity.RspFriendFreeDateInfo, info);
+        }
+
+        // The day's gift of room cards (reserve byte 1); other kinds have none (3: today's given).
+        [On(UnityToTSDK.ReqFriendRoomCardInfo)]
+        static void RoomCardGift(FriendRoomCardInfo message)
+        {
+            T2UFriendRoomCardInfo gift = new T2UFriendRoomCardInfo();
+            gift.dwGameUin = Self.Uin;
+            gift.szReserve = new byte[256];
+            if (message.nReserveLen < 1 || message.szReserve[0] != 1 || (RoomCardGiftDays.ContainsKey(Self.Uin) && RoomCardGiftDays[Self.Uin] == DateTime.Today))
+            {
+                gift.iResult = 3;
+                gift.szMsg = new byte[256];
+                Send(TSDKToUnity.RspFriendRoomCardInfo, gift);
+                return;
+            }
+            RoomCardGiftDays[Self.Uin] = DateTime.Today;
+            Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + 1;
+            gift.nTicketNum = 1;
+            gift.szMsg = Bytes("今日赠送您1张房卡", 256);
+            gift.nMsgLen = (short)Encoding.UTF8.GetByteCount("今日赠送您1张房卡");
+            gift.nReserveLen = 5;
+            gift.szReserve[0] = 1;
+            BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(RoomCard)).CopyTo(gift.szReserve, 1);
+            Send(TSDKToUnity.RspFriendRoomCardInfo, gift);
+        }
 
         // A new room of the player's: its number and key; the client enters it with QuickEnterGame.
         [On(UnityToTSDK.SendEnterPrivateGame)]
@@ -270,6 +379,10 @@ namespace UnityAdapterShared
         {
             Seed();
             Room room = AddRoom(message.unSceneID, Self.Uin, 1, message.iDuration, 0, 0);
+            // one room card for every 8 rounds (the create options' card counts)
+            int cards;
+            Self.Items.TryGetValue(RoomCard, out cards);
+            Self.Items[RoomCard] = Math.Max(0, cards - message.iDuration / 8);
             if (message.szReserve != null)
             {
                 Array.Copy(message.szReserve, room.Reserve, Math.Min(message.nReserveLen, (short)30));
@@ -296,6 +409,10 @@ namespace UnityAdapterShared
             if (room == null || room.Players >= Room.Seats)
             {
                 result.dwResultID = 1;
+            }
+            else
+            {
+                Entered = room;
             }
             Send(TSDKToUnity.NotifySitDownResult, result);
         }
@@ -401,12 +518,30 @@ namespace UnityAdapterShared
                 info.dwCreateTime = (uint)DateTimeOffset.UtcNow.AddHours(-i - 1).ToUnixTimeSeconds();
                 info.chMaxRound = (byte)rooms[i].Rounds;
                 info.chRoundNum = 1;
+                info.chPlayMode = rooms[i].Reserve[2];
                 info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
                 info.astRspRoundRecord[0].Uin = seats;
                 info.astRspRoundRecord[0].dwOwnerUin = rooms[i].Owner;
                 info.astRspRoundRecord[0].Score = new int[] { 20, -20, 10, -10 };
+                info.astRspRoundRecord[0].dwEndTime = info.dwCreateTime + 600;
                 reply.astRoomList.astRoomInfo[i] = info;
                 reply.astRoomList.chRoomNum++;
+            }
+            // the seated players' names and faces
+            foreach (uint uin in seats)
+            {
+                if (uin == 0)
+                {
+                    continue;
+                }
+                string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
+                FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
+                player.dwGameUin = uin;
+                player.szNick = Bytes(nick, 32);
+                player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
+                player.szAlblum = Bytes(Avatar(uin), 256);
+                player.nAlblumLen = (short)Avatar(uin).Length;
+                reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
             }
             Send(TSDKToUnity.OnNotifyRankCompetitionInfo, reply);
         }
@@ -640,6 +775,29 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGiveDonerForAsk, reply);
         }
 
+        public static List<uint> BeansGivenToday = new List<uint>();
+
+        // Today's gifts of beans: the chances left and, for each friend, whether one may still go.
+        [On(UnityToTSDK.ReqIsGivenDonner)]
+        static void GivenBeans(U2TMsgCommon message)
+        {
+            Seed();
+            T2UIsGivenDonner info = new T2UIsGivenDonner();
+            info.leftNum = PresentsLeft;
+            info.maxNum = 5;
+            info.donnerInfo = new T2UMsgDonnerInfo[60];
+            foreach (Player friend in Friends)
+            {
+                if (info.nodeNum == 60)
+                {
+                    break;
+                }
+                info.donnerInfo[info.nodeNum].uin = friend.Uin;
+                info.donnerInfo[info.nodeNum++].canGive = BeansGivenToday.Contains(friend.Uin) ? 0 : 1;
+            }
+            Send(TSDKToUnity.OnNotifyIsGivenDonner, info);
+        }
+
         // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player.
         [On(UnityToTSDK.GiveDonner)]
         static void GiveBeans(U2TRequestCgiGiveDonner message)
@@ -651,6 +809,7 @@ namespace UnityAdapterShared
                 return;
             }
             PresentsLeft--;
+            BeansGivenToday.Add(uin);
             Self.Beans -= PresentBeans;
             friend.Beans += PresentBeans;
             BeanAskers.Remove(uin);
@@ -680,16 +839,39 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspCallComeBack, reply);
         }
 
-        // A shared screenshot: one reward of beans.
+        // Sharing: the first share of the day is rewarded with beans (status 3 not shared yet, 4
+        // rewarded, 2 shared already).
+        public static Dictionary<uint, DateTime> ShareRewardDays = new Dictionary<uint, DateTime>();
+
+        static bool SharedToday()
+        {
+            return ShareRewardDays.ContainsKey(Self.Uin) && ShareRewardDays[Self.Uin] == DateTime.Today;
+        }
+
+        [On(UnityToTSDK.ReqShareStatus)]
+        static void ShareStatus(U2TMsgCommon message)
+        {
+            T2UNotifyShareStatus status = new T2UNotifyShareStatus();
+            status.result = SharedToday() ? 2 : 3;
+            status.msg = Bytes("分享可得200欢乐豆", 256);
+            status.msgLen = Encoding.UTF8.GetByteCount("分享可得200欢乐豆");
+            Send(TSDKToUnity.RspShareStatus, status);
+        }
+
         [On(UnityToTSDK.ReqNotifyShareSucc)]
         static void ShareSucceeded(U2TMsgCommon message)
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
-            reply.itemNum = 1;
             reply.rewardItem = new ShareSuccRewardInfo[4];
-            reply.rewardItem[0].itemID = 1;
-            reply.rewardItem[0].itemNum = 200;
-            Self.Beans += 200;
+            reply.result = SharedToday() ? 2 : 4;
+            if (reply.result == 4)
+            {
+                ShareRewardDays[Self.Uin] = DateTime.Today;
+                reply.itemNum = 1;
+                reply.rewardItem[0].itemID = 1;
+                reply.rewardItem[0].itemNum = 200;
+                Self.Beans += 200;
+            }
             Send(TSDKToUnity.RspNotifyShareSucc, reply);
         }
     }

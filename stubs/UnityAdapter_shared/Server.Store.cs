@@ -82,7 +82,7 @@ namespace UnityAdapterShared
             long price;
             long number;
             int itemId;
-            if (arguments.ContainsKey("precisemarketing"))
+            if (body.Contains("precisemarketing=1"))
             {
                 // The broke-shop offer (customize config 2, the offer the client shows): beans for
                 // the diamonds it names.

@@ -1,9 +1,12 @@
 // Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the
-// player at server seat 0 and three stand-in players; ready and start, a random deal of two decks
-// (4 x 25 and 8 bottom cards), the trump call, the bottom cards to the caller and back, the
-// counter-bury window (the stand-in players give it up), tricks in
-// turn (the stand-in players play cards of the led shape from their hands, else any), the points
-// the non-banker side takes and the settlement from them; trust, chat, leaving, and the table's
+// player at server seat 0 and three stand-in players, at a new table of the room entered last for
+// each sit-down or change of table; ready and start, a random deal of two decks (4 x 25 and 8
+// bottom cards; GAME_SERVER_SEED seeds it), the trump call (the first hand's caller banks, later
+// the banker the settlement named), the bottom cards to the banker and back, the counter-bury
+// window (the stand-in players give it up), tricks in turn (the stand-in players play cards of
+// the led shape from their hands, else any), the points the non-banker side takes and the
+// settlement from them; trust (the player's turns played one by one, TrustPace seconds after each
+// comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
 // score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
@@ -39,10 +42,28 @@ namespace UnityAdapterShared
             public GAME_STATUS Status;
             public int OnTurn;
             public int[][] LastTrick = new int[4][];
+            public float TrustDue = -1;     // seconds until the stand-in plays a trusted turn
         }
 
-        static readonly Random random = new Random();
+        // The pace of a trusted seat: its turn is played this long after it comes.
+        const float TrustPace = 2f;
+
+        // A trusted turn that has come is played once its time is up, if trust is still on.
+        static void TableTick(float dt)
+        {
+            if (table == null || table.TrustDue < 0 || (table.TrustDue -= dt) >= 0)
+                return;
+            table.TrustDue = -1;
+            if (table.Trust && table.OnTurn == 0 && (table.Status == GAME_STATUS.GS_GIVE || table.Status == GAME_STATUS.GS_GIVE_CARD_SF))
+                Play(0, Choose(0));
+        }
+
+        // The deal's shuffle; GAME_SERVER_SEED, when set, seeds it anew at each sit-down, so that a
+        // run deals the same hands.
+        static Random random = new Random();
         static Room table;
+        // The room the player entered (or sat down in) last.
+        static Room Entered;
 
         static int TrumpShape { get { return (table.TrumpCard >> 4) & 0x0f; } }
         static int TrumpPoint { get { return table.Levels[table.Banker == 4 ? 0 : table.Banker % 2]; } }
@@ -63,14 +84,24 @@ namespace UnityAdapterShared
             return config.Contains("sceneID=\"" + sceneId + "\" fieldType=\"4\"");
         }
 
-        // Sit down (or change table), the four players, all ready, and a new hand.
+        // Sit down (or change table), the four players, all ready, and a new hand; ready again
+        // after a hand: the next hand at the same table.
         [On(UnityToTSDK.ReqReady)]
         [On(UnityToTSDK.ReqChangeTable)]
         static void Ready(U2TMsgCommon message)
         {
-            if (table == null)
+            // Sitting down, or changing table: a new table in the room entered last (none for a
+            // table started on its own), its levels at 2 and no banker yet.
+            if (table == null || message.cmdId == (int)UnityToTSDK.ReqChangeTable)
             {
-                table = Rooms.Count > 0 ? Rooms[Rooms.Count - 1] : new Room();
+                string seed = Environment.GetEnvironmentVariable("GAME_SERVER_SEED");
+                if (!string.IsNullOrEmpty(seed))
+                    random = new Random(int.Parse(seed));
+                Room room = Entered ?? new Room();
+                table = new Room();
+                table.SceneId = room.SceneId;
+                table.ServerId = room.ServerId;
+                table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
             }
             T2UOnSitDownResult sit = new T2UOnSitDownResult();
@@ -257,18 +288,21 @@ namespace UnityAdapterShared
             }
         }
 
-        // A call makes the caller the banker; the bottom cards go to them, and a stand-in banker
-        // buries its last 8.
+        // A call names the trump; in the first hand the caller becomes the banker, later the banker
+        // the last settlement named stays. The bottom cards go to the banker, and a stand-in
+        // banker buries its last 8.
         static void Order(int seat, int card, int num)
         {
             table.TrumpCard = card;
-            table.Banker = seat;
+            if (table.Banker == 4)
+                table.Banker = seat;
+            int banker = table.Banker;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
             order.iWhoeschair = seat;
             order.iNum = num;
             order.iCharcard = card;
-            order.chIsbanker = 1;
+            order.chIsbanker = (sbyte)(seat == banker ? 1 : 0);
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER, value);
@@ -277,7 +311,7 @@ namespace UnityAdapterShared
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
             show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
             show.iWhoIsOrderer = seat;
-            show.iBankerChair = seat;
+            show.iBankerChair = banker;
             show.iTimeOfSetBeneath = 30;
             show.chTrump = (sbyte)card;
             show.chTrumpCount = (sbyte)num;
@@ -286,10 +320,10 @@ namespace UnityAdapterShared
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[seat].AddRange(table.Bottom);
+            table.Hands[banker].AddRange(table.Bottom);
             table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
-            if (seat != 0)
-                SetBeneath(table.Hands[seat].GetRange(table.Hands[seat].Count - 8, 8).ToArray());
+            if (banker != 0)
+                SetBeneath(table.Hands[banker].GetRange(table.Hands[banker].Count - 8, 8).ToArray());
         }
 
         // The banker's 8 cards go to the bottom; the banker leads.
@@ -398,8 +432,11 @@ namespace UnityAdapterShared
         // a leader plays one card.
         static void Continue(int seat)
         {
-            if (seat == 0 && !table.Trust)
+            if (seat == 0)
+            {
+                table.TrustDue = table.Trust ? TrustPace : -1;
                 return;
+            }
             Play(seat, Choose(seat));
         }
 
@@ -743,7 +780,8 @@ namespace UnityAdapterShared
             table.Status = GAME_STATUS.GS_NOSTART;
         }
 
-        // Trust on: the stand-in plays for the player, now if it is their turn.
+        // Trust on: the stand-in plays for the player's turns as they come, this one too; off: the
+        // player plays again.
         static void Trust(bool on)
         {
             table.Trust = on;
@@ -779,13 +817,12 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyChat, chat);
         }
 
+        // The room is kept; the player leaves its table and is in no room.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
-            // The room is kept; a player who sits down in it again is not under trust.
-            if (table != null)
-                table.Trust = false;
             table = null;
+            Entered = null;
         }
 
         // A game message from the server: a SoNotifyMsgTV in the body of a T2UMsgGameMsg.

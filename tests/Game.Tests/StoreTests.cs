@@ -274,6 +274,17 @@ public class StoreTests : IClassFixture<StoreFixture>
     }
 }
 
+// The runs of this process keep their data in a folder of their own unless a test names one: the
+// client's config cache is fixed at its first run, and the default folder outlives the process.
+static class DataFolder
+{
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+    }
+}
+
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
@@ -282,6 +293,11 @@ public static class LobbySession
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N")));
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session s = new Session();
+        // The table's message centres are made once per process: made again for this run's SDK.
+        ValviDor.Model.GameMsgCenter.Instance.Destory();
+        ValviDor.Model.OtherMsgCenter.Instance.Destory();
+        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
+        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/LoginBariAndroid/GuestButton");
         s.Run("wait 8");
