@@ -203,6 +203,7 @@ namespace Host
             WireMatchDetails();
             WireFriendRecords();
             WireSocial();
+            WireBeans();
         }
 
         // The friends-play lobby's room history: its tab (a toggle whose change calls FriendRankTap

@@ -38,8 +38,9 @@ public class SocialFixture
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         // Runs before this one in the same process left TssUnityManager's created-once flag set
         // (the engine's reset let go of its instance) and a player signed in; a fresh process has
-        // neither.
+        // neither. A guest signed in earlier would keep this start from signing in by the record.
         LocalStorage.Uin = 0;
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session = new Host.Session();
         // The table's message centres are made once per process: made again for this run's SDK.
