@@ -65,6 +65,7 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            WireBeans();
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
@@ -203,7 +204,6 @@ namespace Host
             WireMatchDetails();
             WireFriendRecords();
             WireSocial();
-            WireBeans();
         }
 
         // The friends-play lobby's room history: its tab (a toggle whose change calls FriendRankTap

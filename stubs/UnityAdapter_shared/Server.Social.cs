@@ -803,13 +803,20 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspCallComeBack, reply);
         }
 
-        // A shared screenshot: one reward of beans.
+        // A shared screenshot: one reward of beans a day (4: the reward given, 2: shared already).
         [On(UnityToTSDK.ReqNotifyShareSucc)]
         static void ShareSucceeded(U2TMsgCommon message)
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
-            reply.itemNum = 1;
             reply.rewardItem = new ShareSuccRewardInfo[4];
+            reply.result = SharedOn == DateTime.Today ? 2 : 4;
+            if (reply.result == 2)
+            {
+                Send(TSDKToUnity.RspNotifyShareSucc, reply);
+                return;
+            }
+            SharedOn = DateTime.Today;
+            reply.itemNum = 1;
             reply.rewardItem[0].itemID = 1;
             reply.rewardItem[0].itemNum = 200;
             Self.Beans += 200;

@@ -79,3 +79,36 @@ public class BeanGiveAllTests : IClassFixture<SocialFixture>
         f.Session.Run("wait 1");
     }
 }
+
+[Collection("Session")]
+public class ShareTests : IClassFixture<SocialFixture>
+{
+    readonly SocialFixture f;
+    public ShareTests(SocialFixture fixture) { f = fixture; }
+
+    // A hand won at a classic table (played under trust; a lost hand is followed by the next)
+    // offers to show it off: the result is captured into the share window, whose QQ share the SNS
+    // stand-in reports done, and the day's share reward is shown.
+    [Fact]
+    public void WonHandSharedAndItsRewardShown()
+    {
+        Server.SharedOn = System.DateTime.MinValue;
+        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        f.Session.Run("click \"UI Root/Partitions/EntriesGameObject/Entries/Classic\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton\"");
+        f.Session.Run("wait 15");
+        f.Session.Run("click \"UI Root/topleft/XiaLaButton\"");
+        f.Session.Run("click \"UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn\"");
+        for (int t = 0; t < 3000 && f.Session.Find("UI Root/GameWin(Clone)") == null; t++)
+        {
+            f.Session.Run("wait 1");
+            if (f.Session.Find("UI Root/GameLose(Clone)") != null) f.Session.Run("click \"UI Root/GameLose(Clone)/jixuBtn\"");
+        }
+        f.Session.Run("click \"UI Root/GameWin(Clone)/xuanyaoBtn\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"UI Root/share/Share Session\"");
+        string shown = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\"");
+        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", shown);
+    }
+}
