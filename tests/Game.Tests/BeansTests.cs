@@ -92,8 +92,9 @@ public class ShareTests : IClassFixture<SocialFixture>
     [Fact]
     public void WonHandSharedAndItsRewardShown()
     {
-        Server.SharedOn = System.DateTime.MinValue;
-        if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
+        // Not shared today (the lobby asks the day's share status).
+        Server.ShareRewardDays.Clear();
+        Singleton<UIEventManager>.Instance.RequestShareStatus();
         f.Session.Run("click \"UI Root/Partitions/EntriesGameObject/Entries/Classic\"");
         f.Session.Run("wait 1");
         f.Session.Run("click \"UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton\"");
@@ -110,5 +111,6 @@ public class ShareTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"UI Root/share/Share Session\"");
         string shown = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\"");
         Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", shown);
+        Server.ShareRewardDays.Clear();
     }
 }
