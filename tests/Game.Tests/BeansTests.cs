@@ -16,6 +16,7 @@ public class BeanAskTests : IClassFixture<SocialFixture>
     [Fact]
     public void TooFewBeansAsksTheTickedFriends()
     {
+        long beans = Server.Self.Beans;
         Server.Self.Beans = 0;
         GameManager.GetTsdkManager().QueryPlayerMoney(LocalStorage.Uin);
         f.Session.Run("click \"UI Root/topBar/Add Coin Button\"");
@@ -45,6 +46,7 @@ public class BeanAskTests : IClassFixture<SocialFixture>
         Assert.Equal(friends.Skip(1).OrderBy(n => n), justSent.OrderBy(n => n));
         f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
         f.Session.Run("wait 1");
+        Server.Self.Beans = beans;
     }
 }
 
