@@ -65,6 +65,7 @@ namespace Host
 
         public static void Wire(string scene)
         {
+            WireBeans();
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
