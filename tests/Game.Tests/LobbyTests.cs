@@ -117,17 +117,7 @@ public class MatchTests
 
     static Session MatchLobby()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N")));
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session s = new Session();
-        // The table's message centres are made once per process: made again for this run's SDK.
-        ValviDor.Model.GameMsgCenter.Instance.Destory();
-        ValviDor.Model.OtherMsgCenter.Instance.Destory();
-        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
-        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
-        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-        s.Click("LoginManager/LoginBariAndroid/GuestButton");
-        s.Wait(5);
+        Session s = LobbySession.Login();
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
         return s;
