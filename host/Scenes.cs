@@ -13,7 +13,7 @@ namespace Host
     public static partial class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" },
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/partitionContent/RankingPanel/RankingBase/Ranking", "Ranking" },
             // the popup chain sits on its own object: it destroys that object when the chain ends
             new[] { "PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord", "GiftSystem" }, new[] { "LibertyMultiple" },
@@ -211,6 +211,7 @@ namespace Host
             WireFriendRecords();
             WireSettings();
             WireSocial();
+            WireRanking(root);
         }
 
         // The settings window and the windows it opens (prefab, script, then child and method

@@ -48,6 +48,25 @@ public class Ranking : MonoBehaviour
     }
 
     /// <summary>
+    /// Asks the lobby ranking when the lobby starts, so that its reply is ready by the first open.
+    /// </summary>
+    void Start()
+    {
+        GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2UMsgRankingListExtended>(RenviNor.TSDKToUnity.OnNotifyRankingExtended, true, (x, message) =>
+        {
+            if (message.result == 0)
+            {
+                RankingMessage = message;
+            }
+        });
+        RenviNor.U2TMsgRequestRankList request = new RenviNor.U2TMsgRequestRankList();
+        request.cmdId = (int)RenviNor.UnityToTSDK.ReqRankingExtended;
+        request.startIndex = -1;
+        request.itemNumber = 30;
+        GameManager.GetTsdkManager().OnRenviNor(request);
+    }
+
+    /// <summary>
     /// Keeps the rows and the window of a ranking reply, then has the lobby's face redraw them.
     /// </summary>
     public IEnumerator UpdateRankingData(RenviNor.T2UMsgRankingListExtended message)
