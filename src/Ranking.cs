@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
@@ -57,12 +58,48 @@ public class Ranking : MonoBehaviour
             if (message.result == 0)
             {
                 RankingMessage = message;
+                RequestRecallStatus(message);
             }
         });
         RenviNor.U2TMsgRequestRankList request = new RenviNor.U2TMsgRequestRankList();
         request.cmdId = (int)RenviNor.UnityToTSDK.ReqRankingExtended;
         request.startIndex = -1;
         request.itemNumber = 30;
+        GameManager.GetTsdkManager().OnRenviNor(request);
+    }
+
+    /// <summary>
+    /// Asks which of the ranked friends can be recalled, with today's recalls and their rewards,
+    /// and keeps the reply in LocalStorage.RecallDate for the recall window.
+    /// </summary>
+    void RequestRecallStatus(RenviNor.T2UMsgRankingListExtended message)
+    {
+        GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2URspCallComeBackStatus>(RenviNor.TSDKToUnity.RspCallComeBackStatus, true, (x, status) =>
+        {
+            FriendRecallDate date = new FriendRecallDate();
+            date.SurplusCount = status.iLeftCount;
+            date.InviteCount = status.iTotalCount;
+            date.RewardId = status.dwRewardID;
+            date.RewardCount = status.dwRewardCount;
+            date.StCallRewardConfig = status.stCallRewardConfig;
+            date.FriendStatus = new Dictionary<uint, uint>();
+            for (int i = 0; i < status.nFriendNum; i++)
+            {
+                date.FriendStatus[status.FriendUin[i]] = status.FriendStatus[i];
+            }
+            LocalStorage.RecallDate = date;
+        });
+        RenviNor.U2TReqCallComeBackStatus request = new RenviNor.U2TReqCallComeBackStatus();
+        request.nCmdID = (int)RenviNor.UnityToTSDK.ReqCallComeBackStatus;
+        request.dwUin = LocalStorage.Uin;
+        request.FriendUin = new uint[256];
+        for (int i = 0; i < message.count; i++)
+        {
+            if (message.items[i].uin != LocalStorage.Uin)
+            {
+                request.FriendUin[request.nFriendNum++] = message.items[i].uin;
+            }
+        }
         GameManager.GetTsdkManager().OnRenviNor(request);
     }
 

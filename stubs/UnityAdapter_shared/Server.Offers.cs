@@ -1,6 +1,6 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the lobby's
 // offers, answered as CGIs by command (cmd 1 query, 2 claim): the first charge, the savings card
-// and the mascot; and the login notice the notice service hands out. Nothing is ever charged here (the billing stand-in answers unpaid), so a reward
+// and the mascot; and the login notices the notice service hands out. Nothing is ever charged here (the billing stand-in answers unpaid), so a reward
 // becomes claimable only when the state says it was charged.
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,8 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
-        // The login notice (scene "2", the lobby), a text one with no link, running till 2100.
+        // The login notices (scene "2", the lobby), text ones running till 2100: one with no link, one
+        // with a goto link.
         static readonly bool loginNotice = AddLoginNotice();
 
         static bool AddLoginNotice()
@@ -25,6 +26,17 @@ namespace UnityAdapterShared
             notice.MsgContent = "Welcome back: the lucky wheel has a free spin every day.";
             notice.MsgUrl = string.Empty;
             Apollo.ApolloNoticeService.Notices.Add(notice);
+            // and one whose link opens the recall of lapsed friends (scene type 9)
+            Apollo.ApolloNoticeData recall = new Apollo.ApolloNoticeData();
+            recall.MsgType = notice.MsgType;
+            recall.MsgScene = notice.MsgScene;
+            recall.ContentType = notice.ContentType;
+            recall.StartTime = notice.StartTime;
+            recall.EndTime = notice.EndTime;
+            recall.MsgTitle = "Recall";
+            recall.MsgContent = "Call your friends back and take a reward for each.";
+            recall.MsgUrl = "link=http://notice.example/goto/scenetype=9&detailtype=0";
+            Apollo.ApolloNoticeService.Notices.Add(recall);
             return true;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the native SDK and the game server (not the real ones): the lobby ranking, the
-// player and its friends ranked by their beans.
+// player and its friends ranked by their beans; and which of them can be recalled (the lapsed
+// friends), with today's recalls left and the rewards for the recalls made.
 using System.Collections.Generic;
 using System.Text;
 using RenviNor;
@@ -41,6 +42,42 @@ namespace UnityAdapterShared
             list.nRankingStart = 1;
             list.nRankingEnd = list.count;
             Send(TSDKToUnity.OnNotifyRankingExtended, list);
+        }
+
+        // The friends who have not played for long; a recall takes a friend off.
+        public static List<uint> LapsedFriends = new List<uint> { 20002 };
+
+        // The rewards for the recalls made: the item id of item.xml.243 and the count, by the
+        // number of recalls.
+        static readonly int[,] RecallRewards = { { 1, 1, 1000 }, { 3, 2, 20 } };
+
+        [On(UnityToTSDK.ReqCallComeBackStatus)]
+        static void RecallStatus(U2TReqCallComeBackStatus message)
+        {
+            T2URspCallComeBackStatus reply = new T2URspCallComeBackStatus();
+            reply.FriendUin = new uint[256];
+            reply.FriendStatus = new uint[256];
+            reply.nFriendNum = message.nFriendNum;
+            for (int i = 0; i < message.nFriendNum; i++)
+            {
+                reply.FriendUin[i] = message.FriendUin[i];
+                reply.FriendStatus[i] = LapsedFriends.Contains(message.FriendUin[i]) && Friends.Exists(f => f.Uin == message.FriendUin[i]) ? 1u : 0u;
+            }
+            reply.iLeftCount = RecallsLeft;
+            reply.iTotalCount = 3 - RecallsLeft;
+            reply.dwRewardID = 1;
+            reply.dwRewardCount = 500;
+            reply.stCallRewardConfig.astCallReward = new TCallReward[64];
+            reply.stCallRewardConfig.iCallRewardNum = RecallRewards.GetLength(0);
+            for (int i = 0; i < RecallRewards.GetLength(0); i++)
+            {
+                reply.stCallRewardConfig.astCallReward[i].iCallNum = RecallRewards[i, 0];
+                reply.stCallRewardConfig.astCallReward[i].iRewardNum = 1;
+                reply.stCallRewardConfig.astCallReward[i].astReward = new TReward[8];
+                reply.stCallRewardConfig.astCallReward[i].astReward[0].iID = RecallRewards[i, 1];
+                reply.stCallRewardConfig.astCallReward[i].astReward[0].iNumber = RecallRewards[i, 2];
+            }
+            Send(TSDKToUnity.RspCallComeBackStatus, reply);
         }
     }
 }

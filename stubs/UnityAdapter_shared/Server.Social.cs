@@ -848,6 +848,7 @@ namespace UnityAdapterShared
             else
             {
                 RecallsLeft--;
+                LapsedFriends.Remove(message.dwFriendUin);
                 reply.dwRewardID = 1;
                 reply.dwRewardCount = 500;
                 Self.Beans += 500;

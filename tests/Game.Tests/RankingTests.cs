@@ -24,3 +24,45 @@ public class RankingTests : IClassFixture<SocialFixture>
         Assert.Contains("NicknameField  [UILabel \"" + LocalStorage.RankingList[0].Name + "\"]", profile);
     }
 }
+
+// The lobby reached as by a new process: the login notices show once for each player signed in.
+public class RecallFixture : SocialFixture
+{
+    // (a field initializer runs before the base constructor starts the program)
+    readonly bool noticesShown = ShowNoticesAgain();
+
+    static bool ShowNoticesAgain()
+    {
+        typeof(Lobby.NoticeBoard.PopupController).GetField("lastUin", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0u);
+        return true;
+    }
+}
+
+[Collection("Session")]
+public class RecallTests : IClassFixture<RecallFixture>
+{
+    const string Panel = "UI Root/InviteRewardPanel(Clone)";
+    readonly RecallFixture f;
+    public RecallTests(RecallFixture fixture) { f = fixture; }
+
+    // The recall notice's link opens the recall window, which lists the lapsed friend of the lobby
+    // ranking with the reward of a recall; recalling the friend shows the reward and the progress.
+    [Fact]
+    public void RecallsALapsedFriendFromTheNotice()
+    {
+        f.Session.Run("click \"UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close\"");
+        f.Session.Run("wait 3");
+        f.Session.Run("click \"UI Root/Notice_Board(Clone)/_confirmButton\"");
+        f.Session.Run("wait 3");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/OpenRanking\"");
+        f.Session.Run("wait 2");
+        f.Session.Run("click \"UI Root/Notice_Board(Clone)/_skipButton\"");
+        string rows = f.Session.Run("wait 2") + f.Session.Run("tree \"" + Panel + "/Scroll View/Grid\"");
+        Assert.Contains("name  [UILabel \"小红\"]", rows);
+        Assert.Contains("num  [UILabel \"x 500\"]", rows);
+        f.Session.Run("click \"" + Panel + "/Scroll View/Grid/ItemPrefab(Clone)/InviteBtn\"");
+        string shown = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root\"");
+        Assert.Contains("ItemNum  [UILabel \"X 500个\"]", shown);
+        Assert.Contains("Label  [UILabel \"邀请（1/3）个好友\"]", shown);
+    }
+}

@@ -305,11 +305,11 @@ public static class LobbySession
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notice, the return bonus, the mascot; returns what the chain showed.
+    // notices, the return bonus, the mascot; returns what the chain showed.
     public static string EndPopupChain(Session s)
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
         {
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
             s.Click("UI Root/" + close);
