@@ -69,6 +69,7 @@ namespace Host
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireFriendRoom();
             if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");

@@ -23,7 +23,9 @@ public class PlayerDataVO
     public bool issvip;
     public uint nAccountType;
     public int nClientType;
-    public int localSeatId;
+    // A record not filled yet is the player's own (PlayerMe, which a friend room's table reads
+    // before the user list comes).
+    public int localSeatId = 1;
     public long score;
     public AddUserInfoType addUserInfoType;
     public string openIdString;

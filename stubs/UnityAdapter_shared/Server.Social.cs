@@ -415,6 +415,8 @@ namespace UnityAdapterShared
                 Entered = room;
             }
             Send(TSDKToUnity.NotifySitDownResult, result);
+            if (result.dwResultID == 0)
+                SeatInFriendRoom(room);
         }
 
         // A room looked up by its number; nResultID 1 when no room has it.

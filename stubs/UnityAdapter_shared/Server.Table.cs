@@ -51,6 +51,7 @@ namespace UnityAdapterShared
         // A trusted turn that has come is played once its time is up, if trust is still on.
         static void TableTick(float dt)
         {
+            FroomTick(dt);
             if (table == null || table.TrustDue < 0 || (table.TrustDue -= dt) >= 0)
                 return;
             table.TrustDue = -1;
@@ -103,6 +104,8 @@ namespace UnityAdapterShared
                 table.ServerId = room.ServerId;
                 table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
+                if (room.Seated != null)
+                    room.Table = table;
             }
             T2UOnSitDownResult sit = new T2UOnSitDownResult();
             Send(TSDKToUnity.NotifySitDownResult, sit);
@@ -112,11 +115,11 @@ namespace UnityAdapterShared
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 T2UMsgUserEnter user = new T2UMsgUserEnter();
-                user.playerUin = Self.Uin + (uint)seat;
+                user.playerUin = SeatUin(seat);
                 user.playerId = (int)user.playerUin;
                 user.seatId = (short)seat;
                 user.tableId = 1;
-                string nick = seat == 0 ? Self.Nick : "Player " + seat;
+                string nick = SeatNick(seat);
                 user.Nick = Bytes(nick, 64);
                 user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
                 user.HeadUrl = Bytes(string.Empty, 256);
@@ -163,6 +166,7 @@ namespace UnityAdapterShared
             deck.CopyTo(100, table.Bottom, 0, 8);
             table.Trick = new int[4][];
             table.Points = 0;
+            table.ScoreCards.Clear();
             table.TrumpCard = 0;
             table.Status = GAME_STATUS.GS_ORDER;
             if (table.Sf)
@@ -256,7 +260,8 @@ namespace UnityAdapterShared
                     SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
                     break;
                 default:
-                    Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
+                    if (!FriendRoomRequest(request))
+                        Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
             }
         }
@@ -383,7 +388,10 @@ namespace UnityAdapterShared
                 addScore = !BankerSide(next);
                 if (addScore)
                     foreach (int[] play in plays)
+                    {
                         table.Points += Score(play);
+                        table.ScoreCards.AddRange(Array.FindAll(play, c => Score(new int[] { c }) > 0));
+                    }
             }
             if (table.Sf)
             {
@@ -489,6 +497,7 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
             MatchHandSettled(money.m_score[0]);
+            FriendHandSettled();
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_NEW_ROUND round = new TCMD_NOTIFY_NEW_ROUND();
@@ -521,6 +530,8 @@ namespace UnityAdapterShared
                 table.Hands[0].CopyTo(replay.m_playercards);
                 replay.iM_beneathcardslen = 8;
                 table.Bottom.CopyTo(replay.m_beneathcards, 0);
+                replay.iScorecardslen = table.ScoreCards.Count;
+                table.ScoreCards.CopyTo(replay.m_scorecards);
                 for (int seat = 0; seat < Room.Seats; seat++)
                 {
                     Cards(replay.astCurRoundCards[seat], table.Trick[seat]);

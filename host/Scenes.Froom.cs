@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.Internal;
+
+namespace Host
+{
+    // The friend room's Inspector wiring on the table (the friend room part's own block).
+    public static partial class Scenes
+    {
+        // The friend room's children that the scene holds hidden until their buttons open them.
+        static readonly string[] FriendRoomHidden = { "Friend Function/Invite Friend Dialog" };
+
+        static void WireFriendRoom()
+        {
+            GameObject root = Player.FindPath("UI Root");
+            if (root == null) return;
+            foreach (string h in FriendRoomHidden) root.transform.Find(h).gameObject.SetActive(false);
+        }
+    }
+}

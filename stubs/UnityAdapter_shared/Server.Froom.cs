@@ -1,0 +1,244 @@
+// Part of the SDK and game-server stand-in (not the real server): inside a friend room. The player
+// sits down at server seat 0 beside the players already in the room (the owner first); a friend
+// the player invites comes and sits at a free seat; the room's hands are played at its own table,
+// kept while the player is away, so that a player coming back gets the hand in progress from the
+// table's state; each hand's end counts the room's rounds; a request to dismiss the room is voted
+// on by the stand-in players (a player in the middle of a hand refuses) and closes the room. The
+// find-friend table's state (REPLAY_INFO_SF) answers its own request.
+using System;
+using System.Collections.Generic;
+using RenviNor;
+using ZalnoMex;
+
+namespace UnityAdapterShared
+{
+    public static partial class Server
+    {
+        public partial class Room
+        {
+            public uint[] Seated;       // friend room: the uin at each server seat, 0 when free
+            public Room Table;          // friend room: its table, kept while the player is away
+            public int Played;          // friend room: the hands finished
+            public List<int> ScoreCards = new List<int>(); // a table: the point cards the non-banker side took
+        }
+
+        // Replies the stand-in sends a while later: its time left and the reply.
+        static List<KeyValuePair<float, Action>> later = new List<KeyValuePair<float, Action>>();
+
+        static void Later(float seconds, Action action)
+        {
+            later.Add(new KeyValuePair<float, Action>(seconds, action));
+        }
+
+        static void FroomTick(float dt)
+        {
+            for (int i = 0; i < later.Count; i++)
+                later[i] = new KeyValuePair<float, Action>(later[i].Key - dt, later[i].Value);
+            List<KeyValuePair<float, Action>> due = later.FindAll(l => l.Key <= 0);
+            later.RemoveAll(l => l.Key <= 0);
+            foreach (KeyValuePair<float, Action> l in due)
+                l.Value();
+        }
+
+        static bool InFriendRoom { get { return Entered != null && Entered.Seated != null; } }
+
+        // The player at a seat: in a friend room the one seated there, else a stand-in player.
+        static uint SeatUin(int seat)
+        {
+            return InFriendRoom && Entered.Seated[seat] != 0 ? Entered.Seated[seat] : Self.Uin + (uint)seat;
+        }
+
+        static string SeatNick(int seat)
+        {
+            if (seat == 0)
+                return Self.Nick;
+            string nick = InFriendRoom ? NickOf(Entered.Seated[seat]) : string.Empty;
+            return nick != string.Empty ? nick : "Player " + seat;
+        }
+
+        static T2UMsgUserEnter SeatUser(int seat)
+        {
+            T2UMsgUserEnter user = new T2UMsgUserEnter();
+            user.playerUin = SeatUin(seat);
+            user.playerId = (int)user.playerUin;
+            user.seatId = (short)seat;
+            user.tableId = 1;
+            user.Nick = Bytes(SeatNick(seat), 64);
+            user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat));
+            user.HeadUrl = Bytes(string.Empty, 256);
+            user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
+            user.llMoney = seat == 0 ? Self.Beans : 10000;
+            return user;
+        }
+
+        // Sitting down in a friend room: the players in it keep their seats (the owner and the
+        // others who came before, stand-in players), the player takes seat 0; the room's table,
+        // with a hand in progress if there is one, is the player's again.
+        static void SeatInFriendRoom(Room room)
+        {
+            if (room.Seated == null)
+            {
+                room.Seated = new uint[Room.Seats];
+                room.Seated[0] = Self.Uin;
+                int seat = 1;
+                if (room.Owner != Self.Uin)
+                    room.Seated[seat++] = room.Owner;
+                for (; seat < room.Players + (room.Owner == Self.Uin ? 0 : 1) && seat < Room.Seats; seat++)
+                    room.Seated[seat] = Self.Uin + (uint)seat;
+            }
+            table = room.Table;
+            T2UMsgUserList list = new T2UMsgUserList();
+            list.userItem = new T2UMsgUserEnter[Room.Seats];
+            for (int seat = 0; seat < Room.Seats; seat++)
+                if (room.Seated[seat] != 0)
+                    list.userItem[list.playerNum++] = SeatUser(seat);
+            room.Players = list.playerNum;
+            Send(TSDKToUnity.NotifyUserList, list);
+            TableInfo(room);
+        }
+
+        // The room's owner seat, its rounds and the rounds left.
+        static void TableInfo(Room room)
+        {
+            T2UMsgPrivateTableInfo info = new T2UMsgPrivateTableInfo();
+            info.nOwnerSeatID = (short)Math.Max(0, Array.IndexOf(room.Seated, room.Owner));
+            info.iReqRoundNum = room.Rounds;
+            info.iLeftRoundNum = room.Rounds - room.Played;
+            info.dwLeftPlayTime = 3600;
+            info.playerScoreInfo = new long[4];
+            Send(TSDKToUnity.NotifyPrivateTableInfo, info);
+        }
+
+        // An invitation to a friend: the friend comes a second later and sits at a free seat.
+        [On(UnityToTSDK.ReqFriendInvite)]
+        static void InviteFriend(ReqFriendInvite message)
+        {
+            Room room = Entered;
+            if (!InFriendRoom || !Friends.Exists(f => f.Uin == message.uiDestUin) || Array.IndexOf(room.Seated, message.uiDestUin) >= 0)
+                return;
+            Later(1, () =>
+            {
+                int seat = Array.IndexOf(room.Seated, 0u);
+                if (Entered != room || seat < 0)
+                    return;
+                room.Seated[seat] = message.uiDestUin;
+                room.Players++;
+                Send(TSDKToUnity.NotifyUserEnter, SeatUser(seat));
+            });
+        }
+
+        // The platform notice of an invitation: nothing to answer.
+        [On(UnityToTSDK.ReqNotifyInvitePlat)]
+        static void InvitePlatform(NotifyInvitePlat message)
+        {
+        }
+
+        // A hand's end in a friend room: one more round played.
+        static void FriendHandSettled()
+        {
+            if (!InFriendRoom)
+                return;
+            Entered.Played++;
+            TableInfo(Entered);
+        }
+
+        // The friend room's game requests: dismissing the room and the find-friend table's state.
+        static bool FriendRoomRequest(SJReqMsgTV request)
+        {
+            switch ((SJ_MSG_REQUEST_TYPE)request.iType)
+            {
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_END_GAME:
+                    if (InFriendRoom)
+                        Dismiss(Entered);
+                    return true;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_BASE_INFO_SF:
+                    ReplaySf();
+                    return true;
+            }
+            return false;
+        }
+
+        // The player asks to dismiss the room: the vote opens, and the others vote a second apart;
+        // a player in the middle of a hand refuses and the room stays, else the room closes.
+        static void Dismiss(Room room)
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_REQUEST_END_GAME end = new TCMD_NOTIFY_REQUEST_END_GAME();
+            end.nSeatID = 0;
+            end.nVoteSecond = 30;
+            value.stNOTIFY_REQUEST_END_GAME = end;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REQUEST_END_GAME, value);
+            bool playing = table != null && table.Status != GAME_STATUS.GS_NOSTART;
+            for (int seat = 1; seat < Room.Seats; seat++)
+            {
+                int voter = seat;
+                bool last = playing || seat == Room.Seats - 1;
+                Later(seat, () => Vote(room, voter, !playing, last));
+                if (last)
+                    break;
+            }
+        }
+
+        static void Vote(Room room, int seat, bool agree, bool last)
+        {
+            if (Entered != room)
+                return;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_VOTE_RESULT vote = new TCMD_NOTIFY_VOTE_RESULT();
+            vote.nSeatID = (short)seat;
+            vote.nAgree = (short)(agree ? 1 : 0);
+            vote.nVoteEnd = (short)(last ? 1 : 0);
+            value.stNOTIFY_VOTE_RESULT = vote;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_VOTE_RESULT, value);
+            if (!agree || !last)
+                return;
+            // all agreed: the room's end, dismissed (reason 3)
+            Rooms.Remove(room);
+            RoomInvites.RemoveAll(i => i.Number == room.Number);
+            table = null;
+            value = new USJMsgTVValue();
+            TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT close = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
+            close.nRoomEndReson = 3;
+            close.chMaxRound = (sbyte)room.Rounds;
+            close.nRoundNum = (short)room.Played;
+            value.stNOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT = close;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT, value);
+        }
+
+        // The find-friend table as it stands, for a client that comes back to it.
+        static void ReplaySf()
+        {
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_REPLAY_INFO_SF replay = new TCMD_NOTIFY_REPLAY_INFO_SF();
+            replay.dwGame_status = (uint)(table == null || table.Hands == null ? GAME_STATUS.GS_NOSTART : table.Status);
+            replay.iFriend = -1;
+            if (replay.dwGame_status != (uint)GAME_STATUS.GS_NOSTART)
+            {
+                replay.iTotalSecond = 15;
+                replay.iLeftSecond = 15;
+                replay.iBanker = table.Banker;
+                replay.iFriend = table.FriendShown ? table.Friend : -1;
+                replay.iSetFriendCard = table.FriendCard;
+                replay.iOnTurn = table.OnTurn;
+                replay.iFirstTurn = table.First;
+                replay.iMaxPlayer = Room.Seats;
+                replay.iTrumpCard = table.TrumpCard;
+                replay.iOrderScore = table.OrderScore;
+                replay.nOrderScoreDouble = 110;
+                replay.nOrderScoreQuad = 120;
+                replay.iNonBankerTotalScore = table.Points;
+                replay.iPlayerCardsLen = Math.Min(table.Hands[0].Count, replay.PlayerCards.Length);
+                table.Hands[0].CopyTo(0, replay.PlayerCards, 0, replay.iPlayerCardsLen);
+                replay.iBeneathCardsLen = 8;
+                table.Bottom.CopyTo(replay.BeneathCards, 0);
+                for (int seat = 0; seat < Room.Seats; seat++)
+                {
+                    Cards(replay.astCurRoundCards[seat], table.Trick[seat]);
+                    Cards(replay.astLastRoundCards[seat], table.LastTrick[seat]);
+                }
+            }
+            value.stNOTIFY_REPLAY_INFO_SF = replay;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REPLAY_INFO_SF, value);
+        }
+    }
+}
