@@ -3,7 +3,7 @@
 // the player invites comes and sits at a free seat; the room's hands are played at its own table,
 // kept while the player is away, so that a player coming back gets the hand in progress from the
 // table's state; each hand's end counts the room's rounds; a request to dismiss the room is voted
-// on by the stand-in players (a player in the middle of a hand refuses) and closes the room. The
+// on by the stand-in players (the room's owner refuses) and closes the room. The
 // find-friend table's state (REPLAY_INFO_SF) answers its own request.
 using System;
 using System.Collections.Generic;
@@ -18,7 +18,8 @@ namespace UnityAdapterShared
         {
             public uint[] Seated;       // friend room: the uin at each server seat, 0 when free
             public Room Table;          // friend room: its table, kept while the player is away
-            public int Played;          // friend room: the hands finished
+            public List<int[]> Scores = new List<int[]>(); // friend room: each hand's score by seat
+            public List<uint> EndTimes = new List<uint>();
             public List<int> ScoreCards = new List<int>(); // a table: the point cards the non-banker side took
         }
 
@@ -86,7 +87,10 @@ namespace UnityAdapterShared
                 for (; seat < room.Players + (room.Owner == Self.Uin ? 0 : 1) && seat < Room.Seats; seat++)
                     room.Seated[seat] = Self.Uin + (uint)seat;
             }
+            // back at the table: the player plays the player's own turns again
             table = room.Table;
+            if (table != null)
+                table.Trust = false;
             T2UMsgUserList list = new T2UMsgUserList();
             list.userItem = new T2UMsgUserEnter[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
@@ -97,16 +101,43 @@ namespace UnityAdapterShared
             TableInfo(room);
         }
 
-        // The room's owner seat, its rounds and the rounds left.
+        // The player leaves a friend room: the seat stays the player's (a hand in progress waits
+        // for the player's return), the room counts one player less.
+        static void LeaveFriendRoom()
+        {
+            if (InFriendRoom)
+                Entered.Players--;
+        }
+
+        // The room: its owner, rule and rounds, and the record of the hands played (the seats'
+        // players and scores).
         static void TableInfo(Room room)
         {
-            T2UMsgPrivateTableInfo info = new T2UMsgPrivateTableInfo();
-            info.nOwnerSeatID = (short)Math.Max(0, Array.IndexOf(room.Seated, room.Owner));
-            info.iReqRoundNum = room.Rounds;
-            info.iLeftRoundNum = room.Rounds - room.Played;
-            info.dwLeftPlayTime = 3600;
-            info.playerScoreInfo = new long[4];
-            Send(TSDKToUnity.NotifyPrivateTableInfo, info);
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_SMALL_ROOM_INFO info = new TCMD_NOTIFY_SMALL_ROOM_INFO();
+            info.dwCurOwner = room.Owner;
+            info.iLeftSecond = 3600;
+            info.chPlayMode = (sbyte)room.Reserve[2];
+            info.chMaxRound = (sbyte)room.Rounds;
+            info.nRoundNum = (short)room.Scores.Count;
+            for (int i = 0; i < room.Scores.Count; i++)
+            {
+                info.astRoundRecord[i].dwOwnerUin = room.Owner;
+                info.astRoundRecord[i].dwEndTime = room.EndTimes[i];
+                room.Seated.CopyTo(info.astRoundRecord[i].Uin, 0);
+                room.Scores[i].CopyTo(info.astRoundRecord[i].Score, 0);
+            }
+            for (int seat = 0; seat < Room.Seats; seat++)
+            {
+                if (room.Seated[seat] == 0)
+                    continue;
+                TPrivateRoomPlayerInfo player = info.astPlayerInfo[info.nPlayerNum++];
+                player.dwUin = room.Seated[seat];
+                player.szNick = Bytes(SeatNick(seat), 64);
+                player.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat));
+            }
+            value.stNOTIFY_SMALL_ROOM_INFO = info;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SMALL_ROOM_INFO, value);
         }
 
         // An invitation to a friend: the friend comes a second later and sits at a free seat.
@@ -133,12 +164,13 @@ namespace UnityAdapterShared
         {
         }
 
-        // A hand's end in a friend room: one more round played.
-        static void FriendHandSettled()
+        // A hand's end in a friend room: one more round in the room's record.
+        static void FriendHandSettled(int[] scores)
         {
             if (!InFriendRoom)
                 return;
-            Entered.Played++;
+            Entered.Scores.Add((int[])scores.Clone());
+            Entered.EndTimes.Add((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
             TableInfo(Entered);
         }
 
@@ -159,7 +191,7 @@ namespace UnityAdapterShared
         }
 
         // The player asks to dismiss the room: the vote opens, and the others vote a second apart;
-        // a player in the middle of a hand refuses and the room stays, else the room closes.
+        // the room's owner refuses and the room stays, else the room closes.
         static void Dismiss(Room room)
         {
             USJMsgTVValue value = new USJMsgTVValue();
@@ -168,12 +200,12 @@ namespace UnityAdapterShared
             end.nVoteSecond = 30;
             value.stNOTIFY_REQUEST_END_GAME = end;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REQUEST_END_GAME, value);
-            bool playing = table != null && table.Status != GAME_STATUS.GS_NOSTART;
             for (int seat = 1; seat < Room.Seats; seat++)
             {
                 int voter = seat;
-                bool last = playing || seat == Room.Seats - 1;
-                Later(seat, () => Vote(room, voter, !playing, last));
+                bool agree = room.Seated[seat] != room.Owner;
+                bool last = !agree || seat == Room.Seats - 1;
+                Later(seat, () => Vote(room, voter, agree, last));
                 if (last)
                     break;
             }
@@ -195,12 +227,13 @@ namespace UnityAdapterShared
             // all agreed: the room's end, dismissed (reason 3)
             Rooms.Remove(room);
             RoomInvites.RemoveAll(i => i.Number == room.Number);
-            table = null;
+            if (table != null)
+                table.Status = GAME_STATUS.GS_NOSTART;
             value = new USJMsgTVValue();
             TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT close = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
             close.nRoomEndReson = 3;
             close.chMaxRound = (sbyte)room.Rounds;
-            close.nRoundNum = (short)room.Played;
+            close.nRoundNum = (short)room.Scores.Count;
             value.stNOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT = close;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT, value);
         }

@@ -497,7 +497,6 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
             MatchHandSettled(money.m_score[0]);
-            FriendHandSettled();
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_NEW_ROUND round = new TCMD_NOTIFY_NEW_ROUND();
@@ -513,6 +512,7 @@ namespace UnityAdapterShared
             table.Banker = banker;
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
+            FriendHandSettled(money.m_score);
         }
 
         // The table as it stands, for a client that comes back to it (classic mode).
@@ -832,6 +832,7 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
+            LeaveFriendRoom();
             table = null;
             Entered = null;
         }
