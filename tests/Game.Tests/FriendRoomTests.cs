@@ -1,0 +1,162 @@
+using ValviDor.MainGame;
+using ValviDor.Model;
+using Xunit;
+using ZalnoMex;
+
+// Inside a friend room: the program started with a kept sign-in record enters a friend's room from
+// the friends-play lobby's rooms tab; each test starts anew with the server's rooms seeded again.
+[Collection("Session")]
+public class FriendRoomTests
+{
+    const string Function = "UI Root/Friend Function/";
+    const string Menu = "UI Root/topleft/XiaLaButton/Panel/background1/";
+
+    static Host.Session Enter()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
+        UnityAdapterShared.Server.Rooms.Clear();
+        UnityAdapterShared.Server.RoomCardGiftDays.Clear();
+        Host.Session s = new SocialFixture().Session;
+        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateTab\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
+        s.Run("wait 5");
+        return s;
+    }
+
+    // The first friend of the invite dialog not in the room is invited.
+    static string Invite(Host.Session s)
+    {
+        s.Run("click \"" + Function + "Invite Online Friend\"");
+        s.Run("wait 1");
+        string rows = s.Run("tree \"" + Function + "Invite Friend Dialog/Firend Scroll\"");
+        s.Run("click \"" + Function + "Invite Friend Dialog/Firend Scroll/Friend Row(Clone)/btn\"");
+        s.Run("wait 2");
+        s.Run("click \"" + Function + "Invite Friend Dialog/Close Button\"");
+        s.Run("wait 1");
+        return rows;
+    }
+
+    // The start button deals once the room is full; the hand's tricks are waited for.
+    static void Start(Host.Session s)
+    {
+        s.Run("click \"" + Function + "StartGameButton\"");
+        for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+        Assert.Equal(GAME_STATUS.GS_GIVE, PlaySceneData.Instance.GameStatus);
+    }
+
+    // Sitting down beside the room's owner and a player already there; with an invited friend the
+    // room is full, the start button deals and the hand, trusted, plays to its settlement, which
+    // counts the room's first round.
+    [Fact]
+    public void SitsDownAndPlaysAHandToItsSettlement()
+    {
+        Host.Session s = Enter();
+        string seats = s.Run("tree \"UI Root\"");
+        Assert.Contains("Label(name)  [UILabel \"小明\"]", seats);
+        Assert.Contains("Label(name)  [UILabel \"Player 2\"]", seats);
+        Assert.Null(s.Find(Function + "StartGameButton"));
+        Invite(s);
+        Start(s);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "tuoguanBtn\"");
+        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+        s.Run("wait 8");
+        Assert.True(s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+        Assert.Equal(1, LocalStorage.FriendRecordRankInfo.roundNum);
+        Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
+    }
+
+    // The invite dialog lists the online friends, the owner already in the room; the friend
+    // invited comes and sits down at the free seat.
+    [Fact]
+    public void InvitesAnOnlineFriendWhoSitsDown()
+    {
+        Host.Session s = Enter();
+        string rows = Invite(s);
+        Assert.Contains("NickName  [UILabel \"小红\"]", rows);
+        Assert.Contains("NickName  [UILabel \"小刚\"]", rows);
+        string tips = s.Run("tree \"" + Function + "Tips\"");
+        Assert.Contains("小红[-][/c]在房间中坐下啦", tips);
+        Assert.Contains("Label(name)  [UILabel \"小红\"]", s.Run("tree \"UI Root/youbian\""));
+    }
+
+    // Asking to dismiss the room during a hand opens the vote; the owner refuses and the room
+    // stays.
+    [Fact]
+    public void ADismissVoteTheOwnerRefuses()
+    {
+        Host.Session s = Enter();
+        Invite(s);
+        Start(s);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
+        s.Run("wait 0.5");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        s.Run("wait 0.5");
+        Assert.NotNull(s.Find("UI Root/DismissPanel(Clone)"));
+        Assert.Contains("【小明】拒绝解散对局", s.Run("wait 1") + s.Run("tree"));
+        Assert.Null(s.Find("UI Root/DismissPanel(Clone)"));
+        Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+    }
+
+    // The player's own room, its seats filled by three invited friends: all agree to dismiss it
+    // and the room closes back to the friends-play lobby.
+    [Fact]
+    public void ADismissVoteAllAgreeClosesTheRoom()
+    {
+        UnityAdapterShared.Server.Rooms.Clear();
+        UnityAdapterShared.Server.RoomCardGiftDays.Clear();
+        Host.Session s = new SocialFixture().Session;
+        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
+        s.Run("wait 4");
+        for (int i = 0; i < 3; i++) Invite(s);
+        Start(s);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
+        s.Run("wait 0.5");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        Assert.Contains("房间已关闭！", s.Run("wait 4") + s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/CenterButton\"");
+        s.Run("wait 4");
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        Assert.NotNull(s.Find("UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom"));
+    }
+
+    // Leaving the room in the middle of a hand and entering it again: the table's state restores
+    // the hand in progress (the cards in hand, the trick, the points taken).
+    [Fact]
+    public void ReenteringMidHandRestoresTheHand()
+    {
+        Host.Session s = Enter();
+        Invite(s);
+        Start(s);
+        s.Run("wait 20");
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "exitBtn\"");
+        s.Run("wait 0.5");
+        PlaySceneData psd = PlaySceneData.Instance;
+        int cards = psd.m_MySelfCards.Length;
+        int score = psd.TotalScore;
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        s.Run("wait 5");
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+
+        s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateTab\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
+        s.Run("wait 5");
+        psd = PlaySceneData.Instance;
+        Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
+        Assert.Equal(cards, psd.m_MySelfCards.Length);
+        Assert.Equal(cards, s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>().Length);
+        Assert.Equal(score, psd.TotalScore);
+        Assert.Equal(score.ToString(), s.Find("UI Root/topRight/DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
+    }
+}
