@@ -18,6 +18,7 @@ namespace UnityAdapterShared
         {
             public uint[] Seated;       // friend room: the uin at each server seat, 0 when free
             public Room Table;          // friend room: its table, kept while the player is away
+            public bool Away;           // friend room: the player left it (or the client started anew)
             public List<int[]> Scores = new List<int[]>(); // friend room: each hand's score by seat
             public List<uint> EndTimes = new List<uint>();
             public List<int> ScoreCards = new List<int>(); // a table: the point cards the non-banker side took
@@ -89,6 +90,7 @@ namespace UnityAdapterShared
             }
             // back at the table: the player plays the player's own turns again
             table = room.Table;
+            room.Away = false;
             if (table != null)
                 table.Trust = false;
             T2UMsgUserList list = new T2UMsgUserList();
@@ -101,12 +103,15 @@ namespace UnityAdapterShared
             TableInfo(room);
         }
 
-        // The player leaves a friend room: the seat stays the player's (a hand in progress waits
-        // for the player's return), the room counts one player less.
+        // The player leaves a friend room, or the client starts anew: the seat stays the player's
+        // (a hand in progress waits for the player's return), the room counts one player less
+        // (its owner's own room still counts the owner).
         static void LeaveFriendRoom()
         {
-            if (InFriendRoom)
+            if (InFriendRoom && !Entered.Away && Entered.Owner != Self.Uin)
                 Entered.Players--;
+            if (InFriendRoom)
+                Entered.Away = true;
         }
 
         // The room: its owner, rule and rounds, and the record of the hands played (the seats'

@@ -107,6 +107,7 @@ namespace UnityAdapterShared
             callback = func;
             replies.Clear();
             // A client that starts anew holds no seat at a table, in no room.
+            LeaveFriendRoom();
             table = null;
             Entered = null;
         }

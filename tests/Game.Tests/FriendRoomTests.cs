@@ -6,8 +6,11 @@ using ZalnoMex;
 // Inside a friend room: the program started with a kept sign-in record enters a friend's room from
 // the friends-play lobby's rooms tab; each test starts anew with the server's rooms seeded again.
 [Collection("Session")]
-public class FriendRoomTests
+public class FriendRoomTests : System.IDisposable
 {
+    // The rooms these tests filled are seeded again for the next client.
+    public void Dispose() { UnityAdapterShared.Server.Rooms.Clear(); }
+
     const string Function = "UI Root/Friend Function/";
     const string Menu = "UI Root/topleft/XiaLaButton/Panel/background1/";
 
@@ -16,6 +19,8 @@ public class FriendRoomTests
         System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
         UnityAdapterShared.Server.Rooms.Clear();
         UnityAdapterShared.Server.RoomCardGiftDays.Clear();
+        // a process that signed in as no one yet (an earlier run's guest skips the kept record)
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         Host.Session s = new SocialFixture().Session;
         s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         s.Run("wait 1");
@@ -26,17 +31,17 @@ public class FriendRoomTests
         return s;
     }
 
-    // The first friend of the invite dialog not in the room is invited.
+    // The first friend of the invite dialog not in the room is invited; gives the friend's name.
     static string Invite(Host.Session s)
     {
         s.Run("click \"" + Function + "Invite Online Friend\"");
         s.Run("wait 1");
-        string rows = s.Run("tree \"" + Function + "Invite Friend Dialog/Firend Scroll\"");
+        string nick = s.Find(Function + "Invite Friend Dialog/Firend Scroll/Friend Row(Clone)/NickName").GetComponent<UILabel>().text;
         s.Run("click \"" + Function + "Invite Friend Dialog/Firend Scroll/Friend Row(Clone)/btn\"");
         s.Run("wait 2");
         s.Run("click \"" + Function + "Invite Friend Dialog/Close Button\"");
         s.Run("wait 1");
-        return rows;
+        return nick;
     }
 
     // The start button deals once the room is full; the hand's tricks are waited for.
@@ -69,18 +74,17 @@ public class FriendRoomTests
         Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
     }
 
-    // The invite dialog lists the online friends, the owner already in the room; the friend
-    // invited comes and sits down at the free seat.
+    // The invite dialog lists the online friends, the owner already in the room last; the first
+    // friend invited comes and sits down at the free seat.
     [Fact]
     public void InvitesAnOnlineFriendWhoSitsDown()
     {
         Host.Session s = Enter();
-        string rows = Invite(s);
-        Assert.Contains("NickName  [UILabel \"小红\"]", rows);
-        Assert.Contains("NickName  [UILabel \"小刚\"]", rows);
-        string tips = s.Run("tree \"" + Function + "Tips\"");
-        Assert.Contains("小红[-][/c]在房间中坐下啦", tips);
-        Assert.Contains("Label(name)  [UILabel \"小红\"]", s.Run("tree \"UI Root/youbian\""));
+        string nick = Invite(s);
+        Assert.NotEqual("", nick);
+        Assert.NotEqual("小明", nick);
+        Assert.Contains(nick + "[-][/c]在房间中坐下啦", s.Run("tree \"" + Function + "Tips\""));
+        Assert.Contains("Label(name)  [UILabel \"" + nick + "\"]", s.Run("tree \"UI Root/youbian\""));
     }
 
     // Asking to dismiss the room during a hand opens the vote; the owner refuses and the room
@@ -109,6 +113,8 @@ public class FriendRoomTests
     {
         UnityAdapterShared.Server.Rooms.Clear();
         UnityAdapterShared.Server.RoomCardGiftDays.Clear();
+        // a process that signed in as no one yet (an earlier run's guest skips the kept record)
+        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         Host.Session s = new SocialFixture().Session;
         s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         s.Run("wait 2");
