@@ -110,6 +110,7 @@ namespace UnityAdapterShared
             LeaveFriendRoom();
             table = null;
             Entered = null;
+            subscribed = signedInWithFriends = false;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
