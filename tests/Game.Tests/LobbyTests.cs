@@ -180,30 +180,4 @@ public class MatchTests
         string rows = s.Run("tree \"UI Root/TSTRankPanel(Clone)/MatchDetailsSprite/Tab2Details_PC/ScrollView/Grid\"");
         Assert.Contains("Name  [UILabel \"" + LocalStorage.NickString + "\"]", rows);
     }
-
-    // The friends-play lobby's room history (a QQ player's): a room's row opens its record window,
-    // whose total-score tab ranks the room's four players by their points.
-    [Fact]
-    public void RoomHistoryRowOpensItsRecord()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
-        File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n");
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        // The kept record signs in again only while no player is signed in (an earlier run's).
-        LocalStorage.Uin = 0;
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session s = new Session();
-        s.Wait(6);
-        s.Click("UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay");
-        s.Wait(2);
-        s.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab");
-        s.Wait(2);
-        s.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)");
-        GameObject grid = s.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid");
-        string[] points = new string[grid.transform.childCount];
-        for (int i = 0; i < points.Length; i++) points[i] = grid.transform.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text;
-        Assert.Equal(new[] { "20", "10", "-10", "-20" }, points);
-    }
 }

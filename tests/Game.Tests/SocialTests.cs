@@ -328,7 +328,7 @@ public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
     public SocialRoomHistoryTests(SocialFixture fixture) { f = fixture; }
 
     // The history tab lists the player's friend rooms with the player's score; a row opens the
-    // room's record with the players' names and scores.
+    // room's record with the players' names and scores, ranked by their points.
     [Fact]
     public void RoomHistoryOpensARoomsRecord()
     {
@@ -341,6 +341,11 @@ public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
         string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
         Assert.Contains("Lab_NickName  [UILabel \"小明\"]", record);
         Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
+        // the total-score tab ranks the room's four players by their points
+        UnityEngine.GameObject grid = f.Session.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid");
+        string[] points = new string[grid.transform.childCount];
+        for (int i = 0; i < points.Length; i++) points[i] = grid.transform.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text;
+        Assert.Equal(new[] { "20", "10", "-10", "-20" }, points);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
         f.Session.Run("wait 1");
     }

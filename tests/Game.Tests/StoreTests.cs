@@ -75,25 +75,18 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Equal(diamonds, LocalStorage.Diamond);
     }
 
-    // Beans bought with diamonds: the server's new balances come back; a short balance is refused.
+    // Beans bought with diamonds the server no longer holds (spent since the client last asked):
+    // the server refuses and the balances stay.
     [Fact]
-    public void BeansBoughtWithDiamondsAndRefusedWhenShort()
+    public void BeansPurchaseRefusedWhenDiamondsAreShort()
     {
         Server.Self.Diamonds = 100;
-        long beans = Server.Self.Beans;
         CGIManager.GetDiamondNumber();
         f.Session.Run("wait 1");
-        Assert.Equal(100, LocalStorage.Diamond);
-
-        StoreNew.CheckExchangeItem(StoreNew.StoreType.NORMAL_SHOP, "goodsindex=243000001&buycount=1", "10");
-        f.Session.Run("wait 1");
-        Assert.Equal(90, LocalStorage.Diamond);
-        Assert.Equal(beans + 10000, LocalStorage.Coin);
-
         Server.Self.Diamonds = 5;
         StoreNew.CheckExchangeItem(StoreNew.StoreType.NORMAL_SHOP, "goodsindex=243000001&buycount=1", "10");
         f.Session.Run("wait 1");
-        Assert.Equal(90, LocalStorage.Diamond);
+        Assert.Equal(100, LocalStorage.Diamond);
         Assert.Equal(5, Server.Self.Diamonds);
         string tree = f.Session.Run("tree");
         Assert.Contains("余额不足", tree);
@@ -115,19 +108,6 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Equal(0, Server.WheelFreeSpins);
         string receive = f.Session.Run("tree \"UI Root/LuckyWheelNew(Clone)/Content/Receive\"");
         Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
-    }
-
-    // The missions window lists the daily missions with their progress; a finished one offers its award.
-    [Fact]
-    public void MissionsListedWithProgressAndAFinishedOneClaimable()
-    {
-        Server.Self.GameCount = 3;
-        Singleton<UIEventManager>.Instance.ShowMissionSystemGUI();
-        f.Session.Run("wait 2");
-        string window = f.Session.Run("tree \"UI Root/MissionSystemGUI(Clone)\"");
-        Assert.Contains("missionTitleLable  [UILabel \"每日胜利\"]", window);
-        Assert.Contains("ProgressLabel  [UILabel \"0/1\"]", window);
-        Assert.Contains("MissionCommonButtonGo  [UIButton, UISprite sprite=, AwardButton]", window);
     }
 
     // From the lobby by clicks: the shop's coin tab lists the goods; beans bought with diamonds.
@@ -257,13 +237,17 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
-    // A finished mission's award button, swapped in for the old one, claims the award by a click.
+    // The missions window lists the daily missions with their progress; a finished mission's award
+    // button, swapped in for the old one, claims the award by a click.
     [Fact]
     public void FinishedMissionAwardClaimedByClick()
     {
         Server.Self.GameCount = 3;
         Singleton<UIEventManager>.Instance.ShowMissionSystemGUI();
         f.Session.Run("wait 2");
+        string window = f.Session.Run("tree \"UI Root/MissionSystemGUI(Clone)\"");
+        Assert.Contains("missionTitleLable  [UILabel \"每日胜利\"]", window);
+        Assert.Contains("ProgressLabel  [UILabel \"0/1\"]", window);
         long beans = Server.Self.Beans;
 
         f.Session.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
