@@ -248,15 +248,7 @@ namespace UnityAdapterShared
             table = room;
             matchSeries = AllSeries().Find(x => x.SceneId == room.SceneId);
             OpenMatchSession();
-            Entered = room;
-            T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
-            enter.dwRecommendSceneID = room.SceneId;
-            enter.nRoomID = room.RoomId;
-            enter.shResultSvrID = room.ServerId;
-            enter.iRoomTableNum = 1;
-            enter.iRoomPlayerNum = Room.Seats;
-            enter.iPlayerID = (int)Self.Uin;
-            Send(TSDKToUnity.RspEnterRoomSuccess, enter);
+            SendEntered(room);
         }
     }
 }

@@ -202,6 +202,12 @@ namespace UnityAdapterShared
                 room.RoomId = (short)(Rooms.Count + 1);
                 Rooms.Add(room);
             }
+            SendEntered(room);
+        }
+
+        // The player is in the room: the entered reply, with the room's seats.
+        static void SendEntered(Room room)
+        {
             Entered = room;
             T2UMsgEnterRoom enter = new T2UMsgEnterRoom();
             enter.dwRecommendSceneID = room.SceneId;
