@@ -22,7 +22,7 @@ namespace UnityAdapterShared
         {
             return new[]
             {
-                new Configuration.ActivityConfig { id = 1, type = 0, title = "Daily games", description = "Play three games today.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", missionID = ActivityMissionId, redFlag = 1, awardList = "1:" + ActivityAwardBeans + ";6:" + ActivityAwardTickets },
+                new Configuration.ActivityConfig { id = 1, type = 0, title = "Daily games", description = "Play three games today.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", missionID = ActivityMissionId, redFlag = 1, awardList = BeanItem + ":" + ActivityAwardBeans + ";6:" + ActivityAwardTickets },
                 new Configuration.ActivityConfig { id = 2, type = 1, title = "Notice", description = "New rooms are open.", action = string.Empty, beginValidTime = "2020-01-01 00:00:00", endValidTime = "2099-12-31 23:59:59", redFlag = 1, awardList = string.Empty },
             };
         }
@@ -75,12 +75,12 @@ namespace UnityAdapterShared
             award.iResult = 1;
             if (message.iMissionID == ActivityMissionId && ActivityMissionStatus == 3)
             {
-                Credit(1, ActivityAwardBeans);
+                Credit(BeanItem, ActivityAwardBeans);
                 Credit(6, ActivityAwardTickets);
                 ActivityMissionStatus = 4;
                 award.iResult = 0;
                 award.iRewardInfoNum = 2;
-                award.astRewardInfoList[0].iItemId = 1;
+                award.astRewardInfoList[0].iItemId = BeanItem;
                 award.astRewardInfoList[0].iItemCount = ActivityAwardBeans;
                 award.astRewardInfoList[1].iItemId = 6;
                 award.astRewardInfoList[1].iItemCount = ActivityAwardTickets;

@@ -46,16 +46,16 @@ namespace UnityAdapterShared
         public static int SavingsCardStatus = 1;
 
         // The first charge's rewards: item id of item.xml.243, count.
-        static readonly int[,] FirstChargeGoods = { { 1, 5000 }, { 3, 1 } };
+        static readonly int[,] FirstChargeGoods = { { BeanItem, 5000 }, { 3, 1 } };
         const int SavingsCardReward = 1000;
 
         static void Credit(int itemId, int count)
         {
-            if (itemId == 1)
+            if (itemId == BeanItem)
             {
                 Self.Beans += count;
             }
-            else if (itemId == 2)
+            else if (itemId == DiamondItem)
             {
                 Self.Diamonds += count;
             }
@@ -101,11 +101,11 @@ namespace UnityAdapterShared
                 result = SavingsCardStatus == 2 ? 0 : 1;
                 if (result == 0)
                 {
-                    Credit(1, SavingsCardReward);
+                    Credit(BeanItem, SavingsCardReward);
                     SavingsCardStatus = 3;
                 }
             }
-            return "{\"result\":" + result + ",\"Status\":" + SavingsCardStatus + ",\"RewardNum\":" + SavingsCardReward + ",\"MoneyNum\":30,\"RewardID\":1,\"BackgroundUrl\":\"\",\"IconUrl\":\"\"}";
+            return "{\"result\":" + result + ",\"Status\":" + SavingsCardStatus + ",\"RewardNum\":" + SavingsCardReward + ",\"MoneyNum\":30,\"RewardID\":" + BeanItem + ",\"BackgroundUrl\":\"\",\"IconUrl\":\"\"}";
         }
 
         // The mascot's period: running from yesterday to tomorrow, shown in the lobby and popped up

@@ -49,7 +49,7 @@ namespace UnityAdapterShared
 
         // The rewards for the recalls made: the item id of item.xml.243 and the count, by the
         // number of recalls.
-        static readonly int[,] RecallRewards = { { 1, 1, 1000 }, { 3, 2, 20 } };
+        static readonly int[,] RecallRewards = { { 1, BeanItem, 1000 }, { 3, DiamondItem, 20 } };
 
         [On(UnityToTSDK.ReqCallComeBackStatus)]
         static void RecallStatus(U2TReqCallComeBackStatus message)
@@ -65,7 +65,7 @@ namespace UnityAdapterShared
             }
             reply.iLeftCount = RecallsLeft;
             reply.iTotalCount = 3 - RecallsLeft;
-            reply.dwRewardID = 1;
+            reply.dwRewardID = BeanItem;
             reply.dwRewardCount = 500;
             reply.stCallRewardConfig.astCallReward = new TCallReward[64];
             reply.stCallRewardConfig.iCallRewardNum = RecallRewards.GetLength(0);

@@ -89,7 +89,7 @@ namespace UnityAdapterShared
             Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
             Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
             Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
-            Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = "2,20" });
+            Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = DiamondItem + ",20" });
         }
 
         // A friend room with the reserve block the create panel packs: length, type id, one option.
@@ -619,7 +619,7 @@ namespace UnityAdapterShared
         }
 
         // Gives a mail's reward: friend mail "0,n" beans (one of today's chances), "1,n" charm;
-        // system mail "itemId,n" into the items (2 diamonds).
+        // system mail "itemId,n" into the items (diamonds to the balance).
         static int Claim(Mail mail)
         {
             string[] reward = mail.Reward.Split(',');
@@ -640,7 +640,7 @@ namespace UnityAdapterShared
             else if (!mail.Friend)
             {
                 int id = int.Parse(reward[0]);
-                if (id == 2)
+                if (id == DiamondItem)
                 {
                     Self.Diamonds += amount;
                 }
@@ -851,7 +851,7 @@ namespace UnityAdapterShared
             {
                 RecallsLeft--;
                 LapsedFriends.Remove(message.dwFriendUin);
-                reply.dwRewardID = 1;
+                reply.dwRewardID = BeanItem;
                 reply.dwRewardCount = 500;
                 Self.Beans += 500;
             }
@@ -890,7 +890,7 @@ namespace UnityAdapterShared
             {
                 ShareRewardDays[Self.Uin] = DateTime.Today;
                 reply.itemNum = 1;
-                reply.rewardItem[0].itemID = 1;
+                reply.rewardItem[0].itemID = BeanItem;
                 reply.rewardItem[0].itemNum = 200;
                 Self.Beans += 200;
             }

@@ -29,21 +29,21 @@ namespace UnityAdapterShared
             { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000003\" nPrice=\"80\" nOriginalPrice=\"100\" nProductNum=\"120000\" strDiscount=\"8折\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
             // the five days of the login rewards that the wheel's window shows
             { 1, "<ContLoginRewards><RewardItems>"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"2\" strItemNameOnWheel=\"1000\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"3\" strItemNameOnWheel=\"1500\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"4\" strItemNameOnWheel=\"2000\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"2\" strItemNameOnWheel=\"1000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"1500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"3\" strItemNameOnWheel=\"1500\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"4\" strItemNameOnWheel=\"2000\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
                 + "</RewardItems></ContLoginRewards>" },
             { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
                 + "</RouletteItems></RouletteConfig>" },
             { FreeWheelConfigId, "<RouletteConfig><DiamondPrice>0</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
+                + "<item strItemType=\"bean\" strItemID=\"40000001\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
                 + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
                 + "</RouletteItems></RouletteConfig>" },
@@ -108,7 +108,7 @@ namespace UnityAdapterShared
                 }
                 price = (long)offer.Attribute("nPrice");
                 number = (long)offer.Attribute("nProductNum");
-                itemId = 1;
+                itemId = BeanItem;
             }
             else
             {
@@ -133,7 +133,7 @@ namespace UnityAdapterShared
             {
                 Self.Diamonds -= price;
             }
-            if (itemId == 1)
+            if (itemId == BeanItem)
             {
                 Self.Beans += number;
             }
@@ -246,11 +246,11 @@ namespace UnityAdapterShared
             XElement item = items[result.iLuckyRewardIndex];
             int id = (int)item.Attribute("strItemID");
             int num = (int)item.Attribute("nItemNum");
-            if (id == 1)
+            if (id == BeanItem)
             {
                 Self.Beans += num;
             }
-            else if (id == 2)
+            else if (id == DiamondItem)
             {
                 Self.Diamonds += num;
             }

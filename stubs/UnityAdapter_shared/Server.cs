@@ -41,6 +41,10 @@ namespace UnityAdapterShared
             public short RoomId;
         }
 
+        // The item ids of beans and diamonds, as the client names them (item.xml.243).
+        public const int BeanItem = 40000001;
+        public const int DiamondItem = 40000010;
+
         // The server's records: the player logged in, and what the lists answer from.
         public static Player Self = new Player();
         public static List<Player> Friends = new List<Player>();
