@@ -304,11 +304,14 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, panel, "SignUpMatch") });
         }
 
-        // The match room's UI camera, which the result screens' blurred background captures.
+        // The match room's UI camera, which the result screens' blurred background captures; the
+        // promotion animation's prefab carries its script (asked of the placeholder, it is made).
         static void WireMatchRoom()
         {
             GameObject root = Player.FindPath("UI Root");
             if (root != null) root.transform.Find("Camera").gameObject.AddComponent<Camera>();
+            Type ani = Script("PromotionAni");
+            if (ani != null) ((GameObject)Resources.Load("Prefabs/Match/PromotionAni")).GetComponent(ani);
         }
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,

@@ -232,7 +232,7 @@ namespace UnityAdapterShared
             return bestScores.TryGetValue(uin, out best) ? best : 0;
         }
 
-        // Entering a joined game's room opens the player's match session there.
+        // Entering a joined game's room opens the player's match session there, at a new table.
         [On(UnityToTSDK.EnterRoom)]
         static void EnterMatchRoom(U2TMsgEnterRoom message)
         {
@@ -245,7 +245,7 @@ namespace UnityAdapterShared
                 room.RoomId = message.shRoomID;
                 Rooms.Add(room);
             }
-            table = room;
+            table = null;
             matchSeries = AllSeries().Find(x => x.SceneId == room.SceneId);
             OpenMatchSession();
             SendEntered(room);

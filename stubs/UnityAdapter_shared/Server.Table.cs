@@ -496,6 +496,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
+            bool match = matchSession >= 0;
             MatchHandSettled(money.m_score[0]);
 
             value = new USJMsgTVValue();
@@ -507,6 +508,9 @@ namespace UnityAdapterShared
             round.iBankerTrumpNum = table.Levels[banker % 2];
             round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
             round.iGameScore = table.Points;
+            // At a match table, the match points each seat won in the hand.
+            if (match)
+                money.m_score.CopyTo(round.MatchScore, 0);
             value.stNOTIFY_NEW_ROUND = round;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
