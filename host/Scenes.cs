@@ -298,6 +298,9 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
             GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");
             Component panel = prefab.GetComponent(details) ?? prefab.AddComponent(details);
+            // the best record's reward slots, in its tab
+            GameObject[] slots = (GameObject[])details.GetField("recordRewardItem").GetValue(panel);
+            for (int i = 0; i < slots.Length; i++) slots[i] = prefab.transform.Find("MatchDetailsSprite/Tab4Details/Content/recordRewardItem" + i).gameObject;
             Component signup = (Component)details.GetField("DetailsPanelSignupButton").GetValue(panel);
             Elements(signup, signup.transform);
             onClick = button.GetField("onClick").GetValue(signup.GetType().GetField("ButtonAction").GetValue(signup));

@@ -4,7 +4,9 @@
 // the Tst list under RollType's TST id. Each series has one game, open for sign-up and for entering
 // until it starts ten minutes after the server first lists it; sign-up costs the series' bean fee, once per player;
 // starting a joined game gives the room of the series' scene, and entering it sits the player
-// there. Series-list replies go out under the match id, as the client registers them.
+// there. Series-list replies go out under the match id, as the client registers them. The marquee
+// of a roll type (RollType) tells its series' prizes and their winners; the best records are the
+// player's match results.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +27,8 @@ namespace UnityAdapterShared
             public int StartTime;
             public int Fee;
             public int Prize;               // the first place's beans
+            public string Name;
+            public int Roll;                // the marquee's roll type
             public List<uint> Joined = new List<uint>();
         }
 
@@ -45,13 +49,14 @@ namespace UnityAdapterShared
             }
             series = new List<Series>();
             XElement root = XElement.Load(Path.Combine(UnityEngine.Application.streamingAssetsPath, "MatchConfig.xml.243"));
-            AddSeries(root.Element("MatchList"), (int)root.Element("OlympicSettings").Element("OverallMatchId"));
-            tstMatchId = (int)root.Element("RollType").Element("Type").Element("TST");
-            AddSeries(root.Element("TSTList"), tstMatchId);
+            XElement rolls = root.Element("RollType").Element("Type");
+            AddSeries(root.Element("MatchList"), (int)root.Element("OlympicSettings").Element("OverallMatchId"), (int)rolls.Element("Olympic"));
+            tstMatchId = (int)rolls.Element("TST");
+            AddSeries(root.Element("TSTList"), tstMatchId, tstMatchId);
             return series;
         }
 
-        static void AddSeries(XElement list, int matchId)
+        static void AddSeries(XElement list, int matchId, int roll)
         {
             int start = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600;
             foreach (XElement item in list.Elements("Item"))
@@ -63,6 +68,8 @@ namespace UnityAdapterShared
                 Series s = new Series();
                 s.Id = (int)item.Element("SeriesId");
                 s.MatchId = matchId;
+                s.Roll = roll;
+                s.Name = (string)item.Attribute("name");
                 s.SceneId = item.Element("SceneId") == null ? 0 : (int)item.Element("SceneId");
                 s.GameId = s.Id * 100 + 1;
                 s.StartTime = start;
@@ -224,6 +231,47 @@ namespace UnityAdapterShared
                 }
             }
             Send(TSDKToUnity.RspTstRank, rank);
+        }
+
+        // The marquee of a roll type: each of its series' prize, and each player who won it.
+        [On(UnityToTSDK.ReqRollText)]
+        static void RollText(U2TReqRollText message)
+        {
+            T2UResRollText roll = new T2UResRollText();
+            roll.astMarqueeList = new RollItemInfo[16];
+            List<string> lines = new List<string>();
+            foreach (Series s in AllSeries().FindAll(x => x.Roll == message.nMatchId))
+            {
+                lines.Add(s.Name + "火热进行中，冠军奖励" + s.Prize + "欢乐豆");
+                foreach (KeyValuePair<uint, List<MatchRecordInfo>> player in matchRecords)
+                {
+                    if (player.Value.Exists(r => r.matchID == s.SceneId && r.recordResult == 1))
+                    {
+                        lines.Add("恭喜" + Find(player.Key).Nick + "获得" + s.Name + "冠军");
+                    }
+                }
+            }
+            foreach (string line in lines.Take(roll.astMarqueeList.Length))
+            {
+                roll.astMarqueeList[roll.nMarqueeListLen].szText = Bytes(line, 512);
+                roll.astMarqueeList[roll.nMarqueeListLen++].nTextLen = (short)System.Text.Encoding.UTF8.GetByteCount(line);
+            }
+            Send(TSDKToUnity.OnNotifyRollTextInfo, roll);
+        }
+
+        // The player's best records: one a match played, as the client's request names its reply.
+        [On(UnityToTSDK.ReqMatchRecord)]
+        static void MatchRecord(U2TMsgRequestMatchRecord message)
+        {
+            T2UNotifyMatchRecord reply = new T2UNotifyMatchRecord();
+            reply.info = new MatchRecordInfo[32];
+            List<MatchRecordInfo> records;
+            if (matchRecords.TryGetValue(Self.Uin, out records))
+            {
+                records.Take(reply.info.Length).ToArray().CopyTo(reply.info, 0);
+                reply.recordCount = Math.Min(records.Count, reply.info.Length);
+            }
+            Send((TSDKToUnity)message.cmdID, reply);
         }
 
         static int Best(uint uin)

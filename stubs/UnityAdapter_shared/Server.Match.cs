@@ -7,8 +7,9 @@
 // table waits MatchAssignSeconds, while the last round's results show). A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
-// result.
+// result. The player's rank at the end goes into their records (the lobby's best records).
 using System;
+using System.Collections.Generic;
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -38,6 +39,9 @@ namespace UnityAdapterShared
         static int matchPoints;
         static Series matchSeries;
         static readonly System.Collections.Generic.Dictionary<uint, int> bestScores = new System.Collections.Generic.Dictionary<uint, int>();
+        // The players' best record in each match (by its scene): the best rank, how often it was
+        // reached, when last, and its prize.
+        static readonly Dictionary<uint, List<MatchRecordInfo>> matchRecords = new Dictionary<uint, List<MatchRecordInfo>>();
 
         static void OpenMatchSession()
         {
@@ -109,10 +113,46 @@ namespace UnityAdapterShared
                 {
                     int best;
                     bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints) : matchPoints;
+                    Record(result.iRank, matchRoundStatus == RoundEndWithResult ? matchSeries.Prize : 0);
                 }
                 matchSession = -1;
                 matchStage = StageInit;
                 matchRoundStatus = RoundWaitAssign;
+            }
+        }
+
+        // The end of a match in the player's records: a better rank than the match's best takes
+        // its place, the same rank counts once more.
+        static void Record(int rank, int prize)
+        {
+            if (!matchRecords.ContainsKey(Self.Uin))
+            {
+                matchRecords[Self.Uin] = new List<MatchRecordInfo>();
+            }
+            List<MatchRecordInfo> records = matchRecords[Self.Uin];
+            int i = records.FindIndex(r => r.matchID == matchSeries.SceneId);
+            MatchRecordInfo record = i < 0 ? new MatchRecordInfo() : records[i];
+            if (i >= 0 && rank > record.recordResult)
+            {
+                return;
+            }
+            record.recordCount = i >= 0 && rank == record.recordResult ? record.recordCount + 1 : 1;
+            record.matchID = matchSeries.SceneId;
+            record.matchType = 1;
+            record.recordResult = rank;
+            record.recordTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            record.rewardItem = new MatchRecordRewardItem[10];
+            record.itemNum = prize > 0 ? 1 : 0;
+            record.rewardItem[0].rewardType = 1;
+            record.rewardItem[0].rewardID = BeanItem;
+            record.rewardItem[0].rewardNum = prize;
+            if (i < 0)
+            {
+                records.Add(record);
+            }
+            else
+            {
+                records[i] = record;
             }
         }
 
