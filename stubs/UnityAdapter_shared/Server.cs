@@ -19,7 +19,24 @@ namespace UnityAdapterShared
             public uint Uin;
             public string OpenId;
             public string Nick;
-            public long Beans;
+            long beans;
+            // The player's beans; a change of the signed-in player's is pushed to the client.
+            public long Beans
+            {
+                get { return beans; }
+                set
+                {
+                    RenviNor.T2UMsgChangeMoney money = new RenviNor.T2UMsgChangeMoney();
+                    money.playerId = (int)Uin;
+                    money.tableId = 1;
+                    money.moneyChangeValue = value - beans;
+                    money.moneyCurValue = beans = value;
+                    if (this == Self && money.moneyChangeValue != 0)
+                    {
+                        Send(RenviNor.TSDKToUnity.NotifyChangeMoney, money);
+                    }
+                }
+            }
             public long Diamonds;
             public int GameCount;
             public Dictionary<int, int> Items = new Dictionary<int, int>();
