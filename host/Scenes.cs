@@ -13,7 +13,7 @@ namespace Host
     public static partial class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/partitionContent/RankingPanel/RankingBase/Ranking", "Ranking" },
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/Partitions/RankingPanel/RankingBase/Ranking", "Ranking" },
             // the popup chain sits on its own object: it destroys that object when the chain ends
             new[] { "PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord", "GiftSystem" }, new[] { "LibertyMultiple" },
@@ -42,7 +42,7 @@ namespace Host
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
         // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
-        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
+        static readonly string[][] LobbySocial = { new[] { "Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
 
@@ -61,6 +61,19 @@ namespace Host
             Add("PCXuanChang", Join(XuanChang, PC), notes);
             Add("SingleGame", SingleGame, notes);
             return notes;
+        }
+
+        // The references the scene file holds that the scripts read in their Awake (set before it):
+        // the lobby's content is its Partitions.
+        public static void Preset(string scene)
+        {
+            Type manager = Script("UIEventManager");
+            GameObject root = Player.FindPath("UI Root");
+            if ((scene != "XuanChang" && scene != "PCXuanChang") || manager == null || root == null) return;
+            Component m = root.GetComponent(manager);
+            FieldInfo content = manager.GetField("partitionContent");
+            UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
+            content.SetValue(m, root.transform.Find("Partitions").gameObject);
         }
 
         public static void Wire(string scene)

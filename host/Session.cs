@@ -24,6 +24,7 @@ namespace Host
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;
+            Player.SceneBuilt = Scenes.Preset;
             // The table started on its own gets what Login leaves: the game's manager object, the
             // configs and the message centre that a signed-in player has.
             if (name == "NewMainGame" || name == "PCNewMainGame")

@@ -22,7 +22,7 @@ public class FriendRoomTests : System.IDisposable
         // a process that signed in as no one yet (an earlier run's guest skips the kept record)
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         Host.Session s = new SocialFixture().Session;
-        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateTab\"");
         s.Run("wait 1");
@@ -116,7 +116,7 @@ public class FriendRoomTests : System.IDisposable
         // a process that signed in as no one yet (an earlier run's guest skips the kept record)
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         Host.Session s = new SocialFixture().Session;
-        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         s.Run("wait 2");
         s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
         s.Run("wait 2");

@@ -62,7 +62,7 @@ public class SocialJobTests : IClassFixture<SocialFixture>
     public void ReachesTheLobbyAndOpensFriendsPlay()
     {
         Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
     }
@@ -102,7 +102,7 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     [Fact]
     public void JoinsAFriendRoomByItsNumber()
     {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         f.Session.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
         f.Session.Run("wait 1");
@@ -245,7 +245,7 @@ public class SocialRoomTests : IClassFixture<SocialFixture>
 
     void OpenCreatePanel(Host.Session s)
     {
-        s.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        s.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
         s.Run("wait 2");
@@ -267,7 +267,7 @@ public class SocialRoomTests : IClassFixture<SocialFixture>
         string number = f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text.Replace("房间:", "");
 
         Host.Session again = new SocialFixture().Session;
-        again.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        again.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         again.Run("wait 1");
         again.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/JoinRoom\"");
         again.Run("wait 1");
@@ -307,7 +307,7 @@ public class SocialRoomListTests : IClassFixture<SocialFixture>
     [Fact]
     public void FriendsOpenRoomsListedAndOneEntered()
     {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         f.Session.Run("click \"" + Tabs + "FriendPrivateTab\"");
         string rows = f.Session.Run("wait 1") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
@@ -333,7 +333,7 @@ public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
     public void RoomHistoryOpensARoomsRecord()
     {
         const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
         Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
@@ -403,7 +403,7 @@ public class SocialShareTests : IClassFixture<SocialFixture>
     [Fact]
     public void SharingARoomsRecordShowsTheReward()
     {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
         f.Session.Run("wait 1");
         f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
         f.Session.Run("wait 1");
