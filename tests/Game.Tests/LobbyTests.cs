@@ -126,14 +126,18 @@ public class MatchTests
     static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
-    // before the row shows the new state is refused by the server. The joined match entered: the
-    // HUD, the VS overlay at the start of a hand; after each hand (played under trust) promotion
-    // or elimination, and the victory after the last round. Back in the lobby, the Tst ranking
-    // lists the player with their points. (One run: the second tap on a row's button would meet
-    // the message box's caller trace through a reflection stub of the engine stand-in.)
+    // before the row shows the new state is refused by the server. The joined match entered (the
+    // seed deals a won match): the HUD, the VS overlay at the start of a hand; after the first hand
+    // (played under trust) the match's win window with the points won, the promotion and its
+    // animation, then the wait for the next round; after the last round the victory with its
+    // prize. Back in the lobby, the details show the best record, the Tst ranking lists the player
+    // with their points, and the Olympic tab's marquee tells its prizes. (One run: the second tap
+    // on a row's button would meet the message box's caller trace through a reflection stub of the
+    // engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
         Session s = MatchLobby();
         s.Click(Row);
         Assert.Equal("报 名", Text(s, "UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/TextCenter/Label"));
@@ -156,28 +160,31 @@ public class MatchTests
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
-        string end = null;
-        bool promoted = false;
-        for (int t = 0; t < 400 && end == null; t++)
+        bool Shows(string path)
         {
-            s.Wait(1);
-            promoted |= s.Find("UI Root/PromotionRoot") != null;
-            if (s.Find("UI Root/EliminateRoot") != null) end = "EliminateRoot/eliminatePanel";
-            if (s.Find("UI Root/VictoryRoot") != null) end = "VictoryRoot/VictoryPanel";
+            for (int t = 0; t < 200 && s.Find(path) == null; t++) s.Wait(1);
+            return s.Find(path) != null;
         }
-        Assert.NotNull(end);
-        if (end.StartsWith("Victory"))
-        {
-            Assert.True(promoted);
-            Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
-        }
-        s.Click("UI Root/" + end + "/back_btn");
+        Assert.True(Shows("UI Root/MatchGameWin(Clone)"));
+        Assert.Equal("+ 10", Text(s, "UI Root/MatchGameWin(Clone)/tiaofuSprite/OlypicmatchScoreLabel"));
+        Assert.True(Shows("UI Root/PromotionRoot"));
+        Assert.True(Shows("UI Root/PromotionAni(Clone)"));
+        Assert.True(Shows("UI Root/MakeAmatchRoot"));
+        Assert.True(Shows("UI Root/VictoryRoot"));
+        Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
+        Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
+        s.Click("UI Root/VictoryRoot/VictoryPanel/back_btn");
         s.Wait(5);
         Assert.Equal("XuanChang", Application.loadedLevelName);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
+        s.Click(Row);
+        Assert.Equal("第一次夺冠", Text(s, "UI Root/MatchDetails(Clone)/recordTitle"));
         s.Click("UI Root/MatchLobbyPanel/TstRankButton");
         string rows = s.Run("tree \"UI Root/TSTRankPanel(Clone)/MatchDetailsSprite/Tab2Details_PC/ScrollView/Grid\"");
         Assert.Contains("Name  [UILabel \"" + LocalStorage.NickString + "\"]", rows);
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/OlympicClickArea");
+        s.Wait(4);
+        Assert.Equal("积分赛火热进行中，冠军奖励10000欢乐豆", Text(s, "UI Root/MatchLobbyPanel/Roll/RollText"));
     }
 }

@@ -368,6 +368,28 @@ public class TableTests
         UnityAdapterShared.Server.Self.Items.Remove(3);
     }
 
+    // A hand won at a classic table from the lobby's room list (the seed deals one): the server
+    // pushes the new balance, and back from the table the room list marks the room for it. The
+    // room list hides the lobby content.
+    [Fact]
+    public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
+        Session s = LobbySession.Login();
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        Assert.Null(s.Find("UI Root/Partitions"));
+        Assert.Contains("breathingLight", s.Run("tree \"UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0\""));
+        s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+        s.Wait(17f);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+        s.Wait(6f);
+        Assert.Contains("breathingLight", s.Run("tree \"UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room1\""));
+    }
+
     // The find-friend mode from the lobby's entry, through its phases: the player bids 90 and
     // banks, names the trump, the client buries 8 at the 30 s timeout, the player names the friend
     // card and plays under trust; the mode's result window shows the points the other side took.
