@@ -26,6 +26,8 @@ namespace Host
 
         // The mailbox's tabs and close button (child, MailPanel method).
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
+        // A mail row's button (the label its kind shows: read or claim), which its script handles.
+        const string MailRowButton = "BtnType";
 
         static void WireSocial()
         {
@@ -35,7 +37,11 @@ namespace Host
             GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
             Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
             if (Clicks(mail.transform.Find(MailButtons[0][0]).gameObject) == 0)
+            {
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
+                GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
+                OnClick(row.transform.Find(MailRowButton).gameObject, row.GetComponent(Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
+            }
             foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);

@@ -643,6 +643,10 @@ namespace UnityAdapterShared
                 if (id == 2)
                 {
                     Self.Diamonds += amount;
+                    // the diamonds changed (2): the client asks for them again
+                    T2UMsgMessageChange change = new T2UMsgMessageChange();
+                    change.messageType = 2;
+                    Send(TSDKToUnity.RspMessageChange, change);
                 }
                 else
                 {

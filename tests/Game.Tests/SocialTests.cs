@@ -74,26 +74,28 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialMailTests(SocialFixture fixture) { f = fixture; }
 
-    // The mailbox lists the system mail; reading the text mail opens it, claiming the reward mail
-    // shows the reward and the row goes. The rows' buttons are wired in the missing prefab to
-    // MailItemObject.OnClick_ReceiveButton, which is what a click on them runs.
+    // The mailbox lists the system mail, the newest first: the reward mail's button claims it
+    // (the reward shows, the row goes, the diamonds go up), then the text mail's button opens it.
     [Fact]
-    public void MailboxReadsOneAndClaimsItsReward()
+    public void MailboxClaimsARewardAndReadsOne()
     {
+        const string Button = "UI Root/MailPanel(Clone)/MailListGrid/MailItemPrefab(Clone)/BtnType";
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
-        Assert.Contains("BtnType  [UILabel \"领取\"]", tree);
-        Assert.Contains("Name  [UILabel \"系统消息\"]", tree);
-        Mail2.MailItemObject[] rows = f.Session.Find("UI Root/MailPanel(Clone)/MailListGrid").GetComponentsInChildren<Mail2.MailItemObject>();
-        System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text == "系统消息").OnClick_ReceiveButton();
-        f.Session.Run("wait 2");
-        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_MailTextView));
-        System.Array.Find(rows, r => r != null && r.transform.Find("Name").GetComponent<UILabel>().text == "系统奖励").OnClick_ReceiveButton();
+        Assert.Contains("BtnType  [UILabel \"领取\"", tree);
+        long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"" + Button + "\"");
         f.Session.Run("wait 2");
         Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
         Assert.DoesNotContain("系统奖励", f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\""));
-        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
+        Assert.Equal((diamonds + 20).ToString(), f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/Receive(Clone)/Confirm\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"" + Button + "\"");
+        Assert.Contains("Label  [UILabel \"欢迎来到好友同玩！\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailTextViewPanel(Clone)\""));
+        f.Session.Run("click \"UI Root/MailTextViewPanel(Clone)/Contain/Close\"");
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/CloseButton\"");
         f.Session.Run("wait 2");
     }
 
