@@ -183,10 +183,21 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspVersionUpdateInfo, info);
         }
 
+        // Locked: the friend room the player left in the middle of a hand, keeping the seat.
         [On(UnityToTSDK.ReqQueryLockStatus)]
         static void QueryLockStatus(U2TMsgQueryLockStatus message)
         {
-            Send(TSDKToUnity.RspQueryLockStatus, new T2UResponseQuickgame());
+            T2UResponseQuickgame status = new T2UResponseQuickgame();
+            Room room = Rooms.Find(r => r.Away && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Table != null && r.Table.Status != ZalnoMex.GAME_STATUS.GS_NOSTART);
+            if (room != null)
+            {
+                status.bIsLocked = true;
+                status.dwSceneID = room.SceneId;
+                status.nSvrID = room.ServerId;
+                status.nRoomID = room.RoomId;
+                status.nOnline = (short)room.Players;
+            }
+            Send(TSDKToUnity.RspQueryLockStatus, status);
         }
 
         // The player sits at a room of the scene asked for, a new one when none is named.

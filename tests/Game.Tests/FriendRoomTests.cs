@@ -135,8 +135,9 @@ public class FriendRoomTests : System.IDisposable
         Assert.NotNull(s.Find("UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom"));
     }
 
-    // Leaving the room in the middle of a hand and entering it again: the table's state restores
-    // the hand in progress (the cards in hand, the trick, the points taken).
+    // Leaving the room in the middle of a hand and entering it again: the seat kept with the hand
+    // is reported as an unfinished game, and going back the table's state restores the hand in
+    // progress (the cards in hand, the trick, the points taken).
     [Fact]
     public void ReenteringMidHandRestoresTheHand()
     {
@@ -157,6 +158,8 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateTab\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
+        Assert.Contains("有未完成的游戏，是否重回？", s.Run("wait 1") + s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
         s.Run("wait 5");
         psd = PlaySceneData.Instance;
         Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
