@@ -30,6 +30,7 @@ namespace UnityAdapterShared
             public int Players;
             public int Rounds;
             public byte[] Reserve = new byte[30];
+            public uint Created;    // when it was made (seconds since 1970)
         }
 
         // A player's friend request waiting for the player's answer, with its time.
@@ -103,6 +104,7 @@ namespace UnityAdapterShared
             room.Owner = owner;
             room.Players = players;
             room.Rounds = rounds;
+            room.Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             BitConverter.GetBytes((short)6).CopyTo(room.Reserve, 0);
             BitConverter.GetBytes(typeId).CopyTo(room.Reserve, 2);
             BitConverter.GetBytes(option).CopyTo(room.Reserve, 4);
@@ -513,56 +515,58 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendTogetherList, list);
         }
 
-        // The player's friend rooms, newest first: the rooms of the player and the friends, each
-        // with the seats of its first round (the player and the friends).
+        // The friend rooms the player sat in, newest first, a page of them from startIndex (counted
+        // from 1; the first page below that): each with its rounds as the room's record holds them
+        // (the seats' players and scores), and the names and faces of the players seated.
         [On(UnityToTSDK.RankCompetitionInfoReq)]
         static void FriendRoomHistory(RankCompetitionInfoReq message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Number != null && (r.Owner == Self.Uin || Friends.Exists(f => f.Uin == r.Owner)));
-            uint[] seats = new uint[4];
-            seats[0] = Self.Uin;
-            for (int i = 0; i < Friends.Count && i < 3; i++)
-            {
-                seats[i + 1] = Friends[i].Uin;
-            }
+            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0);
             rooms.Reverse();
             T2UMsgScoreRankingListExtended reply = new T2UMsgScoreRankingListExtended();
             reply.dwGameUin = Self.Uin;
             reply.astRoomList.astRoomInfo = new FriendPlayRecordRoomInfo[10];
             reply.astPlayerExtInfo = new FriendPlayRecordPlayerExtInfo[100];
-            for (int i = 0; i < rooms.Count && i < 10; i++)
+            List<uint> players = new List<uint>();
+            for (int i = Math.Max(message.startIndex - 1, 0); i < rooms.Count && reply.astRoomList.chRoomNum < Math.Min(message.itemNumber, 10); i++)
             {
+                Room room = rooms[i];
                 FriendPlayRecordRoomInfo info = new FriendPlayRecordRoomInfo();
-                info.iRoomID = int.Parse(rooms[i].Number);
-                info.dwCreateUin = rooms[i].Owner;
-                info.dwCreateTime = (uint)DateTimeOffset.UtcNow.AddHours(-i - 1).ToUnixTimeSeconds();
-                info.chMaxRound = (byte)rooms[i].Rounds;
-                info.chRoundNum = 1;
-                info.chPlayMode = rooms[i].Reserve[2];
+                info.iRoomID = int.Parse(room.Number);
+                info.dwCreateUin = room.Owner;
+                info.dwCreateTime = room.Created;
+                info.chMaxRound = (byte)room.Rounds;
+                info.chRoundNum = (byte)Math.Min(room.Scores.Count, 32);
+                info.chPlayMode = room.Reserve[2];
                 info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
-                info.astRspRoundRecord[0].Uin = seats;
-                info.astRspRoundRecord[0].dwOwnerUin = rooms[i].Owner;
-                info.astRspRoundRecord[0].Score = new int[] { 20, -20, 10, -10 };
-                info.astRspRoundRecord[0].dwEndTime = info.dwCreateTime + 600;
-                reply.astRoomList.astRoomInfo[i] = info;
-                reply.astRoomList.chRoomNum++;
-            }
-            // the seated players' names and faces
-            foreach (uint uin in seats)
-            {
-                if (uin == 0)
+                for (int round = 0; round < info.chRoundNum; round++)
                 {
-                    continue;
+                    info.astRspRoundRecord[round].Uin = room.Seated;
+                    info.astRspRoundRecord[round].dwOwnerUin = room.Owner;
+                    info.astRspRoundRecord[round].Score = room.Scores[round];
+                    info.astRspRoundRecord[round].dwEndTime = room.EndTimes[round];
                 }
-                string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
-                FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
-                player.dwGameUin = uin;
-                player.szNick = Bytes(nick, 32);
-                player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
-                player.szAlblum = Bytes(Avatar(uin), 256);
-                player.nAlblumLen = (short)Avatar(uin).Length;
-                reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
+                reply.astRoomList.astRoomInfo[reply.astRoomList.chRoomNum++] = info;
+                for (int seat = 0; seat < Room.Seats; seat++)
+                {
+                    uint uin = room.Seated[seat];
+                    if (uin == 0 || players.Contains(uin))
+                    {
+                        continue;
+                    }
+                    players.Add(uin);
+                    // a stand-in player is named by its seat, as at the table
+                    string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
+                    nick = nick != string.Empty ? nick : "Player " + seat;
+                    FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
+                    player.dwGameUin = uin;
+                    player.szNick = Bytes(nick, 32);
+                    player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
+                    player.szAlblum = Bytes(Avatar(uin), 256);
+                    player.nAlblumLen = (short)Avatar(uin).Length;
+                    reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
+                }
             }
             Send(TSDKToUnity.OnNotifyRankCompetitionInfo, reply);
         }

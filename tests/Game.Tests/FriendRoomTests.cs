@@ -13,6 +13,7 @@ public class FriendRoomTests : System.IDisposable
 
     const string Function = "UI Root/Friend Function/";
     const string Menu = "UI Root/topleft/XiaLaButton/Panel/background1/";
+    const string History = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid";
 
     static Host.Session Enter()
     {
@@ -54,9 +55,11 @@ public class FriendRoomTests : System.IDisposable
 
     // Sitting down beside the room's owner and a player already there; with an invited friend the
     // room is full, the start button deals and the hand, trusted, plays to its settlement, which
-    // counts the room's first round.
+    // counts the room's first round. Back in the lobby, the room history lists this room alone
+    // (the other room was never entered) with the player's score; its row opens the room's
+    // record, the players ranked by their points, and the record is shared (the day's reward).
     [Fact]
-    public void SitsDownAndPlaysAHandToItsSettlement()
+    public void PlaysAHandThatTheRoomHistoryShows()
     {
         Host.Session s = Enter();
         string seats = s.Run("tree \"UI Root\"");
@@ -72,6 +75,25 @@ public class FriendRoomTests : System.IDisposable
         Assert.True(s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
         Assert.Equal(1, LocalStorage.FriendRecordRankInfo.roundNum);
         Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
+
+        System.Collections.Generic.Dictionary<uint, int> scores = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore;
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "exitBtn\"");
+        s.Run("wait 5");
+        s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
+        s.Run("wait 1");
+        Assert.Equal(1, s.Find(History).transform.childCount);
+        Assert.Equal(scores[LocalStorage.Uin].ToString(), s.Find(History + "/FriendToRankingRow(Clone)/Lab_Score").GetComponent<UILabel>().text);
+        s.Run("click \"" + History + "/FriendToRankingRow(Clone)\"");
+        s.Run("wait 1");
+        UnityEngine.Transform grid = s.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid").transform;
+        System.Collections.Generic.List<int> ranked = new System.Collections.Generic.List<int>(scores.Values);
+        ranked.Sort((a, b) => b - a);
+        for (int i = 0; i < ranked.Count; i++) Assert.Equal(ranked[i].ToString(), grid.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text);
+        s.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
+        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", s.Run("wait 2") + s.Run("tree \"UI Root/Alert(Clone)\""));
     }
 
     // The invite dialog lists the online friends, the owner already in the room last; the first

@@ -324,36 +324,6 @@ public class SocialRoomListTests : IClassFixture<SocialFixture>
 }
 
 [Collection("Session")]
-public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
-{
-    readonly SocialFixture f;
-    public SocialRoomHistoryTests(SocialFixture fixture) { f = fixture; }
-
-    // The history tab lists the player's friend rooms with the player's score; a row opens the
-    // room's record with the players' names and scores, ranked by their points.
-    [Fact]
-    public void RoomHistoryOpensARoomsRecord()
-    {
-        const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
-        Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
-        f.Session.Run("click \"" + Rows + "\"");
-        string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
-        Assert.Contains("Lab_NickName  [UILabel \"小明\"]", record);
-        Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
-        // the total-score tab ranks the room's four players by their points
-        UnityEngine.GameObject grid = f.Session.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid");
-        string[] points = new string[grid.transform.childCount];
-        for (int i = 0; i < points.Length; i++) points[i] = grid.transform.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text;
-        Assert.Equal(new[] { "20", "10", "-10", "-20" }, points);
-        UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
-        f.Session.Run("wait 1");
-    }
-}
-
-[Collection("Session")]
 public class SocialProfileTests : IClassFixture<SocialFixture>
 {
     const string Gift = "UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower";
@@ -391,30 +361,6 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"" + Gift + "\"");
         f.Session.Run("wait 1");
         Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
-    }
-}
-
-[Collection("Session")]
-public class SocialShareTests : IClassFixture<SocialFixture>
-{
-    readonly SocialFixture f;
-    public SocialShareTests(SocialFixture fixture) { f = fixture; }
-
-    // A room's record shared to a QQ chat: the screenshot goes through the platform's share,
-    // which reports success, and the day's first share shows its reward.
-    [Fact]
-    public void SharingARoomsRecordShowsTheReward()
-    {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
-        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
     }
 }
 
