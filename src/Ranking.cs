@@ -49,7 +49,8 @@ public class Ranking : MonoBehaviour
     }
 
     /// <summary>
-    /// Asks the lobby ranking when the lobby starts, so that its reply is ready by the first open.
+    /// Asks the lobby ranking when the lobby starts; its reply fills the list (which the recall
+    /// window also reads) before the ranking is first opened.
     /// </summary>
     void Start()
     {
@@ -58,6 +59,7 @@ public class Ranking : MonoBehaviour
             if (message.result == 0)
             {
                 RankingMessage = message;
+                CoroutineManager.StartCoroutine(UpdateRankingData(message));
                 RequestRecallStatus(message);
             }
         });

@@ -46,7 +46,7 @@ public class RecallTests : IClassFixture<RecallFixture>
     public RecallTests(RecallFixture fixture) { f = fixture; }
 
     // The recall notice's link opens the recall window, which lists the lapsed friend of the lobby
-    // ranking with the reward of a recall; recalling the friend shows the reward and the progress.
+    // ranking (not opened) with the reward of a recall; recalling the friend shows the reward and the progress.
     [Fact]
     public void RecallsALapsedFriendFromTheNotice()
     {
@@ -54,8 +54,6 @@ public class RecallTests : IClassFixture<RecallFixture>
         f.Session.Run("wait 3");
         f.Session.Run("click \"UI Root/Notice_Board(Clone)/_confirmButton\"");
         f.Session.Run("wait 3");
-        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/OpenRanking\"");
-        f.Session.Run("wait 2");
         f.Session.Run("click \"UI Root/Notice_Board(Clone)/_skipButton\"");
         string rows = f.Session.Run("wait 2") + f.Session.Run("tree \"" + Panel + "/Scroll View/Grid\"");
         Assert.Contains("name  [UILabel \"小红\"]", rows);
