@@ -62,6 +62,7 @@ namespace Host
             Component p = prefab.GetComponent(profile);
             if (Clicks(prefab.transform.Find("Box/ContentBackground/Friend/MyRequestsButton").gameObject) > 0) return;
             foreach (string[] b in ProfileButtons) OnClick(prefab.transform.Find("Box/ContentBackground/Friend/" + b[0]).gameObject, p, b[1]);
+            OnClick(prefab.transform.Find("Box/CloseButton").gameObject, p, "Close");
         }
 
         static int Clicks(GameObject target)

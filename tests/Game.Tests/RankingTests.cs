@@ -8,10 +8,16 @@ public class RankingTests : IClassFixture<SocialFixture>
     public RankingTests(SocialFixture fixture) { f = fixture; }
 
     // The lobby ranking, opened by its button, shows a row for each player of the server's
-    // ranking (the player and its friends); the first row's head icon opens that player's profile.
+    // ranking (the player and its friends); the first row's head icon opens that player's profile,
+    // in place of the player's own profile shown and closed before.
     [Fact]
     public void LobbyRankingShowsTheRowsAndOpensAProfile()
     {
+        f.Session.Run("click \"UI Root/avatarFrame\"");
+        Assert.Contains("Number  [UILabel \"" + LocalStorage.Uin + "\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/CloseButton\"");
+        f.Session.Run("wait 1");
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
         f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/OpenRanking\"");
         string rows = f.Session.Run("wait 2") + f.Session.Run("tree \"" + Grid + "\"");
         Assert.True(LocalStorage.RankingList.Count > 1);
