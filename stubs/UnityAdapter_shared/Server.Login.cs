@@ -149,6 +149,7 @@ namespace UnityAdapterShared
             {
                 info.credit = player.Beans;
                 info.game_count = player.GameCount;
+                info.Charm = player.Charm;
             }
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }

@@ -297,8 +297,8 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyOnlineFriend, list);
         }
 
-        // A gift from a profile in the lobby: its price leaves the giver, whose charm grows by the
-        // gift's charm (12: too few beans).
+        // A gift from a profile in the lobby: its price leaves the giver, the receiver's charm grows
+        // by the gift's charm, which the reply tells (12: too few beans).
         [On(UnityToTSDK.ReqGiveGiftOnRank)]
         static void GiftOnRank(U2TMsgRequestGiveGiftOnRank message)
         {
@@ -310,6 +310,7 @@ namespace UnityAdapterShared
             {
                 Self.Beans -= price;
                 reply.sourceCharmDelta = int.Parse((string)level.Attribute("charm"));
+                Find(message.targetUin).Charm += reply.sourceCharmDelta;
             }
             Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
         }
@@ -348,6 +349,11 @@ namespace UnityAdapterShared
             gift.targetUin = message.targetUin;
             gift.itemId = message.itemId;
             gift.targetCharmDelta = int.Parse((string)level.Attribute("charm"));
+            Player target = Find(message.targetUin);
+            if (target != null)
+            {
+                target.Charm += gift.targetCharmDelta;
+            }
             Send(TSDKToUnity.OnNotifyGiveGiftOnTable, gift);
         }
 
@@ -641,6 +647,10 @@ namespace UnityAdapterShared
                 FriendMailChances--;
                 Self.Beans += amount;
             }
+            else if (mail.Friend)
+            {
+                Self.Charm += amount;
+            }
             else if (!mail.Friend)
             {
                 int id = int.Parse(reward[0]);
@@ -827,13 +837,14 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyIsGivenDonner, info);
         }
 
-        // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player.
+        // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player,
+        // who must have them.
         [On(UnityToTSDK.GiveDonner)]
         static void GiveBeans(U2TRequestCgiGiveDonner message)
         {
             uint uin;
             Player friend = uint.TryParse(Text(message.RevUin), out uin) ? Friends.Find(f => f.Uin == uin) : null;
-            if (friend == null || PresentsLeft <= 0)
+            if (friend == null || PresentsLeft <= 0 || Self.Beans < PresentBeans)
             {
                 return;
             }

@@ -22,6 +22,7 @@ namespace UnityAdapterShared
             public long Beans;
             public long Diamonds;
             public int GameCount;
+            public int Charm;
             public Dictionary<int, int> Items = new Dictionary<int, int>();
         }
 

@@ -331,18 +331,26 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
     public SocialProfileTests(SocialFixture fixture) { f = fixture; }
 
     // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
-    // figures; its flower is sent and the giver's charm grows.
+    // figures; its flower is sent (the profile closes) and, opened again, the profile shows the
+    // friend's charm grown by the flower's.
     [Fact]
     public void ProfileInTheLobbySendsAGift()
     {
+        const string Charm = "UI Root/PersonalInfoPanel/Box/ContentBackground/ValueBg/ChamTotal";
         if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
         RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
         string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"20002\"]", profile);
         Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        int charm = int.Parse(f.Session.Find(Charm).GetComponent<UILabel>().text);
         f.Session.Run("click \"" + Gift + "\"");
         Assert.Contains("礼物赠送成功，魅力值+1", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\""));
         Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+        RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
+        f.Session.Run("wait 1");
+        Assert.Equal((charm + 1).ToString(), f.Session.Find(Charm).GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/CloseButton\"");
+        f.Session.Run("wait 1");
     }
 
     // At a classic table, another player's avatar opens the player's profile; the flower sent
