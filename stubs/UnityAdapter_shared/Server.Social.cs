@@ -112,6 +112,15 @@ namespace UnityAdapterShared
             return room;
         }
 
+        // A room's number as the replies carry it: its id and its key (the number again), each with
+        // its length.
+        static void Number(Room room, out byte[] id, out short idLength, out byte[] key, out short keyLength)
+        {
+            id = Bytes(room.Number, 30);
+            key = Bytes(room.Number, 30);
+            idLength = keyLength = (short)room.Number.Length;
+        }
+
         static string NickOf(uint uin)
         {
             Player player = Find(uin);
@@ -248,10 +257,7 @@ namespace UnityAdapterShared
                 data.m_shNickLen = (short)Encoding.UTF8.GetByteCount(NickOf(invite.From));
                 data.m_abAlbumURL = Bytes(Avatar(invite.From), 256);
                 data.m_shAlbumURLLen = (short)Avatar(invite.From).Length;
-                data.szDateID = Bytes(room.Number, 30);
-                data.nDateIDLen = (short)room.Number.Length;
-                data.szDateStr = Bytes(room.Number, 30);
-                data.nDateStrLen = (short)room.Number.Length;
+                Number(room, out data.szDateID, out data.nDateIDLen, out data.szDateStr, out data.nDateStrLen);
                 Send(TSDKToUnity.OnNotifyFriendInvitedData, data);
             }
         }
@@ -419,10 +425,7 @@ namespace UnityAdapterShared
             info.uRoomId = (uint)room.RoomId;
             info.uSceneId = room.SceneId;
             info.uExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
-            info.RoomId = Bytes(room.Number, 30);
-            info.RoodIdLength = (short)room.Number.Length;
-            info.RoomKey = Bytes(room.Number, 30);
-            info.RoomKeyLength = (short)room.Number.Length;
+            Number(room, out info.RoomId, out info.RoodIdLength, out info.RoomKey, out info.RoomKeyLength);
             Send(TSDKToUnity.OnNotifyCreateFriendRoomInfo, info);
         }
 
@@ -468,10 +471,7 @@ namespace UnityAdapterShared
             reply.dwRoomID = (uint)room.RoomId;
             reply.dwSceneID = room.SceneId;
             reply.dwExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
-            reply.szDateID = Bytes(room.Number, 30);
-            reply.nDateIDLen = (short)room.Number.Length;
-            reply.szDateStr = Bytes(room.Number, 30);
-            reply.nDateStrLen = (short)room.Number.Length;
+            Number(room, out reply.szDateID, out reply.nDateIDLen, out reply.szDateStr, out reply.nDateStrLen);
             reply.iReqRoundNum = room.Rounds;
             reply.dwCreateUin = room.Owner;
             reply.szCreaterNickName = Bytes(room.Owner == Self.Uin ? Self.Nick : NickOf(room.Owner), 232);
@@ -500,10 +500,7 @@ namespace UnityAdapterShared
                 list.DateInfoEx[n].nPlayerNum = room.Players;
                 list.DateInfoEx[n].nFriendNum = 1;
                 list.DateInfoEx[n].accountType = 2;
-                list.DateInfoEx[n].szRoomNumber = Bytes(room.Number, 30);
-                list.DateInfoEx[n].roomNumLen = (short)room.Number.Length;
-                list.DateInfoEx[n].szPrivateKey = Bytes(room.Number, 30);
-                list.DateInfoEx[n].privateKeyLen = (short)room.Number.Length;
+                Number(room, out list.DateInfoEx[n].szRoomNumber, out list.DateInfoEx[n].roomNumLen, out list.DateInfoEx[n].szPrivateKey, out list.DateInfoEx[n].privateKeyLen);
                 list.DateInfoEx[n].dwSceneID = (int)room.SceneId;
                 list.DateInfoEx[n].dwSvrID = room.ServerId;
                 list.DateInfoEx[n].dwRoomID = room.RoomId;
