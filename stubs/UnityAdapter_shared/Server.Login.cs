@@ -2,8 +2,8 @@
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
 // player's info and the login end, then with the five config downloads (the server's files over
-// the client's copies), money, personal info, online numbers, the version-update check and
-// entering a room.
+// the client's copies), money, personal info, online numbers, the version-update check, the lock
+// status and entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
