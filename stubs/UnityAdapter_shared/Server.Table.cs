@@ -9,8 +9,8 @@
 // comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
-// score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
-// its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
+// a deal of three decks (4 x 39 and 6), score bids, the banker's trump (level 2), bottom cards and
+// friend card, tricks until the friend shows, and its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
 // them.
 using System;
 using System.Collections.Generic;
@@ -35,8 +35,9 @@ namespace UnityAdapterShared
             public int Points;
             public bool Trust;
             public bool Sf;
-            public int Friend = -1;         // find-friend mode: the seat holding the friend card
+            public int Friend = -1;         // find-friend mode: the first other seat to play the friend card
             public int FriendCard;
+            public int[] Taken;             // find-friend mode: the points each seat took
             public bool FriendShown;
             public int OrderScore;
             public GAME_STATUS Status;
@@ -143,11 +144,13 @@ namespace UnityAdapterShared
             Deal();
         }
 
-        // The base settings, then 25 cards to each seat from two shuffled decks; 8 stay at the bottom.
+        // The base settings, then 25 cards to each seat from two shuffled decks; 8 stay at the bottom
+        // (in the find-friend mode 39 from three decks, and 6).
         static void Deal()
         {
+            int each = table.Sf ? 39 : 25;
             List<int> deck = new List<int>();
-            for (int d = 0; d < 2; d++)
+            for (int d = 0; d < (table.Sf ? 3 : 2); d++)
             {
                 for (int shape = 1; shape <= 4; shape++)
                     for (int point = 1; point <= 13; point++)
@@ -162,8 +165,8 @@ namespace UnityAdapterShared
             }
             table.Hands = new List<int>[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
-                table.Hands[seat] = deck.GetRange(seat * 25, 25);
-            deck.CopyTo(100, table.Bottom, 0, 8);
+                table.Hands[seat] = deck.GetRange(seat * each, each);
+            table.Bottom = deck.GetRange(4 * each, deck.Count - 4 * each).ToArray();
             table.Trick = new int[4][];
             table.Points = 0;
             table.ScoreCards.Clear();
@@ -376,6 +379,8 @@ namespace UnityAdapterShared
             foreach (int card in cards)
                 table.Hands[seat].Remove(card);
             table.Trick[seat] = cards;
+            if (table.Sf && table.Friend < 0 && seat != table.Banker && Array.IndexOf(cards, table.FriendCard) >= 0)
+                table.Friend = seat;
             int next = (seat + 1) % Room.Seats;
             bool finished = table.Trick[next] != null;
             bool addScore = false;
@@ -566,9 +571,10 @@ namespace UnityAdapterShared
             table.Banker = 4;
             table.Friend = -1;
             table.FriendShown = false;
+            table.Taken = new int[Room.Seats];
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SEND_CARDS_SF cards = new TCMD_NOTIFY_SEND_CARDS_SF();
-            cards.iM_cardlenth = 25;
+            cards.iM_cardlenth = table.Hands[0].Count;
             table.Hands[0].CopyTo(cards.m_cards);
             cards.iNWhoIsBanker = 4;
             cards.iNBankerTrumpNum = 2;
@@ -578,10 +584,10 @@ namespace UnityAdapterShared
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER_SCORE_START start = new TCMD_NOTIFY_ORDER_SCORE_START();
-            short[] scores = { 80, 90, 100, 110, 120 };
+            short[] scores = BidScores;
             start.nStartSeatID = 0;
             start.nNextSeatID = 0;
-            start.nStartScore = 75;
+            start.nStartScore = scores[0];
             start.nOrderScoreTotalSecond = 15;
             start.nOrderScoreDouble = 110;
             start.nOrderScoreQuad = 120;
@@ -590,6 +596,10 @@ namespace UnityAdapterShared
             value.stNOTIFY_ORDER_SCORE_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_START, value);
         }
+
+        // The bid list as the client reads it: its buttons show the list from the end, and the first
+        // entry, never sent, is the start score; the others fill the seven buttons.
+        static readonly short[] BidScores = { 75, 80, 85, 90, 95, 100, 110, 120 };
 
         // A bid: the stand-in players pass, so the bidder banks.
         static void OrderScore(int seat, short score)
@@ -614,9 +624,10 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START, value);
             if (seat != 0)
             {
-                // A stand-in banker names its first card of a shape as trump.
+                // A stand-in banker names the shape of its first card of a shape as trump, with the
+                // level card 2.
                 int card = table.Hands[seat].Find(c => (c >> 4) != 0);
-                OrderTrump((short)card);
+                OrderTrump((short)(card & 0xf0 | 2));
             }
         }
 
@@ -630,7 +641,7 @@ namespace UnityAdapterShared
             quit.nBanker = -1;
             value.stNOTIFY_QUIT_ORDER_SCORE = quit;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE, value);
-            OrderScore(1, 80);
+            OrderScore(1, BidScores[1]);
         }
 
         // The trump card, then the bottom cards to the banker.
@@ -646,27 +657,27 @@ namespace UnityAdapterShared
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_START start = new TCMD_NOTIFY_SET_BENEATH_START();
             start.nSetBeneathTotalSecond = 30;
-            start.nBeneathCardLen = 8;
-            for (int i = 0; i < 8; i++)
+            start.nBeneathCardLen = (short)table.Bottom.Length;
+            for (int i = 0; i < table.Bottom.Length; i++)
                 start.BeneathCardList[i] = (short)table.Bottom[i];
             value.stNOTIFY_SET_BENEATH_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
             table.Hands[table.Banker].AddRange(table.Bottom);
             if (table.Banker != 0)
-                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - 8, 8).ToArray());
+                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - table.Bottom.Length, table.Bottom.Length).ToArray());
         }
 
-        // The banker's 8 cards go to the bottom; the banker names the friend card next.
+        // The banker's 6 cards go to the bottom; the banker names the friend card next.
         static void SetBeneathSf(int[] cards)
         {
-            for (int i = 0; i < cards.Length && i < 8; i++)
+            for (int i = 0; i < cards.Length && i < table.Bottom.Length; i++)
             {
                 table.Hands[table.Banker].Remove(cards[i]);
                 table.Bottom[i] = cards[i];
             }
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_SF beneath = new TCMD_NOTIFY_SET_BENEATH_SF();
-            beneath.iCardnum = 8;
+            beneath.iCardnum = table.Bottom.Length;
             table.Bottom.CopyTo(beneath.Card, 0);
             beneath.iNBankerchair = table.Banker;
             beneath.iOrdererchair = table.Banker;
@@ -685,14 +696,13 @@ namespace UnityAdapterShared
             value.stNOTIFY_SET_FRIEND_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START, value);
             if (table.Banker != 0)
-                SetFriend(choices[Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c))]);
+                SetFriend(choices[Math.Max(0, Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c)))]);
         }
 
-        // The friend card is named: the first other seat holding it is the friend. Play starts.
+        // The friend card is named; the first other seat to play it is the friend. Play starts.
         static void SetFriend(short card)
         {
             table.FriendCard = card;
-            table.Friend = Array.FindIndex(table.Hands, h => h != table.Hands[table.Banker] && h.Contains(card));
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_FRIEND friend = new TCMD_NOTIFY_SET_FRIEND();
             friend.nBanker = (short)table.Banker;
@@ -713,8 +723,9 @@ namespace UnityAdapterShared
             Continue(table.Banker);
         }
 
-        // A play in the find-friend mode; the friend shows with the friend card, and a trick the
-        // non-banker side takes adds its points.
+        // A play in the find-friend mode; the friend shows with the friend card (what it took leaves
+        // the non-banker side's points), and a trick the non-banker side takes adds its points to
+        // the taker's.
         static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
         {
             USJMsgTVValue value = new USJMsgTVValue();
@@ -731,6 +742,7 @@ namespace UnityAdapterShared
             if (!table.FriendShown && seat == table.Friend && Array.IndexOf(cards, table.FriendCard) >= 0)
             {
                 table.FriendShown = true;
+                table.Points -= table.Taken[seat];
                 value = new USJMsgTVValue();
                 TCMD_NOTIFY_FRIEND_APPEAR_SF appear = new TCMD_NOTIFY_FRIEND_APPEAR_SF();
                 appear.nFriendSeatID = (short)seat;
@@ -744,7 +756,6 @@ namespace UnityAdapterShared
                 value = new USJMsgTVValue();
                 TCMD_NOTIFY_ADD_SCORE_SF score = new TCMD_NOTIFY_ADD_SCORE_SF();
                 score.nSeatID = (short)next;
-                score.nTotalScore = (short)table.Points;
                 int n = 0;
                 for (int i = 0; i < Room.Seats; i++)
                 {
@@ -758,17 +769,22 @@ namespace UnityAdapterShared
                     }
                 }
                 score.nCardLen = (short)n;
+                score.nTotalScore = (short)(table.Taken[next] += score.nAddScore);
                 value.stNOTIFY_ADD_SCORE_SF = score;
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF, value);
             }
         }
 
-        // The end of a find-friend hand: the non-banker side wins when its points reach the bid.
+        // The end of a find-friend hand: the bottom's points go to the side that took the last trick
+        // (twice to the non-banker side); the banker's side wins when its points, the rest of the
+        // three decks' 300, reach the bid (the rule text: 庄家得分高于叫分), the bids past 100 (shown
+        // as 100爆 and 100钩) counting as 100.
         static void SettleSf(int lastWinner)
         {
+            int bankerPoints = 300 - table.Points - (BankerSide(lastWinner) ? 0 : Score(table.Bottom));
             if (!BankerSide(lastWinner))
                 table.Points += 2 * Score(table.Bottom);
-            bool bankerWins = table.Points < table.OrderScore;
+            bool bankerWins = bankerPoints >= Math.Min(100, table.OrderScore);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SETTLE_RESULT_SF settle = new TCMD_NOTIFY_SETTLE_RESULT_SF();
             settle.nBanker = (short)table.Banker;

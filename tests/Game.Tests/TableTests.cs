@@ -368,9 +368,11 @@ public class TableTests
         UnityAdapterShared.Server.Self.Items.Remove(3);
     }
 
-    // The find-friend mode from the lobby's entry, through its phases: the player bids 90 and
-    // banks, names the trump, the client buries 8 at the 30 s timeout, the player names the friend
-    // card and plays under trust; the mode's result window shows the points the other side took.
+    // The find-friend mode from the lobby's entry, through its phases: a deal of 39 from three
+    // decks, the player bids the lowest score shown (80) and banks, names the trump and takes the 6
+    // bottom cards, the client buries 6 at the 30 s timeout, the player names the friend card and
+    // plays under trust; the mode's result window shows the points the other side took, and the
+    // banker's side, whose points are at least the rest of the 300, wins the bid.
     [Fact]
     public void AFindFriendHandFromTheLobbyToItsResultWindow()
     {
@@ -393,17 +395,19 @@ public class TableTests
         Assert.True(psd.IsFindFriendRoom);
         s.Click("UI Root/QuickGameButton");
         s.Wait(11f);
-        Assert.NotNull(s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup"));
-        s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn3");
+        Assert.Equal(39, Hand(s).Length);
+        Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
+        s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6");
         s.Wait(1f);
+        Assert.Equal(80, psd.m_nScore);
         Assert.Equal(GAME_STATUS.GS_ORDER_TRUMP, psd.GameStatus);
         Assert.Equal(1, psd.whoIsBanker);
         s.Click("UI Root/FindFriendDingZhuGroup/btn0");
         s.Wait(1f);
         Assert.Equal(GAME_STATUS.GS_SET_BENEATH, psd.GameStatus);
-        Assert.Equal(33, Hand(s).Length);
+        Assert.Equal(45, Hand(s).Length);
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_SET_FRIEND, 35f);
-        Assert.Equal(25, psd.m_MySelfCards.Length);
+        Assert.Equal(39, Hand(s).Length);
         s.Click("UI Root/SetFriendPanel(Clone)/Grid/cardPrefab(Clone)");
         s.Click("UI Root/SetFriendPanel(Clone)/surebtn");
         s.Wait(1f);
@@ -412,7 +416,8 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
-        Assert.Equal(psd.m_sfResultData.nNonBankerScore >= 90, result.name == "SfGameLose(Clone)");
+        Assert.True(300 - psd.m_sfResultData.nNonBankerScore >= 80);
+        Assert.Equal("SfGameWin(Clone)", result.name);
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         LocalStorage.Uin = 0;
