@@ -156,7 +156,7 @@ namespace SingleGame
                         currentX = (int)(i * increaseX);
                     }
                 }
-                else if (GameData.GameStatus >= StateEnum.CKBottomConfirm) // 游戏开始状态
+                else if (GameData.GameStatus >= StateEnum.GiveCard) // 游戏开始状态
                 {
                     //不是发牌阶段且大于25张牌
                     if (len > 25 && GameData.GameStatus != StateEnum.GiveCard)
@@ -292,7 +292,7 @@ namespace SingleGame
 			index_touch_start = -1;
 			index_touch_end = -1;
 			//交战阶段
-            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
+            if (GameData.GameStatus >= StateEnum.GiveCard)
             {
                 ValviDor.MainGame.UpCardGameObject cardgo = go.GetComponent<UpCardGameObject>();
 				if(cardgo.Card.Disabled)
@@ -324,7 +324,7 @@ namespace SingleGame
                 return;
             }
             //交战阶段
-            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
+            if (GameData.GameStatus >= StateEnum.GiveCard)
             {
                 ValviDor.MainGame.UpCardGameObject cardgo = go.GetComponent<UpCardGameObject>();
                 index_touch_end = cardgo.Card.index;
@@ -369,7 +369,7 @@ namespace SingleGame
             }
 
 
-            if (GameData.GameStatus >= StateEnum.CKBottomConfirm)
+            if (GameData.GameStatus >= StateEnum.GiveCard)
             {
                 int len = myCards.Length;
                 if (index_touch_start >= 0 && len > 0)

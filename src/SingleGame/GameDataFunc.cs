@@ -245,10 +245,7 @@ namespace SingleGame
             GameData.TotalScore = 0;
             GameData.BeneathScore = 0;
             GameData.ResultMultyOfBeneathScore = 0;
-            for (int i = 0; i < GameData.RemainShapeNumber.Length; i++)
-            {
-                GameData.RemainShapeNumber[i] = new int[0];
-            }
+            UpdateRemainShapeNumber();
         }
         #endregion
 
@@ -296,7 +293,7 @@ namespace SingleGame
             player.MySelfCards = CardDataLogic.Instance.CDL_DelCards(player.MySelfCards, cards, cards.Length);
             GameData.CurrentOutCards[seat] = cards;
             GameData.GetBigRealCards[seat] = cards;
-            UpdateRemainShapeNumber(cards);
+            UpdateRemainShapeNumber();
             GameData.GivePlayerCount++;
             Logger.Log("[SingleGame] seat {0} gives {1}", seat, CardsToString(cards));
 
@@ -342,18 +339,28 @@ namespace SingleGame
         }
 
         /// <summary>
-        /// 记录打出的副牌，机器人据此判断某花色是否只剩自己有
+        /// 花色剩余数量：一门牌（不算级牌）还在四家手里的张数 n 为1到13时记作 13-n 个，出牌的人自己这门的
+        /// 张数加上它满13，就是别家都没有这门牌了；n 为0或多于13时记作14个，谁也凑不成13
         /// </summary>
-        private static void UpdateRemainShapeNumber(int[] cards)
+        private static void UpdateRemainShapeNumber()
         {
-            int trumpNumber = GameData.BankerTrumpNumber;
-            for (int i = 0; i < cards.Length; i++)
+            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
+            for (int shape = 0; shape < GameData.RemainShapeNumber.Length; shape++)
             {
-                byte[] shapeAndNum = GetShapeAndNumFromValue(cards[i]);
-                if (shapeAndNum[0] != 0 && shapeAndNum[1] != trumpNumber)
+                int held = 0;
+                for (int seat = 0; seat < PlayerManager.MaxPlayerNum; seat++)
                 {
-                    GameData.RemainShapeNumber[shapeAndNum[0]] = CardDataLogic.Instance.CDL_AddCard(cards[i], GameData.RemainShapeNumber[shapeAndNum[0]]);
+                    int[] cards = players.GetPlayer(seat).MySelfCards;
+                    for (int i = 0; null != cards && i < cards.Length; i++)
+                    {
+                        byte[] shapeAndNum = GetShapeAndNumFromValue(cards[i]);
+                        if (shapeAndNum[0] == shape && shapeAndNum[1] != GameData.BankerTrumpNumber)
+                        {
+                            held++;
+                        }
+                    }
                 }
+                GameData.RemainShapeNumber[shape] = new int[held > 0 && held <= 13 ? 13 - held : 14];
             }
         }
 
@@ -476,6 +483,13 @@ namespace SingleGame
             {
                 GameData.OtherLevel = System.Math.Min(GameData.OtherLevel + upLevel, MaxLevel);
                 GameData.OtherTrumpNumber = GameData.OurLevel;
+            }
+            // 赢的一方每家加、输的一方每家减：升的级数（至少一级）乘倍数
+            int scoreChange = (int)(System.Math.Max(upLevel, 1) * GameData.MultipleNum);
+            for (int seat = 0; seat < PlayerManager.MaxPlayerNum; seat++)
+            {
+                Player player = SingleGameManager.Instance.GetPlayerManager().GetPlayer(seat);
+                player.Score += IsSameSide(seat, MyLocalSeatId) == GameData.IsMySelfWin ? scoreChange : -scoreChange;
             }
             GameData.GameStatus = StateEnum.Balance;
             Logger.Log("[SingleGame] hand over: banker {0}, score {1} + {2}x{3} = {4}, our side {5}, levels {6}:{7}",

@@ -282,6 +282,7 @@ namespace SingleGame
             btn_PlayCard.gameObject.SetActive(false);
             _CardPanel.RefreshMyCards();
             DrawScoreBoard();
+            _PlayerPanel.RefreshScore();
             Logger.Log("[SingleGame] next banker {0}, trump number {1}", GameData.WhoIsBanker, GameData.BankerTrumpNumber);
             btn_QuickGame.gameObject.SetActive(true);
         }

@@ -51,11 +51,10 @@ namespace SingleGame
                     if (GameData.OrderShape == shape)
                         continue;
                     Shape mOneShape = mCard.Shape[shape];
-                    // Cards of this suit already played plus those in hand; 24 (two decks less
-                    // the level cards) means no one else holds the suit, so what is held of it
-                    // can be led whole.
+                    // Cards still unplayed in this suit plus those in hand; 13 means no one else
+                    // holds the suit, so the whole suit can be led.
                     int surplusCount = GameData.RemainShapeNumber[shape].Length + mOneShape.CardCount;
-                    if (surplusCount == 24 && mOneShape.CardCount > 0)
+                    if (surplusCount == 13)
                     {
                         // Only non-trump suits 1..4 are checked, and the trump suit is skipped.
                         return mCard.Shape[shape].Card;

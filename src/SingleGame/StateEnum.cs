@@ -1,16 +1,16 @@
 namespace SingleGame
 {
     /// <summary>
-    /// 单机游戏阶段（按进行顺序排列，代码用 >= 比较先后）
+    /// 单机游戏阶段。CardPanel 用 >= GiveCard 判断能选牌的阶段（出牌、扣底），所以扣底排在出牌之后
     /// </summary>
     public enum StateEnum
     {
         InitializeUI,
         GameStart,
         CallOrder,
-        CKBottomConfirm,
         StartGiveCard,
         GiveCard,
+        CKBottomConfirm,
         Balance,
     }
 }

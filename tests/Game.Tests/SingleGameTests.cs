@@ -39,6 +39,7 @@ namespace Game.Tests
         public void AHandIsPlayedFromTheStartButtonToItsResult()
         {
             Session s = new Session("SingleGame");
+            int[] scores = Enumerable.Range(0, 4).Select(i => SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).Score).ToArray();
             s.Click(Root + "btn_QuickGame");
             Assert.All(GameData.PlayerCardsList, hand => Assert.Equal(25, hand.Length));
             Assert.Equal(8, GameData.BeneathCards.Length);
@@ -77,6 +78,19 @@ namespace Game.Tests
             Assert.Equal(GameData.IsMySelfWin ? GameData.OurLevel : GameData.OtherLevel, GameData.BankerTrumpNumber);
             Assert.Equal(System.Math.Max(GameData.TotalScore, GameData.ResultTotal).ToString(), s.Find(Root + "DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
             Assert.NotNull(s.Find(Root + "btn_QuickGame"));
+
+            // The winners' seats go up, the losers' down; the seats show it, and again after a restart.
+            string[] shown = new string[4];
+            for (int i = 0; i < 4; i++)
+            {
+                int change = SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).Score - scores[i];
+                Assert.Equal(GameData.IsMySelfWin == (i % 2 == 1), change > 0);
+                shown[i] = s.Find(Root + "player" + i + "/Label(dou)").GetComponent<UILabel>().text;
+                Assert.Equal((scores[i] + change).ToString(), shown[i]);
+            }
+            s = new Session("SingleGame");
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(shown[i], s.Find(Root + "player" + i + "/Label(dou)").GetComponent<UILabel>().text);
         }
 
         [Fact]
@@ -108,6 +122,29 @@ namespace Game.Tests
             s.Click(Root + "btn_PlayCard");
             Assert.Equal(new[] { 0x24 }, Me().MySelfCards);
             Assert.Equal(0, GameData.WhoIsOnTurn);
+        }
+
+        [Fact]
+        public void ARobotLeadsAWholeSuitOnlyWhenNoOneElseHoldsIt()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            // Diamonds are trump at level 2; seat 2 leads and holds the only clubs left, a 3 and a 4.
+            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
+            GameData.OrderShape = 4;
+            GameData.BankerTrumpNumber = 2;
+            players.GetPlayer(2).MySelfCards = new[] { 0x33, 0x34, 0x1D };
+            players.GetPlayer(0).MySelfCards = new[] { 0x15, 0x16, 0x17 };
+            players.GetPlayer(3).MySelfCards = new[] { 0x18, 0x19, 0x1A };
+            Me().MySelfCards = new[] { 0x1B, 0x1C, 0x23 };
+            GameData.WhoIsOrder = GameData.WhoIsFirst = 2;
+            GameDataFunc.OnCKBottomConfirm();
+            Assert.Equal(new[] { 0x33, 0x34 }, players.GetPlayer(2).OutCardAi.SelectOutCard().Select(c => c.CardToByte()).OrderBy(c => c));
+
+            // Once the player holds a club too, the robot leads one card.
+            Me().MySelfCards = new[] { 0x1B, 0x1C, 0x35 };
+            GameDataFunc.OnCKBottomConfirm();
+            Assert.Single(players.GetPlayer(2).OutCardAi.SelectOutCard());
         }
 
         [Fact]
