@@ -289,11 +289,12 @@ public static class LobbySession
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notices, the return bonus, the mascot; returns what the chain showed.
-    public static string EndPopupChain(Session s)
+    // notices, the return bonus, the mascot, and answers the tutorial's popup with the button named
+    // (before it, skip; after it, learn again); returns what the chain showed.
+    public static string EndPopupChain(Session s, string tutorialButton = "Label_Neg")
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
         {
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
             s.Click("UI Root/" + close);
