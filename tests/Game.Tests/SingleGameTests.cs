@@ -35,6 +35,16 @@ namespace Game.Tests
             foreach (int code in codes) Tap(s, code, false);
         }
 
+        // Seat 2 has called diamonds at level 2 and leads; the four hands, seats 0 to 3.
+        static void SeatTwoCallsDiamonds(params int[][] hands)
+        {
+            GameData.OrderShape = 4;
+            GameData.BankerTrumpNumber = 2;
+            for (int i = 0; i < 4; i++) SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).MySelfCards = hands[i];
+            GameData.WhoIsOrder = GameData.WhoIsFirst = 2;
+            GameDataFunc.OnCKBottomConfirm();
+        }
+
         [Fact]
         public void AHandIsPlayedFromTheStartButtonToItsResult()
         {
@@ -99,17 +109,9 @@ namespace Game.Tests
             Session s = new Session("SingleGame");
             s.Click(Root + "btn_QuickGame");
             // Seat 2 called diamonds and leads its five of spades; the player holds a spade.
-            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
-            GameData.WhoIsOrder = 2;
-            GameDataFunc.OnCKBottomConfirm();
-            GameData.OrderShape = 4;
-            GameData.BankerTrumpNumber = 2;
-            players.GetPlayer(2).MySelfCards = new[] { 0x15 };
-            players.GetPlayer(0).MySelfCards = new[] { 0x16 };
-            players.GetPlayer(3).MySelfCards = new[] { 0x17 };
-            Me().MySelfCards = new[] { 0x13, 0x24 };
+            SeatTwoCallsDiamonds(new[] { 0x16 }, new[] { 0x13, 0x24 }, new[] { 0x15 }, new[] { 0x17 });
             Me().ChangeState(StateEnum.StartGiveCard);
-            players.GetPlayer(2).ChangeState(StateEnum.GiveCard);
+            SingleGameManager.Instance.GetPlayerManager().GetPlayer(2).ChangeState(StateEnum.GiveCard);
             Assert.Equal(1, GameData.WhoIsOnTurn);
 
             Select(s, new[] { 0x24 });
@@ -129,22 +131,15 @@ namespace Game.Tests
         {
             Session s = new Session("SingleGame");
             s.Click(Root + "btn_QuickGame");
-            // Diamonds are trump at level 2; seat 2 leads and holds the only clubs left, a 3 and a 4.
-            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
-            GameData.OrderShape = 4;
-            GameData.BankerTrumpNumber = 2;
-            players.GetPlayer(2).MySelfCards = new[] { 0x33, 0x34, 0x1D };
-            players.GetPlayer(0).MySelfCards = new[] { 0x15, 0x16, 0x17 };
-            players.GetPlayer(3).MySelfCards = new[] { 0x18, 0x19, 0x1A };
-            Me().MySelfCards = new[] { 0x1B, 0x1C, 0x23 };
-            GameData.WhoIsOrder = GameData.WhoIsFirst = 2;
-            GameDataFunc.OnCKBottomConfirm();
-            Assert.Equal(new[] { 0x33, 0x34 }, players.GetPlayer(2).OutCardAi.SelectOutCard().Select(c => c.CardToByte()).OrderBy(c => c));
+            // Seat 2 leads and holds the only clubs left, a 3 and a 4.
+            OutCardAI robot = SingleGameManager.Instance.GetPlayerManager().GetPlayer(2).OutCardAi;
+            int[] seat0 = { 0x15, 0x16, 0x17 }, seat2 = { 0x33, 0x34, 0x1D }, seat3 = { 0x18, 0x19, 0x1A };
+            SeatTwoCallsDiamonds(seat0, new[] { 0x1B, 0x1C, 0x23 }, seat2, seat3);
+            Assert.Equal(new[] { 0x33, 0x34 }, robot.SelectOutCard().Select(c => c.CardToByte()).OrderBy(c => c));
 
             // Once the player holds a club too, the robot leads one card.
-            Me().MySelfCards = new[] { 0x1B, 0x1C, 0x35 };
-            GameDataFunc.OnCKBottomConfirm();
-            Assert.Single(players.GetPlayer(2).OutCardAi.SelectOutCard());
+            SeatTwoCallsDiamonds(seat0, new[] { 0x1B, 0x1C, 0x35 }, seat2, seat3);
+            Assert.Single(robot.SelectOutCard());
         }
 
         [Fact]
