@@ -1,7 +1,7 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the activity
 // centre. Its group config holds length-prefixed protobuf ActivityConfig records (an activity with
-// a mission and its award, a notice), with the missions' status; the award of a finished mission
-// (430: beans and two exchange tickets) is credited once.
+// a mission and its award, a notice), with the mission's status from the hands the player played;
+// the award of the finished mission (430: beans and two exchange tickets) is credited once.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,11 +12,17 @@ namespace UnityAdapterShared
     public static partial class Server
     {
         public const int ActivityGroupConfigId = 3001;
-        // The activity's mission: 3 finished (its award claimable), 4 the award taken.
+        // The activity's mission, three hands played: 2 in progress, 3 finished (its award
+        // claimable), 4 the award taken.
         public const int ActivityMissionId = 9001;
-        public static int ActivityMissionStatus = 3;
+        const int ActivityGames = 3;
         const int ActivityAwardBeans = 2000;
         const int ActivityAwardTickets = 2;
+
+        static int ActivityMissionStatus()
+        {
+            return Self.MissionsAwarded.Contains(ActivityMissionId) ? 4 : Self.GameCount >= ActivityGames ? 3 : 2;
+        }
 
         static Configuration.ActivityConfig[] ActivityConfigs()
         {
@@ -51,7 +57,7 @@ namespace UnityAdapterShared
             }
             reply.iMissionInfoNum = 1;
             reply.astMissionInfoList[0].iMissionID = ActivityMissionId;
-            reply.astMissionInfoList[0].nMissionStatus = (short)ActivityMissionStatus;
+            reply.astMissionInfoList[0].nMissionStatus = (short)ActivityMissionStatus();
             reply.customizeConfigContents = new T2UGroupCustomizeConfigContent[32];
             for (int i = 0; i < reply.customizeConfigContents.Length; i++)
             {
@@ -73,11 +79,11 @@ namespace UnityAdapterShared
             award.iMissionID = message.iMissionID;
             award.astRewardInfoList = new TRewarInfo[10];
             award.iResult = 1;
-            if (message.iMissionID == ActivityMissionId && ActivityMissionStatus == 3)
+            if (message.iMissionID == ActivityMissionId && ActivityMissionStatus() == 3)
             {
                 Credit(1, ActivityAwardBeans);
                 Credit(6, ActivityAwardTickets);
-                ActivityMissionStatus = 4;
+                Self.MissionsAwarded.Add(ActivityMissionId);
                 award.iResult = 0;
                 award.iRewardInfoNum = 2;
                 award.astRewardInfoList[0].iItemId = 1;

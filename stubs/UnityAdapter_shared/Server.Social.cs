@@ -885,6 +885,7 @@ namespace UnityAdapterShared
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
             reply.rewardItem = new ShareSuccRewardInfo[4];
+            Self.Shares++;
             reply.result = SharedToday() ? 2 : 4;
             if (reply.result == 4)
             {

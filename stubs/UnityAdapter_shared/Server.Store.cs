@@ -15,13 +15,29 @@ namespace UnityAdapterShared
         // The skin in use, as "skinID&flag"; empty until the client sets one.
         public static string Skin = string.Empty;
 
-        // The lucky wheel: its config id (the free wheel's while a free spin is left: no diamond
-        // price), one free spin a day, the spins taken today.
+        // The lucky wheel: its config id (the free wheel's while the day's free spin is left: no
+        // diamond price), each player's spins by day (the first of a day is free).
         public const int WheelConfigId = 101;
         public const int FreeWheelConfigId = 100;
-        public static int WheelFreeSpins = 1;
-        public static int WheelSpinsToday;
+        static readonly Dictionary<string, int> wheelSpins = new Dictionary<string, int>();
         static readonly Random wheel = new Random();
+
+        static string WheelDay() { return Self.Uin + "@" + DateTime.Today.ToString("yyyy-MM-dd"); }
+
+        public static int WheelSpinsToday { get { int n; wheelSpins.TryGetValue(WheelDay(), out n); return n; } }
+
+        static int WheelFreeSpins { get { return WheelSpinsToday == 0 ? 1 : 0; } }
+
+        // A wheel's config at the given diamond price: four rewards, each named on its slot.
+        static string Roulette(int price)
+        {
+            return "<RouletteConfig><DiamondPrice>" + price + "</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strItemNameOnWheel=\"1000 Beans\" />"
+                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strItemNameOnWheel=\"2000 Beans\" />"
+                + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" strItemNameOnWheel=\"5 Diamonds\" />"
+                + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" strItemNameOnWheel=\"Card counter\" />"
+                + "</RouletteItems></RouletteConfig>";
+        }
 
         // Customize configs by id, as the server keeps them (XML text); an id not here goes out empty.
         public static Dictionary<int, string> CustomizeConfigs = new Dictionary<int, string>
@@ -35,19 +51,9 @@ namespace UnityAdapterShared
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"4\" strItemNameOnWheel=\"2000\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"5\" strItemNameOnWheel=\"2500\" />"
                 + "</RewardItems></ContLoginRewards>" },
-            { WheelConfigId, "<RouletteConfig><DiamondPrice>10</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
-                + "</RouletteItems></RouletteConfig>" },
-            { FreeWheelConfigId, "<RouletteConfig><DiamondPrice>0</DiamondPrice><MaxRouletteItem>4</MaxRouletteItem><RouletteItems>"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"2000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"diamond\" strItemID=\"2\" nItemNum=\"5\" strIconURL=\"\" strItemName=\"Diamonds\" strExtraDesc=\"\" />"
-                + "<item strItemType=\"tool\" strItemID=\"3\" nItemNum=\"1\" strIconURL=\"\" strItemName=\"Card counter\" strExtraDesc=\"\" />"
-                + "</RouletteItems></RouletteConfig>" },
-            { 130, "<AllSelectUIActivities><SelectUIActivities><imageName>lucky</imageName><activitiesUrl></activitiesUrl><btnType>1</btnType><DiamondWheelSwitch>0</DiamondWheelSwitch></SelectUIActivities></AllSelectUIActivities>" },
+            { WheelConfigId, Roulette(10) },
+            { FreeWheelConfigId, Roulette(0) },
+            { 130, "<AllSelectUIActivities><SelectUIActivities><imageName>lucky</imageName><activitiesUrl></activitiesUrl><btnType>1</btnType><DiamondWheelSwitch>1</DiamondWheelSwitch></SelectUIActivities></AllSelectUIActivities>" },
         };
 
         static Dictionary<string, string> Arguments(string body)
@@ -219,47 +225,27 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyLuckyWheelStatus, status);
         }
 
-        // A spin: a free one while any is left, else it costs iDiamondCost (refused when short);
-        // the server picks the reward among the wheel config's items and credits it.
+        // A spin: the day's free one, else it costs the wheel config's DiamondPrice (refused with
+        // 1004 when short); the server picks the reward among the config's items and credits it.
         [On(UnityToTSDK.ReqLLuckyWheelResult)]
         static void LuckyWheelSpin(U2TMsgLuckyWheelResult message)
         {
             T2UMsgLuckyWheelResult result = new T2UMsgLuckyWheelResult();
             result.iLoginRewardIndex = -1;
-            if (WheelFreeSpins == 0 && Self.Diamonds < message.iDiamondCost)
+            XDocument config = XDocument.Parse(CustomizeConfigs[WheelFreeSpins > 0 ? FreeWheelConfigId : WheelConfigId]);
+            int price = (int)config.Root.Element("DiamondPrice");
+            if (Self.Diamonds < price)
             {
                 result.iRet = 1004;
                 Send(TSDKToUnity.OnNotifyLuckyWheelResult, result);
                 return;
             }
-            if (WheelFreeSpins > 0)
-            {
-                WheelFreeSpins--;
-            }
-            else
-            {
-                Self.Diamonds -= message.iDiamondCost;
-            }
-            WheelSpinsToday++;
-            XElement[] items = new List<XElement>(XDocument.Parse(CustomizeConfigs[WheelConfigId]).Descendants("item")).ToArray();
+            Self.Diamonds -= price;
+            wheelSpins[WheelDay()] = WheelSpinsToday + 1;
+            XElement[] items = new List<XElement>(config.Descendants("item")).ToArray();
             result.iLuckyRewardIndex = wheel.Next(items.Length);
             XElement item = items[result.iLuckyRewardIndex];
-            int id = (int)item.Attribute("strItemID");
-            int num = (int)item.Attribute("nItemNum");
-            if (id == 1)
-            {
-                Self.Beans += num;
-            }
-            else if (id == 2)
-            {
-                Self.Diamonds += num;
-            }
-            else
-            {
-                int held;
-                Self.Items.TryGetValue(id, out held);
-                Self.Items[id] = held + num;
-            }
+            Credit((int)item.Attribute("strItemID"), (int)item.Attribute("nItemNum"));
             Send(TSDKToUnity.OnNotifyLuckyWheelResult, result);
         }
 
@@ -270,14 +256,22 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.QQVipReply, new T2UMsgQQVipStatus());
         }
 
-        // Missions of StreamingAssets/MissionSysConfig.xml.243 (type 1, the daily ones), by id: the
-        // progress made (games played for mission 1) and whether the award was taken.
-        public static HashSet<int> MissionsAwarded = new HashSet<int>();
-
+        // Missions of StreamingAssets/MissionSysConfig.xml.243 (type 1, the daily ones), by id:
+        // missions 1, 2 and 3 count the hands the player played, the hands won and the shares.
         static XElement[] DailyMissions()
         {
             string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "MissionSysConfig.xml.243");
             return new List<XElement>(XDocument.Load(path).Descendants("MissionInfo")).FindAll(m => (string)m.Attribute("missionType") == "1").ToArray();
+        }
+
+        // A hand settled (Settle, SettleSf): one more played, and won when the player's side won.
+        static void Counted(bool won)
+        {
+            Self.GameCount++;
+            if (won)
+            {
+                Self.Wins++;
+            }
         }
 
         // 2 in progress, 3 finished and awaiting its award, 6 ended (the award taken).
@@ -285,8 +279,8 @@ namespace UnityAdapterShared
         {
             int id = (int)mission.Attribute("missionID");
             int count = (int)mission.Attribute("count");
-            progress = id == 1 ? Math.Min(Self.GameCount, count) : 0;
-            return MissionsAwarded.Contains(id) ? 6 : progress >= count ? 3 : 2;
+            progress = Math.Min(id == 1 ? Self.GameCount : id == 2 ? Self.Wins : id == 3 ? Self.Shares : 0, count);
+            return Self.MissionsAwarded.Contains(id) ? 6 : progress >= count ? 3 : 2;
         }
 
         static T2UMissionInfo MissionInfo(XElement mission)
@@ -361,7 +355,7 @@ namespace UnityAdapterShared
                 {
                     Self.Diamonds += (int)reward.Attribute("value");
                 }
-                MissionsAwarded.Add(message.missionID);
+                Self.MissionsAwarded.Add(message.missionID);
                 award.resultID = 0;
                 award.missionInfo = MissionInfo(mission);
             }

@@ -22,6 +22,11 @@ namespace UnityAdapterShared
             public long Beans;
             public long Diamonds;
             public int GameCount;
+            // hands won and shares made (the missions count them with GameCount), the missions
+            // whose award was taken
+            public int Wins;
+            public int Shares;
+            public HashSet<int> MissionsAwarded = new HashSet<int>();
             public Dictionary<int, int> Items = new Dictionary<int, int>();
         }
 
