@@ -1,6 +1,6 @@
 // Stand-in for the payment SDK wrapper (billing, vendor code, not available). Nothing is ever
-// bought: GetDiamond answers unpaid (the success callback is not called) and GetMpInfo reports no
-// offers. Only a test's own call to SetPaidForTest makes GetDiamond answer paid.
+// bought: GetDiamond answers unpaid (the success callback is not called). GetMpInfo reports the
+// rate of diamonds to money that the shop's diamond packs give (item.xml.243), and no offers.
 using System;
 using Apollo;
 using UnityEngine;
@@ -13,26 +13,9 @@ public class PayWrapper
         get { return instance; }
     }
 
-    private static bool paid;
-
-    // For tests only; nothing in the program calls it.
-    public static void SetPaidForTest(bool answerPaid)
-    {
-        paid = answerPaid;
-    }
-
     public void GetDiamond(string number, Action onSuccess)
     {
-        if (!paid)
-        {
-            Debug.Log("Pay stand-in: buying " + number + " diamonds ends unpaid");
-            return;
-        }
-        Debug.Log("Pay stand-in: buying " + number + " diamonds paid (test)");
-        if (onSuccess != null)
-        {
-            onSuccess();
-        }
+        Debug.Log("Pay stand-in: buying " + number + " diamonds ends unpaid");
     }
 
     public void GetMpInfo(Action<ApolloBufferBase> onResult)
@@ -40,6 +23,11 @@ public class PayWrapper
         ApolloPayResponseInfo info = new ApolloPayResponseInfo();
         info.mpStatus = ApolloPayMpStatus.Fail;
         info.rstMsg = string.Empty;
+        foreach (GoodsItem pack in GameManager.GetConfigManager().GetConfig<StoreConfig>().Config.GetActiveItemSet("diamond"))
+        {
+            info.mpStatus = ApolloPayMpStatus.Success;
+            info.rstMsg = "{\"rate\":" + int.Parse(pack.Number) / int.Parse(pack.Price) + ",\"mp_info\":{}}";
+        }
         if (onResult != null)
         {
             onResult(info);
