@@ -41,8 +41,10 @@ namespace Host
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
-        // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
-        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
+        // The social entries: the friends-play lobby and the mailbox; the bottom bar's missions and
+        // more buttons (child, UIEventManager method).
+        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" },
+            new[] { "bottomBar/Mission", "ShowMissionSystemGUI" }, new[] { "bottomBar/More", "ShowMoreOption" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
         static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
 
@@ -174,7 +176,9 @@ namespace Host
             Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
             // the activity icons, the activity centre and its controller, found under the root
-            Transform activities = root.transform.Find("Activity/Activities/ActivitiesGrid");
+            // (the grid holds only the icons made in it: an ordinary object, whose Find makes none)
+            Transform activities = new GameObject("ActivitiesGrid", Script("UIGrid")).transform;
+            activities.SetParent(root.transform.Find("Activity/Activities"), false);
             Add(activities, "ActivitiesUI", "Grid", activities.GetComponent(Script("UIGrid")));
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
             Add(root.transform.Find("ActivityController"), "ActivityController");

@@ -15,7 +15,8 @@ namespace Host
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
         };
 
-        // The shop's exchange tab: its panel, rows and popups; the bag's row.
+        // The shop's exchange tab: its panel, rows and popups; the bag's row; the QQ and WeChat
+        // member perks' windows.
         static readonly string[][] ExchangePrefabs =
         {
             new[] { "Prefabs/Lobby/Exchange/ExchangeInterfaceInStore", "ValviDor.Exchange.ExchangeInterfaceInStore", "PersonalInfoButton", "PersonalInfo_OnClick", "RecordButton", "ExchangeRecord_OnClick", "NoticeButton", "Notice_OnClick" },
@@ -26,10 +27,17 @@ namespace Host
             new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopup", "ValviDor.Exchange.ExchangeRecordPopup", "CloseButton", "Close" },
             // the bag's row: a scene skin's use button
             new[] { "Prefabs/MyBagItem", "MyBag.MyBagItemObject2", "btn_SkinState", "OnClick_SkinUsed" },
+            new[] { "Prefabs/WXMembersPrivillage", "WeChatMemberPrivillage", "CloseButton", "Dismiss" },
+            new[] { "Prefabs/SQMembersPrivillage", "SQMemberPrivillage", "CloseButton", "Dismiss" },
         };
 
-        // The return bonus popup: the event's lifetime and its panel, whose labels show its values.
-        static readonly string[] ReturnBonusLabels = { "TopPrompt", "LoginBonus", "RequiredGamesPerDay", "FirstDayBonus", "SecondDayBonus", "ThirdDayBonus" };
+        // The return bonus popup: the event's lifetime and its panel, whose labels hold the format
+        // text (label, text) that the panel fills with its values.
+        static readonly string[][] ReturnBonusLabels = { new[] { "TopPrompt", "{0}，欢迎回来！你已离开{1}天" }, new[] { "LoginBonus", "{0}欢乐豆" }, new[] { "RequiredGamesPerDay", "每天完成{0}局对局" },
+            new[] { "FirstDayBonus", "{0}欢乐豆" }, new[] { "SecondDayBonus", "{0}欢乐豆" }, new[] { "ThirdDayBonus", "{0}欢乐豆" } };
+
+        // The match sign-up success popup's labels and the format text its script fills.
+        static readonly string[] SignupLabels = { "LabelName", "比赛：{0}", "LabelStartTime", "开赛时间：{0}", "LabelFee", "报名费：{0}" };
 
         public static void WireLobby(GameObject root)
         {
@@ -56,6 +64,30 @@ namespace Host
             if (((System.Collections.IList)bag).Count == 0) bag.GetType().GetMethod("Add").Invoke(bag, new[] { Activator.CreateInstance(listener, s, "ShowMyBag") });
             foreach (string[] p in Prefabs) Wire(p, destroy);
             foreach (string[] p in ExchangePrefabs) Wire(p, null);
+            // customer service: the shop's button, the feedback window's and the more options' entries
+            object onService = button.GetField("onClick").GetValue(shop.transform.Find("Service").GetComponent(button));
+            if (((System.Collections.IList)onService).Count == 0) onService.GetType().GetMethod("Add").Invoke(onService, new[] { Activator.CreateInstance(listener, s, "ShowService") });
+            Service(((GameObject)Resources.Load("Prefabs/fankuiPanel")).transform.Find("ServiceContainer").gameObject, "feedback");
+            Service(root.transform.Find("btnNavigationbar/ServiceContainer").gameObject, "xuanchang");
+            // the sign-up success popup's format text
+            Component alert = ((GameObject)Resources.Load("Prefabs/Lobby/Match/OlympicSignupSuccessAlert")).GetComponent(Scenes.Script("Lobby.Match.OlympicSignupSuccessAlert"));
+            for (int i = 0; i + 1 < SignupLabels.Length; i += 2)
+            {
+                Component label = (Component)alert.GetType().GetField(SignupLabels[i]).GetValue(alert);
+                label.GetType().GetProperty("text").SetValue(label, SignupLabels[i + 1]);
+            }
+        }
+
+        // A customer-service entry: the Service script of its place on the object, whose click opens
+        // the place's page.
+        static void Service(GameObject g, string place)
+        {
+            Type service = Scenes.Script("Service"), button = Scenes.Script("UIButton");
+            if (Array.Exists(g.GetComponents<Component>(), c => service.IsInstanceOfType(c))) return;
+            Component s = g.AddComponent(service);
+            service.GetField("Place").SetValue(s, Enum.Parse(service.GetField("Place").FieldType, place));
+            object onClick = button.GetField("onClick").GetValue(g.AddComponent(button));
+            onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), s, "ShowService") });
         }
 
         // A prefab's script and its buttons' clicks; a popup of the chain also carries the destroy hook.
@@ -93,12 +125,17 @@ namespace Host
             Component p = prefab.GetComponent(panel);
             object elements = Activator.CreateInstance(panel.GetField("Elements").FieldType);
             panel.GetField("Elements").SetValue(p, elements);
-            foreach (string label in ReturnBonusLabels)
+            foreach (string[] label in ReturnBonusLabels)
             {
-                GameObject g = new GameObject(label);
+                GameObject g = new GameObject(label[0]);
                 g.transform.SetParent(prefab.transform, false);
-                elements.GetType().GetField(label).SetValue(elements, g.AddComponent(Scenes.Script("UILabel")));
+                Component l = g.AddComponent(Scenes.Script("UILabel"));
+                l.GetType().GetProperty("text").SetValue(l, label[1]);
+                elements.GetType().GetField(label[0]).SetValue(elements, l);
             }
+            // its appearing tween, at whose end the panel reads the tasks' status
+            object shown = Scenes.Script("TweenScale").GetField("onFinished").GetValue(prefab.AddComponent(Scenes.Script("TweenScale")));
+            shown.GetType().GetMethod("Add").Invoke(shown, new[] { Activator.CreateInstance(listener, p, "RefreshStatus") });
             GameObject close = new GameObject("CloseButton");
             close.transform.SetParent(prefab.transform, false);
             object onClick = button.GetField("onClick").GetValue(close.AddComponent(button));
