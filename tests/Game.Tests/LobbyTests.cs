@@ -140,7 +140,7 @@ public class MatchTests
         s.Click("UI Root/MatchDetails(Clone)/DetailsPanelSignupButton/ButtonAction");
         Assert.Contains("确定消耗100豆子报名", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-        Assert.NotNull(s.Find("UI Root/OlympicSignupSuccessAlert(Clone)"));
+        Assert.Contains("LabelFee  [UILabel \"报名费：100欢乐豆\"]", s.Run("tree \"UI Root/OlympicSignupSuccessAlert(Clone)\""));
         s.Click(Row + "/MajorButton");
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         s.Wait(1);

@@ -92,24 +92,6 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Contains("余额不足", tree);
     }
 
-    // The daily bonus opens the lucky wheel with the free spin; the spin shows the server's pick.
-    [Fact]
-    public void LuckyWheelSpinShowsTheServersPick()
-    {
-        Server.Self.Diamonds = 100;
-        CGIManager.GetDiamondNumber();
-        f.Session.Run("wait 1");
-        int spins = Server.WheelSpinsToday;
-
-        f.Session.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/wheel/go");
-        f.Session.Run("wait 10");
-
-        Assert.Equal(spins + 1, Server.WheelSpinsToday);
-        Assert.Equal(0, Server.WheelFreeSpins);
-        string receive = f.Session.Run("tree \"UI Root/LuckyWheelNew(Clone)/Content/Receive\"");
-        Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
-    }
-
     // From the lobby by clicks: the shop's coin tab lists the goods; beans bought with diamonds.
     [Fact]
     public void ShopOpenedByClickSellsBeansForDiamonds()
@@ -132,28 +114,6 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Equal(100 - shown, Server.Self.Diamonds);
         Assert.Equal(Server.Self.Diamonds, LocalStorage.Diamond);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
-        f.Session.Run("wait 1");
-    }
-
-    // The lobby's activity entry opens the activity centre on its first activity; its finished
-    // mission's award is claimed by a click, once.
-    [Fact]
-    public void ActivityCentreAwardClaimedByClick()
-    {
-        long beans = Server.Self.Beans;
-        f.Session.Click("UI Root/EntriesBase/Entries/Activity");
-        f.Session.Run("wait 2");
-        string page = f.Session.Run("tree \"UI Root/Activity(Clone)/GamePanel/Web_Content\"");
-        Assert.Contains("Title_Text  [UILabel \"Daily games\"]", page);
-        Assert.Contains("Label  [UILabel \"领取奖励\"]", page);
-
-        f.Session.Click("UI Root/Activity(Clone)/GamePanel/Web_Content/Bottom_Texture/Btn");
-        f.Session.Run("wait 3");
-
-        Assert.Equal(beans + 2000, Server.Self.Beans);
-        Assert.Equal(Server.Self.Beans, LocalStorage.Coin);
-        Assert.Contains("Btn_Dis", f.Session.Run("tree \"UI Root/Activity(Clone)/GamePanel/Web_Content/Bottom_Texture\""));
-        UIManager.GetInstance().HideWindow(WindowID.WindowID_ActivityUI);
         f.Session.Run("wait 1");
     }
 
@@ -237,24 +197,30 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
-    // The missions window lists the daily missions with their progress; a finished mission's award
-    // button, swapped in for the old one, claims the award by a click.
+    // Customer service: the shop's button opens the page of the tab shown, the feedback window's
+    // entry its own; the lobby's more button shows the more options, whose service entry opens
+    // the lobby's page.
     [Fact]
-    public void FinishedMissionAwardClaimedByClick()
+    public void CustomerServiceOpensFromTheShopFeedbackAndMoreOptions()
     {
-        Server.Self.GameCount = 3;
-        Singleton<UIEventManager>.Instance.ShowMissionSystemGUI();
+        f.Session.Click("UI Root/topBar/Add Diamond Button");
         f.Session.Run("wait 2");
-        string window = f.Session.Run("tree \"UI Root/MissionSystemGUI(Clone)\"");
-        Assert.Contains("missionTitleLable  [UILabel \"每日胜利\"]", window);
-        Assert.Contains("ProgressLabel  [UILabel \"0/1\"]", window);
-        long beans = Server.Self.Beans;
+        Assert.Contains("open url http://service.localhost/diamond", f.Session.Run("click \"UI Root/StoreNew(Clone)/Service\""));
+        UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
+        f.Session.Click("UI Root/topBar/SettingButton");
+        f.Session.Click("UI Root/SetingPanel(Clone)/Bg/tanchuang2/fankui");
+        f.Session.Run("wait 1");
+        Assert.Contains("open url http://service.localhost/feedback", f.Session.Run("click \"UI Root/fankuiPanel/ServiceContainer\""));
+        f.Session.Click("UI Root/fankuiPanel/CloseButton");
+        f.Session.Click("UI Root/SetingPanel(Clone)/Bg/CloseButton");
 
-        f.Session.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
-        f.Session.Run("wait 2");
-
-        Assert.Equal(beans + 1000, Server.Self.Beans);
-        Assert.Single(Server.MissionsAwarded);
+        // the more options show as the scene starts them: a first click closes them
+        if (f.Session.Find("UI Root/moreOption") != null) f.Session.Click("UI Root/bottomBar/More");
+        f.Session.Click("UI Root/bottomBar/More");
+        Assert.NotNull(f.Session.Find("UI Root/moreOption/Mail"));
+        Assert.Null(f.Session.Find("UI Root/btnNavigationbar/BuluoContainer"));
+        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/btnNavigationbar/ServiceContainer\""));
+        f.Session.Run("wait 1");
     }
 }
 
@@ -272,9 +238,17 @@ static class DataFolder
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
-    public static Session Login()
+    // A guest login by clicks, or a sign-in by the platform's kept record (ApolloAccount.txt lines).
+    public static Session Login(string record = null)
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N")));
+        string dir = Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        if (record != null)
+        {
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "ApolloAccount.txt"), record);
+            File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n");
+        }
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session s = new Session();
         // The table's message centres are made once per process: made again for this run's SDK.
@@ -282,19 +256,24 @@ public static class LobbySession
         ValviDor.Model.OtherMsgCenter.Instance.Destory();
         ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
         ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
-        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        if (record == null)
+        {
+            s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+            s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        }
         s.Run("wait 8");
         return s;
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notices, the return bonus, the mascot; returns what the chain showed.
-    public static string EndPopupChain(Session s)
+    // notices, the return bonus, the mascot (up to the popup named "until"); returns what the chain
+    // showed.
+    public static string EndPopupChain(Session s, string until = null)
     {
         string shown = "";
         foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
         {
+            if (until != null && close.StartsWith(until)) break;
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
             s.Click("UI Root/" + close);
             s.Run("wait 3");
@@ -312,8 +291,9 @@ public static class LobbySession
 [Collection("Session")]
 public class PopupChainTests
 {
-    // The chain shows its popups one after another; once closed, the lobby shows the activity
-    // icons, and the first charge's offer ends unpaid.
+    // The chain shows its popups one after another (the return bonus's labels filled); once
+    // closed, the lobby shows the activity icons, and the first charge's offer, bought at the
+    // billing's rate, ends unpaid.
     [Fact]
     public void PopupChainThenActivityIconsAndFirstChargeUnpaid()
     {
@@ -322,7 +302,8 @@ public class PopupChainTests
         {
             string shown = LobbySession.EndPopupChain(s);
             Assert.Contains("Welcome back", shown);
-            Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime]", shown);
+            Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime", shown);
+            Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开0天\"", shown);
             Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
             Assert.Null(s.Find("PopupsController"));
             string icons = s.Run("tree \"UI Root/Activity/Activities/ActivitiesGrid\"");
@@ -332,7 +313,8 @@ public class PopupChainTests
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn4");
             s.Run("wait 2");
             Assert.Contains("_clickButtonLabel  [UILabel \"立即充值\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
-            s.Click("UI Root/RechargeActivity(Clone)/ClickButton");
+            // 6 at the rate of the shop's diamond packs
+            Assert.Contains("buying 60 diamonds ends unpaid", s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\""));
             s.Run("wait 2");
             Assert.Equal(1, Server.FirstChargeStatus);
             Assert.Equal(diamonds, Server.Self.Diamonds);
@@ -369,6 +351,153 @@ public class BrokeShopTests
             Assert.Equal(20, Server.Self.Diamonds);
             Assert.Equal(121000, Server.Self.Beans);
             Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class MissionTests
+{
+    const string Award = "UI Root/Activity(Clone)/GamePanel/Web_Content/Bottom_Texture/";
+
+    // The missions window (the lobby's missions button) and the activity centre's "three games"
+    // follow the hands played: unfinished, the activity's award is refused; after three hands at a
+    // classic table, the return bonus's first day is done and both awards are claimed by clicks,
+    // once.
+    [Fact]
+    public void MissionsFinishedByPlayAreClaimed()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            LobbySession.EndPopupChain(s);
+            long beans = Server.Self.Beans;
+            s.Click("UI Root/EntriesBase/Entries/Activity");
+            s.Run("wait 2");
+            Assert.Contains("Title_Text  [UILabel \"Daily games\"]", s.Run("tree \"UI Root/Activity(Clone)/GamePanel/Web_Content\""));
+            s.Click(Award + "Btn");
+            s.Run("wait 2");
+            Assert.Equal(beans, Server.Self.Beans);
+            s.Click("UI Root/Activity(Clone)/GamePanel/Popwindow_bk/Btn_Close");
+            s.Click("UI Root/bottomBar/Mission");
+            s.Run("wait 2");
+            string window = s.Run("tree \"UI Root/MissionSystemGUI(Clone)\"");
+            Assert.Contains("missionTitleLable  [UILabel \"每日对局\"]", window);
+            Assert.Contains("ProgressLabel  [UILabel \"0/3\"]", window);
+            s.Click("UI Root/MissionSystemGUI(Clone)/Close");
+
+            s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+            s.Run("wait 1");
+            s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+            s.Run("wait 15");
+            // each hand under trust, the next dealt from the result window
+            for (int t = 0; t < 3000 && Server.Self.GameCount < 3; t++)
+            {
+                UnityEngine.GameObject result = s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)");
+                if (result != null) s.Click("UI Root/" + result.name + "/jixuBtn");
+                else if (s.Find("UI Root/tuoguanPanel") == null)
+                {
+                    if (s.Find("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn") == null) s.Click("UI Root/topleft/XiaLaButton");
+                    s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+                }
+                s.Run("wait 1");
+            }
+            s.Run("wait 8");
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Run("wait 5");
+            Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+            LobbySession.EndPopupChain(s, "ReturnBonus");
+            Assert.Equal(new[] { 1, 1, 0, 0 }, s.Find("UI Root/ReturnBonus.Panel(Clone)").GetComponent<ReturnBonus.Lifetime>().Data.TaskStatus);
+            LobbySession.EndPopupChain(s);
+
+            beans = Server.Self.Beans;
+            // the back button (the root's) leaves the room list for the lobby
+            s.Click("UI Root");
+            s.Click("UI Root/bottomBar/Mission");
+            s.Run("wait 2");
+            s.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
+            s.Run("wait 2");
+            Assert.Equal(beans + 1000, Server.Self.Beans);
+            s.Click("UI Root/MissionSystemGUI(Clone)/Close");
+            s.Click("UI Root/EntriesBase/Entries/Activity");
+            s.Run("wait 2");
+            s.Click(Award + "Btn");
+            s.Run("wait 3");
+            Assert.Equal(beans + 1000 + 2000, Server.Self.Beans);
+            Assert.Equal(Server.Self.Beans, LocalStorage.Coin);
+            Assert.Contains("Btn_Dis", s.Run("tree \"" + Award.TrimEnd('/') + "\""));
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class LuckyWheelTests
+{
+    const string Wheel = "UI Root/LuckyWheelNew(Clone)/Content/";
+
+    // The daily bonus opens the lucky wheel with the day's free spin, which shows the server's
+    // pick; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
+    // is refused, one it can pay costs the wheel's price of 10.
+    [Fact]
+    public void FreeSpinThenDiamondSpinsChargedOrRefused()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            Server.Self.Diamonds = 100;
+            CGIManager.GetDiamondNumber();
+            s.Run("wait 1");
+            s.Click(Wheel + "LuckyWheel/wheel/go");
+            s.Run("wait 10");
+            string receive = s.Run("tree \"" + Wheel + "Receive\"");
+            Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
+            Assert.Equal(1, Server.WheelSpinsToday);
+            Assert.Equal(receive.Contains("Diamonds×") ? 105 : 100, Server.Self.Diamonds);
+            s.Click(Wheel + "Receive/Confirm");
+            s.Run("wait 3");
+            Assert.Contains("Label  [UILabel \"10\"]", s.Run("tree \"" + Wheel + "LuckyWheel/wheel/go\""));
+
+            Server.Self.Diamonds = 5;
+            s.Click(Wheel + "LuckyWheel/wheel/go");
+            s.Run("wait 10");
+            Assert.Equal(5, Server.Self.Diamonds);
+            Assert.Equal(1, Server.WheelSpinsToday);
+            Assert.Contains("连接失败", s.Run("tree \"UI Root/Alert(Clone)\""));
+            s.Click("UI Root/Alert(Clone)/AlertBox/CenterButton");
+
+            Server.Self.Diamonds = 100;
+            LobbySession.EndPopupChain(s);
+            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtnLucky");
+            s.Run("wait 2");
+            s.Click(Wheel + "LuckyWheel/wheel/go");
+            s.Run("wait 10");
+            Assert.Equal(2, Server.WheelSpinsToday);
+            Assert.Equal(s.Run("tree \"" + Wheel + "Receive\"").Contains("Diamonds×") ? 95 : 90, Server.Self.Diamonds);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class MemberPerkTests
+{
+    // Signed in with WeChat, the lobby's perk entry opens the WeChat members' perks with the game
+    // centre's bonus of the config; its close button dismisses them.
+    [Fact]
+    public void WeChatPerksOpenFromTheLobbyAndClose()
+    {
+        Session s = LobbySession.Login("Platform=Wechat\nOpenId=5F1C0B7A2E9D4C3B8A6F0E1D2C3B4A59\nPf=wechat_m\nPfKey=1\nAccess=2\nPay=3\n");
+        try
+        {
+            s.Click("UI Root/Container/Top Bar/PlayerInfo/WxTequan");
+            Assert.Contains("percentLabel  [UILabel \"+5%\"]", s.Run("tree \"UI Root/WXMembersPrivillage(Clone)\""));
+            s.Click("UI Root/WXMembersPrivillage(Clone)/CloseButton");
+            s.Run("wait 1");
+            Assert.Null(s.Find("UI Root/WXMembersPrivillage(Clone)"));
         }
         finally { LobbySession.LogOut(); }
     }
