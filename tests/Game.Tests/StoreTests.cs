@@ -266,12 +266,13 @@ public static class LobbySession
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notices, the return bonus, the mascot (up to the popup named "until"); returns what the chain
-    // showed.
-    public static string EndPopupChain(Session s, string until = null)
+    // notices, the return bonus, the mascot (up to the popup named "until"), and answers the
+    // tutorial's popup with the button named (before it, skip; after it, learn again); returns what
+    // the chain showed.
+    public static string EndPopupChain(Session s, string tutorialButton = "Label_Neg", string until = null)
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close" })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
         {
             if (until != null && close.StartsWith(until)) break;
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
@@ -409,7 +410,7 @@ public class MissionTests
             s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
             s.Run("wait 5");
             Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
-            LobbySession.EndPopupChain(s, "ReturnBonus");
+            LobbySession.EndPopupChain(s, until: "ReturnBonus");
             Assert.Equal(new[] { 1, 1, 0, 0 }, s.Find("UI Root/ReturnBonus.Panel(Clone)").GetComponent<ReturnBonus.Lifetime>().Data.TaskStatus);
             LobbySession.EndPopupChain(s);
 
