@@ -2,13 +2,16 @@ using System;
 
 namespace Host
 {
-    // The start: `dotnet run --project host [-- SceneName]`, then commands on standard input:
-    // tree [path] | click PATH | type PATH TEXT | wait SECONDS | quit
+    // The start: `dotnet run --project host [-- [SceneName] [--wakeup LINK]]`, then commands on
+    // standard input: tree [path] | click PATH | type PATH TEXT | key KEY | network off|on | wait SECONDS | quit
     public static class Program
     {
         public static int Main(string[] args)
         {
-            Session s = new Session(args.Length > 0 ? args[0] : null, Console.Out);
+            string scene = null, wakeup = null;
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == "--wakeup" && i + 1 < args.Length) wakeup = args[++i]; else scene = args[i];
+            Session s = new Session(scene, Console.Out, wakeup);
             string line;
             while (!s.Done && (line = Console.ReadLine()) != null) s.Run(line);
             return 0;

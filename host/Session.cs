@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -8,17 +9,19 @@ using UnityEngine.Internal;
 namespace Host
 {
     // One run of the program: loads a scene (Login, index 0, by default), runs frames, and takes the
-    // commands of the console (tree, click, type, wait, quit). Tests drive it in-process.
+    // commands of the console (tree, click, type, key, network, wait, quit). Tests drive it in-process.
     public sealed class Session
     {
         readonly StringBuilder buf = new StringBuilder();
         readonly TextWriter echo;
         public bool Done { get; private set; }
 
-        public Session(string scene = null, TextWriter echo = null)
+        public Session(string scene = null, TextWriter echo = null, string wakeup = null)
         {
             this.echo = echo;
             Player.Reset();
+            // the link the platform starts the program with, for the sign-in SDK's quick-login notify
+            Apollo.ApolloQuickLoginService.Wakeup(wakeup);
             Player.Output = Write;
             foreach (string note in Scenes.Register()) Write(note);
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
@@ -75,28 +78,67 @@ namespace Host
                         Player.Run(s);
                         break;
                     }
+                case "key":
+                    {
+                        KeyCode key;
+                        if (Enum.TryParse(rest, true, out key)) { Player.PressKey(key); Player.Frame(); } else Write("no key " + rest);
+                        break;
+                    }
+                case "network":
+                    UnityAdapterShared.Server.Network(rest != "off");
+                    Player.Frame();
+                    break;
                 case "quit": Done = true; break;
-                default: Write("commands: tree [path] | click PATH | type PATH TEXT | wait SECONDS | quit"); break;
+                default: Write("commands: tree [path] | click PATH | type PATH TEXT | key KEY | network off|on | wait SECONDS | quit"); break;
             }
         }
 
         static string Unquote(string s) { s = s.Trim(); return s.Length >= 2 && s[0] == '"' && s[s.Length - 1] == '"' ? s.Substring(1, s.Length - 2) : s; }
 
-        public GameObject Find(string path) { return Player.FindPath(path); }
+        // A step "Name#N" takes the Nth active object of that name among its siblings, as tree shows it.
+        public GameObject Find(string path)
+        {
+            if (path.IndexOf('#') < 0) return Player.FindPath(path);
+            GameObject g = null;
+            foreach (string step in path.Trim('/').Split('/'))
+                if ((g = Named(g == null ? Player.Roots() : Children(g)).Find(n => n.Key == step).Value) == null) break;
+            return g;
+        }
+
+        // The active objects of a list under the names tree shows: a name that repeats among its
+        // siblings is numbered from its second on (Name#2, Name#3...).
+        static List<KeyValuePair<string, GameObject>> Named(List<GameObject> items)
+        {
+            List<KeyValuePair<string, GameObject>> named = new List<KeyValuePair<string, GameObject>>();
+            foreach (GameObject g in items)
+            {
+                if (!g.activeSelf) continue;
+                int n = named.FindAll(k => k.Value.name == g.name).Count + 1;
+                named.Add(new KeyValuePair<string, GameObject>(n > 1 ? g.name + "#" + n : g.name, g));
+            }
+            return named;
+        }
+
+        static List<GameObject> Children(GameObject g)
+        {
+            List<GameObject> children = new List<GameObject>();
+            for (int i = 0; i < g.transform.childCount; i++) children.Add(g.transform.GetChild(i).gameObject);
+            return children;
+        }
 
         // ---- tree ----
         public void Tree(string path)
         {
             path = Unquote(path ?? "");
-            if (path.Length == 0) { foreach (GameObject r in Player.Roots()) if (r.activeSelf) Print(r, 0); return; }
+            if (path.Length == 0) { foreach (KeyValuePair<string, GameObject> r in Named(Player.Roots())) Print(r.Value, 0, r.Key); return; }
             GameObject g = Find(path);
-            if (g == null) Write("no active object at " + path); else Print(g, 0);
+            if (g == null) Write("no active object at " + path); else Print(g, 0, g.name);
         }
 
-        void Print(GameObject g, int depth)
+        void Print(GameObject g, int depth, string name)
         {
             StringBuilder b = new StringBuilder();
-            b.Append(' ', depth * 2).Append(g.name);
+            b.Append(' ', depth * 2).Append(name);
             string comps = "";
             foreach (Component c in g.GetComponents<Component>())
             {
@@ -108,11 +150,7 @@ namespace Host
             }
             if (comps.Length > 0) b.Append("  [").Append(comps).Append(']');
             Write(b.ToString());
-            for (int i = 0; i < g.transform.childCount; i++)
-            {
-                GameObject c = g.transform.GetChild(i).gameObject;
-                if (c.activeSelf) Print(c, depth + 1);
-            }
+            foreach (KeyValuePair<string, GameObject> c in Named(Children(g))) Print(c.Value, depth + 1, c.Key);
         }
 
         // What a widget shows, read by the usual member names (label text, sprite, toggle, input) on

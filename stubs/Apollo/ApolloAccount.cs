@@ -169,7 +169,7 @@ namespace Apollo
             return platform != ApolloPlatform.None;
         }
 
-        private static string NewId()
+        internal static string NewId()
         {
             return Guid.NewGuid().ToString("N").ToUpper();
         }

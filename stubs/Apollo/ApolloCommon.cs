@@ -1,6 +1,6 @@
 // Stand-in for the Apollo sign-in SDK's common, quick-login and crash-report services (vendor
-// code, not available). URLs and web views are not opened: they are logged. No other app wakes
-// this one up, so the quick-login notify is kept and never called.
+// code, not available). URLs and web views are not opened: they are logged. A wake-up link the
+// program was started with (the host's --wakeup) goes to the quick-login notify once it is set.
 using UnityEngine;
 
 namespace Apollo
@@ -60,13 +60,51 @@ namespace Apollo
         void SetQuickLoginNotify(ApolloQuickLoginNotify notify);
     }
 
-    internal class ApolloQuickLoginService : IApolloQuickLoginService
+    public class ApolloQuickLoginService : IApolloQuickLoginService
     {
+        private static ApolloWakeupInfo wakeup;
         private ApolloQuickLoginNotify notify;
 
+        // The link the platform starts the game with: "qq:" or "wechat:", then key=value pairs
+        // joined by '&' (WeChat's messageExt is the message, the others the extension info). The
+        // account is the one kept for that platform, else another.
+        public static void Wakeup(string link)
+        {
+            wakeup = null;
+            if (string.IsNullOrEmpty(link) || link.IndexOf(':') < 0)
+            {
+                return;
+            }
+            wakeup = new ApolloWakeupInfo();
+            wakeup.Platform = (ApolloPlatform)System.Enum.Parse(typeof(ApolloPlatform), link.Substring(0, link.IndexOf(':')), true);
+            wakeup.MessageExt = string.Empty;
+            foreach (string pair in link.Substring(link.IndexOf(':') + 1).Split('&'))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq > 0 && pair.Substring(0, eq) == "messageExt")
+                {
+                    wakeup.MessageExt = pair.Substring(eq + 1);
+                }
+                else if (eq > 0)
+                {
+                    wakeup.ExtensionInfo.Add(new ApolloKVPair { Key = pair.Substring(0, eq), Value = pair.Substring(eq + 1) });
+                }
+            }
+            ApolloAccountInfo record = new ApolloAccountInfo();
+            IApollo.Instance.GetAccountService().GetRecord(ref record);
+            wakeup.OpenId = record.Platform == wakeup.Platform ? record.OpenId : ApolloAccountService.NewId();
+        }
+
+        // A wake-up not yet handed on goes to the notify as it is set, once.
         public void SetQuickLoginNotify(ApolloQuickLoginNotify notify)
         {
             this.notify = notify;
+            if (wakeup != null && notify != null)
+            {
+                ApolloWakeupInfo info = wakeup;
+                wakeup = null;
+                notify(info);
+            }
         }
     }
 

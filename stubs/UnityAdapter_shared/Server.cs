@@ -117,7 +117,8 @@ namespace UnityAdapterShared
         [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
         static unsafe int UpdateFrame(float dt)
         {
-            TableTick(dt);
+            if (!Offline)
+                TableTick(dt);
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();
@@ -134,6 +135,11 @@ namespace UnityAdapterShared
         {
             int cmdId = Marshal.ReadInt32(data);
             MethodInfo method;
+            if (Offline)
+            {
+                Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
+                return 0;
+            }
             if (!handlers.TryGetValue(cmdId, out method))
             {
                 Console.WriteLine("UnityAdapter_shared: no reply to U2T " + cmdId);

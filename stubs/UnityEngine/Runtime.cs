@@ -441,7 +441,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return new Touch(); }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKey(string name) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return Player.KeyDown(key); }
         public static bool GetKeyDown(string name) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetKeyUp(string name) { return false; }

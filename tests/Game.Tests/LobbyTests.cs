@@ -125,6 +125,18 @@ public class MatchTests
 
     static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
 
+    // Rows of one name, as tree numbers them: the second match's row opens its own details.
+    [Fact]
+    public void TheSecondRowOpensTheSecondMatch()
+    {
+        Session s = MatchLobby();
+        Assert.Contains("MatchListItem(Clone)#2  [", s.Run("tree \"UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid\""));
+        s.Click(Row + "#2");
+        const string Rows = "UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab3Details/RankingGrid/MatchRankingRow(Clone)";
+        Assert.Equal("20000欢乐豆", Text(s, Rows + "/RewardLabel"));
+        Assert.Equal("10000欢乐豆", Text(s, Rows + "#2/RewardLabel"));
+    }
+
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
     // before the row shows the new state is refused by the server. The joined match entered: the
     // HUD, the VS overlay at the start of a hand; after each hand (played under trust) promotion

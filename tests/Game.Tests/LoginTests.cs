@@ -60,6 +60,22 @@ public class LoginTests : IDisposable
         Assert.Equal(1, LocalStorage.IsRealName);
     }
 
+    // A start by the QQ game center's wake-up link, after a QQ sign-in: the quick-login notify gets
+    // it, the lobby opens the match lobby on the tab it names and reports the game-center privilege.
+    [Fact]
+    public void AWakeUpLinkOpensTheMatchTabItNamesAndReportsThePrivilege()
+    {
+        SignIn("onQQButtonClick");
+        // a new start of the program: no one signed in yet
+        LocalStorage.AcceptUserAgreement = 1;
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Session s = new Session(null, null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
+        s.Run("wait 8");
+        Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
+        Assert.Equal(1, Server.GameCenterPrivilege[Server.Self.Uin]);
+    }
+
     [Fact]
     public void SecondStartLogsInAgainFromTheKeptRecord()
     {

@@ -105,6 +105,16 @@ public class StartTests : IClassFixture<StartFixture>
         Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Message));
     }
 
+    // The back key asks to quit; the box's cancel keeps the program running.
+    [Fact]
+    public void TheBackKeyAsksToQuit()
+    {
+        f.Session.Run("key Escape");
+        Assert.Contains("确定要退出游戏？", f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+        f.Session.Click("UI Root/Alert(Clone)/AlertBox/CancelButton");
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Message));
+    }
+
     [Fact]
     public void ManagersSurviveASceneSwitchAndReasonOneShowsTheSignedOutBox()
     {

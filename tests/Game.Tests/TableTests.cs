@@ -306,6 +306,30 @@ public class TableTests
         Assert.Equal(current, Shown(s));
     }
 
+    // The network taken away at the player's turn: the card played meanwhile does not reach the
+    // server; given back, the SDK reports the reconnect in the game, the client asks for the
+    // table's state and the hand resumes as the server holds it: the card in hand, the turn open.
+    [Fact]
+    public void ADroppedConnectionResumesTheHandInProgress()
+    {
+        Session s = Deal();
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => MyTurn(psd));
+        int cards = psd.m_MySelfCards.Length;
+        s.Run("network off");
+        UpCardGameObject[] led = LedKind(s, psd);
+        s.Click("UI Root/MainGameController/MyCard/" + (led.Length > 0 ? led[0] : Hand(s)[0]).name);
+        s.Click("UI Root/PlayCardBtn");
+        s.Wait(1f);
+        Assert.Null(psd.m_RelayInfo);
+        s.Run("network on");
+        s.Wait(3f);
+        Assert.Equal(ReconnectMainsvrStatus.eReconSuccessInGame, psd.MainsvrStatus);
+        Assert.NotNull(psd.m_RelayInfo);
+        Assert.True(MyTurn(psd));
+        Assert.Equal(cards, Hand(s).Length);
+    }
+
     // Levels: over two hands played under trust, the result window's level labels end at the
     // levels the settlement gives each side, a level won in the first hand is kept in the second,
     // and each hand here wins a level.
