@@ -12,7 +12,7 @@ namespace Host
     // Scripts are named, not referenced: one that is not in the build yet is skipped with a note.
     public static partial class Scenes
     {
-        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
+        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/partitionContent/RankingPanel/RankingBase/Ranking", "Ranking" },
             // the popup chain sits on its own object: it destroys that object when the chain ends
             new[] { "PopupsController", "Lobby.PopupsController" } };
@@ -44,7 +44,7 @@ namespace Host
         // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
         static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
-        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
+        static readonly string[] LobbyPopups = { "Update.PopupController", "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -87,8 +87,10 @@ namespace Host
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
         }
 
-        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid.
-        static readonly string[][] LoginButtons = { new[] { "GuestButton", "onGuestButtonClick" }, new[] { "QQButton", "onQQButtonClick" }, new[] { "WeChatButton", "onWeChatButtonClick" } };
+        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid, and the links
+        // to the agreement's two pages beside the agreement toggle.
+        static readonly string[][] LoginButtons = { new[] { "LoginBariAndroid/GuestButton", "onGuestButtonClick" }, new[] { "LoginBariAndroid/QQButton", "onQQButtonClick" }, new[] { "LoginBariAndroid/WeChatButton", "onWeChatButtonClick" },
+            new[] { "Agreement1Button", "ShowAgreement1" }, new[] { "Agreement2Button", "ShowAgreement2" } };
 
         static void WireLogin()
         {
@@ -99,7 +101,7 @@ namespace Host
             FieldInfo onClick = listener.GetField("onClick");
             foreach (string[] b in LoginButtons)
             {
-                GameObject button = root.transform.Find("LoginBariAndroid/" + b[0]).gameObject;
+                GameObject button = root.transform.Find(b[0]).gameObject;
                 object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
                 onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
             }
@@ -196,6 +198,9 @@ namespace Host
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
+                // the version-update notice's close button
+                GameObject notice = (GameObject)Resources.Load("Prefabs/Update_Alternative");
+                if (Clicks(notice.transform.Find("CancelButton").gameObject) == 0) OnClick(notice.transform.Find("CancelButton").gameObject, notice.GetComponent(Script("UpdateAlternative")), "CloseBoard");
             }
             // Prefabs that carry their script: the match lobby and the Tst panel.
             foreach (string[] p in LobbyPrefabs)
@@ -204,7 +209,12 @@ namespace Host
                 Type t = Script(p[1]);
                 if (t != null && prefab.GetComponent(t) == null) prefab.AddComponent(t);
             }
-            if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
+            if (pc)
+            {
+                Add(root.transform.Find("Banner"), "Bannermanager");
+                // the PC lobby's QQ-group link opens the group's page through the banner's script
+                OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");
+            }
             WireShop();
             WireFriendRequests();
             StoreScenes.WireLobby(root);
@@ -236,6 +246,8 @@ namespace Host
                 if (Array.Exists(prefab.GetComponents<Component>(), c => c is WindowButtons) || Script(b[1]) == null) continue;
                 prefab.AddComponent<WindowButtons>().Calls = b;
             }
+            // the guest's logout button starts hidden: the window shows it, in place of zhanghao, to a guest
+            ((GameObject)Resources.Load("Prefabs/SetingPanel")).transform.Find("Bg/tanchuang2/zhanghaoyouke").gameObject.SetActive(false);
             GameObject group = ((GameObject)Resources.Load("Prefabs/bangzhuPanel")).transform.Find("QQqun").gameObject;
             Type qq = Script("FeedbackQQqun");
             if (qq != null && !Array.Exists(group.GetComponents<Component>(), c => qq.IsInstanceOfType(c))) group.AddComponent(qq);

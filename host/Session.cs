@@ -24,11 +24,13 @@ namespace Host
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;
-            // The table started on its own gets what Login leaves: the game's manager object, the
-            // configs and the message centre that a signed-in player has.
-            if (name == "NewMainGame" || name == "PCNewMainGame")
+            // The table or the PC lobby started on its own gets what Login leaves: the game's manager
+            // object, the configs and the message centre that a signed-in player has; the lobby gets
+            // the session state that sign-in resets too.
+            if (name == "NewMainGame" || name == "PCNewMainGame" || name == "PCXuanChang")
             {
                 MonoBehaviour tsdk = (MonoBehaviour)new GameObject("GameManager").AddComponent(Scenes.Script("GameManager")).GetComponent(Scenes.Script("TSDKWrapper"));
+                if (name == "PCXuanChang") tsdk.GetType().Assembly.GetType("LocalStorage").GetMethod("Reset").Invoke(null, null);
                 tsdk.StartCoroutine((System.Collections.IEnumerator)tsdk.GetType().GetMethod("PrepareConfigAndEnter").Invoke(tsdk, null));
                 // the card-margin setting, as sign-in reads it
                 tsdk.GetType().Assembly.GetType("SettingPanel").GetMethod("SyncCardMarginSetting").Invoke(null, null);

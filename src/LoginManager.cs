@@ -681,6 +681,12 @@ public class LoginManager : MonoBehaviour
             showLimitTips();
             return;
         }
+        if (!togSel.value)
+        {
+            selTips.SetActive(true);
+            _selTipsShowTime = 3.0f;
+            return;
+        }
         CurrentPlatform = Apollo.ApolloPlatform.Guest;
         LoginWithApolloService();
     }

@@ -1807,7 +1807,7 @@ public class UIEventManager : Singleton<UIEventManager>
                         DATA[i] = y.szData[i];
                     }
                     
-                    var valueString = TSDKWrapper.GetString(DATA, DATA.Length);
+                    var valueString = TSDKWrapper.GetString(DATA, DATA.Length, 0);
                     string[] dataArray = valueString.Split(new Char[] { '&' });
                     // Replies with fewer than two fields are ignored, and an empty flag changes
                     // nothing.

@@ -1,6 +1,7 @@
 // Stand-in for the Apollo sign-in SDK's account service (vendor code, not available). A login on
 // any platform succeeds: it gets an OpenId and fresh tokens, and the record is kept in a file under
-// persistentDataPath, so a later start finds it through GetRecord. Logout forgets the record.
+// persistentDataPath, so a later start finds it through GetRecord. Logout forgets the record, not
+// the platform's account: signing in again on that platform is the same account.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,8 +94,9 @@ namespace Apollo
         public void Login(ApolloPlatform platform)
         {
             ApolloAccountInfo record = ReadRecord();
-            // The same platform signs in the same account again; another platform is another one.
-            string openId = (record != null && record.Platform == platform) ? record.OpenId : NewId();
+            // The same platform signs in the same account again, after a logout too; another platform
+            // is another one.
+            string openId = (record != null && record.Platform == platform) ? record.OpenId : File.Exists(AccountPath(platform)) ? File.ReadAllText(AccountPath(platform)) : NewId();
             record = new ApolloAccountInfo();
             record.Platform = platform;
             record.OpenId = openId;
@@ -103,6 +105,7 @@ namespace Apollo
             record.TokenList.Add(new ApolloToken { Type = ApolloTokenType.Access, Value = NewId() });
             record.TokenList.Add(new ApolloToken { Type = ApolloTokenType.Pay, Value = NewId() });
             WriteRecord(record);
+            File.WriteAllText(AccountPath(platform), openId);
             Debug.Log("Apollo stand-in: login " + platform + " openId " + openId);
             ApolloObjectManager.Post(() =>
             {
@@ -172,6 +175,13 @@ namespace Apollo
         private static string NewId()
         {
             return Guid.NewGuid().ToString("N").ToUpper();
+        }
+
+        // The platform's own account on this device (the QQ or WeChat app's user, the guest's id),
+        // kept apart from the record that a logout forgets.
+        private static string AccountPath(ApolloPlatform platform)
+        {
+            return Path.Combine(Application.persistentDataPath, "ApolloAccount." + platform + ".txt");
         }
 
         private static ApolloAccountInfo ReadRecord()

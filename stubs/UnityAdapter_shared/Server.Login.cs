@@ -2,8 +2,8 @@
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
 // player's info and the login end, then with the five config downloads (the server's files over
-// the client's copies), money, personal info, online numbers, the version-update check and
-// entering a room.
+// the client's copies), money, relief beans after a hand, personal info, online numbers, the
+// version-update check and entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
@@ -137,6 +137,25 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspQueryMoney, money);
         }
 
+        // Relief beans: a player whose beans fall below the relief line after a hand gets the relief
+        // and a tip that says so (msgType 1); the client then asks its new balance.
+        public const int ReliefLine = 1000, ReliefBeans = 2000;
+
+        static void Relief()
+        {
+            if (Self.Beans >= ReliefLine)
+            {
+                return;
+            }
+            Self.Beans += ReliefBeans;
+            string tip = "Your beans fell below " + ReliefLine + ": the relief gives you " + ReliefBeans + ".";
+            T2UMsgRelief relief = new T2UMsgRelief();
+            relief.msgType = (short)eReliefMsgType.ReliefPlayer;
+            relief.ResultStr = Bytes(tip, 1024);
+            relief.nNotifyMsgLen = (short)System.Text.Encoding.UTF8.GetByteCount(tip);
+            Send(TSDKToUnity.NotifySysReliefBean, relief);
+        }
+
         [On(UnityToTSDK.ReqPersonalInfo)]
         static void PersonalInfo(U2TMsgRequestPersonalInfo message)
         {
@@ -173,13 +192,22 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspOnlineNumber, online);
         }
 
-        // The version-update check: the server's version is the client's own, so the answer is an
-        // update that needs no notice.
+        // The version-update check: the newest version is GAME_SERVER_VERSION, by default the
+        // client's own. A newer one is offered as a full update, with its notice's text and the
+        // download path; else the answer is an update that needs no notice.
         [On(UnityToTSDK.ReqVersionUpdateInfo)]
         static void VersionUpdateInfo(U2TMsgCommon message)
         {
+            string newest = Environment.GetEnvironmentVariable("GAME_SERVER_VERSION");
             T2UDownloadContentInfo info = new T2UDownloadContentInfo();
             info.eUpdateType = (int)VersionUpdateType.VERSION_UPDATE_NOT_FORCE;
+            if (!string.IsNullOrEmpty(newest) && new Version(newest) > new Version(ClientVersion))
+            {
+                info.eUpdateType = (int)UpdateVersionInfo.VersionType.eUpDate_PromotFul;
+                info.strWindowInfoTitle = Bytes("Version " + newest, 256);
+                info.strWindowInfo = Bytes("Version " + newest + " is out; this one is " + ClientVersion + ".", 1024);
+                info.strFullPath = Bytes("http://cdn.localhost/update/" + newest + ".apk", 512);
+            }
             Send(TSDKToUnity.RspVersionUpdateInfo, info);
         }
 

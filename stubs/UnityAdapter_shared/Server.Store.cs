@@ -12,9 +12,6 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
-        // The skin in use, as "skinID&flag"; empty until the client sets one.
-        public static string Skin = string.Empty;
-
         // The lucky wheel: its config id (the free wheel's while a free spin is left: no diamond
         // price), one free spin a day, the spins taken today.
         public const int WheelConfigId = 101;
@@ -169,16 +166,16 @@ namespace UnityAdapterShared
         {
             if (message.iCmd == (int)Cmd_Player.CmdSetSkin)
             {
-                Skin = Encoding.UTF8.GetString(message.szData, 0, message.nDataLen);
+                Self.Skin = Encoding.UTF8.GetString(message.szData, 0, message.nDataLen);
                 return;
             }
             T2UManipulatePlayerConfig reply = new T2UManipulatePlayerConfig();
             reply.szTransparent = new byte[256];
             reply.iCmd = message.iCmd;
             reply.iDataType = message.iDataType;
-            reply.iResult = Skin.Length == 0 ? 16006 : 0;
-            reply.szData = Bytes(Skin, 1024);
-            reply.nDataLen = (short)Encoding.UTF8.GetByteCount(Skin);
+            reply.iResult = Self.Skin.Length == 0 ? 16006 : 0;
+            reply.szData = Bytes(Self.Skin, 1024);
+            reply.nDataLen = (short)Encoding.UTF8.GetByteCount(Self.Skin);
             Send(TSDKToUnity.RspManipulatePlayerConfig, reply);
         }
 

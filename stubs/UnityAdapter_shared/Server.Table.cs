@@ -496,6 +496,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
+            Relief();
             MatchHandSettled(money.m_score[0]);
 
             value = new USJMsgTVValue();
@@ -787,6 +788,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_SETTLE_RESULT_SF = settle;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
+            Relief();
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
         }

@@ -22,6 +22,8 @@ namespace UnityAdapterShared
             public long Beans;
             public long Diamonds;
             public int GameCount;
+            // The scene skin in use, as "skinID&flag"; empty until the client sets one.
+            public string Skin = string.Empty;
             public Dictionary<int, int> Items = new Dictionary<int, int>();
         }
 

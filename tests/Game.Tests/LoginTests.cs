@@ -6,6 +6,7 @@ using Apollo;
 using Host;
 using UnityAdapterShared;
 using UnityEngine;
+using ValviDor.Model;
 using Xunit;
 
 // The login jobs from the host's Login scene, each on a fresh data folder. The login buttons are
@@ -91,12 +92,140 @@ public class LoginTests : IDisposable
         Assert.Null(LoginManager.GetAccountInfo());
     }
 
+    // The guest button, as the QQ and WeChat ones, signs in only with the agreement toggle on.
     [Fact]
-    public void VersionCheckGetsItsAnswer()
+    public void GuestButtonWaitsForTheAgreement()
     {
         Session s = new Session();
-        Assert.Contains("RspVersionUpdateInfo success.", s.Output);
-        Assert.Null(s.Find("Update"));
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("wait 1");
+        Assert.NotNull(s.Find("LoginManager/selTips"));
+        Assert.Null(LoginManager.GetAccountInfo());
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("wait 3");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+    }
+
+    // The links beside the agreement toggle open its two pages, which close again.
+    [Fact]
+    public void AgreementPagesOpenFromTheLoginScreen()
+    {
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/Agreement2Button");
+        Assert.NotNull(s.Find("UI Root/UserAgreement(Clone)/Agreement2"));
+        Assert.Null(s.Find("UI Root/UserAgreement(Clone)/Agreement1"));
+        s.Click("UI Root/UserAgreement(Clone)/CloseButton");
+        s.Click("LoginManager/Agreement1Button");
+        Assert.NotNull(s.Find("UI Root/UserAgreement(Clone)/Agreement1"));
+        s.Click("UI Root/UserAgreement(Clone)/CloseButton");
+        s.Run("wait 1");
+        Assert.Null(s.Find("UI Root/UserAgreement(Clone)"));
+    }
+
+    // A newer version on the server: the lobby's popup chain opens with the update notice, its
+    // text and download path; closing it goes on to the next popup.
+    [Fact]
+    public void NewerVersionShowsTheUpdateNoticeThatCloses()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_VERSION", "3.10.0");
+        try
+        {
+            Session s = SignIn("onGuestButtonClick");
+            s.Run("wait 2");
+            Assert.Contains("ShowUpdateNotice URL:http://cdn.localhost/update/3.10.0.apk", s.Output);
+            Assert.Contains("ContentLabel  [UILabel \"Version 3.10.0 is out; this one is 3.9.33.\"", s.Run("tree \"UI Root/Update_Alternative(Clone)\""));
+            Assert.DoesNotContain("Displaying popup #1.", s.Output);
+            s.Click("UI Root/Update_Alternative(Clone)/CancelButton");
+            s.Run("wait 2");
+            Assert.Null(s.Find("UI Root/Update_Alternative(Clone)"));
+            Assert.Contains("Displaying popup #1.", s.Output);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_VERSION", null);
+        }
+    }
+
+    // A QQ player buys a scene skin with diamonds and puts it in use; the settings window shows one
+    // logout button, which signs out. The game's data is cleared (as on another device), so the
+    // lobby asks the server for the skin at the next sign-in: the skin is in use again.
+    [Fact]
+    public void SkinInUseComesBackFromTheServerAfterSignOutAndIn()
+    {
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/QQButton");
+        s.Run("wait 3");
+        Server.Self.Diamonds = 20;
+        CGIManager.GetDiamondNumber();
+        s.Run("wait 5");
+        s.Click("UI Root/topBar/Add Coin Button");
+        s.Run("wait 2");
+        s.Click("UI Root/StoreNew(Clone)/sceneSkinTab");
+        s.Run("wait 2");
+        s.Click("UI Root/StoreNew(Clone)/btn_skinPay");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Run("wait 2");
+        s.Click("UI Root/StoreNew(Clone)/btn_skinState");
+        s.Click("UI Root/StoreNew(Clone)/Close Button");
+        s.Run("wait 1");
+        s.Click("UI Root/topBar/SettingButton");
+        s.Run("wait 1");
+        Assert.Null(s.Find("UI Root/SetingPanel(Clone)/Bg/tanchuang2/zhanghaoyouke"));
+        s.Click("UI Root/SetingPanel(Clone)/Bg/tanchuang2/zhanghao");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Run("wait 3");
+        Assert.Equal("Login", Application.loadedLevelName);
+        PlayerPrefs.DeleteAll();
+
+        s.Click("LoginManager/LoginBariAndroid/QQButton");
+        s.Run("wait 6");
+        Assert.Contains("UIEventManager:SceneSkinController:szData:243020001", s.Output);
+        s.Click("UI Root/topBar/SettingButton");
+        s.Run("wait 1");
+        Assert.Contains("Lab_name  [UILabel \"绿野场景\"]", s.Run("tree \"UI Root/SetingPanel(Clone)/Bg/tanchuang2/CurrentSceneSkin\""));
+    }
+
+    // The PC lobby started on its own, as a signed-in player reaches the lobby: its banner carousel
+    // turns to the next banner, and the QQ-group link opens the group's page.
+    [Fact]
+    public void PCLobbyTurnsItsBannersAndOpensTheQQGroup()
+    {
+        Session s = new Session("PCXuanChang");
+        Assert.NotNull(s.Find("UI Root/Banner/content/banner1"));
+        s.Run("wait 5");
+        Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
+        Assert.Contains("OpenURL: http://service.localhost/group", s.Run("click \"UI Root/Banner/QQGroupButton\""));
+    }
+
+    // A player below the relief line after a hand gets the relief beans: the tip shows at the
+    // table and the table shows the new balance.
+    [Fact]
+    public void ReliefBeansAfterAHandBelowTheLine()
+    {
+        Session s = SignIn("onGuestButtonClick");
+        // the message centres are made anew for this run's SDK wrapper, as in a fresh process
+        GameMsgCenter.Instance.Destory();
+        OtherMsgCenter.Instance.Destory();
+        Assert.NotNull(GameMsgCenter.Instance);
+        Assert.NotNull(OtherMsgCenter.Instance);
+        Server.Self.Beans = 0;
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        s.Run("wait 2");
+        s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0");
+        s.Run("wait 4");
+        s.Click("UI Root/QuickGameButton");
+        s.Run("wait 14");
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        for (int t = 0; t < 300 && s.Find("UI Root/UTips(Clone)") == null; t++) s.Run("wait 1");
+        s.Run("wait 2");
+
+        Assert.Contains("Your beans fell below 1000: the relief gives you 2000.", s.Run("tree \"UI Root/UTips(Clone)\""));
+        Assert.True(Server.Self.Beans >= Server.ReliefLine);
+        Assert.Equal(Server.Self.Beans.ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
     }
 
     [Fact]
@@ -114,3 +243,4 @@ public class LoginTests : IDisposable
         Assert.Equal(ApolloResult.Timeout, result);
     }
 }
+

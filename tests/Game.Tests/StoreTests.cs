@@ -231,7 +231,7 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Click("UI Root/StoreNew(Clone)/btn_skinState");
         f.Session.Run("wait 2");
 
-        Assert.Equal("243020001&1", Server.Skin);
+        Assert.Equal("243020001&1", Server.Self.Skin);
         Assert.Equal(243020001u, LocalStorage.currentUsingSceneSkin);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
         f.Session.Run("wait 1");
