@@ -35,10 +35,21 @@ namespace Game.Tests
             foreach (int code in codes) Tap(s, code, false);
         }
 
+        // Seat 2 has called diamonds at level 2 and leads; the four hands, seats 0 to 3.
+        static void SeatTwoCallsDiamonds(params int[][] hands)
+        {
+            GameData.OrderShape = 4;
+            GameData.BankerTrumpNumber = 2;
+            for (int i = 0; i < 4; i++) SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).MySelfCards = hands[i];
+            GameData.WhoIsOrder = GameData.WhoIsFirst = 2;
+            GameDataFunc.OnCKBottomConfirm();
+        }
+
         [Fact]
         public void AHandIsPlayedFromTheStartButtonToItsResult()
         {
             Session s = new Session("SingleGame");
+            int[] scores = Enumerable.Range(0, 4).Select(i => SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).Score).ToArray();
             s.Click(Root + "btn_QuickGame");
             Assert.All(GameData.PlayerCardsList, hand => Assert.Equal(25, hand.Length));
             Assert.Equal(8, GameData.BeneathCards.Length);
@@ -77,6 +88,19 @@ namespace Game.Tests
             Assert.Equal(GameData.IsMySelfWin ? GameData.OurLevel : GameData.OtherLevel, GameData.BankerTrumpNumber);
             Assert.Equal(System.Math.Max(GameData.TotalScore, GameData.ResultTotal).ToString(), s.Find(Root + "DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
             Assert.NotNull(s.Find(Root + "btn_QuickGame"));
+
+            // The winners' seats go up, the losers' down; the seats show it, and again after a restart.
+            string[] shown = new string[4];
+            for (int i = 0; i < 4; i++)
+            {
+                int change = SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).Score - scores[i];
+                Assert.Equal(GameData.IsMySelfWin == (i % 2 == 1), change > 0);
+                shown[i] = s.Find(Root + "player" + i + "/Label(dou)").GetComponent<UILabel>().text;
+                Assert.Equal((scores[i] + change).ToString(), shown[i]);
+            }
+            s = new Session("SingleGame");
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(shown[i], s.Find(Root + "player" + i + "/Label(dou)").GetComponent<UILabel>().text);
         }
 
         [Fact]
@@ -85,17 +109,9 @@ namespace Game.Tests
             Session s = new Session("SingleGame");
             s.Click(Root + "btn_QuickGame");
             // Seat 2 called diamonds and leads its five of spades; the player holds a spade.
-            PlayerManager players = SingleGameManager.Instance.GetPlayerManager();
-            GameData.WhoIsOrder = 2;
-            GameDataFunc.OnCKBottomConfirm();
-            GameData.OrderShape = 4;
-            GameData.BankerTrumpNumber = 2;
-            players.GetPlayer(2).MySelfCards = new[] { 0x15 };
-            players.GetPlayer(0).MySelfCards = new[] { 0x16 };
-            players.GetPlayer(3).MySelfCards = new[] { 0x17 };
-            Me().MySelfCards = new[] { 0x13, 0x24 };
+            SeatTwoCallsDiamonds(new[] { 0x16 }, new[] { 0x13, 0x24 }, new[] { 0x15 }, new[] { 0x17 });
             Me().ChangeState(StateEnum.StartGiveCard);
-            players.GetPlayer(2).ChangeState(StateEnum.GiveCard);
+            SingleGameManager.Instance.GetPlayerManager().GetPlayer(2).ChangeState(StateEnum.GiveCard);
             Assert.Equal(1, GameData.WhoIsOnTurn);
 
             Select(s, new[] { 0x24 });
@@ -108,6 +124,22 @@ namespace Game.Tests
             s.Click(Root + "btn_PlayCard");
             Assert.Equal(new[] { 0x24 }, Me().MySelfCards);
             Assert.Equal(0, GameData.WhoIsOnTurn);
+        }
+
+        [Fact]
+        public void ARobotLeadsAWholeSuitOnlyWhenNoOneElseHoldsIt()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            // Seat 2 leads and holds the only clubs left, a 3 and a 4.
+            OutCardAI robot = SingleGameManager.Instance.GetPlayerManager().GetPlayer(2).OutCardAi;
+            int[] seat0 = { 0x15, 0x16, 0x17 }, seat2 = { 0x33, 0x34, 0x1D }, seat3 = { 0x18, 0x19, 0x1A };
+            SeatTwoCallsDiamonds(seat0, new[] { 0x1B, 0x1C, 0x23 }, seat2, seat3);
+            Assert.Equal(new[] { 0x33, 0x34 }, robot.SelectOutCard().Select(c => c.CardToByte()).OrderBy(c => c));
+
+            // Once the player holds a club too, the robot leads one card.
+            SeatTwoCallsDiamonds(seat0, new[] { 0x1B, 0x1C, 0x35 }, seat2, seat3);
+            Assert.Single(robot.SelectOutCard());
         }
 
         [Fact]
