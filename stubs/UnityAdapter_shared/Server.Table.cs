@@ -502,6 +502,7 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
             Counted(money.m_score[0] > 0);
+            Relief();
             bool match = matchSession >= 0;
             MatchHandSettled(money.m_score[0]);
 
@@ -809,6 +810,7 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
             Counted(settle.DonerChange[0] > 0);
+            Relief();
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
         }

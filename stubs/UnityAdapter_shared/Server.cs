@@ -45,6 +45,8 @@ namespace UnityAdapterShared
             public int Wins;
             public int Shares;
             public HashSet<int> MissionsAwarded = new HashSet<int>();
+            // The scene skin in use, as "skinID&flag"; empty until the client sets one.
+            public string Skin = string.Empty;
             public Dictionary<int, int> Items = new Dictionary<int, int>();
         }
 
