@@ -238,9 +238,11 @@ static class DataFolder
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
-    // A guest login by clicks, or a sign-in by the platform's kept record (ApolloAccount.txt lines).
+    // A guest login by clicks, or a sign-in by the platform's kept record (ApolloAccount.txt lines),
+    // from a signed-out process (an earlier test's sign-in is not carried over).
     public static Session Login(string record = null)
     {
+        LogOut();
         string dir = Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         if (record != null)
