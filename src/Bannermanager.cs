@@ -124,9 +124,7 @@ public class Bannermanager : MonoBehaviour
     public void startAtuoPlay()
     {
         // Auto-play bounces between the ends. With 3 banners the index runs 0, 1, 2, 1, 0, 1 and
-        // so on. A single banner stays where it is.
-        if (_bannerCount <= 1)
-            return;
+        // so on.
         if (_leftRun)
         {
             if (_nowBannerIndex <= 0)

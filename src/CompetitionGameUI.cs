@@ -1502,8 +1502,6 @@ public class CompetitionGameUI : MonoBehaviour {
             if (matchInfo.iPlayerRoundStatus == (int)ENMCHALLENGEPLAYERROUNDSTATUS.EPRS_CHALLENGE_WAIT_OTHER_BUY_CURRENCY)
             {
                 Prompt.Show("小伙伴豆子不足，耐心等会儿哦！", Prompt.PromptPosition.CENTER, false, 2);
-                if (LocalStorage.matchInfoQueue.Count == 0)
-                    return;
                 matchInfo = LocalStorage.matchInfoQueue.Dequeue();
             }
             else if (IsInvoking("CheckMatchStatus") == true)

@@ -86,7 +86,8 @@ public static class CreatePrivateRoom{
             Alert.ShowPunishAlert(tips);
         }));
         // Lock-status reply, waited on with a limit of 10. On timeout the loading overlay is
-        // removed and a network error is shown. A null Reserve is stored as an empty one.
+        // removed and a network error is shown. The handler reads Reserve.Length, so Reserve must
+        // be non-null by the time this reply arrives.
         GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UResponseQuickgame>(RenviNor.TSDKToUnity.RspQueryLockStatus, (x, y) => {
             Logger.Log("CreatePrivateRoom Callback_Quickgame_Response");
             //保存自定义桌子配置信息
@@ -99,15 +100,14 @@ public static class CreatePrivateRoom{
             privateInfo.MaxBeiNum = 0;
             privateInfo.IsCreaterFriend = 0;
 
-            byte[] reserve = Reserve ?? new byte[0];
-            privateInfo.ReserveLen = (short)reserve.Length;
-            privateInfo.Reserve = new byte[reserve.Length];
+            privateInfo.ReserveLen = (short)Reserve.Length;
+            privateInfo.Reserve = new byte[Reserve.Length];
             LocalStorage.FriendPrivateRoomTableInfo = privateInfo;
-            if (reserve.Length > 0)
+            if (Reserve.Length > 0)
             {
                 // The stored info gets its own copy of the reserve bytes. An empty Reserve leaves
                 // a zero-length array and skips the copy.
-                Array.Copy(reserve, LocalStorage.FriendPrivateRoomTableInfo.Reserve, reserve.Length);
+                Array.Copy(Reserve, LocalStorage.FriendPrivateRoomTableInfo.Reserve, Reserve.Length);
             }
 
             Callback_Quickgame_Response(y, unSceneId, requestSign);
@@ -200,10 +200,10 @@ public static class CreatePrivateRoom{
             msg.nPasswdLen = 0;
             msg.szRoomPasswd = new byte[33];
 
-            msg.nReserveLen = (short) Math.Min(Reserve.Length, 30);
+            msg.nReserveLen = (short) Reserve.Length;
 
             msg.szReserve = new byte[30];
-            Array.Copy(Reserve, msg.szReserve, msg.nReserveLen);
+            msg.szReserve = Reserve;
 
             short[] nums = new short[msg.nReserveLen];
             // Reads the reserve as little-endian 16-bit values for logging only. Bytes 0x01,0x02

@@ -209,10 +209,8 @@ public class FriednScoreRanking: MonoBehaviour
             }
             else
             {
-		if (currImageTransform != null)
-		{
-			currImageTransform.gameObject.SetActive(false);
-		}
+		// Unlike the VIP branches, this one does not null-check currImageTransform.
+		currImageTransform.gameObject.SetActive(false);		
                 Logger.Log("QQVIP Flush rank NADA");
             }
         }
@@ -368,9 +366,9 @@ public class FriednScoreRanking: MonoBehaviour
             //加载头像.
             int chRoundNum = homesinfo.chRoundNum;
 
-            // Avatars and owner come from the last round; a room with no round yet shows the
-            // first entry.
-            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = homesinfo.astRspRoundRecord[Math.Max(chRoundNum - 1, 0)];
+            // Avatars and owner come from the last round; chRoundNum of 0 would index -1 and
+            // throw.
+            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = homesinfo.astRspRoundRecord[chRoundNum - 1];
 
             for (int j = 0; j < 4; j++)
             {
@@ -573,8 +571,7 @@ public class FriednScoreRanking: MonoBehaviour
             rankingScroll.GetComponent<UIScrollView>().enabled = true;
         }
 
-        // The spring runs on the scroll view's panel.
-        SpringPanel sp = rankingScroll ? rankingScroll.GetComponent<SpringPanel>() : null;
+        SpringPanel sp = GetComponent<SpringPanel>();
         if (sp != null)
         {
             sp.enabled = false;

@@ -96,13 +96,13 @@ public class FriendCreatRoomPanel : UIBaseWindow
         }
         string[] numStr;
         // There is one slot for the type index plus one per option, matching what RefresOptions
-        // writes. Entries of a saved string beyond that are ignored.
+        // writes. A saved string with more entries than this would overflow the array on parse.
         int[] numInt = new int[item_Options.Length + 1];
         if (hascacheData)
         {
             Logger.Log("FriendCreatRoomPanel:InitPlayMode:LocalDate:" + PlayerPrefsHelper.GetString(_localDataKey, string.Empty));
             numStr = PlayerPrefsHelper.GetString(_localDataKey, string.Empty).Split(',');
-            for (int i = 0; i < numStr.Length && i < numInt.Length; i++)
+            for (int i = 0; i < numStr.Length; i++)
             {
                 numInt[i] = int.Parse(numStr[i]);
             }
@@ -274,13 +274,12 @@ public class FriendCreatRoomPanel : UIBaseWindow
         {
             obj.transform.Find("Text").GetComponent<UILabel>().color = toggle.value ? new Color(236.0f/255.0f,109.0f/255.0f,77.0f/255.0f):new Color(181.0f/255.0f,127.0f/255.0f,92.0f/255.0f);
         }
-        // Only the option with RoomOptionsID "3" drives the card count shown in the ticket label,
-        // as it decides the cards a create needs. Its selected entry's OptionsInfoObjNum becomes
-        // needTicketNum.
-        if (obj.GetComponent<UIToggle>().value && item_Options[index1].RoomOptionsID.Equals("3"))
+        // Only option index 3 drives the card count shown in the ticket label. Its selected
+        // entry's OptionsInfoObjNum becomes needTicketNum.
+        if (obj.GetComponent<UIToggle>().value && index1 == 3)
         {
-            Logger.Log("item change!!OnChange Count:" + item_Options[index1].optionsInfo[index2].OptionsInfoObjNum);
-            needTicketNum = int.Parse(item_Options[index1].optionsInfo[index2].OptionsInfoObjNum);
+            Logger.Log("item change!!OnChange Count:" + item_Options[3].optionsInfo[index2].OptionsInfoObjNum);
+            needTicketNum = int.Parse(item_Options[3].optionsInfo[index2].OptionsInfoObjNum);
             RefreshCreateButtonState();
         }
     }
@@ -400,10 +399,10 @@ public class FriendCreatRoomPanel : UIBaseWindow
 
         int ticketNum = 0;
         int titleid = int.Parse(item_Title[title_index].RoomTypeID);
-        // The request block in _reserve is laid out as follows. Bytes 0-1 hold the used length,
-        // bytes 2-3 hold the low 16 bits of the room type id, each applicable option adds two
-        // bytes from offset 4 on, and the byte after them holds the one-key toggle. All
-        // multi-byte values are in platform byte order.
+        // The request block in _reserve is laid out as follows. Byte 0 holds the low byte of the
+        // used length, bytes 2-3 hold the low 16 bits of the room type id, each applicable option
+        // adds two bytes from offset 4 on, and byte 20 holds the one-key toggle. All multi-byte
+        // values are in platform byte order.
         byte[] idByte = BitConverter.GetBytes(titleid);
         _reserve[2] = idByte[0];
         _reserve[3] = idByte[1];
@@ -465,12 +464,11 @@ public class FriendCreatRoomPanel : UIBaseWindow
         }
 
         UIToggle mBtn_SimpleDontAskChoose = GameObject.Find("GamePanel/PlayModeOptions/Option_OneKey/CheckBox1").GetComponent<UIToggle>();
-        // The toggle follows the option bytes, so it never overwrites one.
-        _reserve[length] = mBtn_SimpleDontAskChoose.value == false ? (byte)0 : (byte)1;
+        // This write is fixed at byte 20, regardless of how far the option bytes reached.
+        _reserve[20] = mBtn_SimpleDontAskChoose.value == false ? (byte)0 : (byte)1;
 
         byte[] lenByte = BitConverter.GetBytes(length);
         _reserve[0] = lenByte[0];
-        _reserve[1] = lenByte[1];
         if (isFree)//免费
         {
             //进房请求

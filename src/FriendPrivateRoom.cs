@@ -436,8 +436,9 @@ public class FriendPrivateRoom : MonoBehaviour {
             t_bytes[0] = item.szConfig[2];
             t_bytes[1] = item.szConfig[3];
             Int16 t_ruleType = BitConverter.ToInt16(t_bytes, 0);
-            // The rule type is compared with each entry's parsed RoomTypeID. If no entry matches,
-            // the label is set to an empty string.
+            // The rule type is compared with both the table length and each entry's parsed
+            // RoomTypeID. If no entry matches, the label is set to an empty string.
+            if (t_ruleType < roomType.Length)
             {
                 string t_useRuleName = string.Empty;
                 for (int j = 0; j < roomType.Length; j++)

@@ -337,8 +337,7 @@ public class GiveBean  : UIBaseWindow
         // 构造数据包
         uint[] tempfriendList = new uint[30];
 
-        // At most 30 recipients fit the fixed array.
-        sendCount = Math.Min(sendCount, tempfriendList.Length);
+        // More than 30 recipients would overrun the fixed array and throw.
         for (int i = 0; i < sendCount; i++)
         {
             int tempIndex = i;
@@ -388,9 +387,8 @@ public class GiveBean  : UIBaseWindow
 
         // 构造数据包
         uint[] tempfriendList = new uint[30];
-        // Every listed request is ignored at once, as many as the 30-entry array holds.
-        int ignoreCount = Math.Min(LocalStorage.GiveBeanInfoList.Count, tempfriendList.Length);
-        for (int i = 0; i < ignoreCount; i++)
+        // Every listed request is ignored at once; more than 30 entries would overrun the array.
+        for (int i = 0; i < LocalStorage.GiveBeanInfoList.Count; i++)
         {
             int tempIndex = i;
             tempfriendList[tempIndex] = LocalStorage.GiveBeanInfoList[i].uin;
@@ -423,7 +421,7 @@ public class GiveBean  : UIBaseWindow
         msgIgnoreBean.IgnoreFriendList = tempfriendList;
         // The cast to short matches the message field; counts stay far below its range because the
         // array holds 30.
-        msgIgnoreBean.IgnoreNumber = (short)ignoreCount;
+        msgIgnoreBean.IgnoreNumber = (short)LocalStorage.GiveBeanInfoList.Count;
 
             GameManager.GetTsdkManager().OnRenviNor(msgIgnoreBean);
     }

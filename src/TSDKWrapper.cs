@@ -1865,7 +1865,7 @@ public class TSDKWrapper : MonoBehaviour
                 Logger.Log("GetRealNameFlag  result = {0} ", result);
                 resultAction((int)result);
             },
-            () => resultAction(-1));
+            null);
     }
 
     public void QueryFriendBeanList()

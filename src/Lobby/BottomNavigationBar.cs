@@ -36,6 +36,7 @@ namespace Lobby
 
         void Start()
         {
+			Show();
 			// Start runs on an active bar, where Show returns at once; the hook is attached here.
 			MyBag.Data.onRefresh += new System.Action(ExchangeRedPointDeal);
         }

@@ -26,6 +26,10 @@ namespace SingleGame
             get { return _instance ?? (_instance = new SingleGameManager()); }
         }  
 
+        /// <summary>
+        /// The registry is static, so a second instance reuses the first one's entries and
+        /// AddManager returns the old objects.
+        /// </summary>
         private void Awake()
         {
             _instance = this;
@@ -43,19 +47,6 @@ namespace SingleGame
         private void Init()
         {
             CoroutineManager.Init(this);
-        }
-
-        /// <summary>
-        /// 离开场景时清空管理器登记，退出单机模式
-        /// </summary>
-        private void OnDestroy()
-        {
-            _managers.Clear();
-            if (_instance == this)
-            {
-                _instance = null;
-            }
-            LocalStorage.IsSingleGame = false;
         }
 
         private void AddManager(string typeName, object obj)

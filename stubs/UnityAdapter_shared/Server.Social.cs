@@ -70,8 +70,8 @@ namespace UnityAdapterShared
             // rooms.
             if (!Rooms.Exists(r => r.Number != null))
             {
-                AddRoom(19243, 20001, 2, 8, 1, 8);
-                AddRoom(19243, 20002, 4, 16, 2, 16);
+                AddRoom(19243, 20001, 2, 8, 0, 8);
+                AddRoom(19243, 20002, 4, 16, 1, 16);
             }
             if (seeded)
             {
@@ -92,7 +92,8 @@ namespace UnityAdapterShared
             Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = "2,20" });
         }
 
-        // A friend room with the reserve block the create panel packs: length, type id, one option.
+        // A friend room with the reserve block the create panel packs: length, type id, the three
+        // rules (no cross, random lead, no cap) and the rounds.
         static Room AddRoom(uint sceneId, uint owner, int players, int rounds, short typeId, short option)
         {
             Room room = new Room();
@@ -103,9 +104,10 @@ namespace UnityAdapterShared
             room.Owner = owner;
             room.Players = players;
             room.Rounds = rounds;
-            BitConverter.GetBytes((short)6).CopyTo(room.Reserve, 0);
+            BitConverter.GetBytes((short)12).CopyTo(room.Reserve, 0);
             BitConverter.GetBytes(typeId).CopyTo(room.Reserve, 2);
-            BitConverter.GetBytes(option).CopyTo(room.Reserve, 4);
+            BitConverter.GetBytes((short)1).CopyTo(room.Reserve, 6);
+            BitConverter.GetBytes(option).CopyTo(room.Reserve, 10);
             Rooms.Add(room);
             return room;
         }

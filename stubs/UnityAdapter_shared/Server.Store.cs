@@ -17,8 +17,8 @@ namespace UnityAdapterShared
 
         // The lucky wheel: its config id (the free wheel's while a free spin is left: no diamond
         // price), one free spin a day, the spins taken today.
-        public const int WheelConfigId = 101;
-        public const int FreeWheelConfigId = 100;
+        public const int WheelConfigId = 201;
+        public const int FreeWheelConfigId = 200;
         public static int WheelFreeSpins = 1;
         public static int WheelSpinsToday;
         static readonly Random wheel = new Random();
@@ -28,7 +28,7 @@ namespace UnityAdapterShared
         {
             { 2, "<BrokeShopConfig><BrokeBuyBeanData><item strProductID=\"243000003\" nPrice=\"80\" nOriginalPrice=\"100\" nProductNum=\"120000\" strDiscount=\"8折\" /></BrokeBuyBeanData><MarqueeText>Beans at a discount</MarqueeText></BrokeShopConfig>" },
             // the five days of the login rewards that the wheel's window shows
-            { 1, "<ContLoginRewards><RewardItems>"
+            { 100, "<ContLoginRewards><RewardItems>"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"1\" strItemNameOnWheel=\"500\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1000\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"2\" strItemNameOnWheel=\"1000\" />"
                 + "<item strItemType=\"bean\" strItemID=\"1\" nItemNum=\"1500\" strIconURL=\"\" strItemName=\"Beans\" strExtraDesc=\"\" strDayIndex=\"3\" strItemNameOnWheel=\"1500\" />"
@@ -199,7 +199,8 @@ namespace UnityAdapterShared
                 content.configContent = Bytes(text, 16384);
                 content.configLen = Encoding.UTF8.GetByteCount(text ?? string.Empty);
                 reply.customizeConfigContents[reply.configNum++] = content;
-                brokeShop |= id == 2;
+                // the broke shop asks for its config (2) first
+                brokeShop |= i == 0 && id == 2;
             }
             for (int i = reply.configNum; i < 10; i++)
             {

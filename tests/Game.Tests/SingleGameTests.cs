@@ -8,8 +8,12 @@ namespace Game.Tests
 {
     // The offline game against three robots, run from the host's SingleGame scene.
     [Collection("Session")]
-    public class SingleGameTests
+    public class SingleGameTests : System.IDisposable
     {
+        // The offline game's flag outlives its scene; the next session starts as a new run of the
+        // program, where it is off.
+        public void Dispose() { LocalStorage.IsSingleGame = false; }
+
         const string Root = "UI Root/";
 
         static CardPanel Cards(Session s) { return s.Find(Root.TrimEnd('/')).GetComponent<CardPanel>(); }

@@ -276,7 +276,7 @@ public class SocialRoomTests : IClassFixture<SocialFixture>
         string rules = again.Run("wait 1") + again.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
         Assert.Contains("ID  [UILabel \"" + number + "\"]", rules);
         Assert.Contains("Label  [UILabel \"找朋友\"]", rules);
-        Assert.Contains("Label  [UILabel \"8局\"]", rules);
+        Assert.Contains("Label  [UILabel \"随机先出\"]", rules);
     }
 
     // Rounds that need more room cards than the player has ask before buying the rest with

@@ -64,7 +64,9 @@ namespace Lobby.DailyBonus
                                 Logger.Log(LOGPREFIX + "Response - DO Popup.");
                                 isRequestLuckyWheel = true;
 
-                                int[] datas = { LuckyWheelData.luckyWheelConfigID, (int)CUSTOMIZE_CONFIG_ID.CCI_LUCKYWHEEL, (int)CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES };
+                                int randValue = 100;
+                                int times = 2;
+                                int[] datas = { LuckyWheelData.luckyWheelConfigID, randValue, times, (int)LuckyWheelData.LuckyWheelDrawMode.DRAW_MODE_HORTATION_BANK };
                                 LuckyWheelData.RequestCustomizeConfig(datas);
 
                             }

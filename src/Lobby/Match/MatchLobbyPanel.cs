@@ -601,7 +601,9 @@ namespace Lobby.Match
             msgBreakthroughMatchInfoReq.iGameId = 243;
             msgBreakthroughMatchInfoReq.iAccountType = (int)LoginManager.CurrentPlatform.ToTSDKPlatform();
 
-            msgBreakthroughMatchInfoReq.iClientType = Application.platform == RuntimePlatform.Android ? 0x20 : 0x40; // ANDROID : IOS
+            msgBreakthroughMatchInfoReq.iClientType = 0x20; // ANDROID
+            // The second assignment overrides the first, so 0x40 is always sent.
+            msgBreakthroughMatchInfoReq.iClientType = 0x40; // IOS
 
             GameManager.GetTsdkManager().OnRenviNor(msgBreakthroughMatchInfoReq);
         }

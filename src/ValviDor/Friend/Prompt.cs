@@ -85,8 +85,7 @@ namespace ValviDor.Friend
 		/// <param name="req">Request.</param>
 		public void ShowAcceptSuccess(Request req)
 		{
-			// The request may have left the list already; the prompt then goes without the name.
-			TopPrompt(string.Format("您和{0}已经是游戏好友啦！", req != null ? req.Nickname : string.Empty));
+			TopPrompt(string.Format("您和{0}已经是游戏好友啦！", req.Nickname));
 		}
 
 

@@ -805,13 +805,13 @@ namespace ValviDor.Model
         /// </summary>
         public int bankerTrumpNumber
         {
-            // A level of 14 (A) reads as 1, the low nibble used for aces elsewhere; the stored
-            // level (bTrumpNumber) stays 14.
+            // The getter itself rewrites a stored 14 to 1, so after the first read a level of 14
+            // (A) is always seen as 1. This matches the low nibble used for aces elsewhere.
             get
             {
                 if (bTrumpNumber == 14)
                 {
-                    return 1;
+                    bTrumpNumber = 1;
                 }
                 return bTrumpNumber;
             }
@@ -1712,7 +1712,7 @@ namespace ValviDor.Model
 
             // The level limit counts as reached when either side's level is above the server
             // minimum. Example: levels 9 and 11 with a minimum of 10 give true.
-            IsReachLianDaLever = Mathf.Max(bTrumpNumber, otherTrumpNumber) > info.iNMinLever;
+            IsReachLianDaLever = Mathf.Max(bankerTrumpNumber, otherTrumpNumber) > info.iNMinLever;
 
             if (IsReachLianDaLever)
             {
