@@ -181,12 +181,10 @@ public partial class MainGameViewController : MonoBehaviour
             if (info.iPlayerRoundStatus == 9)
             {
                 Prompt.Show("小伙伴豆子不足，耐心等会儿哦！", Prompt.PromptPosition.CENTER, false, 2.0f);
-                // The polling goes on once a second; it is started here only when it is not
-                // running yet.
-                if (!IsInvoking("RemoveGameResultAndCheckMatchStatus"))
-                {
-                    InvokeRepeating("RemoveGameResultAndCheckMatchStatus", 0, 1);
-                }
+                // This starts a second repeating invoke of this same method with no delay.
+                // Together with the one started in OnBalance, the queue can be drained at more
+                // than one call per second.
+                InvokeRepeating("RemoveGameResultAndCheckMatchStatus", 0, 1);
                 
             }
             // Status 0 is checked on its own and not in the else-if chain below. An entry with

@@ -57,7 +57,7 @@ public class ObjectPoolManager : MonoBehaviour
     // Makes the pool with initSize copies; it never holds more than maxSize.
     public void CreatePool(string poolName, int initSize, int maxSize, GameObject prefab)
     {
-        if (_pools.ContainsKey(poolName) || prefab == null)
+        if (_pools.ContainsKey(poolName))
         {
             return;
         }
@@ -81,14 +81,9 @@ public class ObjectPoolManager : MonoBehaviour
             return null;
         }
 
-        while (pool.free.Count > 0)
+        if (pool.free.Count > 0)
         {
-            GameObject obj = pool.free.Pop();
-            if (obj != null)
-            {
-                return obj;
-            }
-            pool.count--;
+            return pool.free.Pop();
         }
 
         if (pool.count < pool.maxSize)
@@ -118,10 +113,7 @@ public class ObjectPoolManager : MonoBehaviour
         {
             foreach (GameObject obj in pool.free)
             {
-                if (obj != null)
-                {
-                    Destroy(obj);
-                }
+                Destroy(obj);
             }
         }
         _pools.Clear();

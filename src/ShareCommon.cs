@@ -156,7 +156,7 @@ public class ShareCommon : MonoBehaviour
                 }
             }
 
-            if (ValviDor.Model.PlaySceneData.Instance != null && ValviDor.Model.PlaySceneData.Instance.isFriendRoom)
+            if (ValviDor.Model.PlaySceneData.Instance.isFriendRoom)
             {
                 UserBehavior.FriendRoomReport(UserBehavior.FriendReportType.FRT_ShareResult);
             }

@@ -164,28 +164,21 @@ namespace SingleGame
                 Prompt.Show("请选择要出的牌");
                 return;
             }
-            bool isValid = false;
-            try
+            bool isValid;
+            // 首家出牌只看所选的牌，跟牌要按首家的牌
+            if (GameData.WhoIsFirst == me.SeatId)
             {
-                // 首家出牌只看所选的牌，跟牌要按首家的牌
-                if (GameData.WhoIsFirst == me.SeatId)
-                {
-                    isValid = ValviDor.Rules.Facade.Deal.Valid(myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
-                }
-                else
-                {
-                    int[] firstCards = GameData.GetBigRealCards[GameData.WhoIsFirst];
-                    ValviDor.Model.UpCard[] realGiveCards = new ValviDor.Model.UpCard[firstCards.Length];
-                    for (int i = 0; i < firstCards.Length; i++)
-                    {
-                        realGiveCards[i] = UpCardTools.ByteToCard((byte)firstCards[i]);
-                    }
-                    isValid = ValviDor.Rules.Facade.Deal.Valid(realGiveCards, myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
-                }
+                isValid = ValviDor.Rules.Facade.Deal.Valid(myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
             }
-            catch (Exception e)
+            else
             {
-                Logger.Log(e.Message);
+                int[] firstCards = GameData.GetBigRealCards[GameData.WhoIsFirst];
+                ValviDor.Model.UpCard[] realGiveCards = new ValviDor.Model.UpCard[firstCards.Length];
+                for (int i = 0; i < firstCards.Length; i++)
+                {
+                    realGiveCards[i] = UpCardTools.ByteToCard((byte)firstCards[i]);
+                }
+                isValid = ValviDor.Rules.Facade.Deal.Valid(realGiveCards, myCards, (byte)GameData.OrderShape, (byte)GameData.BankerTrumpNumber);
             }
             if (!isValid)
             {

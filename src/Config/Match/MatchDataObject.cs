@@ -71,7 +71,7 @@ namespace Config.Match
         {
             MatchItem match = null;
             // Look from Olympic Match
-            if (OlympicMatch != null)
+            if (Match != null)
             {
                 // Every matching item is visited, so with duplicate IDs the last one in the list
                 // wins.
