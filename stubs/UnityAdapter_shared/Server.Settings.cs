@@ -34,10 +34,10 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspFeedbackResult, result);
         }
 
-        [On(UnityToTSDK.ReqSupportMessage)]
-        static void SupportMessage(U2TRequestCgi message)
+        // The support request carries no URL.
+        [Cgi("", UnityToTSDK.ReqSupportMessage, TSDKToUnity.RspSupportMessage)]
+        static string SupportMessage(string url, string body)
         {
-            string body = Text(message.body);
             int ret = 1;
             try
             {
@@ -48,14 +48,7 @@ namespace UnityAdapterShared
                 if (expected == record.GetProperty("sign").GetString()) { SupportMessages.Add(body); ret = 0; }
             }
             catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException) { }
-            string json = "{\"ret\":" + ret + "}";
-            T2UResponseCgi response = new T2UResponseCgi();
-            response.result = 200;
-            string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            response.serverTime = Bytes(time, 32);
-            response.serverTimeLength = time.Length;
-            response.data = Bytes(json, 40000);
-            Send(TSDKToUnity.RspSupportMessage, response);
+            return "{\"ret\":" + ret + "}";
         }
 
         [On(UnityToTSDK.UploadLog)]
