@@ -9,7 +9,7 @@ namespace Host
 {
     // The scenes of the build, in build order (SceneNames gives the indices), with the scripts at
     // their roots in the order their Awake runs (a root named by a path is an object under a root).
-    // Scripts are named, not referenced: one that is not in the build yet is skipped with a note.
+    // Scripts are named, not referenced.
     public static partial class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
@@ -48,24 +48,23 @@ namespace Host
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
-        // Registers every scene; returns a note per scene on the scripts not in the build.
-        public static List<string> Register()
+        // Registers every scene.
+        public static void Register()
         {
-            List<string> notes = new List<string>();
-            Add("Login", Login, notes);
-            Add("XuanChang", XuanChang, notes);
-            Add("Loading", Loading, notes);
-            Add("NewMainGame", NewMainGame, notes);
-            Add("Tutorial", Tutorial, notes);
-            Add("PCNewMainGame", Join(NewMainGame, PC), notes);
-            Add("PCXuanChang", Join(XuanChang, PC), notes);
-            Add("SingleGame", SingleGame, notes);
-            return notes;
+            Add("Login", Login);
+            Add("XuanChang", XuanChang);
+            Add("Loading", Loading);
+            Add("NewMainGame", NewMainGame);
+            Add("Tutorial", Tutorial);
+            Add("PCNewMainGame", Join(NewMainGame, PC));
+            Add("PCXuanChang", Join(XuanChang, PC));
+            Add("SingleGame", SingleGame);
         }
 
         public static void Wire(string scene)
         {
             WireBeans();
+            WireWindows();
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
@@ -401,10 +400,9 @@ namespace Host
             child.gameObject.SetActive(active);
         }
 
-        static void Add(string scene, string[][] roots, List<string> notes)
+        static void Add(string scene, string[][] roots)
         {
             List<SceneRoot> list = new List<SceneRoot>();
-            List<string> missing = new List<string>();
             foreach (string[] r in roots)
             {
                 List<Type> types = new List<Type>();
@@ -412,17 +410,29 @@ namespace Host
                 for (int i = 1; i < r.Length; i++)
                 {
                     // "-Name": a script the scene holds disabled.
-                    string name = r[i].TrimStart('-');
-                    Type t = Script(name);
-                    if (t == null) missing.Add(name); else types.Add(t);
-                    if (t != null && r[i][0] == '-') disabled.Add(t);
+                    Type t = Script(r[i].TrimStart('-'));
+                    types.Add(t);
+                    if (r[i][0] == '-') disabled.Add(t);
                 }
                 SceneRoot root = new SceneRoot(r[0], types.ToArray());
                 root.Disabled = disabled.ToArray();
                 list.Add(root);
             }
-            if (missing.Count > 0) notes.Add("note: scene " + scene + ": not in the build yet, skipped: " + string.Join(", ", missing));
             Player.RegisterScene(scene, list.ToArray());
+        }
+
+        // The windows' prefabs carry their scripts, as in the game's assets (prefab, script); the
+        // window manager adds one only to a prefab without it, from its own table.
+        static readonly string[][] WindowScripts = { new[] { "Prefabs/StoreNew", "StoreNew" }, new[] { "Prefabs/SetingPanel", "SettingPanel" }, new[] { "Prefabs/Game/InGameSettingPanel", "InGameSetting" }, new[] { "Prefabs/guanyuPanel", "About" }, new[] { "Prefabs/bangzhuPanel", "HelpPanel" }, new[] { "Prefabs/fankuiPanel", "Feedback" }, new[] { "Prefabs/Lobby/Mail/MailPanel", "Mail2.MailPanel" }, new[] { "Prefabs/Alert", "MessagePanel" }, new[] { "Prefabs/GiveBeanPrefab", "GiveBean" }, new[] { "Prefabs/MyBagPopup", "MyBag.MyBagPopup" }, new[] { "Prefabs/MissionSystemGUI", "MissionSystemGUI" }, new[] { "Prefabs/UserAgreement", "UserAgreement" }, new[] { "Prefabs/MammonPanle", "MammonScript" }, new[] { "Prefabs/FriendRoom/FriendRoomRulePanel", "FriendRoomRulePanel" }, new[] { "Prefabs/FriendRoom/JoinRoomPanel", "JoinRoomPanel" }, new[] { "Prefabs/FriendRoom/RecordRankPanel", "RecordRankPanel" }, new[] { "Prefabs/FriendRoom/FriendCreatRoomPanel", "FriendCreatRoomPanel" }, new[] { "Prefabs/FriendRoom/DismissPanel", "DismissPanel" }, new[] { "Prefabs/FriendRoom/FriendRankSharePanel", "FriendRankingShare" }, new[] { "Prefabs/FriendRoom/FriendRoomCardGiftPanel", "FriendRoomCardGiftPanel" }, new[] { "Prefabs/CallBack/InviteRewardPanel", "InviteRewardPanel" }, new[] { "Prefabs/CallBack/InviteRewardInfoPanel", "RewardInfoPanel" }, new[] { "Prefabs/Receive", "ValviDor.Effect.Receive" }, new[] { "Prefabs/Lobby/Mail/MailTextViewPanel", "Mail2.MailTextViewPanel" }, new[] { "Prefabs/Popup/RechargeActivity", "RechargeActivity" }, new[] { "Prefabs/ReportPanle", "ReportScript" }, new[] { "Prefabs/Prefabs_effects/GameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/GameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/SfGameWin", "FindFriendResultPanel" }, new[] { "Prefabs/Prefabs_effects/SfGameLose", "FindFriendResultPanel" }, new[] { "Prefabs/Match/vs", "ValviDor.Match.VSPanel" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankPanel" }, new[] { "Prefabs/Match/BreakthroughMatchShare", "BreakthroughMatchShare" }, new[] { "Prefabs/MatchDetails", "MatchDetailsPanel" }, new[] { "Prefabs/CountDown", "CountDown" }, new[] { "Prefabs/PersonalInfoPanel", "PersonalInfo" }, new[] { "Prefabs/Game/brokeShop", "BrokeShop" }, new[] { "Prefabs/SelectScenePanel", "SelectScenePanel" }, new[] { "Prefabs/Game/Activity", "ActivityHandler" }, new[] { "Prefabs/Popup/LuckyWheelNew", "LuckyWheel" } };
+
+        static void WireWindows()
+        {
+            foreach (string[] w in WindowScripts)
+            {
+                GameObject prefab = (GameObject)Resources.Load(w[0]);
+                Type t = Script(w[1]);
+                if (!Array.Exists(prefab.GetComponents<Component>(), x => t.IsInstanceOfType(x))) prefab.AddComponent(t);
+            }
         }
 
         static Assembly game;
@@ -454,7 +464,7 @@ namespace Host
 
     // On each copy of a window's prefab: its buttons' clicks call the window's methods (Calls: prefab,
     // script, then child and method pairs), an optional argument left at its default. The window's
-    // script is the one its manager adds to the copy.
+    // script is the one its prefab carries.
     public class WindowButtons : MonoBehaviour
     {
         public string[] Calls;

@@ -20,7 +20,7 @@ namespace Host
             this.echo = echo;
             Player.Reset();
             Player.Output = Write;
-            foreach (string note in Scenes.Register()) Write(note);
+            Scenes.Register();
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;

@@ -105,15 +105,7 @@ public enum WindowID : int
     /// <summary>
     ///幸运转盘 
     /// </summary>
-    WindowID_LuckyWheel,
-    WindowID_BigBalancePanelWin,
-    WindowID_BigBalancePanelLose,
-    WindowID_MatchBigBalancePanelWin,
-    WindowID_MatchBigBalancePanelLose,
-    WindowID_BalanceAccmount_FriendWin,
-    WindowID_BalanceAccmount_FriendLose,
-    WindowID_FinishWin,
-    WindowID_FinishLose
+    WindowID_LuckyWheel
 }
 
 /// <summary>
