@@ -2,15 +2,6 @@ using UnityEngine;
 
 namespace ValviDor.Match
 {
-    struct LevelCardData
-    {
-        public UISprite backGround;
-        public UISprite firstNumSp;
-        public UISprite secondNumSp;
-
-        public LevelCard levelCard;
-    }
-
     public enum LevelPanelType
     {
         /// <summary>
