@@ -256,6 +256,12 @@ namespace UnityEngine
 
     public sealed partial class PlayerPrefsException : Exception { public PlayerPrefsException(string error) : base(error) { } }
 
+    public class UnityException : Exception
+    {
+        public UnityException() { }
+        public UnityException(string message) : base(message) { }
+    }
+
     // Missing prefabs and art are blank placeholders named after their path; a TextAsset comes from a
     // real file under StreamingAssets/Resources when there is one.
     public sealed partial class Resources
