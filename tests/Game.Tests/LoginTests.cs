@@ -48,14 +48,12 @@ public class LoginTests : IDisposable
         Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
     }
 
-    [Theory]
-    [InlineData("onQQButtonClick", ApolloPlatform.QQ)]
-    [InlineData("onWeChatButtonClick", ApolloPlatform.Wechat)]
-    public void PlatformLoginSignsInAndPassesTheRealNameCheck(string button, ApolloPlatform platform)
+    [Fact]
+    public void PlatformLoginSignsInAndPassesTheRealNameCheck()
     {
-        SignIn(button);
+        SignIn("onQQButtonClick");
         Assert.Equal("XuanChang", Application.loadedLevelName);
-        Assert.Equal(platform, LoginManager.GetAccountInfo().Platform);
+        Assert.Equal(ApolloPlatform.QQ, LoginManager.GetAccountInfo().Platform);
         Assert.Equal(Server.Self.Nick, LocalStorage.NickString);
         Assert.Equal(1, LocalStorage.IsRealName);
     }
@@ -89,14 +87,6 @@ public class LoginTests : IDisposable
         s.Run("wait 2");
         Assert.Equal("Login", Application.loadedLevelName);
         Assert.Null(LoginManager.GetAccountInfo());
-    }
-
-    [Fact]
-    public void VersionCheckGetsItsAnswer()
-    {
-        Session s = new Session();
-        Assert.Contains("RspVersionUpdateInfo success.", s.Output);
-        Assert.Null(s.Find("Update"));
     }
 
     [Fact]

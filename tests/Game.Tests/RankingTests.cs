@@ -12,14 +12,12 @@ public class RankingTests : IClassFixture<SocialFixture>
     [Fact]
     public void LobbyRankingShowsTheRowsAndOpensAProfile()
     {
-        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/OpenRanking\"");
-        string rows = f.Session.Run("wait 2") + f.Session.Run("tree \"" + Grid + "\"");
+        string rows = f.Click("UI Root/Partitions/RankingPanel/RankingBase/OpenRanking", 2) + f.Session.Run("tree \"" + Grid + "\"");
         Assert.True(LocalStorage.RankingList.Count > 1);
         Assert.Contains(LocalStorage.RankingList, item => item.Uin == LocalStorage.Uin);
         Assert.Equal(LocalStorage.RankingList.Count, f.Session.Find(Grid).GetComponentsInChildren<RankingRowFace>().Length);
         Assert.Contains("RankIcon  [UISprite sprite=iconlobby1]", rows);
-        f.Session.Run("click \"" + Grid + "/Ranking Row Face(Clone)/HeadIcon\"");
-        string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
+        string profile = f.Click(Grid + "/Ranking Row Face(Clone)/HeadIcon") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"" + LocalStorage.RankingList[0].Uin + "\"]", profile);
         Assert.Contains("NicknameField  [UILabel \"" + LocalStorage.RankingList[0].Name + "\"]", profile);
     }
@@ -50,18 +48,13 @@ public class RecallTests : IClassFixture<RecallFixture>
     [Fact]
     public void RecallsALapsedFriendFromTheNotice()
     {
-        f.Session.Run("click \"UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close\"");
-        f.Session.Run("wait 3");
-        f.Session.Run("click \"UI Root/Notice_Board(Clone)/_confirmButton\"");
-        f.Session.Run("wait 3");
-        f.Session.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/OpenRanking\"");
-        f.Session.Run("wait 2");
-        f.Session.Run("click \"UI Root/Notice_Board(Clone)/_skipButton\"");
-        string rows = f.Session.Run("wait 2") + f.Session.Run("tree \"" + Panel + "/Scroll View/Grid\"");
+        f.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", 3);
+        f.Click("UI Root/Notice_Board(Clone)/_confirmButton", 3);
+        f.Click("UI Root/Partitions/RankingPanel/RankingBase/OpenRanking", 2);
+        string rows = f.Click("UI Root/Notice_Board(Clone)/_skipButton", 2) + f.Session.Run("tree \"" + Panel + "/Scroll View/Grid\"");
         Assert.Contains("name  [UILabel \"小红\"]", rows);
         Assert.Contains("num  [UILabel \"x 500\"]", rows);
-        f.Session.Run("click \"" + Panel + "/Scroll View/Grid/ItemPrefab(Clone)/InviteBtn\"");
-        string shown = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root\"");
+        string shown = f.Click(Panel + "/Scroll View/Grid/ItemPrefab(Clone)/InviteBtn", 2) + f.Session.Run("tree \"UI Root\"");
         Assert.Contains("ItemNum  [UILabel \"X 500个\"]", shown);
         Assert.Contains("Label  [UILabel \"邀请（1/3）个好友\"]", shown);
     }

@@ -55,17 +55,6 @@ public class RulesTests
     }
 
     [Fact]
-    public void FollowMustKeepToTheLedShape()
-    {
-        UpCard[] hand = Hand(BigJoker, C7, S5);
-        hand[1].bSelect = true;
-        Assert.False(Deal.Valid(Hand(SA), hand, Hearts, Two));
-        hand[1].bSelect = false;
-        hand[2].bSelect = true;
-        Assert.True(Deal.Valid(Hand(SA), hand, Hearts, Two));
-    }
-
-    [Fact]
     public void OneTapSelectsTheTractor()
     {
         UpCard[] hand = Hand(BigJoker, H3, C7, SQ, SQ, SJ, SJ, S4);

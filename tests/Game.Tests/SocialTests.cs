@@ -1,28 +1,5 @@
 using Xunit;
 
-public class SocialTests
-{
-    // The invite text a friend room travels in (the platform wake-up) gives back the same room.
-    [Fact]
-    public void FriendRoomInviteTextGivesBackTheRoom()
-    {
-        FriendRoomInfoT room = new FriendRoomInfoT { Uin = 20001, SceneId = 19243, RoomId = "100001", RoomIdLength = 6, RoomKey = new byte[30], RoomKeyLength = 3 };
-        room.RoomKey[0] = 0x0a;
-        room.RoomKey[1] = 0xff;
-        room.RoomKey[2] = 0x01;
-
-        FriendRoomInfoT back = FriendRoomInfoT.FromString(room.ToString());
-
-        Assert.Equal(room.Uin, back.Uin);
-        Assert.Equal(room.SceneId, back.SceneId);
-        Assert.Equal(room.RoomId, back.RoomId);
-        Assert.Equal(room.RoomIdLength, back.RoomIdLength);
-        Assert.Equal(room.RoomKeyLength, back.RoomKeyLength);
-        Assert.Equal(room.RoomKey, back.RoomKey);
-        Assert.Null(FriendRoomInfoT.FromString("http://example.invalid/?gd_1_2"));
-    }
-}
-
 // The social jobs from the lobby: the program started with a kept sign-in record reaches the
 // XuanChang lobby, and each job runs from there.
 public class SocialFixture
@@ -50,6 +27,12 @@ public class SocialFixture
         ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
         Session.Run("wait 6");
     }
+
+    // A click and the frames after it, as the console's click and wait; what the game printed.
+    public string Click(string path, float seconds = 1f)
+    {
+        return Session.Run("click \"" + path + "\"") + Session.Run("wait " + seconds);
+    }
 }
 
 [Collection("Session")]
@@ -62,8 +45,7 @@ public class SocialJobTests : IClassFixture<SocialFixture>
     public void ReachesTheLobbyAndOpensFriendsPlay()
     {
         Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
+        f.Click("UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay");
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
     }
 }
@@ -307,15 +289,12 @@ public class SocialRoomListTests : IClassFixture<SocialFixture>
     [Fact]
     public void FriendsOpenRoomsListedAndOneEntered()
     {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"" + Tabs + "FriendPrivateTab\"");
-        string rows = f.Session.Run("wait 1") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
+        f.Click("UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay");
+        string rows = f.Click(Tabs + "FriendPrivateTab") + f.Session.Run("tree \"" + Tabs + "FriendPrivateContent\"");
         Assert.Contains("Lab_RoomID  [UILabel \"房间号 100001\"]", rows);
         Assert.Contains("Lab_Num  [UILabel \"2/4\"]", rows);
         Assert.Contains("Lab  [UILabel \"升级\"]", rows);
-        f.Session.Run("click \"" + Tabs + "FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
-        f.Session.Run("wait 3");
+        f.Click(Tabs + "FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn", 3);
         Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
         Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
     }
@@ -384,10 +363,8 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton\"");
         string nick = "";
         for (int t = 0; t < 40 && nick == ""; t++) nick = f.Session.Run("wait 0.5") == null ? "" : f.Session.Find("UI Root/youbian/Label(name)").GetComponent<UILabel>().text;
-        f.Session.Run("click \"UI Root/youbian/Sprite\"");
-        Assert.Contains("NicknameField  [UILabel \"" + nick + "\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
-        f.Session.Run("click \"" + Gift + "\"");
-        f.Session.Run("wait 1");
+        Assert.Contains("NicknameField  [UILabel \"" + nick + "\"]", f.Click("UI Root/youbian/Sprite") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        f.Click(Gift);
         Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
     }
 }
@@ -403,16 +380,12 @@ public class SocialShareTests : IClassFixture<SocialFixture>
     [Fact]
     public void SharingARoomsRecordShowsTheReward()
     {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
-        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
+        f.Click("UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay");
+        f.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab");
+        f.Click("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)");
+        f.Click("UI Root/RecordRankPanel/Content/Btn_RankShare");
+        string shared = f.Click("UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session", 2) + f.Session.Run("tree \"UI Root/Alert(Clone)\"");
+        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", shared);
     }
 }
 

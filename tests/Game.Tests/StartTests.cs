@@ -36,11 +36,6 @@ public class StartTests : IClassFixture<StartFixture>
     {
         Assert.Equal("Login", f.StartScene);
         Assert.Contains("GameManagerInstance  [GameManager, TSDKWrapper, AudioController, FriendManager, InviteFriendManager, ConfigProvider, ObjectPoolManager, GCloudVoiceManager", f.StartTree);
-    }
-
-    [Fact]
-    public void TreeShowsTheLoginScreen()
-    {
         string[] lines = f.StartTree.Replace("\r", "").Split('\n');
         Assert.Contains("LoginManager  [LoginManager]", lines);
         Assert.Contains("  LoginBariAndroid", lines);

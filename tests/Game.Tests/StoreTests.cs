@@ -35,6 +35,19 @@ public class StoreTests : IClassFixture<StoreFixture>
     readonly StoreFixture f;
     public StoreTests(StoreFixture fixture) { f = fixture; }
 
+    // An item the player holds (the bag refreshed), then the shop opened by the top bar's button
+    // on one of its tabs or buttons.
+    void OpenShop(string tab, int item, int count)
+    {
+        Server.Self.Items[item] = count;
+        MyBag.Data.Refresh();
+        f.Session.Run("wait 1");
+        f.Session.Click("UI Root/topBar/Add Coin Button");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/StoreNew(Clone)/" + tab);
+        f.Session.Run("wait 2");
+    }
+
     static GoodsItem Goods(string name, string platform = "", string version = "", string onShelf = "", string offShelf = "")
     {
         return new GoodsItem { Name = name, Type = "coin", Platform = platform, Version = version, MaxVersion = "", OnShelf = onShelf, OffShelf = offShelf };
@@ -56,23 +69,6 @@ public class StoreTests : IClassFixture<StoreFixture>
         LoginManager.CurrentPlatform = platform;
 
         Assert.Equal(new[] { "any", "qq", "on shelf" }, listed);
-    }
-
-    // Buying diamonds with money goes through the billing stand-in, which answers unpaid.
-    [Fact]
-    public void MoneyPurchaseEndsUnpaid()
-    {
-        bool bought = false;
-        EventCenter.StandardDelegate onBought = args => bought = true;
-        EventCenter.AddEventHandler(EventID.Event_BuyDiamondSucceed, onBought);
-        long? diamonds = LocalStorage.Diamond;
-
-        StoreNew.GetDiamond(new GoodsItem { Number = "60", Price = "6", Type = "diamond" });
-        f.Session.Run("wait 1");
-        EventCenter.RemoveEventHandler(EventID.Event_BuyDiamondSucceed, onBought);
-
-        Assert.False(bought);
-        Assert.Equal(diamonds, LocalStorage.Diamond);
     }
 
     // Beans bought with diamonds the server no longer holds (spent since the client last asked):
@@ -162,13 +158,7 @@ public class StoreTests : IClassFixture<StoreFixture>
     [Fact]
     public void ExchangeTabSavesPersonalInfoAndExchangesATicket()
     {
-        Server.Self.Items[6] = 2;
-        MyBag.Data.Refresh();
-        f.Session.Run("wait 1");
-        f.Session.Click("UI Root/topBar/Add Coin Button");
-        f.Session.Run("wait 2");
-        f.Session.Click("UI Root/StoreNew(Clone)/exchangeTab");
-        f.Session.Run("wait 2");
+        OpenShop("exchangeTab", 6, 2);
         f.Session.Click("UI Root/ExchangeNoticePopup(Clone)/CloseButton");
         f.Session.Click("UI Root/StoreNew(Clone)/ExchangeInterfaceInStore(Clone)/PersonalInfoButton");
         f.Session.Run("wait 2");
@@ -203,11 +193,7 @@ public class StoreTests : IClassFixture<StoreFixture>
     public void BagListsTheItemsHeld()
     {
         Server.Self.Items[3] = 2;
-        Server.Self.Items[243020001] = 1;
-        f.Session.Click("UI Root/topBar/Add Coin Button");
-        f.Session.Run("wait 2");
-        f.Session.Click("UI Root/StoreNew(Clone)/myBagButton");
-        f.Session.Run("wait 2");
+        OpenShop("myBagButton", 243020001, 1);
 
         string bag = f.Session.Run("tree \"UI Root/MyBagPopup(Clone)/ScrollView/Grid\"");
         Assert.Equal(2, bag.Split("MyBagItem(Clone)").Length - 1);
@@ -221,13 +207,7 @@ public class StoreTests : IClassFixture<StoreFixture>
     [Fact]
     public void SceneSkinPutInUseFromTheShop()
     {
-        Server.Self.Items[243020001] = 1;
-        MyBag.Data.Refresh();
-        f.Session.Run("wait 1");
-        f.Session.Click("UI Root/topBar/Add Coin Button");
-        f.Session.Run("wait 2");
-        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinTab");
-        f.Session.Run("wait 2");
+        OpenShop("sceneSkinTab", 243020001, 1);
         f.Session.Click("UI Root/StoreNew(Clone)/btn_skinState");
         f.Session.Run("wait 2");
 

@@ -105,7 +105,7 @@ public class TableTests
     static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
 
     // The cards of the hand as the client shows them, and the deal of 25 waited for.
-    static Session Deal()
+    internal static Session Deal()
     {
         Session s = Table();
         s.Click("UI Root/QuickGameButton");
@@ -169,13 +169,13 @@ public class TableTests
     }
 
     // Frames until the condition holds, at most the given seconds.
-    static void Until(Session s, System.Func<bool> done, float seconds = 300f)
+    internal static void Until(Session s, System.Func<bool> done, float seconds = 300f)
     {
         for (float t = 0; t < seconds && !done(); t += 0.5f) s.Wait(0.5f);
         Assert.True(done());
     }
 
-    static bool MyTurn(PlaySceneData psd) { return psd.GameStatus == GAME_STATUS.GS_GIVE && psd.whoisOnTurn == 1 && !psd.IsFinishThisLound; }
+    internal static bool MyTurn(PlaySceneData psd) { return psd.GameStatus == GAME_STATUS.GS_GIVE && psd.whoisOnTurn == 1 && !psd.IsFinishThisLound; }
 
     // The hand's cards of the kind led in this trick (none when the player leads).
     static UpCardGameObject[] LedKind(Session s, PlaySceneData psd)
