@@ -249,6 +249,7 @@ public static class LobbySession
             File.WriteAllText(Path.Combine(dir, "ApolloAccount.txt"), record);
             File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n");
         }
+        LogOut();
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Session s = new Session();
         // The table's message centres are made once per process: made again for this run's SDK.
