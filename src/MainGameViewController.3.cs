@@ -770,12 +770,12 @@ public partial class MainGameViewController : MonoBehaviour
 
                     yield return StartCoroutine(WaitTimeForShowTuolaj());
 					Logger.Log("tuolajiList----------  setp = {0}", mcount++);
+                }
+            }
 					ClearSelectedCard();
 					for (int i = 0; i < lengths; i++)
 						myCards[i].Disabled = false;
 					UpdateMyCardUI();
-                }
-            }
 			//显示终结出牌权限.
 			StartOutCard();
 

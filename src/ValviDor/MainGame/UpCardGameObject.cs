@@ -52,7 +52,7 @@ namespace ValviDor.MainGame
         {
             Card = card;
             gameObject.name = "L_Card(Clone)" + card.index.ToString("00");
-            selfSprite.spriteName = card.isBackCard ? "back" : card.m_Shape + "_" + card.m_Number;
+            selfSprite.spriteName = card.m_Shape + "_" + card.m_Number;
             selfSprite.depth = card.index * 2 + OutCardGameObject.startDepth;
             Update();
         }
