@@ -66,7 +66,7 @@ namespace UnityAdapterShared
             user.seatId = (short)seat;
             user.tableId = 1;
             user.Nick = Bytes(SeatNick(seat), 64);
-            user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat));
+            user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat) ?? string.Empty);
             user.HeadUrl = Bytes(string.Empty, 256);
             user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
             user.llMoney = seat == 0 ? Self.Beans : 10000;

@@ -113,20 +113,7 @@ namespace UnityAdapterShared
             list.playerNum = Room.Seats;
             list.userItem = new T2UMsgUserEnter[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
-            {
-                T2UMsgUserEnter user = new T2UMsgUserEnter();
-                user.playerUin = SeatUin(seat);
-                user.playerId = (int)user.playerUin;
-                user.seatId = (short)seat;
-                user.tableId = 1;
-                string nick = SeatNick(seat);
-                user.Nick = Bytes(nick, 64);
-                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
-                user.HeadUrl = Bytes(string.Empty, 256);
-                user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
-                user.llMoney = seat == 0 ? Self.Beans : 10000;
-                list.userItem[seat] = user;
-            }
+                list.userItem[seat] = SeatUser(seat);
             Send(TSDKToUnity.NotifyUserList, list);
             for (int seat = 0; seat < Room.Seats; seat++)
             {
@@ -331,14 +318,20 @@ namespace UnityAdapterShared
                 SetBeneath(table.Hands[banker].GetRange(table.Hands[banker].Count - 8, 8).ToArray());
         }
 
-        // The banker's 8 cards go to the bottom; the banker leads.
-        static void SetBeneath(int[] cards)
+        // A seat's 8 cards go from its hand to the bottom.
+        static void Bury(int seat, int[] cards)
         {
             for (int i = 0; i < cards.Length && i < 8; i++)
             {
-                table.Hands[table.Banker].Remove(cards[i]);
+                table.Hands[seat].Remove(cards[i]);
                 table.Bottom[i] = cards[i];
             }
+        }
+
+        // The banker's 8 cards go to the bottom; the banker leads.
+        static void SetBeneath(int[] cards)
+        {
+            Bury(table.Banker, cards);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
             confirm.iNBankerchair = table.Banker;
@@ -496,6 +489,7 @@ namespace UnityAdapterShared
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
+            Self.GameCount++;
             MatchHandSettled(money.m_score[0]);
 
             value = new USJMsgTVValue();
@@ -659,11 +653,7 @@ namespace UnityAdapterShared
         // The banker's 8 cards go to the bottom; the banker names the friend card next.
         static void SetBeneathSf(int[] cards)
         {
-            for (int i = 0; i < cards.Length && i < 8; i++)
-            {
-                table.Hands[table.Banker].Remove(cards[i]);
-                table.Bottom[i] = cards[i];
-            }
+            Bury(table.Banker, cards);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_SF beneath = new TCMD_NOTIFY_SET_BENEATH_SF();
             beneath.iCardnum = 8;
@@ -814,7 +804,7 @@ namespace UnityAdapterShared
         }
 
         // Chat is shown at every seat, the sender's too.
-        [On((UnityToTSDK)205)]
+        [On(UnityToTSDK.ReqChat)]
         static void Chat(U2TMsgChat message)
         {
             T2UOnChat chat = new T2UOnChat();
