@@ -71,6 +71,7 @@ namespace Host
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireFriendRoom();
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireRecordAndReport();
             if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
@@ -453,8 +454,8 @@ namespace Host
     }
 
     // On each copy of a window's prefab: its buttons' clicks call the window's methods (Calls: prefab,
-    // script, then child and method pairs), an optional argument left at its default. The window's
-    // script is the one its manager adds to the copy.
+    // script, then child and method pairs), a GameObject argument given the button, another left at
+    // its default. The window's script is the one its manager adds to the copy.
     public class WindowButtons : MonoBehaviour
     {
         public string[] Calls;
@@ -473,7 +474,7 @@ namespace Host
                     // a plain call goes through a delegate, as the engine's: no reflection frame is
                     // left for a script's stack walk (the message box's caller trace) to meet
                     if (m.GetParameters().Length == 0) ((Action)Delegate.CreateDelegate(typeof(Action), window, m))();
-                    else m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.DefaultValue));
+                    else m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.ParameterType == typeof(GameObject) ? child : p.DefaultValue));
                 };
                 object onClick = button.GetField("onClick").GetValue(child.GetComponent(button) ?? child.AddComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });

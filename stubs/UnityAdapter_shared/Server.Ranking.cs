@@ -1,6 +1,7 @@
 // Stand-in for the native SDK and the game server (not the real ones): the lobby ranking, the
 // player and its friends ranked by their beans; and which of them can be recalled (the lapsed
-// friends), with today's recalls left and the rewards for the recalls made.
+// friends), with today's recalls left and the rewards for the recalls made; the share of players
+// the player has played more hands than, for the result window.
 using System.Collections.Generic;
 using System.Text;
 using RenviNor;
@@ -78,6 +79,20 @@ namespace UnityAdapterShared
                 reply.stCallRewardConfig.astCallReward[i].astReward[0].iNumber = RecallRewards[i, 2];
             }
             Send(TSDKToUnity.RspCallComeBackStatus, reply);
+        }
+
+        // The result window's rank: the share of the other players the server knows (its friends
+        // and accounts) who have played fewer hands than the player, 99 at the top.
+        [On(UnityToTSDK.ReqFuzzyRank)]
+        static void FuzzyRank(U2TMsgCommon message)
+        {
+            Seed();
+            List<Player> others = new List<Player>(Friends);
+            others.AddRange(accounts.Values);
+            others.RemoveAll(p => p == Self);
+            T2UFuzzyRank rank = new T2UFuzzyRank();
+            rank.percent = others.Count == 0 ? 0 : 99 * others.FindAll(p => p.GameCount < Self.GameCount).Count / others.Count;
+            Send(TSDKToUnity.OnNotifyFuzzyRank, rank);
         }
     }
 }

@@ -1,7 +1,9 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the settings'
 // feedback. A feedback (forum id, text) is kept for the player signed in and succeeds when there is
 // one and the text is not empty; the support message (a signed JSON record) is kept when its sign,
-// the SHA1 of buid, buid, t and r, matches; a log upload is counted.
+// the SHA1 of buid, buid, t and r, matches; a log upload is counted; a report of players at the
+// table (the reason and the players named) is kept when it names the player who sends it and
+// someone to report.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -56,6 +58,28 @@ namespace UnityAdapterShared
             response.serverTimeLength = time.Length;
             response.data = Bytes(json, 40000);
             Send(TSDKToUnity.RspSupportMessage, response);
+        }
+
+        public class Report
+        {
+            public uint Uin;
+            public int Reason;
+            public List<uint> Reported = new List<uint>();
+        }
+
+        public static readonly List<Report> Reports = new List<Report>();
+
+        [Cgi("/Mobile_ClientReportTlog", UnityToTSDK.ReqTipOffMessage, TSDKToUnity.RspTipOffMessage)]
+        static string ReportPlayers(string url, string body)
+        {
+            Dictionary<string, string> arguments = Arguments(body);
+            Report report = new Report { Uin = Self.Uin, Reason = int.Parse(arguments["reason1"]) };
+            string reported;
+            for (int i = 0; arguments.TryGetValue("zruin" + i, out reported); i++)
+                report.Reported.Add(uint.Parse(reported));
+            bool kept = arguments["uin"] == Self.Uin.ToString() && report.Reported.Count > 0;
+            if (kept) Reports.Add(report);
+            return "{\"CgiResult\":" + (kept ? 0 : 1) + ",\"CgiRetStr\":\"" + (kept ? "reported " + report.Reported.Count : "no player to report") + "\"}";
         }
 
         [On(UnityToTSDK.UploadLog)]
