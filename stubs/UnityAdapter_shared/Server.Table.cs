@@ -104,6 +104,7 @@ namespace UnityAdapterShared
                 table.ServerId = room.ServerId;
                 table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
+                SceneRules(table);
                 if (room.Seated != null)
                     room.Table = table;
             }
@@ -127,6 +128,7 @@ namespace UnityAdapterShared
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_USER_READY, value);
             }
             Send(TSDKToUnity.NotifyStartGame);
+            NewGame();
             Deal();
         }
 
@@ -165,7 +167,7 @@ namespace UnityAdapterShared
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_BASE_INFO info = new TCMD_NOTIFY_BASE_INFO();
             info.stM_server_setting.iSetofCards = 2;
-            info.stM_server_setting.iBaseTrumpNumber = 2;
+            info.stM_server_setting.iBaseTrumpNumber = StartLevel(table);
             info.stM_server_setting.iFinalTrumpNumber = 14;
             value.stNOTIFY_BASE_INFO = info;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_BASE_INFO, value);
@@ -191,7 +193,9 @@ namespace UnityAdapterShared
             switch ((SJ_MSG_REQUEST_TYPE)request.iType)
             {
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER:
-                    Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
+                    // a counter-bury is taken on the player's turn
+                    if (table.Status != GAME_STATUS.GS_ANTIBENEATH || table.OnTurn == 0)
+                        Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
                     if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
@@ -247,7 +251,7 @@ namespace UnityAdapterShared
                     SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
                     break;
                 default:
-                    if (!FriendRoomRequest(request))
+                    if (!FriendRoomRequest(request) && !PhaseRequest(request))
                         Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
             }
@@ -281,27 +285,40 @@ namespace UnityAdapterShared
         }
 
         // A call names the trump; in the first hand the caller becomes the banker, later the banker
-        // the last settlement named stays. The bottom cards go to the banker, and a stand-in
-        // banker buries its last 8.
+        // the last settlement named stays. The bottom cards go to the banker, or to the caller of a
+        // counter-bury, and a stand-in takes its last 8 to bury.
         static void Order(int seat, int card, int num)
         {
             table.TrumpCard = card;
             if (table.Banker == 4)
                 table.Banker = seat;
             int banker = table.Banker;
+            bool anti = table.Status == GAME_STATUS.GS_ANTIBENEATH;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
             order.iWhoeschair = seat;
             order.iNum = num;
             order.iCharcard = card;
             order.chIsbanker = (sbyte)(seat == banker ? 1 : 0);
+            order.chBIsAntiBeneath = (sbyte)(anti ? 1 : 0);
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER, value);
+            if (anti)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_ANTI_BENEATH counter = new TCMD_NOTIFY_ANTI_BENEATH();
+                counter.iNAntichair = seat;
+                counter.iNtimelong = 30;
+                counter.chBIsAnti = 1;
+                value.stNOTIFY_ANTI_BENEATH = counter;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTI_BENEATH, value);
+            }
+            table.Holder = anti ? seat : banker;
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
-            show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
+            show.iGameStatus = (int)(anti ? GAME_STATUS.GS_ANTIBENEATH_GETBENEATH : GAME_STATUS.GS_ORDER_GETBENEATH);
             show.iWhoIsOrderer = seat;
             show.iBankerChair = banker;
             show.iTimeOfSetBeneath = 30;
@@ -312,10 +329,10 @@ namespace UnityAdapterShared
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[banker].AddRange(table.Bottom);
-            table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
-            if (banker != 0)
-                SetBeneath(table.Hands[banker].GetRange(table.Hands[banker].Count - 8, 8).ToArray());
+            table.Hands[table.Holder].AddRange(table.Bottom);
+            table.Status = (GAME_STATUS)show.iGameStatus;
+            if (table.Holder != 0)
+                SetBeneath(table.Hands[table.Holder].GetRange(table.Hands[table.Holder].Count - 8, 8).ToArray());
         }
 
         // A seat's 8 cards go from its hand to the bottom.
@@ -328,38 +345,19 @@ namespace UnityAdapterShared
             }
         }
 
-        // The banker's 8 cards go to the bottom; the banker leads.
+        // The 8 cards of the seat that took the bottom go back to it; the phases after the bury.
         static void SetBeneath(int[] cards)
         {
-            Bury(table.Banker, cards);
+            Bury(table.Holder, cards);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
             confirm.iNBankerchair = table.Banker;
-            confirm.iOrdererchair = table.Banker;
+            confirm.iOrdererchair = table.Holder;
             confirm.iCardnum = 8;
             table.Bottom.CopyTo(confirm.Card, 0);
             value.stNOTIFY_SET_BENEATH_CONFIRM = confirm;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_CONFIRM, value);
-
-            // The counter-bury window: the other seats give it up in turn, and it ends.
-            value = new USJMsgTVValue();
-            TCMD_NOTIFY_ANTIBENEATH_START anti = new TCMD_NOTIFY_ANTIBENEATH_START();
-            anti.iBankerChair = table.Banker;
-            value.stNOTIFY_ANTIBENEATH_START = anti;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTIBENEATH_START, value);
-            for (int i = 1; i < Room.Seats; i++)
-            {
-                value = new USJMsgTVValue();
-                TCMD_NOTIFY_QUITE_ANTI quit = new TCMD_NOTIFY_QUITE_ANTI();
-                quit.iNChair = (table.Banker + i) % Room.Seats;
-                value.stNOTIFY_QUITE_ANTI = quit;
-                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUITE_ANTI, value);
-            }
-            table.First = table.Banker;
-            table.OnTurn = table.Banker;
-            table.Status = GAME_STATUS.GS_GIVE;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE, new USJMsgTVValue());
-            Continue(table.Banker);
+            AfterBury();
         }
 
         // A play: its cards leave the hand and every seat sees them; then the stand-in players on
@@ -479,13 +477,13 @@ namespace UnityAdapterShared
                 up = (table.Points - 80) / 40;
                 banker = (table.Banker + 1) % Room.Seats;
             }
-            table.Levels[side] = Math.Min(14, table.Levels[side] + up);
+            table.Levels[side] = LevelUp(table.Levels[side], up);
 
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_MONEY_SCORE money = new TCMD_NOTIFY_MONEY_SCORE();
             money.iIs_score_or_money = 1;
             for (int seat = 0; seat < Room.Seats; seat++)
-                money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up);
+                money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up) * Doubling(seat) / 2;
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
@@ -501,12 +499,14 @@ namespace UnityAdapterShared
             round.iBankerTrumpNum = table.Levels[banker % 2];
             round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
             round.iGameScore = table.Points;
+            round.iBBeReachLever = GameOver ? 1 : 0;
             value.stNOTIFY_NEW_ROUND = round;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
             FriendHandSettled(money.m_score);
+            NextHand();
         }
 
         // The table as it stands, for a client that comes back to it (classic mode).
@@ -518,6 +518,7 @@ namespace UnityAdapterShared
             replay.stM_server_setting.iBaseTrumpNumber = 2;
             replay.stM_server_setting.iFinalTrumpNumber = 14;
             replay.dwGame_status = (uint)(table == null || table.Hands == null ? GAME_STATUS.GS_NOSTART : table.Status);
+            replay.iNMinLever = table == null ? 14 : LastLevel(table);
             if (replay.dwGame_status != (uint)GAME_STATUS.GS_NOSTART)
             {
                 replay.iM_playercardslenth = table.Hands[0].Count;
