@@ -56,6 +56,8 @@ public class ReportScript : UIBaseWindow
         // Clears every choice and disables sending until a reason is picked again.
         ClearAllChoose();
         SendButton.isEnabled = false;
+        // No player picked yet: a profile picks its player after showing the window.
+        uPlayerUin = null;
     }
     #endregion
 

@@ -38,8 +38,9 @@ public class TableTests
         LocalStorage.Uin = 0;
     }
 
-    // A hand from the host's NewMainGame scene: ready, the deal of 25, the call, the 30 s automatic
-    // bury of 8, tricks under trust, the settlement with the score.
+    // A hand from the host's NewMainGame scene: ready, the deal of 25, the call, the bottom cards
+    // face up and raised in the hand, the 30 s automatic bury of 8, the first lead by a tap, tricks
+    // under trust, the settlement with the score.
     [Fact]
     public void AHandIsPlayedFromTheQuickGameButtonToItsSettlement()
     {
@@ -64,10 +65,18 @@ public class TableTests
         Assert.Equal(25 + 8, Hand(s).Length);
         Assert.Equal(1, psd.whoIsBanker);
         Assert.Equal(33, psd.m_MySelfCards.Length);
+        UpCardGameObject[] bottom = System.Array.FindAll(Hand(s), c => c.Card.isBackCard);
+        Assert.Equal(8, bottom.Length);
+        Assert.All(bottom, c => Assert.Equal(c.Card.m_Shape + "_" + c.Card.m_Number, c.selfSprite.spriteName));
+        Assert.All(bottom, c => Assert.Equal(UpCardGameObject.cardOffsetH, c.Card.offsetV));
         s.Wait(20f);
         Assert.Equal(25, psd.m_MySelfCards.Length);
 
         Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
+        s.Click("UI Root/MainGameController/MyCard/" + Hand(s)[0].name);
+        s.Click("UI Root/PlayCardBtn");
+        s.Wait(0.5f);
+        Assert.Equal(24, psd.m_MySelfCards.Length);
         s.Click("UI Root/topleft/XiaLaButton");
         Assert.Contains("isTrust = TrustState.TRUST_ON", s.Run("click UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn"));
         for (int t = 0; t < 300 && psd.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Wait(1f);
@@ -308,7 +317,8 @@ public class TableTests
 
     // Levels: over two hands played under trust, the result window's level labels end at the
     // levels the settlement gives each side, a level won in the first hand is kept in the second,
-    // and each hand here wins a level.
+    // and each hand here wins a level; the result has the player's rank among the players; the
+    // table's record button lists the two hands, the last first.
     [Fact]
     public void TheResultWindowShowsTheLevelsEachSideReached()
     {
@@ -326,10 +336,16 @@ public class TableTests
             Assert.Equal(Helper.NumberToCard(psd.OurLevel), result.Find("wenzi1_3/Level").GetComponent<UILabel>().text);
             Assert.Equal(Helper.NumberToCard(psd.OtherLevel), result.Find("wenzi0_2/Level").GetComponent<UILabel>().text);
             Assert.True(psd.OurLevel >= our && psd.OtherLevel >= other && psd.OurLevel + psd.OtherLevel > our + other);
+            Assert.InRange(psd.PlayerExceedPercent, 1, 99);
             our = psd.OurLevel;
             other = psd.OtherLevel;
             s.Click("UI Root/" + result.name + "/jixuBtn");
         }
+        s.Click("UI Root/topRight/GameRecordButton");
+        Transform rows = s.Find("UI Root/GameRecord(Clone)/Game Record Scroll").transform;
+        Assert.Equal(new[] { "1", "2" }, new[] { 0, 1 }.Select(i => rows.GetChild(i).Find("Index/Number").GetComponent<UILabel>().text));
+        Assert.Equal(psd.IsWinner(1) ? "胜" : "败", rows.GetChild(0).Find("Result 0").GetComponent<UILabel>().text);
+        Assert.Equal(0f, rows.GetChild(2).GetComponent<UIWidget>().alpha);
     }
 
     // Change table: after a hand whose settlement raised a level, the result window is closed
@@ -374,19 +390,7 @@ public class TableTests
     [Fact]
     public void AFindFriendHandFromTheLobbyToItsResultWindow()
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
-        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
-        LocalStorage.Uin = 0;
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session s = new Session();
-        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-        s.Click("LoginManager/LoginBariAndroid/GuestButton");
-        s.Wait(5f);
-        // the message centres are made anew for this run's SDK wrapper, as in a fresh process
-        GameMsgCenter.Instance.Destory();
-        OtherMsgCenter.Instance.Destory();
-        Assert.NotNull(GameMsgCenter.Instance);
-        Assert.NotNull(OtherMsgCenter.Instance);
+        Session s = Lobby();
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
         s.Wait(5f);
         PlaySceneData psd = PlaySceneData.Instance;
@@ -414,7 +418,161 @@ public class TableTests
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
         Assert.Equal(psd.m_sfResultData.nNonBankerScore >= 90, result.name == "SfGameLose(Clone)");
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
+        SignedOut();
+    }
+
+    // The player signed in as a guest, in the lobby, its deals seeded; the message centres are
+    // made anew for this run's SDK wrapper, as in a fresh process.
+    static Session Lobby()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
+        System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
+        LocalStorage.Uin = 0;
+        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        Session s = new Session();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Wait(5f);
+        GameMsgCenter.Instance.Destory();
+        OtherMsgCenter.Instance.Destory();
+        Assert.NotNull(GameMsgCenter.Instance);
+        Assert.NotNull(OtherMsgCenter.Instance);
+        return s;
+    }
+
+    // After a test from the lobby: no platform signed in, no player, as a table started on its own.
+    static void SignedOut()
+    {
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         LocalStorage.Uin = 0;
+    }
+
+    // The first room of a lobby mode's room list, sat down at; the player does not call, so the
+    // next seat calls and banks.
+    static Session Room(string mode)
+    {
+        Session s = Lobby();
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/" + mode);
+        s.Wait(2f);
+        s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0");
+        s.Wait(5f);
+        s.Click("UI Root/QuickGameButton");
+        return s;
+    }
+
+    // Trust on once play has started, then the hand's result window.
+    static GameObject TrustToResult(Session s)
+    {
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_GIVE, 60f);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Until(s, () => s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+        return s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)");
+    }
+
+    // Reporting in a room of the lobby: a player's profile at the table reports that player for
+    // the reason chosen, the sent box shows and the server keeps the report; the result window's
+    // report button reports the others.
+    [Fact]
+    public void APlayerIsReportedFromItsProfileAndFromTheResultWindow()
+    {
+        Session s = Room("Classic");
+        s.Wait(14f);
+        s.Click("UI Root/youbian/Sprite");
+        s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/ReportButton");
+        Assert.False(s.Find("UI Root/ReportPanle(Clone)/MainObj/buttom/submit").GetComponent<UIButton>().isEnabled);
+        s.Click("UI Root/ReportPanle(Clone)/MainObj/Reasons/Reason2");
+        s.Click("UI Root/ReportPanle(Clone)/MainObj/buttom/submit");
+        s.Wait(1f);
+        Assert.Equal("发送成功", s.Find("UI Root/Alert(Clone)/AlertBox/TitleAndInfo").GetComponent<UILabel>().text);
+        UnityAdapterShared.Server.Report report = UnityAdapterShared.Server.Reports.Last();
+        Assert.Equal(2, report.Reason);
+        Assert.Equal(new[] { UnityAdapterShared.Server.Self.Uin + 3 }, report.Reported);
+        s.Click("UI Root/Alert(Clone)/AlertBox/CenterButton");
+
+        GameObject result = TrustToResult(s);
+        s.Wait(1f);
+        s.Click("UI Root/" + result.name + "/ReportButton");
+        s.Click("UI Root/ReportPanle(Clone)/MainObj/Reasons/Reason0");
+        s.Click("UI Root/ReportPanle(Clone)/MainObj/buttom/submit");
+        s.Wait(1f);
+        Assert.NotSame(report, UnityAdapterShared.Server.Reports.Last());
+        Assert.Equal(0, UnityAdapterShared.Server.Reports.Last().Reason);
+        Assert.Equal(3, UnityAdapterShared.Server.Reports.Last().Reported.Count);
+        SignedOut();
+    }
+
+    // A 炒底 room: after the banker's bury the player is offered the counter-bury, takes the
+    // bottom with its pair of the level (the new trump), buries 8 at the timeout; the other seats
+    // give it up, the doubling passes, and the hand goes to its result window.
+    [Fact]
+    public void TheCounterBuryIsOfferedInAChaodiRoomAndTakesTheBottom()
+    {
+        Session s = Room("Chaodi");
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => s.Find("UI Root/chaodi/btnGiveUp") != null, 60f);
+        Assert.Equal(2, psd.whoIsBanker);
+        Assert.Equal(GAME_STATUS.GS_ANTIBENEATH, psd.GameStatus);
+        s.Click("UI Root/QiangZhuGroup/btn2");
+        s.Wait(1f);
+        Assert.Equal(GAME_STATUS.GS_ANTIBENEATH_GETBENEATH, psd.GameStatus);
+        Assert.Equal(3, psd.m_OrderShape);
+        Assert.Equal(33, psd.m_MySelfCards.Length);
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_DOUBLE, 40f);
+        Assert.Equal(25, psd.m_MySelfCards.Length);
+        Assert.Equal(2, psd.whoIsBanker);
+        Assert.NotNull(TrustToResult(s));
+        SignedOut();
+    }
+
+    // A 510K room: the game starts at level 5; holding five trumps or fewer the player crosses five
+    // cards to the partner, who gives five back; the player doubles, and the result window shows
+    // the levels on the 5, 10, K steps.
+    [Fact]
+    public void A510KHandCrossesAndDoublesOnItsLevels()
+    {
+        Session s = Room("510K");
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => s.Find("UI Root/FiveCross(Clone)/NoCross/cross") != null, 60f);
+        Assert.Equal(new[] { 5, 5 }, new[] { psd.bankerTrumpNumber, psd.otherTrumpNumber });
+        s.Wait(1f);
+        s.Click("UI Root/FiveCross(Clone)/NoCross/cross");
+        s.Wait(0.5f);
+        Assert.Equal(SJ_CROSS_STAGE.STAGE_CROSS_FINISH, psd.CrossStage[3]);
+        Assert.Equal(25, psd.m_MySelfCards.Length);
+        Assert.Equal(5, psd.CrossSetCards.Length);
+        Assert.Equal(GAME_STATUS.GS_DOUBLE, psd.GameStatus);
+        s.Click("LibertyMultiple/btns/Btn_NormalMultiple");
+        s.Wait(0.5f);
+        Assert.Equal(2f, psd.m_OrderAntiRatio);
+        GameObject result = TrustToResult(s);
+        foreach (string side in new[] { "wenzi0_2", "wenzi1_3" })
+            Assert.Contains(result.transform.Find(side + "/Level").GetComponent<UILabel>().text, new[] { "5", "10", "K" });
+        SignedOut();
+    }
+
+    // A 连打 room of level type 1: the game starts at level 5, its hands follow on their own (a
+    // small result between them) until a side passes 8, and then the result window shows.
+    [Fact]
+    public void AContinuousGameGoesOnHandAfterHandUntilASidePassesItsRange()
+    {
+        Session s = Room("Lianda");
+        PlaySceneData psd = PlaySceneData.Instance;
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_ORDER, 30f);
+        Assert.Equal(5, psd.bankerTrumpNumber);
+        int hands = 0;
+        for (int t = 0; t < 20 && s.Find("UI Root/GameWin(Clone)") == null && s.Find("UI Root/GameLose(Clone)") == null; t++)
+        {
+            Until(s, () => psd.GameStatus == GAME_STATUS.GS_GIVE, 60f);
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+            Until(s, () => psd.GameStatus == GAME_STATUS.GS_SETTLE);
+            hands++;
+            s.Wait(8f);
+        }
+        Assert.True(hands > 1);
+        Assert.True(System.Math.Max(psd.OurLevel, psd.OtherLevel) > 8);
+        SignedOut();
     }
 }
