@@ -2,8 +2,8 @@
 // path. The SDK signs in on the platform that SetLoginInfo names through the sign-in stand-in
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
 // player's info and the login end, then with the five config downloads (the server's files over
-// the client's copies), money, personal info, online numbers, the version-update check and
-// entering a room.
+// the client's copies), money, personal info, online numbers, the version-update check, the lock
+// status and entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
@@ -149,6 +149,7 @@ namespace UnityAdapterShared
             {
                 info.credit = player.Beans;
                 info.game_count = player.GameCount;
+                info.Charm = player.Charm;
             }
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }
@@ -183,10 +184,21 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspVersionUpdateInfo, info);
         }
 
+        // Locked: the friend room the player left in the middle of a hand, keeping the seat.
         [On(UnityToTSDK.ReqQueryLockStatus)]
         static void QueryLockStatus(U2TMsgQueryLockStatus message)
         {
-            Send(TSDKToUnity.RspQueryLockStatus, new T2UResponseQuickgame());
+            T2UResponseQuickgame status = new T2UResponseQuickgame();
+            Room room = Rooms.Find(r => r.Away && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Table != null && r.Table.Status != ZalnoMex.GAME_STATUS.GS_NOSTART);
+            if (room != null)
+            {
+                status.bIsLocked = true;
+                status.dwSceneID = room.SceneId;
+                status.nSvrID = room.ServerId;
+                status.nRoomID = room.RoomId;
+                status.nOnline = (short)room.Players;
+            }
+            Send(TSDKToUnity.RspQueryLockStatus, status);
         }
 
         // The player sits at a room of the scene asked for, a new one when none is named.

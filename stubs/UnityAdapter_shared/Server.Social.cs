@@ -30,6 +30,7 @@ namespace UnityAdapterShared
             public int Players;
             public int Rounds;
             public byte[] Reserve = new byte[30];
+            public uint Created;    // when it was made (seconds since 1970)
         }
 
         // A player's friend request waiting for the player's answer, with its time.
@@ -103,11 +104,21 @@ namespace UnityAdapterShared
             room.Owner = owner;
             room.Players = players;
             room.Rounds = rounds;
+            room.Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             BitConverter.GetBytes((short)6).CopyTo(room.Reserve, 0);
             BitConverter.GetBytes(typeId).CopyTo(room.Reserve, 2);
             BitConverter.GetBytes(option).CopyTo(room.Reserve, 4);
             Rooms.Add(room);
             return room;
+        }
+
+        // A room's number as the replies carry it: its id and its key (the number again), each with
+        // its length.
+        static void Number(Room room, out byte[] id, out short idLength, out byte[] key, out short keyLength)
+        {
+            id = Bytes(room.Number, 30);
+            key = Bytes(room.Number, 30);
+            idLength = keyLength = (short)room.Number.Length;
         }
 
         static string NickOf(uint uin)
@@ -246,10 +257,7 @@ namespace UnityAdapterShared
                 data.m_shNickLen = (short)Encoding.UTF8.GetByteCount(NickOf(invite.From));
                 data.m_abAlbumURL = Bytes(Avatar(invite.From), 256);
                 data.m_shAlbumURLLen = (short)Avatar(invite.From).Length;
-                data.szDateID = Bytes(room.Number, 30);
-                data.nDateIDLen = (short)room.Number.Length;
-                data.szDateStr = Bytes(room.Number, 30);
-                data.nDateStrLen = (short)room.Number.Length;
+                Number(room, out data.szDateID, out data.nDateIDLen, out data.szDateStr, out data.nDateStrLen);
                 Send(TSDKToUnity.OnNotifyFriendInvitedData, data);
             }
         }
@@ -295,8 +303,8 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyOnlineFriend, list);
         }
 
-        // A gift from a profile in the lobby: its price leaves the giver, whose charm grows by the
-        // gift's charm (12: too few beans).
+        // A gift from a profile in the lobby: its price leaves the giver, the receiver's charm grows
+        // by the gift's charm, which the reply tells (12: too few beans).
         [On(UnityToTSDK.ReqGiveGiftOnRank)]
         static void GiftOnRank(U2TMsgRequestGiveGiftOnRank message)
         {
@@ -308,6 +316,7 @@ namespace UnityAdapterShared
             {
                 Self.Beans -= price;
                 reply.sourceCharmDelta = int.Parse((string)level.Attribute("charm"));
+                Find(message.targetUin).Charm += reply.sourceCharmDelta;
             }
             Send(TSDKToUnity.OnNotifyGiveGiftOnRank, reply);
         }
@@ -346,6 +355,11 @@ namespace UnityAdapterShared
             gift.targetUin = message.targetUin;
             gift.itemId = message.itemId;
             gift.targetCharmDelta = int.Parse((string)level.Attribute("charm"));
+            Player target = Find(message.targetUin);
+            if (target != null)
+            {
+                target.Charm += gift.targetCharmDelta;
+            }
             Send(TSDKToUnity.OnNotifyGiveGiftOnTable, gift);
         }
 
@@ -411,10 +425,7 @@ namespace UnityAdapterShared
             info.uRoomId = (uint)room.RoomId;
             info.uSceneId = room.SceneId;
             info.uExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
-            info.RoomId = Bytes(room.Number, 30);
-            info.RoodIdLength = (short)room.Number.Length;
-            info.RoomKey = Bytes(room.Number, 30);
-            info.RoomKeyLength = (short)room.Number.Length;
+            Number(room, out info.RoomId, out info.RoodIdLength, out info.RoomKey, out info.RoomKeyLength);
             Send(TSDKToUnity.OnNotifyCreateFriendRoomInfo, info);
         }
 
@@ -460,10 +471,7 @@ namespace UnityAdapterShared
             reply.dwRoomID = (uint)room.RoomId;
             reply.dwSceneID = room.SceneId;
             reply.dwExpireTime = (uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
-            reply.szDateID = Bytes(room.Number, 30);
-            reply.nDateIDLen = (short)room.Number.Length;
-            reply.szDateStr = Bytes(room.Number, 30);
-            reply.nDateStrLen = (short)room.Number.Length;
+            Number(room, out reply.szDateID, out reply.nDateIDLen, out reply.szDateStr, out reply.nDateStrLen);
             reply.iReqRoundNum = room.Rounds;
             reply.dwCreateUin = room.Owner;
             reply.szCreaterNickName = Bytes(room.Owner == Self.Uin ? Self.Nick : NickOf(room.Owner), 232);
@@ -492,10 +500,7 @@ namespace UnityAdapterShared
                 list.DateInfoEx[n].nPlayerNum = room.Players;
                 list.DateInfoEx[n].nFriendNum = 1;
                 list.DateInfoEx[n].accountType = 2;
-                list.DateInfoEx[n].szRoomNumber = Bytes(room.Number, 30);
-                list.DateInfoEx[n].roomNumLen = (short)room.Number.Length;
-                list.DateInfoEx[n].szPrivateKey = Bytes(room.Number, 30);
-                list.DateInfoEx[n].privateKeyLen = (short)room.Number.Length;
+                Number(room, out list.DateInfoEx[n].szRoomNumber, out list.DateInfoEx[n].roomNumLen, out list.DateInfoEx[n].szPrivateKey, out list.DateInfoEx[n].privateKeyLen);
                 list.DateInfoEx[n].dwSceneID = (int)room.SceneId;
                 list.DateInfoEx[n].dwSvrID = room.ServerId;
                 list.DateInfoEx[n].dwRoomID = room.RoomId;
@@ -513,56 +518,58 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendTogetherList, list);
         }
 
-        // The player's friend rooms, newest first: the rooms of the player and the friends, each
-        // with the seats of its first round (the player and the friends).
+        // The friend rooms the player sat in, newest first, a page of them from startIndex (counted
+        // from 1; the first page below that): each with its rounds as the room's record holds them
+        // (the seats' players and scores), and the names and faces of the players seated.
         [On(UnityToTSDK.RankCompetitionInfoReq)]
         static void FriendRoomHistory(RankCompetitionInfoReq message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Number != null && (r.Owner == Self.Uin || Friends.Exists(f => f.Uin == r.Owner)));
-            uint[] seats = new uint[4];
-            seats[0] = Self.Uin;
-            for (int i = 0; i < Friends.Count && i < 3; i++)
-            {
-                seats[i + 1] = Friends[i].Uin;
-            }
+            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0);
             rooms.Reverse();
             T2UMsgScoreRankingListExtended reply = new T2UMsgScoreRankingListExtended();
             reply.dwGameUin = Self.Uin;
             reply.astRoomList.astRoomInfo = new FriendPlayRecordRoomInfo[10];
             reply.astPlayerExtInfo = new FriendPlayRecordPlayerExtInfo[100];
-            for (int i = 0; i < rooms.Count && i < 10; i++)
+            List<uint> players = new List<uint>();
+            for (int i = Math.Max(message.startIndex - 1, 0); i < rooms.Count && reply.astRoomList.chRoomNum < Math.Min(message.itemNumber, 10); i++)
             {
+                Room room = rooms[i];
                 FriendPlayRecordRoomInfo info = new FriendPlayRecordRoomInfo();
-                info.iRoomID = int.Parse(rooms[i].Number);
-                info.dwCreateUin = rooms[i].Owner;
-                info.dwCreateTime = (uint)DateTimeOffset.UtcNow.AddHours(-i - 1).ToUnixTimeSeconds();
-                info.chMaxRound = (byte)rooms[i].Rounds;
-                info.chRoundNum = 1;
-                info.chPlayMode = rooms[i].Reserve[2];
+                info.iRoomID = int.Parse(room.Number);
+                info.dwCreateUin = room.Owner;
+                info.dwCreateTime = room.Created;
+                info.chMaxRound = (byte)room.Rounds;
+                info.chRoundNum = (byte)Math.Min(room.Scores.Count, 32);
+                info.chPlayMode = room.Reserve[2];
                 info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
-                info.astRspRoundRecord[0].Uin = seats;
-                info.astRspRoundRecord[0].dwOwnerUin = rooms[i].Owner;
-                info.astRspRoundRecord[0].Score = new int[] { 20, -20, 10, -10 };
-                info.astRspRoundRecord[0].dwEndTime = info.dwCreateTime + 600;
-                reply.astRoomList.astRoomInfo[i] = info;
-                reply.astRoomList.chRoomNum++;
-            }
-            // the seated players' names and faces
-            foreach (uint uin in seats)
-            {
-                if (uin == 0)
+                for (int round = 0; round < info.chRoundNum; round++)
                 {
-                    continue;
+                    info.astRspRoundRecord[round].Uin = room.Seated;
+                    info.astRspRoundRecord[round].dwOwnerUin = room.Owner;
+                    info.astRspRoundRecord[round].Score = room.Scores[round];
+                    info.astRspRoundRecord[round].dwEndTime = room.EndTimes[round];
                 }
-                string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
-                FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
-                player.dwGameUin = uin;
-                player.szNick = Bytes(nick, 32);
-                player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
-                player.szAlblum = Bytes(Avatar(uin), 256);
-                player.nAlblumLen = (short)Avatar(uin).Length;
-                reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
+                reply.astRoomList.astRoomInfo[reply.astRoomList.chRoomNum++] = info;
+                for (int seat = 0; seat < Room.Seats; seat++)
+                {
+                    uint uin = room.Seated[seat];
+                    if (uin == 0 || players.Contains(uin))
+                    {
+                        continue;
+                    }
+                    players.Add(uin);
+                    // a stand-in player is named by its seat, as at the table
+                    string nick = uin == Self.Uin ? Self.Nick : NickOf(uin);
+                    nick = nick != string.Empty ? nick : "Player " + seat;
+                    FriendPlayRecordPlayerExtInfo player = new FriendPlayRecordPlayerExtInfo();
+                    player.dwGameUin = uin;
+                    player.szNick = Bytes(nick, 32);
+                    player.nNickLen = (short)Encoding.UTF8.GetByteCount(nick);
+                    player.szAlblum = Bytes(Avatar(uin), 256);
+                    player.nAlblumLen = (short)Avatar(uin).Length;
+                    reply.astPlayerExtInfo[reply.nTotalPlayerNum++] = player;
+                }
             }
             Send(TSDKToUnity.OnNotifyRankCompetitionInfo, reply);
         }
@@ -637,12 +644,20 @@ namespace UnityAdapterShared
                 FriendMailChances--;
                 Self.Beans += amount;
             }
+            else if (mail.Friend)
+            {
+                Self.Charm += amount;
+            }
             else if (!mail.Friend)
             {
                 int id = int.Parse(reward[0]);
                 if (id == 2)
                 {
                     Self.Diamonds += amount;
+                    // the diamonds changed (2): the client asks for them again
+                    T2UMsgMessageChange change = new T2UMsgMessageChange();
+                    change.messageType = 2;
+                    Send(TSDKToUnity.RspMessageChange, change);
                 }
                 else
                 {
@@ -819,13 +834,14 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyIsGivenDonner, info);
         }
 
-        // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player.
+        // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player,
+        // who must have them.
         [On(UnityToTSDK.GiveDonner)]
         static void GiveBeans(U2TRequestCgiGiveDonner message)
         {
             uint uin;
             Player friend = uint.TryParse(Text(message.RevUin), out uin) ? Friends.Find(f => f.Uin == uin) : null;
-            if (friend == null || PresentsLeft <= 0)
+            if (friend == null || PresentsLeft <= 0 || Self.Beans < PresentBeans)
             {
                 return;
             }
@@ -885,6 +901,7 @@ namespace UnityAdapterShared
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
             reply.rewardItem = new ShareSuccRewardInfo[4];
+            Self.Shares++;
             reply.result = SharedToday() ? 2 : 4;
             if (reply.result == 4)
             {

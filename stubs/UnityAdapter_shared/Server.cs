@@ -22,6 +22,12 @@ namespace UnityAdapterShared
             public long Beans;
             public long Diamonds;
             public int GameCount;
+            public int Charm;
+            // hands won and shares made (the missions count them with GameCount), the missions
+            // whose award was taken
+            public int Wins;
+            public int Shares;
+            public HashSet<int> MissionsAwarded = new HashSet<int>();
             public Dictionary<int, int> Items = new Dictionary<int, int>();
         }
 
@@ -117,7 +123,8 @@ namespace UnityAdapterShared
         [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
         static unsafe int UpdateFrame(float dt)
         {
-            TableTick(dt);
+            if (!Offline)
+                TableTick(dt);
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();
@@ -134,6 +141,11 @@ namespace UnityAdapterShared
         {
             int cmdId = Marshal.ReadInt32(data);
             MethodInfo method;
+            if (Offline)
+            {
+                Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
+                return 0;
+            }
             if (!handlers.TryGetValue(cmdId, out method))
             {
                 Console.WriteLine("UnityAdapter_shared: no reply to U2T " + cmdId);

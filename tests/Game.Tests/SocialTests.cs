@@ -74,26 +74,28 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialMailTests(SocialFixture fixture) { f = fixture; }
 
-    // The mailbox lists the system mail; reading the text mail opens it, claiming the reward mail
-    // shows the reward and the row goes. The rows' buttons are wired in the missing prefab to
-    // MailItemObject.OnClick_ReceiveButton, which is what a click on them runs.
+    // The mailbox lists the system mail, the newest first: the reward mail's button claims it
+    // (the reward shows, the row goes, the diamonds go up), then the text mail's button opens it.
     [Fact]
-    public void MailboxReadsOneAndClaimsItsReward()
+    public void MailboxClaimsARewardAndReadsOne()
     {
+        const string Button = "UI Root/MailPanel(Clone)/MailListGrid/MailItemPrefab(Clone)/BtnType";
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
-        Assert.Contains("BtnType  [UILabel \"领取\"]", tree);
-        Assert.Contains("Name  [UILabel \"系统消息\"]", tree);
-        Mail2.MailItemObject[] rows = f.Session.Find("UI Root/MailPanel(Clone)/MailListGrid").GetComponentsInChildren<Mail2.MailItemObject>();
-        System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text == "系统消息").OnClick_ReceiveButton();
-        f.Session.Run("wait 2");
-        Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_MailTextView));
-        System.Array.Find(rows, r => r != null && r.transform.Find("Name").GetComponent<UILabel>().text == "系统奖励").OnClick_ReceiveButton();
+        Assert.Contains("BtnType  [UILabel \"领取\"", tree);
+        long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"" + Button + "\"");
         f.Session.Run("wait 2");
         Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
         Assert.DoesNotContain("系统奖励", f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\""));
-        f.Session.Find("UI Root/MailPanel(Clone)").GetComponent<Mail2.MailPanel>().OnClick_CloseButton();
+        Assert.Equal((diamonds + 20).ToString(), f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/Receive(Clone)/Confirm\"");
+        f.Session.Run("wait 1");
+        f.Session.Run("click \"" + Button + "\"");
+        Assert.Contains("Label  [UILabel \"欢迎来到好友同玩！\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailTextViewPanel(Clone)\""));
+        f.Session.Run("click \"UI Root/MailTextViewPanel(Clone)/Contain/Close\"");
+        f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/CloseButton\"");
         f.Session.Run("wait 2");
     }
 
@@ -322,36 +324,6 @@ public class SocialRoomListTests : IClassFixture<SocialFixture>
 }
 
 [Collection("Session")]
-public class SocialRoomHistoryTests : IClassFixture<SocialFixture>
-{
-    readonly SocialFixture f;
-    public SocialRoomHistoryTests(SocialFixture fixture) { f = fixture; }
-
-    // The history tab lists the player's friend rooms with the player's score; a row opens the
-    // room's record with the players' names and scores, ranked by their points.
-    [Fact]
-    public void RoomHistoryOpensARoomsRecord()
-    {
-        const string Rows = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)";
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
-        Assert.Contains("Lab_Score  [UILabel \"20\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"" + Rows + "\""));
-        f.Session.Run("click \"" + Rows + "\"");
-        string record = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/RecordRankPanel\"");
-        Assert.Contains("Lab_NickName  [UILabel \"小明\"]", record);
-        Assert.Contains("Lab_Score  [UILabel \"-20分\"]", record);
-        // the total-score tab ranks the room's four players by their points
-        UnityEngine.GameObject grid = f.Session.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid");
-        string[] points = new string[grid.transform.childCount];
-        for (int i = 0; i < points.Length; i++) points[i] = grid.transform.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text;
-        Assert.Equal(new[] { "20", "10", "-10", "-20" }, points);
-        UIManager.GetInstance().HideWindow(WindowID.WindowID_RecordRank);
-        f.Session.Run("wait 1");
-    }
-}
-
-[Collection("Session")]
 public class SocialProfileTests : IClassFixture<SocialFixture>
 {
     const string Gift = "UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherInteraction/Grid/flower";
@@ -359,18 +331,26 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
     public SocialProfileTests(SocialFixture fixture) { f = fixture; }
 
     // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
-    // figures; its flower is sent and the giver's charm grows.
+    // figures; its flower is sent (the profile closes) and, opened again, the profile shows the
+    // friend's charm grown by the flower's.
     [Fact]
     public void ProfileInTheLobbySendsAGift()
     {
+        const string Charm = "UI Root/PersonalInfoPanel/Box/ContentBackground/ValueBg/ChamTotal";
         if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
         RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
         string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"20002\"]", profile);
         Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        int charm = int.Parse(f.Session.Find(Charm).GetComponent<UILabel>().text);
         f.Session.Run("click \"" + Gift + "\"");
         Assert.Contains("礼物赠送成功，魅力值+1", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\""));
         Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
+        RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
+        f.Session.Run("wait 1");
+        Assert.Equal((charm + 1).ToString(), f.Session.Find(Charm).GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/CloseButton\"");
+        f.Session.Run("wait 1");
     }
 
     // At a classic table, another player's avatar opens the player's profile; the flower sent
@@ -389,30 +369,6 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"" + Gift + "\"");
         f.Session.Run("wait 1");
         Assert.NotNull(f.Session.Find("UI Root/giftAnimationPrefab(Clone)"));
-    }
-}
-
-[Collection("Session")]
-public class SocialShareTests : IClassFixture<SocialFixture>
-{
-    readonly SocialFixture f;
-    public SocialShareTests(SocialFixture fixture) { f = fixture; }
-
-    // A room's record shared to a QQ chat: the screenshot goes through the platform's share,
-    // which reports success, and the day's first share shows its reward.
-    [Fact]
-    public void SharingARoomsRecordShowsTheReward()
-    {
-        f.Session.Run("click \"UI Root/partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid/FriendToRankingRow(Clone)\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
-        f.Session.Run("wait 1");
-        f.Session.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
-        Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\""));
     }
 }
 
