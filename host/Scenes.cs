@@ -12,7 +12,7 @@ namespace Host
     // Scripts are named, not referenced.
     public static partial class Scenes
     {
-        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" }, new[] { "Update", "Update.PopupController" } };
+        static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/partitionContent/RankingPanel/RankingBase/Ranking", "Ranking" },
             // the popup chain sits on its own object: it destroys that object when the chain ends
             new[] { "PopupsController", "Lobby.PopupsController" } };
@@ -41,10 +41,12 @@ namespace Host
         // (child, the ModeSelectButtons method its click runs), the tip and the online counters on
         // them, the start reminders, the popup chain's prefabs, the PC banner.
         static readonly string[][] LobbyModes = { new[] { "Classic", "EnterClassic" }, new[] { "Match", "EnterMatch" }, new[] { "Chaodi", "EnterChaodi" }, new[] { "510K", "Enter510K" }, new[] { "Lianda", "EnterLianda" }, new[] { "FindFriend", "EnterFindFriend" }, new[] { "Xiuxian", "EnterXiuxian" } };
-        // The social entries: the friends-play lobby and the mailbox (child, UIEventManager method).
-        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" } };
+        // The social entries: the friends-play lobby and the mailbox; the bottom bar's missions and
+        // more buttons (child, UIEventManager method).
+        static readonly string[][] LobbySocial = { new[] { "partitionContent/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" },
+            new[] { "bottomBar/Mission", "ShowMissionSystemGUI" }, new[] { "bottomBar/More", "ShowMoreOption" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
-        static readonly string[] LobbyPopups = { "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop" };
+        static readonly string[] LobbyPopups = { "Update.PopupController", "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop", "Lobby.Tutorial.EntryPopupController", "Lobby.Tutorial.CompletePopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -70,6 +72,7 @@ namespace Host
             if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireFriendRoom();
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") WireRecordAndReport();
             if (scene == "Tutorial") WireTutorial();
             if (scene != "SingleGame") return;
             GameObject root = Player.FindPath("UI Root");
@@ -86,8 +89,10 @@ namespace Host
             foreach (string h in SingleGameHidden) { Transform child = root.transform.Find(h); if (child != null) child.gameObject.SetActive(false); }
         }
 
-        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid.
-        static readonly string[][] LoginButtons = { new[] { "GuestButton", "onGuestButtonClick" }, new[] { "QQButton", "onQQButtonClick" }, new[] { "WeChatButton", "onWeChatButtonClick" } };
+        // The login buttons (LoginManager's Inspector handlers) under LoginBariAndroid, and the links
+        // to the agreement's two pages beside the agreement toggle.
+        static readonly string[][] LoginButtons = { new[] { "LoginBariAndroid/GuestButton", "onGuestButtonClick" }, new[] { "LoginBariAndroid/QQButton", "onQQButtonClick" }, new[] { "LoginBariAndroid/WeChatButton", "onWeChatButtonClick" },
+            new[] { "Agreement1Button", "ShowAgreement1" }, new[] { "Agreement2Button", "ShowAgreement2" } };
 
         static void WireLogin()
         {
@@ -98,7 +103,7 @@ namespace Host
             FieldInfo onClick = listener.GetField("onClick");
             foreach (string[] b in LoginButtons)
             {
-                GameObject button = root.transform.Find("LoginBariAndroid/" + b[0]).gameObject;
+                GameObject button = root.transform.Find(b[0]).gameObject;
                 object l = listener.GetMethod("Get", new[] { typeof(GameObject) }).Invoke(null, new object[] { button });
                 onClick.SetValue(l, Delegate.CreateDelegate(onClick.FieldType, login, b[1]));
             }
@@ -173,7 +178,9 @@ namespace Host
             Add(match, "GetScencePlayerCount", "Match", true, "OlympicMatch", true, "PlayCountlabel", match.Find("Count").GetComponent(label));
             Add(root.transform.Find("OlympicReminder"), "Lobby.Match.OlympicReminder");
             // the activity icons, the activity centre and its controller, found under the root
-            Transform activities = root.transform.Find("Activity/Activities/ActivitiesGrid");
+            // (the grid holds only the icons made in it: an ordinary object, whose Find makes none)
+            Transform activities = new GameObject("ActivitiesGrid", Script("UIGrid")).transform;
+            activities.SetParent(root.transform.Find("Activity/Activities"), false);
             Add(activities, "ActivitiesUI", "Grid", activities.GetComponent(Script("UIGrid")));
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
             Add(root.transform.Find("ActivityController"), "ActivityController");
@@ -195,6 +202,9 @@ namespace Host
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
+                // the version-update notice's close button
+                GameObject notice = (GameObject)Resources.Load("Prefabs/Update_Alternative");
+                if (Clicks(notice.transform.Find("CancelButton").gameObject) == 0) OnClick(notice.transform.Find("CancelButton").gameObject, notice.GetComponent(Script("UpdateAlternative")), "CloseBoard");
             }
             // Prefabs that carry their script: the match lobby and the Tst panel.
             foreach (string[] p in LobbyPrefabs)
@@ -203,7 +213,12 @@ namespace Host
                 Type t = Script(p[1]);
                 if (t != null && prefab.GetComponent(t) == null) prefab.AddComponent(t);
             }
-            if (pc) Add(root.transform.Find("Banner"), "Bannermanager");
+            if (pc)
+            {
+                Add(root.transform.Find("Banner"), "Bannermanager");
+                // the PC lobby's QQ-group link opens the group's page through the banner's script
+                OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");
+            }
             WireShop();
             WireFriendRequests();
             StoreScenes.WireLobby(root);
@@ -235,6 +250,8 @@ namespace Host
                 if (Array.Exists(prefab.GetComponents<Component>(), c => c is WindowButtons) || Script(b[1]) == null) continue;
                 prefab.AddComponent<WindowButtons>().Calls = b;
             }
+            // the guest's logout button starts hidden: the window shows it, in place of zhanghao, to a guest
+            ((GameObject)Resources.Load("Prefabs/SetingPanel")).transform.Find("Bg/tanchuang2/zhanghaoyouke").gameObject.SetActive(false);
             GameObject group = ((GameObject)Resources.Load("Prefabs/bangzhuPanel")).transform.Find("QQqun").gameObject;
             Type qq = Script("FeedbackQQqun");
             if (qq != null && !Array.Exists(group.GetComponents<Component>(), c => qq.IsInstanceOfType(c))) group.AddComponent(qq);
@@ -463,8 +480,8 @@ namespace Host
     }
 
     // On each copy of a window's prefab: its buttons' clicks call the window's methods (Calls: prefab,
-    // script, then child and method pairs), an optional argument left at its default. The window's
-    // script is the one its prefab carries.
+    // script, then child and method pairs), a GameObject argument given the button, another left at
+    // its default. The window's script is the one its prefab carries.
     public class WindowButtons : MonoBehaviour
     {
         public string[] Calls;
@@ -483,7 +500,7 @@ namespace Host
                     // a plain call goes through a delegate, as the engine's: no reflection frame is
                     // left for a script's stack walk (the message box's caller trace) to meet
                     if (m.GetParameters().Length == 0) ((Action)Delegate.CreateDelegate(typeof(Action), window, m))();
-                    else m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.DefaultValue));
+                    else m.Invoke(window, Array.ConvertAll(m.GetParameters(), p => p.ParameterType == typeof(GameObject) ? child : p.DefaultValue));
                 };
                 object onClick = button.GetField("onClick").GetValue(child.GetComponent(button) ?? child.AddComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, call.Target, call.Method)) });

@@ -9,8 +9,8 @@
 // comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
-// score bids, the banker's trump, bottom cards and friend card, tricks until the friend shows, and
-// its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
+// a deal of three decks (4 x 39 and 6), score bids, the banker's trump (level 2), bottom cards and
+// friend card, tricks until the friend shows, and its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
 // them.
 using System;
 using System.Collections.Generic;
@@ -35,8 +35,9 @@ namespace UnityAdapterShared
             public int Points;
             public bool Trust;
             public bool Sf;
-            public int Friend = -1;         // find-friend mode: the seat holding the friend card
+            public int Friend = -1;         // find-friend mode: the first other seat to play the friend card
             public int FriendCard;
+            public int[] Taken;             // find-friend mode: the points each seat took
             public bool FriendShown;
             public int OrderScore;
             public GAME_STATUS Status;
@@ -104,6 +105,7 @@ namespace UnityAdapterShared
                 table.ServerId = room.ServerId;
                 table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
+                SceneRules(table);
                 if (room.Seated != null)
                     room.Table = table;
             }
@@ -113,20 +115,7 @@ namespace UnityAdapterShared
             list.playerNum = Room.Seats;
             list.userItem = new T2UMsgUserEnter[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
-            {
-                T2UMsgUserEnter user = new T2UMsgUserEnter();
-                user.playerUin = SeatUin(seat);
-                user.playerId = (int)user.playerUin;
-                user.seatId = (short)seat;
-                user.tableId = 1;
-                string nick = SeatNick(seat);
-                user.Nick = Bytes(nick, 64);
-                user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
-                user.HeadUrl = Bytes(string.Empty, 256);
-                user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
-                user.llMoney = seat == 0 ? Self.Beans : 10000;
-                list.userItem[seat] = user;
-            }
+                list.userItem[seat] = SeatUser(seat);
             Send(TSDKToUnity.NotifyUserList, list);
             for (int seat = 0; seat < Room.Seats; seat++)
             {
@@ -140,14 +129,17 @@ namespace UnityAdapterShared
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_USER_READY, value);
             }
             Send(TSDKToUnity.NotifyStartGame);
+            NewGame();
             Deal();
         }
 
-        // The base settings, then 25 cards to each seat from two shuffled decks; 8 stay at the bottom.
+        // The base settings, then 25 cards to each seat from two shuffled decks; 8 stay at the bottom
+        // (in the find-friend mode 39 from three decks, and 6).
         static void Deal()
         {
+            int each = table.Sf ? 39 : 25;
             List<int> deck = new List<int>();
-            for (int d = 0; d < 2; d++)
+            for (int d = 0; d < (table.Sf ? 3 : 2); d++)
             {
                 for (int shape = 1; shape <= 4; shape++)
                     for (int point = 1; point <= 13; point++)
@@ -162,8 +154,8 @@ namespace UnityAdapterShared
             }
             table.Hands = new List<int>[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
-                table.Hands[seat] = deck.GetRange(seat * 25, 25);
-            deck.CopyTo(100, table.Bottom, 0, 8);
+                table.Hands[seat] = deck.GetRange(seat * each, each);
+            table.Bottom = deck.GetRange(4 * each, deck.Count - 4 * each).ToArray();
             table.Trick = new int[4][];
             table.Points = 0;
             table.ScoreCards.Clear();
@@ -178,7 +170,7 @@ namespace UnityAdapterShared
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_BASE_INFO info = new TCMD_NOTIFY_BASE_INFO();
             info.stM_server_setting.iSetofCards = 2;
-            info.stM_server_setting.iBaseTrumpNumber = 2;
+            info.stM_server_setting.iBaseTrumpNumber = StartLevel(table);
             info.stM_server_setting.iFinalTrumpNumber = 14;
             value.stNOTIFY_BASE_INFO = info;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_BASE_INFO, value);
@@ -204,7 +196,9 @@ namespace UnityAdapterShared
             switch ((SJ_MSG_REQUEST_TYPE)request.iType)
             {
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_ORDER:
-                    Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
+                    // a counter-bury is taken on the player's turn
+                    if (table.Status != GAME_STATUS.GS_ANTIBENEATH || table.OnTurn == 0)
+                        Order(0, request.stValue.stREQUEST_ORDER.iCharcard, request.stValue.stREQUEST_ORDER.iNum);
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
                     if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
@@ -260,7 +254,7 @@ namespace UnityAdapterShared
                     SetFriend(request.stValue.stREQUEST_SET_FRIEND.nSetFriendCard);
                     break;
                 default:
-                    if (!FriendRoomRequest(request))
+                    if (!FriendRoomRequest(request) && !PhaseRequest(request))
                         Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
             }
@@ -294,27 +288,40 @@ namespace UnityAdapterShared
         }
 
         // A call names the trump; in the first hand the caller becomes the banker, later the banker
-        // the last settlement named stays. The bottom cards go to the banker, and a stand-in
-        // banker buries its last 8.
+        // the last settlement named stays. The bottom cards go to the banker, or to the caller of a
+        // counter-bury, and a stand-in takes its last 8 to bury.
         static void Order(int seat, int card, int num)
         {
             table.TrumpCard = card;
             if (table.Banker == 4)
                 table.Banker = seat;
             int banker = table.Banker;
+            bool anti = table.Status == GAME_STATUS.GS_ANTIBENEATH;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER order = new TCMD_NOTIFY_ORDER();
             order.iWhoeschair = seat;
             order.iNum = num;
             order.iCharcard = card;
             order.chIsbanker = (sbyte)(seat == banker ? 1 : 0);
+            order.chBIsAntiBeneath = (sbyte)(anti ? 1 : 0);
             order.iNAntiRatio = 1;
             value.stNOTIFY_ORDER = order;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER, value);
+            if (anti)
+            {
+                value = new USJMsgTVValue();
+                TCMD_NOTIFY_ANTI_BENEATH counter = new TCMD_NOTIFY_ANTI_BENEATH();
+                counter.iNAntichair = seat;
+                counter.iNtimelong = 30;
+                counter.chBIsAnti = 1;
+                value.stNOTIFY_ANTI_BENEATH = counter;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTI_BENEATH, value);
+            }
+            table.Holder = anti ? seat : banker;
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SHOW_BENEATH show = new TCMD_NOTIFY_SHOW_BENEATH();
-            show.iGameStatus = (int)GAME_STATUS.GS_ORDER_GETBENEATH;
+            show.iGameStatus = (int)(anti ? GAME_STATUS.GS_ANTIBENEATH_GETBENEATH : GAME_STATUS.GS_ORDER_GETBENEATH);
             show.iWhoIsOrderer = seat;
             show.iBankerChair = banker;
             show.iTimeOfSetBeneath = 30;
@@ -325,48 +332,35 @@ namespace UnityAdapterShared
             table.Bottom.CopyTo(show.BeneathCards, 0);
             value.stNOTIFY_SHOW_BENEATH = show;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SHOW_BENEATH, value);
-            table.Hands[banker].AddRange(table.Bottom);
-            table.Status = GAME_STATUS.GS_ORDER_GETBENEATH;
-            if (banker != 0)
-                SetBeneath(table.Hands[banker].GetRange(table.Hands[banker].Count - 8, 8).ToArray());
+            table.Hands[table.Holder].AddRange(table.Bottom);
+            table.Status = (GAME_STATUS)show.iGameStatus;
+            if (table.Holder != 0)
+                SetBeneath(table.Hands[table.Holder].GetRange(table.Hands[table.Holder].Count - 8, 8).ToArray());
         }
 
-        // The banker's 8 cards go to the bottom; the banker leads.
-        static void SetBeneath(int[] cards)
+        // A seat's cards go from its hand to the bottom.
+        static void Bury(int seat, int[] cards)
         {
-            for (int i = 0; i < cards.Length && i < 8; i++)
+            for (int i = 0; i < cards.Length && i < table.Bottom.Length; i++)
             {
-                table.Hands[table.Banker].Remove(cards[i]);
+                table.Hands[seat].Remove(cards[i]);
                 table.Bottom[i] = cards[i];
             }
+        }
+
+        // The seat that took the bottom buries 8; then the phases after the bury.
+        static void SetBeneath(int[] cards)
+        {
+            Bury(table.Holder, cards);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_CONFIRM confirm = new TCMD_NOTIFY_SET_BENEATH_CONFIRM();
             confirm.iNBankerchair = table.Banker;
-            confirm.iOrdererchair = table.Banker;
+            confirm.iOrdererchair = table.Holder;
             confirm.iCardnum = 8;
             table.Bottom.CopyTo(confirm.Card, 0);
             value.stNOTIFY_SET_BENEATH_CONFIRM = confirm;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_CONFIRM, value);
-
-            // The counter-bury window: the other seats give it up in turn, and it ends.
-            value = new USJMsgTVValue();
-            TCMD_NOTIFY_ANTIBENEATH_START anti = new TCMD_NOTIFY_ANTIBENEATH_START();
-            anti.iBankerChair = table.Banker;
-            value.stNOTIFY_ANTIBENEATH_START = anti;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ANTIBENEATH_START, value);
-            for (int i = 1; i < Room.Seats; i++)
-            {
-                value = new USJMsgTVValue();
-                TCMD_NOTIFY_QUITE_ANTI quit = new TCMD_NOTIFY_QUITE_ANTI();
-                quit.iNChair = (table.Banker + i) % Room.Seats;
-                value.stNOTIFY_QUITE_ANTI = quit;
-                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUITE_ANTI, value);
-            }
-            table.First = table.Banker;
-            table.OnTurn = table.Banker;
-            table.Status = GAME_STATUS.GS_GIVE;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE, new USJMsgTVValue());
-            Continue(table.Banker);
+            AfterBury();
         }
 
         // A play: its cards leave the hand and every seat sees them; then the stand-in players on
@@ -376,6 +370,8 @@ namespace UnityAdapterShared
             foreach (int card in cards)
                 table.Hands[seat].Remove(card);
             table.Trick[seat] = cards;
+            if (table.Sf && table.Friend < 0 && seat != table.Banker && Array.IndexOf(cards, table.FriendCard) >= 0)
+                table.Friend = seat;
             int next = (seat + 1) % Room.Seats;
             bool finished = table.Trick[next] != null;
             bool addScore = false;
@@ -486,16 +482,18 @@ namespace UnityAdapterShared
                 up = (table.Points - 80) / 40;
                 banker = (table.Banker + 1) % Room.Seats;
             }
-            table.Levels[side] = Math.Min(14, table.Levels[side] + up);
+            table.Levels[side] = LevelUp(table.Levels[side], up);
 
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_MONEY_SCORE money = new TCMD_NOTIFY_MONEY_SCORE();
             money.iIs_score_or_money = 1;
             for (int seat = 0; seat < Room.Seats; seat++)
-                money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up);
+                money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up) * Doubling(seat) / 2;
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += money.m_score[0];
+            Counted(money.m_score[0] > 0);
+            Relief();
             MatchHandSettled(money.m_score[0]);
 
             value = new USJMsgTVValue();
@@ -507,12 +505,14 @@ namespace UnityAdapterShared
             round.iBankerTrumpNum = table.Levels[banker % 2];
             round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
             round.iGameScore = table.Points;
+            round.iBBeReachLever = GameOver ? 1 : 0;
             value.stNOTIFY_NEW_ROUND = round;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
             FriendHandSettled(money.m_score);
+            NextHand();
         }
 
         // The table as it stands, for a client that comes back to it (classic mode).
@@ -524,6 +524,7 @@ namespace UnityAdapterShared
             replay.stM_server_setting.iBaseTrumpNumber = 2;
             replay.stM_server_setting.iFinalTrumpNumber = 14;
             replay.dwGame_status = (uint)(table == null || table.Hands == null ? GAME_STATUS.GS_NOSTART : table.Status);
+            replay.iNMinLever = table == null ? 14 : LastLevel(table);
             if (replay.dwGame_status != (uint)GAME_STATUS.GS_NOSTART)
             {
                 replay.iM_playercardslenth = table.Hands[0].Count;
@@ -566,9 +567,10 @@ namespace UnityAdapterShared
             table.Banker = 4;
             table.Friend = -1;
             table.FriendShown = false;
+            table.Taken = new int[Room.Seats];
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SEND_CARDS_SF cards = new TCMD_NOTIFY_SEND_CARDS_SF();
-            cards.iM_cardlenth = 25;
+            cards.iM_cardlenth = table.Hands[0].Count;
             table.Hands[0].CopyTo(cards.m_cards);
             cards.iNWhoIsBanker = 4;
             cards.iNBankerTrumpNum = 2;
@@ -578,10 +580,10 @@ namespace UnityAdapterShared
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_ORDER_SCORE_START start = new TCMD_NOTIFY_ORDER_SCORE_START();
-            short[] scores = { 80, 90, 100, 110, 120 };
+            short[] scores = BidScores;
             start.nStartSeatID = 0;
             start.nNextSeatID = 0;
-            start.nStartScore = 75;
+            start.nStartScore = scores[0];
             start.nOrderScoreTotalSecond = 15;
             start.nOrderScoreDouble = 110;
             start.nOrderScoreQuad = 120;
@@ -590,6 +592,10 @@ namespace UnityAdapterShared
             value.stNOTIFY_ORDER_SCORE_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_START, value);
         }
+
+        // The bid list as the client reads it: its buttons show the list from the end, and the first
+        // entry, never sent, is the start score; the others fill the seven buttons.
+        static readonly short[] BidScores = { 75, 80, 85, 90, 95, 100, 110, 120 };
 
         // A bid: the stand-in players pass, so the bidder banks.
         static void OrderScore(int seat, short score)
@@ -614,9 +620,10 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START, value);
             if (seat != 0)
             {
-                // A stand-in banker names its first card of a shape as trump.
+                // A stand-in banker names the shape of its first card of a shape as trump, with the
+                // level card 2.
                 int card = table.Hands[seat].Find(c => (c >> 4) != 0);
-                OrderTrump((short)card);
+                OrderTrump((short)(card & 0xf0 | 2));
             }
         }
 
@@ -630,7 +637,7 @@ namespace UnityAdapterShared
             quit.nBanker = -1;
             value.stNOTIFY_QUIT_ORDER_SCORE = quit;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE, value);
-            OrderScore(1, 80);
+            OrderScore(1, BidScores[1]);
         }
 
         // The trump card, then the bottom cards to the banker.
@@ -646,27 +653,23 @@ namespace UnityAdapterShared
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_START start = new TCMD_NOTIFY_SET_BENEATH_START();
             start.nSetBeneathTotalSecond = 30;
-            start.nBeneathCardLen = 8;
-            for (int i = 0; i < 8; i++)
+            start.nBeneathCardLen = (short)table.Bottom.Length;
+            for (int i = 0; i < table.Bottom.Length; i++)
                 start.BeneathCardList[i] = (short)table.Bottom[i];
             value.stNOTIFY_SET_BENEATH_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
             table.Hands[table.Banker].AddRange(table.Bottom);
             if (table.Banker != 0)
-                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - 8, 8).ToArray());
+                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - table.Bottom.Length, table.Bottom.Length).ToArray());
         }
 
-        // The banker's 8 cards go to the bottom; the banker names the friend card next.
+        // The banker's 6 cards go to the bottom; the banker names the friend card next.
         static void SetBeneathSf(int[] cards)
         {
-            for (int i = 0; i < cards.Length && i < 8; i++)
-            {
-                table.Hands[table.Banker].Remove(cards[i]);
-                table.Bottom[i] = cards[i];
-            }
+            Bury(table.Banker, cards);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_BENEATH_SF beneath = new TCMD_NOTIFY_SET_BENEATH_SF();
-            beneath.iCardnum = 8;
+            beneath.iCardnum = table.Bottom.Length;
             table.Bottom.CopyTo(beneath.Card, 0);
             beneath.iNBankerchair = table.Banker;
             beneath.iOrdererchair = table.Banker;
@@ -685,14 +688,13 @@ namespace UnityAdapterShared
             value.stNOTIFY_SET_FRIEND_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START, value);
             if (table.Banker != 0)
-                SetFriend(choices[Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c))]);
+                SetFriend(choices[Math.Max(0, Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c)))]);
         }
 
-        // The friend card is named: the first other seat holding it is the friend. Play starts.
+        // The friend card is named; the first other seat to play it is the friend. Play starts.
         static void SetFriend(short card)
         {
             table.FriendCard = card;
-            table.Friend = Array.FindIndex(table.Hands, h => h != table.Hands[table.Banker] && h.Contains(card));
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_FRIEND friend = new TCMD_NOTIFY_SET_FRIEND();
             friend.nBanker = (short)table.Banker;
@@ -713,8 +715,9 @@ namespace UnityAdapterShared
             Continue(table.Banker);
         }
 
-        // A play in the find-friend mode; the friend shows with the friend card, and a trick the
-        // non-banker side takes adds its points.
+        // A play in the find-friend mode; the friend shows with the friend card (what it took leaves
+        // the non-banker side's points), and a trick the non-banker side takes adds its points to
+        // the taker's.
         static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
         {
             USJMsgTVValue value = new USJMsgTVValue();
@@ -731,6 +734,7 @@ namespace UnityAdapterShared
             if (!table.FriendShown && seat == table.Friend && Array.IndexOf(cards, table.FriendCard) >= 0)
             {
                 table.FriendShown = true;
+                table.Points -= table.Taken[seat];
                 value = new USJMsgTVValue();
                 TCMD_NOTIFY_FRIEND_APPEAR_SF appear = new TCMD_NOTIFY_FRIEND_APPEAR_SF();
                 appear.nFriendSeatID = (short)seat;
@@ -744,7 +748,6 @@ namespace UnityAdapterShared
                 value = new USJMsgTVValue();
                 TCMD_NOTIFY_ADD_SCORE_SF score = new TCMD_NOTIFY_ADD_SCORE_SF();
                 score.nSeatID = (short)next;
-                score.nTotalScore = (short)table.Points;
                 int n = 0;
                 for (int i = 0; i < Room.Seats; i++)
                 {
@@ -758,17 +761,22 @@ namespace UnityAdapterShared
                     }
                 }
                 score.nCardLen = (short)n;
+                score.nTotalScore = (short)(table.Taken[next] += score.nAddScore);
                 value.stNOTIFY_ADD_SCORE_SF = score;
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF, value);
             }
         }
 
-        // The end of a find-friend hand: the non-banker side wins when its points reach the bid.
+        // The end of a find-friend hand: the bottom's points go to the side that took the last trick
+        // (twice to the non-banker side); the banker's side wins when its points, the rest of the
+        // three decks' 300, reach the bid (the rule text: 庄家得分高于叫分), the bids past 100 (shown
+        // as 100爆 and 100钩) counting as 100.
         static void SettleSf(int lastWinner)
         {
+            int bankerPoints = 300 - table.Points - (BankerSide(lastWinner) ? 0 : Score(table.Bottom));
             if (!BankerSide(lastWinner))
                 table.Points += 2 * Score(table.Bottom);
-            bool bankerWins = table.Points < table.OrderScore;
+            bool bankerWins = bankerPoints >= Math.Min(100, table.OrderScore);
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_SETTLE_RESULT_SF settle = new TCMD_NOTIFY_SETTLE_RESULT_SF();
             settle.nBanker = (short)table.Banker;
@@ -787,6 +795,8 @@ namespace UnityAdapterShared
             value.stNOTIFY_SETTLE_RESULT_SF = settle;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
+            Counted(settle.DonerChange[0] > 0);
+            Relief();
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
         }
@@ -814,7 +824,7 @@ namespace UnityAdapterShared
         }
 
         // Chat is shown at every seat, the sender's too.
-        [On((UnityToTSDK)205)]
+        [On(UnityToTSDK.ReqChat)]
         static void Chat(U2TMsgChat message)
         {
             T2UOnChat chat = new T2UOnChat();

@@ -8,10 +8,14 @@ public class RankingTests : IClassFixture<SocialFixture>
     public RankingTests(SocialFixture fixture) { f = fixture; }
 
     // The lobby ranking, opened by its button, shows a row for each player of the server's
-    // ranking (the player and its friends); the first row's head icon opens that player's profile.
+    // ranking (the player and its friends); the first row's head icon opens that player's profile,
+    // in place of the player's own profile shown and closed before.
     [Fact]
     public void LobbyRankingShowsTheRowsAndOpensAProfile()
     {
+        Assert.Contains("Number  [UILabel \"" + LocalStorage.Uin + "\"]", f.Click("UI Root/avatarFrame") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        f.Click("UI Root/PersonalInfoPanel/Box/CloseButton");
+        Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
         string rows = f.Click("UI Root/Partitions/RankingPanel/RankingBase/OpenRanking", 2) + f.Session.Run("tree \"" + Grid + "\"");
         Assert.True(LocalStorage.RankingList.Count > 1);
         Assert.Contains(LocalStorage.RankingList, item => item.Uin == LocalStorage.Uin);
@@ -44,13 +48,12 @@ public class RecallTests : IClassFixture<RecallFixture>
     public RecallTests(RecallFixture fixture) { f = fixture; }
 
     // The recall notice's link opens the recall window, which lists the lapsed friend of the lobby
-    // ranking with the reward of a recall; recalling the friend shows the reward and the progress.
+    // ranking (not opened) with the reward of a recall; recalling the friend shows the reward and the progress.
     [Fact]
     public void RecallsALapsedFriendFromTheNotice()
     {
         f.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", 3);
         f.Click("UI Root/Notice_Board(Clone)/_confirmButton", 3);
-        f.Click("UI Root/Partitions/RankingPanel/RankingBase/OpenRanking", 2);
         string rows = f.Click("UI Root/Notice_Board(Clone)/_skipButton", 2) + f.Session.Run("tree \"" + Panel + "/Scroll View/Grid\"");
         Assert.Contains("name  [UILabel \"小红\"]", rows);
         Assert.Contains("num  [UILabel \"x 500\"]", rows);
