@@ -520,14 +520,15 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendTogetherList, list);
         }
 
-        // The friend rooms the player sat in, newest first, a page of them from startIndex (counted
-        // from 1; the first page below that): each with its rounds as the room's record holds them
-        // (the seats' players and scores), and the names and faces of the players seated.
+        // The friend rooms the player sat in with a hand on record, newest first, a page of them from
+        // startIndex (counted from 1; the first page below that): each with its rounds as the room's
+        // record holds them (the seats' players and scores), and the names and faces of the players
+        // seated.
         [On(UnityToTSDK.RankCompetitionInfoReq)]
         static void FriendRoomHistory(RankCompetitionInfoReq message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0);
+            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Scores.Count > 0);
             rooms.Reverse();
             T2UMsgScoreRankingListExtended reply = new T2UMsgScoreRankingListExtended();
             reply.dwGameUin = Self.Uin;
