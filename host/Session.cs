@@ -23,7 +23,7 @@ namespace Host
             // the link the platform starts the program with, for the sign-in SDK's quick-login notify
             Apollo.ApolloQuickLoginService.Wakeup(wakeup);
             Player.Output = Write;
-            foreach (string note in Scenes.Register()) Write(note);
+            Scenes.Register();
             string name = string.IsNullOrEmpty(scene) ? Player.SceneNames[0] : scene;
             if (!Player.SceneNames.Contains(name)) { Write("no scene " + name + "; scenes: " + string.Join(", ", Player.SceneNames)); Done = true; return; }
             Player.SceneLoaded = Scenes.Wire;

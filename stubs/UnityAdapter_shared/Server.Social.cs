@@ -71,8 +71,8 @@ namespace UnityAdapterShared
             // rooms.
             if (!Rooms.Exists(r => r.Number != null))
             {
-                AddRoom(19243, 20001, 2, 8, 1, 8);
-                AddRoom(19243, 20002, 4, 16, 2, 16);
+                AddRoom(19243, 20001, 2, 8, 0, 8);
+                AddRoom(19243, 20002, 4, 16, 1, 16);
             }
             if (seeded)
             {
@@ -93,7 +93,8 @@ namespace UnityAdapterShared
             Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = DiamondItem + ",20" });
         }
 
-        // A friend room with the reserve block the create panel packs: length, type id, one option.
+        // A friend room with the reserve block the create panel packs: length, type id, the three
+        // rules (no cross, random lead, no cap) and the rounds.
         static Room AddRoom(uint sceneId, uint owner, int players, int rounds, short typeId, short option)
         {
             Room room = new Room();
@@ -105,9 +106,10 @@ namespace UnityAdapterShared
             room.Players = players;
             room.Rounds = rounds;
             room.Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            BitConverter.GetBytes((short)6).CopyTo(room.Reserve, 0);
+            BitConverter.GetBytes((short)12).CopyTo(room.Reserve, 0);
             BitConverter.GetBytes(typeId).CopyTo(room.Reserve, 2);
-            BitConverter.GetBytes(option).CopyTo(room.Reserve, 4);
+            BitConverter.GetBytes((short)1).CopyTo(room.Reserve, 6);
+            BitConverter.GetBytes(option).CopyTo(room.Reserve, 10);
             Rooms.Add(room);
             return room;
         }
@@ -518,14 +520,15 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendTogetherList, list);
         }
 
-        // The friend rooms the player sat in, newest first, a page of them from startIndex (counted
-        // from 1; the first page below that): each with its rounds as the room's record holds them
-        // (the seats' players and scores), and the names and faces of the players seated.
+        // The friend rooms the player sat in with a hand on record, newest first, a page of them from
+        // startIndex (counted from 1; the first page below that): each with its rounds as the room's
+        // record holds them (the seats' players and scores), and the names and faces of the players
+        // seated.
         [On(UnityToTSDK.RankCompetitionInfoReq)]
         static void FriendRoomHistory(RankCompetitionInfoReq message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0);
+            List<Room> rooms = Rooms.FindAll(r => r.Seated != null && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Scores.Count > 0);
             rooms.Reverse();
             T2UMsgScoreRankingListExtended reply = new T2UMsgScoreRankingListExtended();
             reply.dwGameUin = Self.Uin;

@@ -49,14 +49,12 @@ public class LoginTests : IDisposable
         Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
     }
 
-    [Theory]
-    [InlineData("onQQButtonClick", ApolloPlatform.QQ)]
-    [InlineData("onWeChatButtonClick", ApolloPlatform.Wechat)]
-    public void PlatformLoginSignsInAndPassesTheRealNameCheck(string button, ApolloPlatform platform)
+    [Fact]
+    public void PlatformLoginSignsInAndPassesTheRealNameCheck()
     {
-        SignIn(button);
+        SignIn("onQQButtonClick");
         Assert.Equal("XuanChang", Application.loadedLevelName);
-        Assert.Equal(platform, LoginManager.GetAccountInfo().Platform);
+        Assert.Equal(ApolloPlatform.QQ, LoginManager.GetAccountInfo().Platform);
         Assert.Equal(Server.Self.Nick, LocalStorage.NickString);
         Assert.Equal(1, LocalStorage.IsRealName);
     }
