@@ -15,15 +15,22 @@ public class FriendRoomTests : System.IDisposable
     const string Menu = "UI Root/topleft/XiaLaButton/Panel/background1/";
     const string History = "UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankContent/FriendToPlayScoreRank/Ranking Scroll/ViewUIGrid";
 
-    static Host.Session Enter()
+    // The friends-play lobby of a signed-in player, the rooms seeded anew.
+    static Host.Session FriendsPlay()
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
         UnityAdapterShared.Server.Rooms.Clear();
         UnityAdapterShared.Server.RoomCardGiftDays.Clear();
         // a process that signed in as no one yet (an earlier run's guest skips the kept record)
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         Host.Session s = new SocialFixture().Session;
         s.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        return s;
+    }
+
+    static Host.Session Enter()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
+        Host.Session s = FriendsPlay();
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateTab\"");
         s.Run("wait 1");
@@ -133,12 +140,7 @@ public class FriendRoomTests : System.IDisposable
     [Fact]
     public void ADismissVoteAllAgreeClosesTheRoom()
     {
-        UnityAdapterShared.Server.Rooms.Clear();
-        UnityAdapterShared.Server.RoomCardGiftDays.Clear();
-        // a process that signed in as no one yet (an earlier run's guest skips the kept record)
-        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
-        Host.Session s = new SocialFixture().Session;
-        s.Run("click \"UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay\"");
+        Host.Session s = FriendsPlay();
         s.Run("wait 2");
         s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
         s.Run("wait 2");
