@@ -802,6 +802,8 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyIgnoreDoner, reply);
         }
 
+        // The gifts to askers, each sent before as its own gift (GiveBeans, which drops the asker it
+        // gave to): an asker still listed was refused (1), and stays.
         [On(UnityToTSDK.ReqPresentDonerForAsk)]
         static void GiveBeansToAskers(U2TMsgPresentDoner message)
         {
@@ -809,7 +811,10 @@ namespace UnityAdapterShared
             reply.Sequence = message.Sequence;
             for (int i = 0; i < message.PresentNumber && i < 30; i++)
             {
-                BeanAskers.Remove(message.PresentFriendList[i]);
+                if (BeanAskers.Contains(message.PresentFriendList[i]))
+                {
+                    reply.result = 1;
+                }
             }
             Send(TSDKToUnity.OnNotifyGiveDonerForAsk, reply);
         }

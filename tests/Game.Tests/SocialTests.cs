@@ -1,3 +1,4 @@
+using UnityAdapterShared;
 using Xunit;
 
 // The social jobs from the lobby: the program started with a kept sign-in record reaches the
@@ -110,8 +111,8 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     public SocialBeanTests(SocialFixture fixture) { f = fixture; }
 
     // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
-    // for beans are listed, one is given beans (today's gifts counted first) and the other
-    // ignored.
+    // for beans are listed, one is given beans (today's gifts counted first), the other is
+    // refused while the player has no beans (it stays listed) and then ignored.
     [Fact]
     public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
@@ -135,6 +136,13 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         Assert.Contains("成功赠送好友 [-][E0731B]小明[-] [834509]1000欢乐豆。", tree);
         Assert.Contains("FriendCount  [UILabel \"索豆好友：1个\"]", tree);
         Assert.Equal(4, LocalStorage.DonnerInfo.Value.leftNum);
+        long beans = Server.Self.Beans;
+        Server.Self.Beans = 0;
+        f.Session.Run("click \"" + Row + "/agree\"");
+        tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
+        Server.Self.Beans = beans;
+        Assert.DoesNotContain("成功赠送好友 [-][E0731B]小红", tree);
+        Assert.Contains("FriendCount  [UILabel \"索豆好友：1个\"]", tree);
         f.Session.Run("click \"" + Row + "/ignore\"");
         Assert.Contains("FriendCount  [UILabel \"索豆好友：0个\"]", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/GiveBeanPrefab(Clone)\""));
     }
