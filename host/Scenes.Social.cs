@@ -17,6 +17,8 @@ namespace Host
         // The create-room window's children that its script finds by GameObject.Find (which makes
         // none on a placeholder).
         static readonly string[] CreateRoomChildren = { "GamePanel/Btn_Close", "GamePanel/PlayModes/scrollview", "GamePanel/PlayModeOptions/Btn_Creat", "GamePanel/PlayModeOptions/Lab_TicketNum", "GamePanel/PlayModeOptions/scrollview", "GamePanel/PlayModeOptions/Option_OneKey/CheckBox1" };
+        // The same for the day's room-card gift window: its tip, card count and close button.
+        static readonly string[] RoomCardGiftChildren = { "GamePanel/Lab_tip", "GamePanel/Spr_RoomCard/Lab_CardNum", "GamePanel/Btn_queding" };
 
         // The friends-play lobby's rooms tab (child, OnlineFriendUI method taking the tab; the
         // history tab is WireFriendRecords').
@@ -45,6 +47,8 @@ namespace Host
             foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);
+            GameObject gift = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendRoomCardGiftPanel");
+            foreach (string c in RoomCardGiftChildren) gift.transform.Find(c);
 
             Type friendsPlay = Script("ValviDor.FriendsToPlay.OnlineFriendUI");
             GameObject root = (GameObject)Resources.Load("Prefabs/FriendToPlayRoot");

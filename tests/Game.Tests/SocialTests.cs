@@ -42,12 +42,19 @@ public class SocialJobTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialJobTests(SocialFixture fixture) { f = fixture; }
 
+    // Friends play opens with the day's room-card gift, whose button closes it.
     [Fact]
     public void ReachesTheLobbyAndOpensFriendsPlay()
     {
         Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        Server.RoomCardGiftDays.Clear();
         f.Click("UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay");
         Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
+        string gift = f.Session.Run("tree \"UI Root/FriendRoomCardGiftPanel(Clone)\"");
+        Assert.Contains("Lab_tip  [UILabel \"今日赠送您1张房卡\"]", gift);
+        Assert.Contains("Lab_CardNum  [UILabel \"X1\"]", gift);
+        f.Click("UI Root/FriendRoomCardGiftPanel(Clone)/GamePanel/Btn_queding");
+        Assert.Null(f.Session.Find("UI Root/FriendRoomCardGiftPanel(Clone)"));
     }
 }
 
