@@ -68,6 +68,8 @@ namespace UnityAdapterShared
                 accounts[openId] = Self;
             }
 
+            Self.LoginDays.Add(DateTime.Today);
+
             T2UMsgSetLoginUin uin = new T2UMsgSetLoginUin();
             uin.loginUin = Self.Uin;
             Send(TSDKToUnity.NotifyLoginUin, uin);
@@ -169,6 +171,7 @@ namespace UnityAdapterShared
                 info.credit = player.Beans;
                 info.game_count = player.GameCount;
                 info.Charm = player.Charm;
+                info.CharmToday = player.CharmToday;
             }
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }

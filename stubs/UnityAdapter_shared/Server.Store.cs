@@ -216,7 +216,11 @@ namespace UnityAdapterShared
         static void LuckyWheelStatus(U2TMsgCommon message)
         {
             T2UMsgLuckyWheelStatus status = new T2UMsgLuckyWheelStatus();
-            status.iSucLoginDay = 1;
+            // the days in a row, to today, the player signed in on
+            while (Self.LoginDays.Contains(DateTime.Today.AddDays(-status.iSucLoginDay)))
+            {
+                status.iSucLoginDay++;
+            }
             status.iTodayCount = WheelSpinsToday;
             status.iConfigID = WheelFreeSpins > 0 ? FreeWheelConfigId : WheelConfigId;
             status.iFreeCount = WheelFreeSpins;

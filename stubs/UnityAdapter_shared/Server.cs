@@ -39,7 +39,26 @@ namespace UnityAdapterShared
             }
             public long Diamonds;
             public int GameCount;
-            public int Charm;
+            int charm, charmToday;
+            DateTime charmDay;
+            // The player's charm; what of it came today is kept beside it.
+            public int Charm
+            {
+                get { return charm; }
+                set
+                {
+                    if (charmDay != DateTime.Today)
+                    {
+                        charmDay = DateTime.Today;
+                        charmToday = 0;
+                    }
+                    charmToday += value - charm;
+                    charm = value;
+                }
+            }
+            public int CharmToday { get { return charmDay == DateTime.Today ? charmToday : 0; } }
+            // the days the player signed in on
+            public HashSet<DateTime> LoginDays = new HashSet<DateTime>();
             // hands won and shares made (the missions count them with GameCount), the missions
             // whose award was taken
             public int Wins;

@@ -326,23 +326,26 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
 
     // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
     // figures; its flower is sent (the profile closes) and, opened again, the profile shows the
-    // friend's charm grown by the flower's.
+    // friend's charm, and today's, grown by the flower's.
     [Fact]
     public void ProfileInTheLobbySendsAGift()
     {
         const string Charm = "UI Root/PersonalInfoPanel/Box/ContentBackground/ValueBg/ChamTotal";
+        const string Today = "UI Root/PersonalInfoPanel/Box/ContentBackground/ValueBg/ChamOfToday";
         if (UnityEngine.Application.loadedLevelName != "XuanChang") { ToolScene.LoadSceneAnsy(SceneNames.XuanChang); f.Session.Run("wait 3"); }
         RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
         string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"20002\"]", profile);
         Assert.Contains("beanCost  [UILabel \"100\"]", profile);
         int charm = int.Parse(f.Session.Find(Charm).GetComponent<UILabel>().text);
+        int today = int.Parse(f.Session.Find(Today).GetComponent<UILabel>().text.Trim('(', ')').Split(' ')[1]);
         f.Session.Run("click \"" + Gift + "\"");
         Assert.Contains("礼物赠送成功，魅力值+1", f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\""));
         Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
         RankingPersonalInfoWrapper.Instantiate(20002, "小红", "http://avatar.invalid/20002");
         f.Session.Run("wait 1");
         Assert.Equal((charm + 1).ToString(), f.Session.Find(Charm).GetComponent<UILabel>().text);
+        Assert.Equal("(今日 " + (today + 1) + ")", f.Session.Find(Today).GetComponent<UILabel>().text);
         f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/CloseButton\"");
         f.Session.Run("wait 1");
     }

@@ -423,13 +423,15 @@ public class LuckyWheelTests
 
     // The daily bonus opens the lucky wheel with the day's free spin, which shows the server's
     // pick; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
-    // is refused, one it can pay costs the wheel's price of 10.
+    // is refused, one it can pay costs the wheel's price of 10. The wheel counts the days in a row
+    // the player signed in on.
     [Fact]
     public void FreeSpinThenDiamondSpinsChargedOrRefused()
     {
         Session s = LobbySession.Login();
         try
         {
+            Assert.Contains("ContinuousDay  [UILabel \"1\"]", s.Run("tree \"" + Wheel + "LuckyWheel/bg/ContinuousDay\""));
             Server.Self.Diamonds = 100;
             CGIManager.GetDiamondNumber();
             s.Run("wait 1");
@@ -453,8 +455,10 @@ public class LuckyWheelTests
 
             Server.Self.Diamonds = 100;
             LobbySession.EndPopupChain(s);
+            Server.Self.LoginDays.UnionWith(new[] { DateTime.Today.AddDays(-1), DateTime.Today.AddDays(-2), DateTime.Today.AddDays(-4) });
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtnLucky");
             s.Run("wait 2");
+            Assert.Contains("ContinuousDay  [UILabel \"3\"]", s.Run("tree \"" + Wheel + "LuckyWheel/bg/ContinuousDay\""));
             s.Click(Wheel + "LuckyWheel/wheel/go");
             s.Run("wait 10");
             Assert.Equal(2, Server.WheelSpinsToday);
