@@ -356,6 +356,10 @@ namespace UnityAdapterShared
                 else
                 {
                     Self.Diamonds += (int)reward.Attribute("value");
+                    // the diamonds changed (2): the client asks for them again
+                    T2UMsgMessageChange change = new T2UMsgMessageChange();
+                    change.messageType = 2;
+                    Send(TSDKToUnity.RspMessageChange, change);
                 }
                 Self.MissionsAwarded.Add(message.missionID);
                 award.resultID = 0;

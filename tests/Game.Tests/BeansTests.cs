@@ -90,7 +90,8 @@ public class ShareTests : IClassFixture<SocialFixture>
 
     // A hand won at a classic table (played under trust; a lost hand is followed by the next)
     // offers to show it off: the result is captured into the share window, whose QQ share the SNS
-    // stand-in reports done, and the day's share reward is shown.
+    // stand-in reports done, and the day's share reward is shown. Back in the lobby the share
+    // mission's diamonds are taken and show.
     [Fact]
     public void WonHandSharedAndItsRewardShown()
     {
@@ -114,5 +115,19 @@ public class ShareTests : IClassFixture<SocialFixture>
         string shown = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/Alert(Clone)\"");
         Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", shown);
         Server.ShareRewardDays.Clear();
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/CenterButton\"");
+        f.Session.Run("click \"UI Root/topleft/XiaLaButton\"");
+        f.Session.Run("click \"UI Root/topleft/XiaLaButton/Panel/background1/exitBtn\"");
+        f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        f.Session.Run("wait 5");
+        LobbySession.EndPopupChain(f.Session);
+        f.Session.Run("click \"UI Root\"");
+        long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/bottomBar/Mission\"");
+        f.Session.Run("wait 2");
+        f.Session.Run("click \"UI Root/MissionSystemGUI(Clone)/grid/02/MissionCommonButtonGo\"");
+        f.Session.Run("wait 2");
+        Assert.Equal((diamonds + 5).ToString(), f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
+        f.Session.Run("click \"UI Root/MissionSystemGUI(Clone)/Close\"");
     }
 }
