@@ -88,6 +88,7 @@ namespace Host
                         break;
                     }
                 case "network":
+                    Player.NetworkReachable = rest != "off";
                     UnityAdapterShared.Server.Network(rest != "off");
                     Player.Frame();
                     break;

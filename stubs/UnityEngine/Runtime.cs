@@ -110,7 +110,7 @@ namespace UnityEngine
         public static string productName { get { return "cardgame"; } }
         public static string companyName { get { return "example"; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static NetworkReachability internetReachability { get { return Player.NetworkReachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; } }
         public static bool genuine { get { return true; } }
         public static bool genuineCheckAvailable { get { return false; } }
 
