@@ -615,25 +615,28 @@ public class ActivitiesUI : MonoBehaviour
             {
                 actObj = GameManager.GetResManager().LoadResource("Prefabs/ActUI/ActivitiesBtn") as GameObject;
             }
-            MammonObj = NGUITools.AddChild(this.gameObject, actObj);
+            // Reuses the savings card icon field, so afterwards that field points at the mascot
+            // button; MammonObj keeps the reference HiddenMammonEffect uses.
+            m_wealthManagementCardIcon = NGUITools.AddChild(this.gameObject, actObj);
+            MammonObj = m_wealthManagementCardIcon;
             ArrangeActivityIcon();
-            MammonObj.name = m_btnName + (++m_btnIndex);
+            m_wealthManagementCardIcon.name = m_btnName + (++m_btnIndex);
             Logger.Log("ShowMammonActivityIcon() m_btnIndex = {0}", m_btnIndex);
-            UIButton btn = MammonObj.GetComponent<UIButton>();
+            UIButton btn = m_wealthManagementCardIcon.GetComponent<UIButton>();
             btn.onClick.Add(new EventDelegate(
                    () =>
                    {
                        MammonScript.Show();
                    }
                ));
-            ImageProvider.Instance.SetRemoteImage(MammonObj.GetComponent<UITexture>(),
+            ImageProvider.Instance.SetRemoteImage(m_wealthManagementCardIcon.GetComponent<UITexture>(),
                MammonScript.MammonData.PaiHangbangICON, false);
-            MammonObj.GetComponent<UITexture>().MakePixelPerfect();
+            m_wealthManagementCardIcon.GetComponent<UITexture>().MakePixelPerfect();
 
             // 发财树奖励位获得奖励 并且没有领取奖励时状态标示
             if (MammonScript.MammonData.status == (long)MammonBtnStatus.G1 || MammonScript.MammonData.CanGetAwardState == (long)AwardState.State_CanSharegift)
             {
-                 MammonObj.transform.Find("icon_effect").gameObject.SetActive(true);
+                 m_wealthManagementCardIcon.transform.Find("icon_effect").gameObject.SetActive(true);
             }
         }
         catch (Exception e)

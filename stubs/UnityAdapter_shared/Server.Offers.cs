@@ -108,14 +108,15 @@ namespace UnityAdapterShared
             return "{\"result\":" + result + ",\"Status\":" + SavingsCardStatus + ",\"RewardNum\":" + SavingsCardReward + ",\"MoneyNum\":30,\"RewardID\":" + BeanItem + ",\"BackgroundUrl\":\"\",\"IconUrl\":\"\"}";
         }
 
-        // The mascot's period: running from yesterday to tomorrow, shown in the lobby and popped up
-        // at the first login of the day.
+        // The mascot's period: running from yesterday to tomorrow, popped up at the first login of
+        // the day; its lobby icon is the savings card's (ActivitiesUI), so it shows there only once
+        // the savings card is taken or over.
         [Cgi("/HLSJ_GodOfWealthActivity", UnityToTSDK.Activity_Mammon, TSDKToUnity.RspActivity_Mammon)]
         static string Mascot(string url, string body)
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             return "{\"Status\":0,\"result\":0,\"AcceptRewardStatus\":0,\"ServiceTime\":" + now + ",\"BeginTime\":" + (now - 86400) + ",\"EndTime\":" + (now + 86400)
-                + ",\"ParticipantsNum\":1,\"PlayerCheckInNum\":0,\"BackGroundUrl\":\"\",\"GiftUrl\":\"\",\"MascotUrl\":\"\",\"ShowMascot\":1,\"FirstLoginPopUp\":1,\"ShowActivity\":0,\"PeriodNum\":1"
+                + ",\"ParticipantsNum\":1,\"PlayerCheckInNum\":0,\"BackGroundUrl\":\"\",\"GiftUrl\":\"\",\"MascotUrl\":\"\",\"ShowMascot\":" + (SavingsCardStatus >= 3 ? 1 : 0) + ",\"FirstLoginPopUp\":1,\"ShowActivity\":0,\"PeriodNum\":1"
                 + ",\"Marquee\":\"\",\"RewardInfo\":[{\"ItemID\":40000001,\"ItemCnt\":100000}],\"HistoryInfo\":[]}";
         }
     }

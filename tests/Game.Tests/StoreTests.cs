@@ -274,8 +274,9 @@ public static class LobbySession
 public class PopupChainTests
 {
     // The chain shows its popups one after another (the return bonus's labels filled); once
-    // closed, the lobby shows the activity icons, and the first charge's offer, bought at the
-    // billing's rate, ends unpaid.
+    // closed, the lobby shows the activity icons: the first charge's and the savings card's
+    // offers, bought at the billing's rate, end unpaid; with no network the first charge's
+    // refuses at once.
     [Fact]
     public void PopupChainThenActivityIconsAndFirstChargeUnpaid()
     {
@@ -292,14 +293,27 @@ public class PopupChainTests
             Assert.Contains("ActBtnLucky", icons);
             long diamonds = Server.Self.Diamonds;
 
-            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn4");
+            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn3");
             s.Run("wait 2");
             Assert.Contains("_clickButtonLabel  [UILabel \"立即充值\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
             // 6 at the rate of the shop's diamond packs
             Assert.Contains("buying 60 diamonds ends unpaid", s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\""));
             s.Run("wait 2");
+            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn4");
+            s.Run("wait 2");
+            Assert.Contains("_clickButtonLabel  [UILabel \"立即前往\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
+            Assert.Contains("buying 300 diamonds ends unpaid", s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\""));
+            s.Run("wait 2");
             Assert.Equal(1, Server.FirstChargeStatus);
+            Assert.Equal(1, Server.SavingsCardStatus);
             Assert.Equal(diamonds, Server.Self.Diamonds);
+            s.Run("network off");
+            s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn3");
+            s.Run("wait 2");
+            string refused = s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\"");
+            s.Run("network on");
+            Assert.Contains("连接失败，请检查您的网络", refused);
+            Assert.DoesNotContain("Pay stand-in", refused);
         }
         finally { LobbySession.LogOut(); }
     }
