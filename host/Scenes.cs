@@ -45,7 +45,7 @@ namespace Host
         // more buttons (child, UIEventManager method).
         static readonly string[][] LobbySocial = { new[] { "Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" },
             new[] { "bottomBar/Mission", "ShowMissionSystemGUI" }, new[] { "bottomBar/More", "ShowMoreOption" } };
-        static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" } };
+        static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" }, new[] { "Prefabs/DownloadProgress", "UpdateApp" } };
         static readonly string[] LobbyPopups = { "Update.PopupController", "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop", "Lobby.Tutorial.EntryPopupController", "Lobby.Tutorial.CompletePopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
@@ -215,11 +215,15 @@ namespace Host
                     prefabs.Add(prefab);
                 }
                 popups.GetField("PopupPrefabs").SetValue(Player.FindPath("PopupsController").GetComponent(popups), prefabs.ToArray());
-                // the version-update notice's close button
+                // the version-update notice's close and download buttons
                 GameObject notice = (GameObject)Resources.Load("Prefabs/Update_Alternative");
-                if (Clicks(notice.transform.Find("CancelButton").gameObject) == 0) OnClick(notice.transform.Find("CancelButton").gameObject, notice.GetComponent(Script("UpdateAlternative")), "CloseBoard");
+                if (Clicks(notice.transform.Find("CancelButton").gameObject) == 0)
+                {
+                    OnClick(notice.transform.Find("CancelButton").gameObject, notice.GetComponent(Script("UpdateAlternative")), "CloseBoard");
+                    OnClick(notice.transform.Find("ConfirmButton").gameObject, notice.GetComponent(Script("UpdateAlternative")), "UpdateGameAssets");
+                }
             }
-            // Prefabs that carry their script: the match lobby and the Tst panel.
+            // Prefabs that carry their script: the match lobby, the Tst panel, the update's download.
             foreach (string[] p in LobbyPrefabs)
             {
                 GameObject prefab = (GameObject)Resources.Load(p[0]);

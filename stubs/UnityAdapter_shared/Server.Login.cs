@@ -3,7 +3,7 @@
 // (stubs/Apollo), the server keeps an account for each OpenId, answers with the login uin, the
 // player's info and the login end, then with the five config downloads (the server's files over
 // the client's copies), money, relief beans after a hand, personal info, online numbers, the
-// version-update check, the lock status and entering a room.
+// version-update check and the offered package's download, the lock status and entering a room.
 using System;
 using System.Collections.Generic;
 using RenviNor;
@@ -28,8 +28,10 @@ namespace UnityAdapterShared
             ClientPlatform = Text(message.platform);
         }
 
-        // Taken without a reply: the platform query at start, a refreshed token, log lines.
+        // Taken without a reply: the platform query at start, a refreshed token, log lines, the
+        // install of a downloaded package (the device's installer).
         [On(UnityToTSDK.ReqSanGuoPlatform)]
+        [On(UnityToTSDK.ReqConfirmInstallAPK)]
         [On(UnityToTSDK.ReqRefreshTSDKLoginToken)]
         [On(UnityToTSDK.LogMessage)]
         static void Accept(U2TMsgCommon message)
@@ -211,8 +213,46 @@ namespace UnityAdapterShared
                 info.strWindowInfoTitle = Bytes("Version " + newest, 256);
                 info.strWindowInfo = Bytes("Version " + newest + " is out; this one is " + ClientVersion + ".", 1024);
                 info.strFullPath = Bytes("http://cdn.localhost/update/" + newest + ".apk", 512);
+                package = newest + ".apk";
             }
             Send(TSDKToUnity.RspVersionUpdateInfo, info);
+        }
+
+        // The offered package's download, which the client confirms (451; again on a retry): its
+        // bytes come at DownloadRate a second while the network is there, each frame's progress
+        // reported, then its end (with no package offered, a failure at once).
+        const uint PackageSize = 48000000;
+        const float DownloadRate = 12000000f;
+        static string package;
+        static float downloaded = -1;
+
+        [On(UnityToTSDK.ReqConfirmDownloadAPK)]
+        static void ConfirmDownload(U2TMsgRequestParam message)
+        {
+            downloaded = package == null ? PackageSize : 0;
+        }
+
+        static void DownloadTick(float dt)
+        {
+            if (downloaded < 0)
+            {
+                return;
+            }
+            if (package != null)
+            {
+                downloaded = Math.Min(PackageSize, downloaded + DownloadRate * dt);
+                Send(TSDKToUnity.RspServerUpdateProcess, new T2UDownloadProcess { dTotalToDownLoad = PackageSize, dNowDownLoaded = (uint)downloaded });
+            }
+            if (downloaded < PackageSize)
+            {
+                return;
+            }
+            downloaded = -1;
+            T2UDownloadOverInfo over = new T2UDownloadOverInfo();
+            over.success = package == null ? 0 : 1;
+            over.strApkFilePath = Bytes(UnityEngine.Application.persistentDataPath, 256);
+            over.strApkFileName = Bytes(package, 256);
+            Send(TSDKToUnity.RspServerDownloadOver, over);
         }
 
         // Locked: the friend room the player left in the middle of a hand, keeping the seat.

@@ -166,7 +166,10 @@ namespace UnityAdapterShared
         static unsafe int UpdateFrame(float dt)
         {
             if (!Offline)
+            {
                 TableTick(dt);
+                DownloadTick(dt);
+            }
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();

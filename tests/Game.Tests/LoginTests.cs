@@ -162,6 +162,29 @@ public class LoginTests : IDisposable
         }
     }
 
+    // The update notice's download: the progress window follows the SDK's download to its end.
+    [Fact]
+    public void UpdateNoticeDownloadsTheNewVersion()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_VERSION", "3.10.0");
+        try
+        {
+            Session s = SignIn("onGuestButtonClick");
+            s.Run("wait 2");
+            s.Click("UI Root/Update_Alternative(Clone)/ConfirmButton");
+            s.Run("wait 1");
+            Assert.Null(s.Find("UI Root/Update_Alternative(Clone)"));
+            Assert.Matches("Speed  \\[UILabel \"[1-9][0-9.]*M/48.0M\"", s.Run("tree \"UI Root/DownloadProgress(Clone)\""));
+            s.Run("wait 4");
+            Assert.Contains("UpdateApp success:1", s.Output);
+            Assert.Contains("Tips  [UILabel \"游戏正在解压，待会儿记得点安装哟！\"]", s.Run("tree \"UI Root/DownloadProgress(Clone)\""));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_VERSION", null);
+        }
+    }
+
     // A QQ player buys a scene skin with diamonds and puts it in use; the settings window shows one
     // logout button, which signs out. The game's data is cleared (as on another device), so the
     // lobby asks the server for the skin at the next sign-in: the skin is in use again.
