@@ -232,6 +232,9 @@ namespace Host
             }
             if (pc)
             {
+                // the page dots' prefab: one toggle group (2), so one dot is on
+                Component dot = root.transform.Find("Banner/DotPrefab").gameObject.AddComponent(Script("UIToggle"));
+                Script("UIToggle").GetField("group").SetValue(dot, 2);
                 Add(root.transform.Find("Banner"), "Bannermanager");
                 // the PC lobby's QQ-group link opens the group's page through the banner's script
                 OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");

@@ -226,7 +226,8 @@ public class LoginTests : IDisposable
     }
 
     // The PC lobby started on its own, as a signed-in player reaches the lobby: its banner carousel
-    // turns to the next banner, and the QQ-group link opens the group's page.
+    // turns to the next banner and back, one page dot on, and the QQ-group link opens the group's
+    // page.
     [Fact]
     public void PCLobbyTurnsItsBannersAndOpensTheQQGroup()
     {
@@ -234,6 +235,9 @@ public class LoginTests : IDisposable
         Assert.NotNull(s.Find("UI Root/Banner/content/banner1"));
         s.Run("wait 5");
         Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
+        s.Run("wait 5");
+        Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/0").GetComponent<UIToggle>().value);
+        Assert.False(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
         Assert.Contains("OpenURL: http://service.localhost/group", s.Run("click \"UI Root/Banner/QQGroupButton\""));
     }
 
