@@ -1,7 +1,8 @@
 // Replacement for the iTween plug-in (tweens driven by a hashtable of arguments), with the members
 // the scripts call: ValueTo sends each step's value to "onupdate", MoveTo moves an object to
 // "position" over "time" or at "speed", after "delay", then sends "oncomplete" to
-// "oncompletetarget". Steps follow the game clock; the ease is linear.
+// "oncompletetarget"; once started it replaces a move running on the object. Steps follow the game
+// clock; the ease is linear.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -68,6 +69,14 @@ public class iTween : MonoBehaviour
             started = true;
             if (kind == Kind.Move)
             {
+                // As iTween does, a move that starts replaces a move running on the object.
+                foreach (iTween other in GetComponents<iTween>())
+                {
+                    if (other != this && other.started && other.kind == Kind.Move)
+                    {
+                        Destroy(other);
+                    }
+                }
                 fromPosition = isLocal ? transform.localPosition : transform.position;
                 duration = args.ContainsKey("speed")
                     ? Vector3.Distance(fromPosition, toPosition) / Convert.ToSingle(args["speed"])
