@@ -2,9 +2,10 @@
 // match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points)
 // and the round-status pushes. The server keeps the player's stage in the match of the room last
 // entered: signed up or not, the session that a sign-up (or entering a match room) opens, the
-// round and its status, the player's points. A player waiting to be assigned is seated at the
-// table with the three stand-in players when they next ask for the match info (the next round's
-// table waits MatchAssignSeconds, while the last round's results show). A settled hand
+// round and its status, the player's points. A player waiting to be assigned leaves the last
+// round's table and is seated at a new one with the three stand-in players when they next ask for
+// the match info (the next round's table waits MatchAssignSeconds, while the last round's results
+// show). A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records).
@@ -193,6 +194,15 @@ namespace UnityAdapterShared
             if (matchSession >= 0 && matchRoundStatus == RoundWaitAssign && UnityEngine.Time.time >= matchAssignAt)
             {
                 matchRoundStatus = RoundInPlay;
+                // The player leaves the last round's table (seat -1: the player's own) for a new one.
+                if (table != null)
+                {
+                    T2UMsgUserExit exit = new T2UMsgUserExit();
+                    exit.playerID = (int)Self.Uin;
+                    exit.nSeatId = -1;
+                    Send(TSDKToUnity.NotifyUserExit, exit);
+                    table = null;
+                }
                 Ready(new U2TMsgCommon());
             }
         }

@@ -141,11 +141,11 @@ public class MatchTests
     // before the row shows the new state is refused by the server. The joined match entered (the
     // seed deals a won match): the HUD, the VS overlay at the start of a hand; after the first hand
     // (played under trust) the match's win window with the points won, the promotion and its
-    // animation, then the wait for the next round; after the last round the victory with its
-    // prize. Back in the lobby, the details show the best record, the Tst ranking lists the player
-    // with their points, and the Olympic tab's marquee tells its prizes. (One run: the second tap
-    // on a row's button would meet the message box's caller trace through a reflection stub of the
-    // engine stand-in.)
+    // animation, then the wait for the next round, closed at the next round's table; after the
+    // last round's win window the victory with its prize. Back in the lobby, the details show the
+    // best record, the Tst ranking lists the player with their points, and the Olympic tab's
+    // marquee tells its prizes. (One run: the second tap on a row's button would meet the message
+    // box's caller trace through a reflection stub of the engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -172,16 +172,20 @@ public class MatchTests
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
-        bool Shows(string path)
+        bool Shows(string path, bool shown = true)
         {
-            for (int t = 0; t < 200 && s.Find(path) == null; t++) s.Wait(1);
-            return s.Find(path) != null;
+            for (int t = 0; t < 200 && (s.Find(path) != null) != shown; t++) s.Wait(1);
+            return (s.Find(path) != null) == shown;
         }
         Assert.True(Shows("UI Root/MatchGameWin(Clone)"));
         Assert.Equal("+ 10", Text(s, "UI Root/MatchGameWin(Clone)/tiaofuSprite/OlypicmatchScoreLabel"));
         Assert.True(Shows("UI Root/PromotionRoot"));
         Assert.True(Shows("UI Root/PromotionAni(Clone)"));
         Assert.True(Shows("UI Root/MakeAmatchRoot"));
+        Assert.True(Shows("UI Root/MakeAmatchRoot", false));
+        Assert.Null(s.Find("UI Root/VictoryRoot"));
+        Assert.True(Shows("UI Root/MatchGameWin(Clone)"));
+        Assert.Null(s.Find("UI Root/VictoryRoot"));
         Assert.True(Shows("UI Root/VictoryRoot"));
         Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
         Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
