@@ -8,9 +8,12 @@
 // show). A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
-// result. The player's rank at the end goes into their records (the lobby's best records).
+// result. The player's rank at the end goes into their records (the lobby's best records). Each
+// hand at a breakthrough table moves the player's breakthrough record, which the lobby's rows ask
+// for (419).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -43,6 +46,8 @@ namespace UnityAdapterShared
         // The players' best record in each match (by its scene): the best rank, how often it was
         // reached, when last, and its prize.
         static readonly Dictionary<uint, List<MatchRecordInfo>> matchRecords = new Dictionary<uint, List<MatchRecordInfo>>();
+        // The players' record in the breakthrough matches: the level reached and the life stars left.
+        static readonly Dictionary<uint, RspBreakthroughMatchInfo> breakthroughRecords = new Dictionary<uint, RspBreakthroughMatchInfo>();
 
         static void OpenMatchSession()
         {
@@ -75,6 +80,16 @@ namespace UnityAdapterShared
         // The end of a hand at a match table: score is what the player won (negative for a loss).
         public static void MatchHandSettled(long score)
         {
+            // At a breakthrough table the player's record takes their side's level; a lost hand
+            // costs a life star.
+            if (BreakthroughScene(table.SceneId))
+            {
+                RspBreakthroughMatchInfo record = BreakthroughRecord(Self.Uin);
+                record.nCardLevel = (short)table.Levels[0];
+                record.nRoundCount++;
+                record.nLifeStar = (short)Math.Max(0, record.nLifeStar - (score < 0 ? 1 : 0));
+                breakthroughRecords[Self.Uin] = record;
+            }
             if (matchSession < 0)
             {
                 return;
@@ -155,6 +170,34 @@ namespace UnityAdapterShared
             {
                 records[i] = record;
             }
+        }
+
+        static bool BreakthroughScene(uint sceneId)
+        {
+            return Config("MatchConfig.xml.243").Root.Element("BreakthroughMatchList").Elements("Item").Any(i => (uint)i.Attribute("id") == sceneId);
+        }
+
+        // A player's breakthrough record; one who has not played starts at level 2 with 3 life stars.
+        static RspBreakthroughMatchInfo BreakthroughRecord(uint uin)
+        {
+            RspBreakthroughMatchInfo record;
+            if (!breakthroughRecords.TryGetValue(uin, out record))
+            {
+                record.nCardLevel = 2;
+                record.nLifeStar = 3;
+            }
+            return record;
+        }
+
+        [On(UnityToTSDK.ReqBreakthroughMatchInfo)]
+        static void BreakthroughMatchInfo(ReqBreakthroughMatchInfo message)
+        {
+            RspBreakthroughMatchInfo info = BreakthroughRecord(message.dwGameUin);
+            info.dwGameUin = message.dwGameUin;
+            info.iGameID = message.iGameId;
+            info.iAccountType = message.iAccountType;
+            info.iClientType = message.iClientType;
+            Send(TSDKToUnity.OnNotifyBreakthroughMatchInfo, info);
         }
 
         [On(UnityToTSDK.ReqMatchIntroduction)]

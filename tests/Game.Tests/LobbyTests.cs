@@ -143,9 +143,10 @@ public class MatchTests
     // (played under trust) the match's win window with the points won, the promotion and its
     // animation, then the wait for the next round, closed at the next round's table; after the
     // last round's win window the victory with its prize. Back in the lobby, the details show the
-    // best record, the Tst ranking lists the player with their points, and the Olympic tab's
-    // marquee tells its prizes. (One run: the second tap on a row's button would meet the message
-    // box's caller trace through a reflection stub of the engine stand-in.)
+    // best record, the Tst ranking lists the player with their points, the Olympic tab's marquee
+    // tells its prizes, and the breakthrough rows the player's level and life stars. (One run: the
+    // second tap on a row's button would meet the message box's caller trace through a reflection
+    // stub of the engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -202,5 +203,9 @@ public class MatchTests
         s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/OlympicClickArea");
         s.Wait(4);
         Assert.Equal("积分赛火热进行中，冠军奖励10000欢乐豆", Text(s, "UI Root/MatchLobbyPanel/Roll/RollText"));
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
+        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
 }
