@@ -5,7 +5,7 @@
 // round and its status, the player's points. A player waiting to be assigned leaves the last
 // round's table and is seated at a new one with the three stand-in players when they next ask for
 // the match info (the next round's table waits MatchAssignSeconds, while the last round's results
-// show). A settled hand
+// show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records). Each
@@ -20,6 +20,11 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
+        public partial class Room
+        {
+            public List<uint> SignedUp = new List<uint>(); // a match room: the players waiting for its match
+        }
+
         const int StageInit = 0;
         const int StageSign = 1;
         const int StageFail = 2;
@@ -216,9 +221,14 @@ namespace UnityAdapterShared
         {
             OpenMatchSession();
             Send(TSDKToUnity.OnNotifyMatchSignUp, new RspSignUp());
+            Room room = Entered ?? new Room();
+            if (!room.SignedUp.Contains(Self.Uin))
+            {
+                room.SignedUp.Add(Self.Uin);
+            }
             RspSignUpInfo info = new RspSignUpInfo();
-            info.iInt32CurPlayerNum = 1;
-            info.iInt32LeftPlayerNum = Room.Seats - 1;
+            info.iInt32CurPlayerNum = room.SignedUp.Count;
+            info.iInt32LeftPlayerNum = Math.Max(0, Room.Seats - room.SignedUp.Count);
             Send(TSDKToUnity.OnNotifyMatchSignUpInfo, info);
         }
 
@@ -227,6 +237,10 @@ namespace UnityAdapterShared
         {
             matchStage = StageInit;
             matchSession = -1;
+            if (Entered != null)
+            {
+                Entered.SignedUp.Remove(Self.Uin);
+            }
             Send(TSDKToUnity.OnNotifyMatchQuit, new RspSignUp());
         }
 
@@ -237,6 +251,10 @@ namespace UnityAdapterShared
             if (matchSession >= 0 && matchRoundStatus == RoundWaitAssign && UnityEngine.Time.time >= matchAssignAt)
             {
                 matchRoundStatus = RoundInPlay;
+                if (Entered != null)
+                {
+                    Entered.SignedUp.Remove(Self.Uin);
+                }
                 // The player leaves the last round's table (seat -1: the player's own) for a new one.
                 if (table != null)
                 {
