@@ -2,20 +2,29 @@
 // match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points)
 // and the round-status pushes. The server keeps the player's stage in the match of the room last
 // entered: signed up or not, the session that a sign-up (or entering a match room) opens, the
-// round and its status, the player's points. A player waiting to be assigned is seated at the
-// table with the three stand-in players when they next ask for the match info (the next round's
-// table waits MatchAssignSeconds, while the last round's results show). A settled hand
+// round and its status, the player's points. A player waiting to be assigned leaves the last
+// round's table and is seated at a new one with the three stand-in players when they next ask for
+// the match info (the next round's table waits MatchAssignSeconds, while the last round's results
+// show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
-// result. The player's rank at the end goes into their records (the lobby's best records).
+// result. The player's rank at the end goes into their records (the lobby's best records). Each
+// hand at a breakthrough table moves the player's breakthrough record, which the lobby's rows ask
+// for (419).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RenviNor;
 
 namespace UnityAdapterShared
 {
     public static partial class Server
     {
+        public partial class Room
+        {
+            public List<uint> SignedUp = new List<uint>(); // a match room: the players waiting for its match
+        }
+
         const int StageInit = 0;
         const int StageSign = 1;
         const int StageFail = 2;
@@ -42,6 +51,8 @@ namespace UnityAdapterShared
         // The players' best record in each match (by its scene): the best rank, how often it was
         // reached, when last, and its prize.
         static readonly Dictionary<uint, List<MatchRecordInfo>> matchRecords = new Dictionary<uint, List<MatchRecordInfo>>();
+        // The players' record in the breakthrough matches: the level reached and the life stars left.
+        static readonly Dictionary<uint, RspBreakthroughMatchInfo> breakthroughRecords = new Dictionary<uint, RspBreakthroughMatchInfo>();
 
         static void OpenMatchSession()
         {
@@ -74,6 +85,16 @@ namespace UnityAdapterShared
         // The end of a hand at a match table: score is what the player won (negative for a loss).
         public static void MatchHandSettled(long score)
         {
+            // At a breakthrough table the player's record takes their side's level; a lost hand
+            // costs a life star.
+            if (BreakthroughScene(table.SceneId))
+            {
+                RspBreakthroughMatchInfo record = BreakthroughRecord(Self.Uin);
+                record.nCardLevel = (short)table.Levels[0];
+                record.nRoundCount++;
+                record.nLifeStar = (short)Math.Max(0, record.nLifeStar - (score < 0 ? 1 : 0));
+                breakthroughRecords[Self.Uin] = record;
+            }
             if (matchSession < 0)
             {
                 return;
@@ -156,6 +177,34 @@ namespace UnityAdapterShared
             }
         }
 
+        static bool BreakthroughScene(uint sceneId)
+        {
+            return Config("MatchConfig.xml.243").Root.Element("BreakthroughMatchList").Elements("Item").Any(i => (uint)i.Attribute("id") == sceneId);
+        }
+
+        // A player's breakthrough record; one who has not played starts at level 2 with 3 life stars.
+        static RspBreakthroughMatchInfo BreakthroughRecord(uint uin)
+        {
+            RspBreakthroughMatchInfo record;
+            if (!breakthroughRecords.TryGetValue(uin, out record))
+            {
+                record.nCardLevel = 2;
+                record.nLifeStar = 3;
+            }
+            return record;
+        }
+
+        [On(UnityToTSDK.ReqBreakthroughMatchInfo)]
+        static void BreakthroughMatchInfo(ReqBreakthroughMatchInfo message)
+        {
+            RspBreakthroughMatchInfo info = BreakthroughRecord(message.dwGameUin);
+            info.dwGameUin = message.dwGameUin;
+            info.iGameID = message.iGameId;
+            info.iAccountType = message.iAccountType;
+            info.iClientType = message.iClientType;
+            Send(TSDKToUnity.OnNotifyBreakthroughMatchInfo, info);
+        }
+
         [On(UnityToTSDK.ReqMatchIntroduction)]
         static void MatchIntroduction(U2TChallengeMatchIntroductionReq message)
         {
@@ -172,9 +221,14 @@ namespace UnityAdapterShared
         {
             OpenMatchSession();
             Send(TSDKToUnity.OnNotifyMatchSignUp, new RspSignUp());
+            Room room = Entered ?? new Room();
+            if (!room.SignedUp.Contains(Self.Uin))
+            {
+                room.SignedUp.Add(Self.Uin);
+            }
             RspSignUpInfo info = new RspSignUpInfo();
-            info.iInt32CurPlayerNum = 1;
-            info.iInt32LeftPlayerNum = Room.Seats - 1;
+            info.iInt32CurPlayerNum = room.SignedUp.Count;
+            info.iInt32LeftPlayerNum = Math.Max(0, Room.Seats - room.SignedUp.Count);
             Send(TSDKToUnity.OnNotifyMatchSignUpInfo, info);
         }
 
@@ -183,6 +237,10 @@ namespace UnityAdapterShared
         {
             matchStage = StageInit;
             matchSession = -1;
+            if (Entered != null)
+            {
+                Entered.SignedUp.Remove(Self.Uin);
+            }
             Send(TSDKToUnity.OnNotifyMatchQuit, new RspSignUp());
         }
 
@@ -193,6 +251,19 @@ namespace UnityAdapterShared
             if (matchSession >= 0 && matchRoundStatus == RoundWaitAssign && UnityEngine.Time.time >= matchAssignAt)
             {
                 matchRoundStatus = RoundInPlay;
+                if (Entered != null)
+                {
+                    Entered.SignedUp.Remove(Self.Uin);
+                }
+                // The player leaves the last round's table (seat -1: the player's own) for a new one.
+                if (table != null)
+                {
+                    T2UMsgUserExit exit = new T2UMsgUserExit();
+                    exit.playerID = (int)Self.Uin;
+                    exit.nSeatId = -1;
+                    Send(TSDKToUnity.NotifyUserExit, exit);
+                    table = null;
+                }
                 Ready(new U2TMsgCommon());
             }
         }
