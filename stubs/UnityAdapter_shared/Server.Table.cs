@@ -372,15 +372,16 @@ namespace UnityAdapterShared
             table.Trick[seat] = cards;
             if (table.Sf && table.Friend < 0 && seat != table.Banker && Array.IndexOf(cards, table.FriendCard) >= 0)
                 table.Friend = seat;
-            int next = (seat + 1) % Room.Seats;
+            // The turn goes round as the client counts the seats (LocalSeatHelper.NextSeat): down.
+            int next = (seat + 3) % Room.Seats;
             bool finished = table.Trick[next] != null;
             bool addScore = false;
             if (finished)
             {
                 int[][] plays = new int[Room.Seats][];
                 for (int i = 0; i < Room.Seats; i++)
-                    plays[i] = table.Trick[(table.First + i) % Room.Seats];
-                next = (table.First + Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
+                    plays[i] = table.Trick[(table.First + Room.Seats - i) % Room.Seats];
+                next = (table.First + Room.Seats - Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
                 addScore = !BankerSide(next);
                 if (addScore)
                     foreach (int[] play in plays)

@@ -3,6 +3,7 @@ using Host;
 using RenviNor;
 using ValviDor.MainGame;
 using ValviDor.Model;
+using ValviDor.Model.LocalSeat;
 using UnityEngine;
 using Xunit;
 using ZalnoMex;
@@ -220,6 +221,10 @@ public class TableTests
         Session s = Deal();
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => MyTurn(psd));
+        // The turn goes round as the client counts the seats: from the leader down to the player.
+        Assert.NotEqual(1, psd.whoIsFirst);
+        for (int seat = psd.whoIsFirst, i = 0; i < 4; seat = seat.NextSeat(), i++)
+            Assert.Equal(i < (psd.whoIsFirst + 3) % 4, psd.m_CurrentOutCards[seat] != null);
         int cards = psd.m_MySelfCards.Length;
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
