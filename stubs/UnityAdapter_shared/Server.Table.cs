@@ -789,11 +789,16 @@ namespace UnityAdapterShared
             settle.nNonBankerScore = (short)table.Points;
             settle.nOrderScore = (short)table.OrderScore;
             settle.nScoreRatio = 1;
-            settle.nOrderScoreRatio = 1;
+            // The bid's multiple as the client takes it from the bidding's double and quad scores,
+            // twice when the non-banker side took nothing; the beans are 10 a multiple.
+            settle.nOrderScoreRatio = (short)(table.OrderScore == 120 ? 4 : table.OrderScore == 110 ? 2 : 1);
+            settle.nScoreZeroRatio = (short)(table.Points == 0 ? 2 : 1);
+            settle.iScoreToMoney = 10;
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 bool won = BankerSide(seat) == bankerWins;
-                settle.DonerChange[seat] = (won ? 1 : -1) * 10;
+                settle.LoseDoubleRatio[seat] = 1;
+                settle.DonerChange[seat] = (won ? 1 : -1) * settle.iScoreToMoney * settle.nScoreRatio * settle.nOrderScoreRatio * settle.nScoreZeroRatio * settle.LoseDoubleRatio[seat];
                 if (won)
                     settle.nWinner = (short)seat;
             }

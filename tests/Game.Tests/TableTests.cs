@@ -436,10 +436,11 @@ public class TableTests
     }
 
     // The find-friend mode from the lobby's entry, through its phases: a deal of 39 from three
-    // decks, the player bids the lowest score shown (80) and banks, names the trump and takes the 6
-    // bottom cards, the client buries 6 at the 30 s timeout, the player names the friend card and
-    // plays under trust; the mode's result window shows the points the other side took, and the
-    // banker's side, whose points are at least the rest of the 300, wins the bid.
+    // decks, the player bids the highest score shown (100钩, four times the beans) and banks, names
+    // the trump and takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player
+    // names the friend card and plays under trust; the mode's result window shows the points the
+    // other side took, and the banker's side, whose points are at least the rest of the 300, wins
+    // the bid (as 100), with the bid's multiple and its beans.
     [Fact]
     public void AFindFriendHandFromTheLobbyToItsResultWindow()
     {
@@ -452,9 +453,11 @@ public class TableTests
         s.Wait(11f);
         Assert.Equal(39, Hand(s).Length);
         Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
-        s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6");
+        Assert.Equal("100钩", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0/jiaofenLb0").GetComponent<UILabel>().text);
+        s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0");
         s.Wait(1f);
-        Assert.Equal(80, psd.m_nScore);
+        Assert.Equal(120, psd.m_nScore);
+        Assert.Equal(4f, psd.m_OrderAntiRatio);
         Assert.Equal(GAME_STATUS.GS_ORDER_TRUMP, psd.GameStatus);
         Assert.Equal(1, psd.whoIsBanker);
         s.Click("UI Root/FindFriendDingZhuGroup/btn0");
@@ -471,9 +474,12 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
-        Assert.True(300 - psd.m_sfResultData.nNonBankerScore >= 80);
+        Assert.True(300 - psd.m_sfResultData.nNonBankerScore >= 100);
         Assert.Equal("SfGameWin(Clone)", result.name);
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
+        // The bid's multiple 4 (its own 1) and the beans that follow from it, in the player's row.
+        Transform row = result.transform.Find("SfResultItem/PlayerResultItem1");
+        Assert.Equal(new[] { "4", "1", "40" }, new[] { row.Find("MultipleNum/DetailTip0/titile/lastMultiple/num"), row.Find("MultipleNum/DetailTip0/item1/Lab_MineMultiple"), row.Find("Lab_Dou") }.Select(l => l.GetComponent<UILabel>().text));
         SignedOut();
     }
 
