@@ -665,7 +665,12 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
             table.Hands[table.Banker].AddRange(table.Bottom);
             if (table.Banker != 0)
-                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - table.Bottom.Length, table.Bottom.Length).ToArray());
+            {
+                // A stand-in banker buries its last cards that are no point cards, by the rule the
+                // client keeps to for the player (a point of 5, 10, K or 15, the big joker).
+                List<int> cards = table.Hands[table.Banker].FindAll(c => (c & 0x0f) % 5 != 0 && (c & 0x0f) != 13);
+                SetBeneathSf(cards.GetRange(cards.Count - table.Bottom.Length, table.Bottom.Length).ToArray());
+            }
         }
 
         // The banker's 6 cards go to the bottom; the banker names the friend card next.
