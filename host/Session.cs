@@ -186,11 +186,14 @@ namespace Host
         }
 
         // ---- input ----
-        // A click as NGUI's UICamera delivers it: OnPress(true), OnPress(false), OnClick to the object.
+        // A click as NGUI's UICamera delivers it: OnPress(true), OnPress(false), OnClick to the object;
+        // none to a disabled button: isEnabled false on an enabled button is its collider off, which
+        // the camera's ray does not hit.
         public void Click(string path)
         {
             GameObject g = Find(path);
             if (g == null) { Write("no active object at " + path); return; }
+            if (Array.Exists(g.GetComponents<UIButton>(), b => b.enabled && !b.isEnabled)) { Write("disabled button at " + path); return; }
             Notify(g, "OnPress", true);
             Notify(g, "OnPress", false);
             Notify(g, "OnClick", null);

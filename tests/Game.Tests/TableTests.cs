@@ -544,6 +544,10 @@ public class TableTests
         s.Click("UI Root/youbian/Sprite");
         s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/ReportButton");
         Assert.False(s.Find("UI Root/ReportPanle(Clone)/MainObj/buttom/submit").GetComponent<UIButton>().isEnabled);
+        int sent = UnityAdapterShared.Server.Reports.Count;
+        s.Click("UI Root/ReportPanle(Clone)/MainObj/buttom/submit");
+        s.Wait(1f);
+        Assert.Equal(sent, UnityAdapterShared.Server.Reports.Count);
         s.Click("UI Root/ReportPanle(Clone)/MainObj/Reasons/Reason2");
         s.Click("UI Root/ReportPanle(Clone)/MainObj/buttom/submit");
         s.Wait(1f);
