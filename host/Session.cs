@@ -29,12 +29,12 @@ namespace Host
             Player.SceneLoaded = Scenes.Wire;
             Player.SceneBuilt = Scenes.Preset;
             // The table or the PC lobby started on its own gets what Login leaves: the game's manager
-            // object, the configs and the message centre that a signed-in player has; the lobby gets
-            // the session state that sign-in resets too.
+            // object, the configs and the message centre that a signed-in player has, and the session
+            // state that sign-in resets (the lobby reads it, also after leaving the table).
             if (name == "NewMainGame" || name == "PCNewMainGame" || name == "PCXuanChang")
             {
                 MonoBehaviour tsdk = (MonoBehaviour)new GameObject("GameManager").AddComponent(Scenes.Script("GameManager")).GetComponent(Scenes.Script("TSDKWrapper"));
-                if (name == "PCXuanChang") tsdk.GetType().Assembly.GetType("LocalStorage").GetMethod("Reset").Invoke(null, null);
+                tsdk.GetType().Assembly.GetType("LocalStorage").GetMethod("Reset").Invoke(null, null);
                 tsdk.StartCoroutine((System.Collections.IEnumerator)tsdk.GetType().GetMethod("PrepareConfigAndEnter").Invoke(tsdk, null));
                 // the card-margin setting, as sign-in reads it
                 tsdk.GetType().Assembly.GetType("SettingPanel").GetMethod("SyncCardMarginSetting").Invoke(null, null);

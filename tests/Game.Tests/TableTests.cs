@@ -101,10 +101,11 @@ public class TableTests
     {
         System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
-        // the room type of a process that entered no room, the player the server knows
+        // the room type of a process that entered no room, the player the server knows (after the
+        // start's reset of the session state)
         LocalStorage.RoomType = ROOM_TYPE.NORMAL;
-        LocalStorage.Uin = UnityAdapterShared.Server.Self.Uin;
         Session s = new Session("NewMainGame");
+        LocalStorage.Uin = UnityAdapterShared.Server.Self.Uin;
         GameMsgCenter.Instance.Destory();
         OtherMsgCenter.Instance.Destory();
         GameMsgCenter center = GameMsgCenter.Instance;
@@ -174,7 +175,7 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-        s.Wait(5f);
+        Assert.DoesNotContain("NullReferenceException", s.Run("wait 5"));
         Assert.Equal("XuanChang", Application.loadedLevelName);
     }
 
