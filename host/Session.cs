@@ -29,12 +29,12 @@ namespace Host
             Player.SceneLoaded = Scenes.Wire;
             Player.SceneBuilt = Scenes.Preset;
             // The table or the PC lobby started on its own gets what Login leaves: the game's manager
-            // object, the configs and the message centre that a signed-in player has; the lobby gets
-            // the session state that sign-in resets too.
+            // object, the configs and the message centre that a signed-in player has, and the session
+            // state that sign-in resets (the lobby reads it, also after leaving the table).
             if (name == "NewMainGame" || name == "PCNewMainGame" || name == "PCXuanChang")
             {
                 MonoBehaviour tsdk = (MonoBehaviour)new GameObject("GameManager").AddComponent(Scenes.Script("GameManager")).GetComponent(Scenes.Script("TSDKWrapper"));
-                if (name == "PCXuanChang") tsdk.GetType().Assembly.GetType("LocalStorage").GetMethod("Reset").Invoke(null, null);
+                tsdk.GetType().Assembly.GetType("LocalStorage").GetMethod("Reset").Invoke(null, null);
                 tsdk.StartCoroutine((System.Collections.IEnumerator)tsdk.GetType().GetMethod("PrepareConfigAndEnter").Invoke(tsdk, null));
                 // the card-margin setting, as sign-in reads it
                 tsdk.GetType().Assembly.GetType("SettingPanel").GetMethod("SyncCardMarginSetting").Invoke(null, null);
@@ -187,11 +187,14 @@ namespace Host
         }
 
         // ---- input ----
-        // A click as NGUI's UICamera delivers it: OnPress(true), OnPress(false), OnClick to the object.
+        // A click as NGUI's UICamera delivers it: OnPress(true), OnPress(false), OnClick to the object;
+        // none to a disabled button: isEnabled false on an enabled button is its collider off, which
+        // the camera's ray does not hit.
         public void Click(string path)
         {
             GameObject g = Find(path);
             if (g == null) { Write("no active object at " + path); return; }
+            if (Array.Exists(g.GetComponents<UIButton>(), b => b.enabled && !b.isEnabled)) { Write("disabled button at " + path); return; }
             Notify(g, "OnPress", true);
             Notify(g, "OnPress", false);
             Notify(g, "OnClick", null);

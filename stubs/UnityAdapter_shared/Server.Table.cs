@@ -372,15 +372,16 @@ namespace UnityAdapterShared
             table.Trick[seat] = cards;
             if (table.Sf && table.Friend < 0 && seat != table.Banker && Array.IndexOf(cards, table.FriendCard) >= 0)
                 table.Friend = seat;
-            int next = (seat + 1) % Room.Seats;
+            // The turn goes round as the client counts the seats (LocalSeatHelper.NextSeat): down.
+            int next = (seat + 3) % Room.Seats;
             bool finished = table.Trick[next] != null;
             bool addScore = false;
             if (finished)
             {
                 int[][] plays = new int[Room.Seats][];
                 for (int i = 0; i < Room.Seats; i++)
-                    plays[i] = table.Trick[(table.First + i) % Room.Seats];
-                next = (table.First + Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
+                    plays[i] = table.Trick[(table.First + Room.Seats - i) % Room.Seats];
+                next = (table.First + Room.Seats - Table.Deals(plays, (byte)TrumpShape, RulePoint).HighestIndex) % Room.Seats;
                 addScore = !BankerSide(next);
                 if (addScore)
                     foreach (int[] play in plays)
@@ -664,7 +665,12 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
             table.Hands[table.Banker].AddRange(table.Bottom);
             if (table.Banker != 0)
-                SetBeneathSf(table.Hands[table.Banker].GetRange(table.Hands[table.Banker].Count - table.Bottom.Length, table.Bottom.Length).ToArray());
+            {
+                // A stand-in banker buries its last cards that are no point cards, by the rule the
+                // client keeps to for the player (a point of 5, 10, K or 15, the big joker).
+                List<int> cards = table.Hands[table.Banker].FindAll(c => (c & 0x0f) % 5 != 0 && (c & 0x0f) != 13);
+                SetBeneathSf(cards.GetRange(cards.Count - table.Bottom.Length, table.Bottom.Length).ToArray());
+            }
         }
 
         // The banker's 6 cards go to the bottom; the banker names the friend card next.
@@ -788,11 +794,16 @@ namespace UnityAdapterShared
             settle.nNonBankerScore = (short)table.Points;
             settle.nOrderScore = (short)table.OrderScore;
             settle.nScoreRatio = 1;
-            settle.nOrderScoreRatio = 1;
+            // The bid's multiple as the client takes it from the bidding's double and quad scores,
+            // twice when the non-banker side took nothing; the beans are 10 a multiple.
+            settle.nOrderScoreRatio = (short)(table.OrderScore == 120 ? 4 : table.OrderScore == 110 ? 2 : 1);
+            settle.nScoreZeroRatio = (short)(table.Points == 0 ? 2 : 1);
+            settle.iScoreToMoney = 10;
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 bool won = BankerSide(seat) == bankerWins;
-                settle.DonerChange[seat] = (won ? 1 : -1) * 10;
+                settle.LoseDoubleRatio[seat] = 1;
+                settle.DonerChange[seat] = (won ? 1 : -1) * settle.iScoreToMoney * settle.nScoreRatio * settle.nOrderScoreRatio * settle.nScoreZeroRatio * settle.LoseDoubleRatio[seat];
                 if (won)
                     settle.nWinner = (short)seat;
             }
