@@ -948,7 +948,7 @@ public class FriendGameUI : UnityEngine.MonoBehaviour
         UpdateSitDownObj(true);
         // Standing up is allowed only in the ready or settle states, never during the result
         // display, and never for the room owner.
-        standUpButton.isEnabled = (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE) && !mgc.displayingBalance && MySeatID != LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId;
+        standUpButton.isEnabled = (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_READY || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE) && !mgc.displayingBalance && MySeatID != LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId;
     }
 
     private void SitDownResult()
@@ -1042,7 +1042,7 @@ public class FriendGameUI : UnityEngine.MonoBehaviour
                 break;
             case DataLayerMessage.FriendRoomOwnerChange:
                 // Only the owner may open the room to the public, and the owner can't stand up.
-                standUpButton.isEnabled = (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE) && MySeatID != LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId;
+                standUpButton.isEnabled = (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_READY || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE) && MySeatID != LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId;
                 oneKeyCallFriendButton.gameObject.SetActive(MySeatID == LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId);
                 break;
 		default:

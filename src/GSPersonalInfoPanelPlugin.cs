@@ -99,11 +99,11 @@ public class GSPersonalInfoPanelPlugin : MonoBehaviour
         else
         {
             var playSceneData = ValviDor.Model.PlaySceneData.Instance;
-            // Gifting is locked from GS_ORDER up to but not including GS_GIVE, and also in GS_CROSS
+            // Gifting is locked from GS_BID up to but not including GS_MAIN, and also in GS_CROSS
             // and GS_DOUBLE.
             if (null != playSceneData
-                && (((int)playSceneData.GameStatus >= (int)ZalnoMex.GAME_STATUS.GS_ORDER
-                    && (int)playSceneData.GameStatus < (int)ZalnoMex.GAME_STATUS.GS_GIVE)
+                && (((int)playSceneData.GameStatus >= (int)ZalnoMex.GAME_STATUS.GS_BID
+                    && (int)playSceneData.GameStatus < (int)ZalnoMex.GAME_STATUS.GS_MAIN)
                 || (playSceneData.GameStatus == ZalnoMex.GAME_STATUS.GS_CROSS || playSceneData.GameStatus == ZalnoMex.GAME_STATUS.GS_DOUBLE)))
             {
                 RemindGiftDisable();

@@ -18,7 +18,7 @@ public partial class MainGameViewController : MonoBehaviour
 			// A card-record request is sent after a store visit only in card-dealing and playing
 			// states while the record button is hidden, or in the ordering, bottom-card, doubling
 			// and crossing states whatever the button shows.
-			if ((!this.remeberCardUIButton.gameObject.activeInHierarchy && this.psd.GameStatus >= GAME_STATUS.GS_DEAL && this.psd.GameStatus <= GAME_STATUS.GS_GIVE) || (this.psd.GameStatus >= GAME_STATUS.GS_ORDER && this.psd.GameStatus <= GAME_STATUS.GS_ANTIBENEATH_GETBENEATH) || this.psd.GameStatus == GAME_STATUS.GS_DOUBLE || this.psd.GameStatus == GAME_STATUS.GS_CROSS)
+			if ((!this.remeberCardUIButton.gameObject.activeInHierarchy && this.psd.GameStatus >= GAME_STATUS.GS_SEND_CARD && this.psd.GameStatus <= GAME_STATUS.GS_GIVE) || (this.psd.GameStatus >= GAME_STATUS.GS_ORDER && this.psd.GameStatus <= GAME_STATUS.GS_ANTIBENEATH_GETBENEATH) || this.psd.GameStatus == GAME_STATUS.GS_DOUBLE || this.psd.GameStatus == GAME_STATUS.GS_CROSS)
 			{
 				SJ_MSG_REQUEST_TYPE type = SJ_MSG_REQUEST_TYPE.CMD_REQUEST_CARDS_RECORD;
 				USJReqMsgTVValue uSJReqMsgTVValue = new USJReqMsgTVValue();
@@ -40,10 +40,10 @@ public partial class MainGameViewController : MonoBehaviour
 	{
 		Logger.Log("UpdateRemeberInfo beyond");
 		InitRemeberCardStatus();
-		UpdateRemeberCardBaseStatus(psd.m_RightRemeberCards, Relationship.Next);
+		UpdateRemeberCardBaseStatus(psd.m_RightRemeberCards, Relationship.Opposite);
 		UpdateRemeberCardBaseStatus(psd.m_MyselfRemeberCards, Relationship.Self);
-		UpdateRemeberCardBaseStatus(psd.m_LeftRemeberCards, Relationship.Prev);
-		UpdateRemeberCardBaseStatus(psd.m_PartnerRemeberCards, Relationship.Opposite);
+		UpdateRemeberCardBaseStatus(psd.m_LeftRemeberCards, Relationship.Next);
+		UpdateRemeberCardBaseStatus(psd.m_PartnerRemeberCards, Relationship.Prev);
 	}
 
 	private void OnReceiveTSDKConnect(int ILen, CRspQueryDate message)
@@ -221,7 +221,7 @@ public partial class MainGameViewController : MonoBehaviour
 		// A zero first beneath card is taken to mean there are no bottom cards to view yet.
 		opponentCardButton.isEnabled = ((psd.GameStatus == GAME_STATUS.GS_GIVE || psd.GameStatus == GAME_STATUS.GS_GIVE_CARD_SF) && psd.GetBeneathCards()[0] != 0);
 		lastTurnButton.isEnabled = ((psd.GameStatus == GAME_STATUS.GS_GIVE || psd.GameStatus == GAME_STATUS.GS_GIVE_CARD_SF) && psd.HasPastOneTurn);
-		if ((psd.GameStatus > GAME_STATUS.GS_NOSTART && psd.GameStatus < GAME_STATUS.GS_GIVE) || psd.GameStatus == GAME_STATUS.GS_CROSS || psd.GameStatus == GAME_STATUS.GS_DOUBLE || psd.isTstRoom)
+		if ((psd.GameStatus > GAME_STATUS.GS_NULL && psd.GameStatus < GAME_STATUS.GS_GIVE) || psd.GameStatus == GAME_STATUS.GS_CROSS || psd.GameStatus == GAME_STATUS.GS_DOUBLE || psd.isTstRoom)
 		{
 			chatButton.isEnabled = false;
 		}
@@ -415,7 +415,7 @@ public partial class MainGameViewController : MonoBehaviour
 		else
 		{
 			Logger.Log(string.Concat("DrawScoreBoard() psd.GameStatus = ", psd.GameStatus, " psd.TotalScore = ", psd.TotalScore, " psd.ResultTotal = ", psd.ResultTotal));
-			if (psd.GameStatus == GAME_STATUS.GS_NOSTART || psd.GameStatus == GAME_STATUS.GS_SETTLE || psd.GameStatus == GAME_STATUS.GS_SETTLE_SF)
+			if (psd.GameStatus == GAME_STATUS.GS_NULL || psd.GameStatus == GAME_STATUS.GS_SETTLE || psd.GameStatus == GAME_STATUS.GS_SETTLE_SF)
 			{
 				// Outside a hand (idle or settling), the larger of the running total and the
 				// result total is shown, so the final score does not drop back to a lower running

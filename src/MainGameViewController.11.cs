@@ -337,7 +337,7 @@ public partial class MainGameViewController : MonoBehaviour
         // Hide rules are checked in order, and the first match wins. The clock is hidden in the
         // idle and settle phases, when the own seat is trusted during play, and on an automatic
         // last play or the last turn.
-        if (forceHide || !psd.ClockActive || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE_SF)
+        if (forceHide || !psd.ClockActive || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NONE || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE_SF)
         {
             clockSection.gameObject.SetActive(false);
         }
@@ -435,7 +435,7 @@ public partial class MainGameViewController : MonoBehaviour
 
     private void DrawTips()
     {
-        if (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART)
+        if (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NONE)
         {
             tipsType = psd.ClockActive ? TipsType.SearchTable : TipsType.None;
         }

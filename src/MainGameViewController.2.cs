@@ -941,10 +941,10 @@ public partial class MainGameViewController : MonoBehaviour
         string tips = string.Empty;
         switch (rw)
         {
-            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_NO_TRUMP:
+            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_CHALLENGE:
                 tips = "打无主，不能五主过河";
                 break;
-            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_NO_MATCH:
+            case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_SKIPPED:
                 tips = "无人选择五主过河";
                 break;
             case (int)ZalnoMex.CROSS_SKIP_REASON.REASON_ALL_QUIT:

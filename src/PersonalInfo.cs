@@ -467,7 +467,7 @@ public class PersonalInfo : UIBaseWindow
             return false;
 
         // Reporting is never offered while the game is still waiting to start.
-        if(PlaySceneData.Instance.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART)
+        if(PlaySceneData.Instance.GameStatus == ZalnoMex.GAME_STATUS.GS_WAITING)
             return false;
 
         if(this.Uin == LocalStorage.Uin)
@@ -521,7 +521,7 @@ public class PersonalInfo : UIBaseWindow
         if (PlaySceneData.Instance == null)
             return false;
 
-        if (PlaySceneData.Instance.GameStatus != ZalnoMex.GAME_STATUS.GS_NOSTART && PlaySceneData.Instance.GameStatus != ZalnoMex.GAME_STATUS.GS_SETTLE)
+        if (PlaySceneData.Instance.GameStatus != ZalnoMex.GAME_STATUS.GS_WAITING && PlaySceneData.Instance.GameStatus != ZalnoMex.GAME_STATUS.GS_SETTLE)
             return false;
 
         if (this.Uin == LocalStorage.Uin)

@@ -2410,7 +2410,7 @@ public class TutorialViewController : MonoBehaviour
 
     void DrawClock(bool forceHide = false)
     {
-        if (forceHide || (!psd.ClockActive) || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE)
+        if (forceHide || (!psd.ClockActive) || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_UNINITIALIZED || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_SETTLE)
         {
             clockSection.gameObject.SetActive(false);
             return;

@@ -1780,7 +1780,7 @@ public class UIEventManager : Singleton<UIEventManager>
     {
         if (isPause)
         {
-            GameManager.GetTsdkManager().EnterInterrupt();
+            GameManager.GetTsdkManager().EnterInterrupt(EEnterInterruptTipsType.ewithout);
         }
         else
         {

@@ -1,7 +1,8 @@
 namespace ZalnoMex
 {
 	/// <summary>
-	/// Phases of a hand; the values are the ZalnoMexMacros GS_* codes (0 to 10 the base game, 100 up the find-friend mode).
+	/// Phases of a hand; the values are the ZalnoMexMacros GS_* codes (0 to 10 the base game, 100 up the find-friend mode),
+	/// and the other names the client gives some of them.
 	/// </summary>
 	public enum GAME_STATUS
 	{
@@ -23,5 +24,13 @@ namespace ZalnoMex
 		GS_SET_FRIEND = 104,
 		GS_GIVE_CARD_SF = 105,
 		GS_SETTLE_SF = 106,
+		GS_READY = GS_NOSTART,
+		GS_NULL = GS_NOSTART,
+		GS_NONE = GS_NOSTART,
+		GS_WAITING = GS_NOSTART,
+		GS_UNINITIALIZED = GS_NOSTART,
+		GS_SEND_CARD = GS_DEAL,
+		GS_BID = GS_ORDER,
+		GS_MAIN = GS_GIVE,
 	}
 }

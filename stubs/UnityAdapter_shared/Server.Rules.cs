@@ -177,7 +177,7 @@ namespace UnityAdapterShared
             table.OnTurn = 0;
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_CROSS_START start = new TCMD_NOTIFY_CROSS_START();
-            start.nSkipReason = (short)(TrumpShape == 0 ? CROSS_SKIP_REASON.REASON_NO_TRUMP : match == 0 ? CROSS_SKIP_REASON.REASON_NO_MATCH : CROSS_SKIP_REASON.NONE);
+            start.nSkipReason = (short)(TrumpShape == 0 ? ZalnoMexMacros.REASON_NO_TRUMP : match == 0 ? ZalnoMexMacros.REASON_NO_MATCH : 0);
             start.nGiveCardSecond = 15;
             start.nReceiveCardSecond = 15;
             value.stNOTIFY_CROSS_START = start;
