@@ -359,7 +359,7 @@ namespace SingleGame
                 return;
             }
             // 如果不是自己操作就松开
-            if (GameData.MyOnlyChoice)
+            if (!GameData.MyOnlyChoice)
             {
                 for (int i = 0; i < myCards.Length; ++i)
                 {

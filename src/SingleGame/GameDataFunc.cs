@@ -279,6 +279,7 @@ namespace SingleGame
         public static void DealGiveCardData(Player player, StateParam param)
         {
             GameData.GameStatus = StateEnum.GiveCard;
+            GameData.MyOnlyChoice = GameData.WhoIsOnTurn == MyLocalSeatId;
             if (null == param || null == param.param || param.param.Length == 0 || player.SeatId != GameData.WhoIsOnTurn)
             {
                 return;
@@ -313,6 +314,7 @@ namespace SingleGame
                 }
             }
             GameData.WhoIsGiveThisCard = GameData.WhoIsOnTurn;
+            GameData.MyOnlyChoice = GameData.WhoIsOnTurn == MyLocalSeatId;
 
             if (isHandOver)
             {

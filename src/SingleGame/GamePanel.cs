@@ -107,13 +107,20 @@ namespace SingleGame
             _GameManager.GetPlayerManager().GetMySelf().OnCallCountdown += DrawClock;
             _GameManager.GetPlayerManager().GetMySelf().OnCKBottomStart += OnCKBottomStart;
             _GameManager.GetPlayerManager().GetMySelf().OnCKBottomStart += DrawClock;
+            _GameManager.GetPlayerManager().GetMySelf().OnCallOrder += OnCallOrderTip;
+            _GameManager.GetPlayerManager().GetMySelf().OnGiveCard += DrawClock;
+
             _GameManager.GetPlayerManager().GetMySelf().OnBalance += OnBalance;
-            // Calls, plays and rounds of the robots reach the panel as well as mine.
+            // The robots' calls and plays reach the panel as well as mine, and so do everyone's
+            // start of play and tricks.
             for (int i = 0; i < PlayerManager.MaxPlayerNum; i++)
             {
                 Player player = _GameManager.GetPlayerManager().GetPlayer(i);
-                player.OnCallOrder += OnCallOrderTip;
-                player.OnGiveCard += DrawClock;
+                if (player is Robot)
+                {
+                    player.OnCallOrder += OnCallOrderTip;
+                    player.OnGiveCard += DrawClock;
+                }
                 player.OnStartGiveCard += OnStartGiveCard;
                 player.OnNewGiveRound += OnNewGiveRound;
             }
@@ -148,7 +155,8 @@ namespace SingleGame
                 return;
             }
             btn_KouDi.gameObject.SetActive(false);
-            _GameManager.OnPanelToData(StateEnum.CKBottomConfirm, ToStateParam(selectCards));
+            GameDataFunc.OnCKBottomConfirm();
+            me.ChangeState(StateEnum.CKBottomConfirm, ToStateParam(selectCards));
         }
 
         // 出牌
@@ -239,6 +247,8 @@ namespace SingleGame
         {
             ChangeCallOrderUI(false);
             _CardPanel.RefreshMyCards();
+            // 只有自己扣底、轮到自己出牌时才能选牌
+            GameData.MyOnlyChoice = GameData.WhoIsOrder == _GameManager.GetPlayerManager().GetMySelf().SeatId;
             if (GameData.WhoIsOrder == -1)
             {
                 Prompt.Show("没有人亮主，重新发牌");

@@ -90,10 +90,10 @@ namespace SingleGame
         /// <param name="param"></param>
         public void SetPlayerState(StateEnum state, StateParam param = null)
         {
-            // Assumes InitPlayer has filled every seat.
+            // Assumes InitPlayer has filled every seat; the param argument is not passed on.
             for (int i = 0; i < MaxPlayerNum; i++)
             {
-                _players[i].SetState(state, param);
+                _players[i].SetState(state);
             }
         }
         #endregion

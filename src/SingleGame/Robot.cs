@@ -19,7 +19,6 @@ namespace SingleGame
             _stateArray.Add(StateEnum.CKBottomConfirm, new Robots.CKBottomConfirm());
             _stateArray.Add(StateEnum.StartGiveCard, new Robots.StartGiveCard());
             _stateArray.Add(StateEnum.GiveCard, new Robots.GiveCard());
-            _stateArray.Add(StateEnum.Balance, new Robots.Balance());
         }
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace SingleGame.Robots
 {
     /// <summary>
-    /// Registered by Robot.Init; a robot has nothing to do at the end of a hand.
+    /// Registered by Robot.Init, so the robot never enters this state.
     /// </summary>
     class Balance : StateBase<Player>
     {
