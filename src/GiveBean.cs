@@ -83,11 +83,6 @@ public class GiveBean  : UIBaseWindow
         sendCount = 0;
         friendList.Clear();
         ClearGridListChild();
-        // 今日送豆次数
-        GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2UIsGivenDonner>(RenviNor.TSDKToUnity.OnNotifyIsGivenDonner, true, (x, y) => { if (y.result == 0) LocalStorage.DonnerInfo = y; });
-        RenviNor.U2TMsgCommon msgDonner = new RenviNor.U2TMsgCommon();
-        msgDonner.cmdId = (int)RenviNor.UnityToTSDK.ReqIsGivenDonner;
-        GameManager.GetTsdkManager().OnRenviNor(msgDonner);
     }
 
     /// <summary>
@@ -583,22 +578,20 @@ public class GiveBean  : UIBaseWindow
                     }
                     Loading = false;
                     // leftNum here is the locally decremented value, so reaching 0 selects the
-                    // message about the limit having been hit. Only a give-all sets sendCount; the
-                    // refresh after a single give or ignore shows no summary.
-                    if (sendCount > 0 && LocalStorage.DonnerInfo.HasValue && LocalStorage.DonnerInfo.Value.leftNum > 0)
+                    // message about the limit having been hit.
+                    if (LocalStorage.DonnerInfo.HasValue && LocalStorage.DonnerInfo.Value.leftNum > 0)
                     {
                         UIManager.GetInstance().ShowMessageBox(
                             string.Format("成功将{0}欢乐豆赠送给{1}位好友", LocalStorage.PresentDonerCount * sendCount,
                                 sendCount),
                             () => { }, false);
                     }
-                    else if (sendCount > 0)
+                    else
                     {
                         UIManager.GetInstance().ShowMessageBox(
                             string.Format("您今天只剩{0}次送豆机会，系统将在{1}个好友请求中按顺序给前{2}个好友送豆。", sendCount,
                                 ListCount, sendCount), () => { }, false);
                     }
-                    sendCount = 0;
 
 
                     // 刷新另一边的数据

@@ -9,7 +9,8 @@ namespace Mail2
     /// still be claimed today, and the calls that fetch, read and claim them. System mail goes
     /// through SystemAdapter; friend mail comes in the same records from the TSDK friend-mail
     /// messages (rewardInfo "kind,amount", kind 0 beans and 1 charm; sketch holds the sender's
-    /// avatar URL and msgContext the gift's name). Every change raises OnAnyChange.
+    /// avatar URL and msgContext the gift's name); with them, today's chances to give beans
+    /// (LocalStorage.DonnerInfo). Every change raises OnAnyChange.
     /// </summary>
     public static class Data
     {
@@ -80,6 +81,12 @@ namespace Mail2
                 RenviNor.U2TMsgMailType request = new RenviNor.U2TMsgMailType();
                 request.cmdId = (int)RenviNor.UnityToTSDK.GetFMailInfo;
                 GameManager.GetTsdkManager().OnRenviNor(request);
+
+                // Today's chances to give beans to the friends who ask, which the give window reads.
+                GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2UIsGivenDonner>(RenviNor.TSDKToUnity.OnNotifyIsGivenDonner, true, (ILen, message) => { if (message.result == 0) LocalStorage.DonnerInfo = message; });
+                RenviNor.U2TMsgCommon given = new RenviNor.U2TMsgCommon();
+                given.cmdId = (int)RenviNor.UnityToTSDK.ReqIsGivenDonner;
+                GameManager.GetTsdkManager().OnRenviNor(given);
             }
         }
 
