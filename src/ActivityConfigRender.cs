@@ -141,7 +141,6 @@ public class ActivityConfigRender
                    {
                        Logger.Log("LoadActivityConfig  Exception: " + e.Message);
                        OnFailed();
-                       return;
                    }
 
                    OnReadMissionInfo(message.iMissionInfoNum, message.astMissionInfoList, message.stLuckMissionInfo);

@@ -461,8 +461,6 @@ public partial class MainGameViewController : MonoBehaviour {
     void OnInit()
     {
         psd.OnDataLayerMessage += OnDataLayerMessage;
-        // The data layer raised Initialize in its Awake, before this subscription.
-        OnDataLayerMessage(DataLayerMessage.Initialize);
         PlayerDataMgr.Instance.OnDataLayerMessage += OnDataLayerMessage;
         LocalStorage.CoinChanged += SetMyMoney;
         LocalStorage.LocalBrokeShopConfigChanged += LocalBrokeShopConfigChanged;

@@ -631,7 +631,7 @@ public class MatchDetailsPanel : UIBaseWindow
     /// <summary>
     /// 按钮所属的比赛区组件
     /// </summary>
-    private MonoBehaviour matchItemComponent;
+    private MatchItemObject matchItemComponent;
 
     /// <summary>
     /// 设置当前比赛配置ID
@@ -644,7 +644,7 @@ public class MatchDetailsPanel : UIBaseWindow
     private void SetMatchItemComponent<T>(T component)
     {
         if (component != null)
-            matchItemComponent = component as MonoBehaviour;
+            matchItemComponent = component as MatchItemObject;
     }
     private void SetMatchItem(Config.Match.MatchItem item)
     {
@@ -659,10 +659,7 @@ public class MatchDetailsPanel : UIBaseWindow
         if (matchItemComponent != null)
         {
             MatchItemMajorButton button = matchItemComponent.GetComponentInChildren<MatchItemMajorButton>();
-            if (button != null)
-                button.OnClick();
-            else
-                matchItemComponent.GetComponentInChildren<TstItemMajorButton>().OnClick();
+            button.OnClick();
         }
         UIManager.GetInstance().HideWindow(windowID);
     }

@@ -196,7 +196,7 @@ public class PersonalInfo : UIBaseWindow
                 if (buttons[i] != null)
                 {
                     buttons[i].isEnabled = true;
-                    labels[i].effectColor = new Color(204f / 255f, 82f / 255f, 0f, 1.0f);
+                    labels[i].effectColor = new Color(0.3372549f, 0.3372549f, 0.3372549f, 1.0f);
                 }
             }
         }

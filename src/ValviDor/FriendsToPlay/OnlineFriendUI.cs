@@ -272,7 +272,7 @@ namespace ValviDor.FriendsToPlay
             {
                 FriednScoreRanking scoreUI = scoreRankUI.GetComponent<FriednScoreRanking>();
                 scoreUI.RequestResetRanking();
-                LocalStorage.FriendScoreRankingShouldFlush = false;
+                LocalStorage.FriendPrivateRankingShouldFlush = false;
             }
             Logger.Log("FriendRankTap:");
         }

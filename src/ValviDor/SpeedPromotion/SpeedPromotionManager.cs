@@ -39,9 +39,12 @@ namespace ValviDor.SpeedPromotion {
 			}
 		}
 
+        /// <summary>
+        /// Looks for PromotionRoot, not the SpeedPromotionRoot panel this class creates.
+        /// </summary>
         public void Remove()
         {
-            GameObject obj = GameObject.Find("SpeedPromotionRoot");
+            GameObject obj = GameObject.Find("PromotionRoot");
             if (obj != null) {
                 Object.Destroy(obj);
                 obj = null;

@@ -461,7 +461,6 @@ namespace ValviDor.Victory
                     signUpNext.transform.Find("btn_lab").gameObject.SetActive(false);
                     gameObject.transform.Find("VictoryPanel/winTip").gameObject.SetActive(false);
                     MatchShare.Show(hasShowSharePanel);
-                    hasShowSharePanel = true;
                 }
             };
         }
