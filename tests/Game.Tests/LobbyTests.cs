@@ -13,9 +13,7 @@ public class LobbyFixture
     public LobbyFixture()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "lobby-tests-" + Guid.NewGuid().ToString("N")));
-        // The anti-cheat manager is made once per process; an earlier in-process run destroyed it.
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session = new Session();
+        Session = NewProcess.Start();
         Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         Session.Click("LoginManager/LoginBariAndroid/GuestButton");
         Session.Wait(5);

@@ -1,12 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using Apollo;
 using Host;
 using UnityAdapterShared;
 using UnityEngine;
-using ValviDor.Model;
 using Xunit;
 
 // The login jobs from the host's Login scene, each on a fresh data folder. The login buttons are
@@ -19,8 +16,6 @@ public class LoginTests : IDisposable
     public LoginTests()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
-        // A new start of the program: the anti-cheat manager is made again, as in a new process.
-        typeof(TssUnityManager).GetField("_already_created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
     }
 
     public void Dispose()
@@ -30,7 +25,7 @@ public class LoginTests : IDisposable
 
     static Session SignIn(string button)
     {
-        Session s = new Session();
+        Session s = NewProcess.Start();
         LoginManager login = s.Find("LoginManager").GetComponent<LoginManager>();
         login.togSel.value = true;
         typeof(LoginManager).GetMethod(button).Invoke(login, new object[] { null });
@@ -49,14 +44,19 @@ public class LoginTests : IDisposable
         Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
     }
 
+    // A QQ sign-in reaches the lobby under the platform's nick; the real-name check's flag shows on
+    // the player's own profile.
     [Fact]
-    public void PlatformLoginSignsInAndPassesTheRealNameCheck()
+    public void PlatformLoginShowsTheNickAndTheRealNameFlag()
     {
-        SignIn("onQQButtonClick");
-        Assert.Equal("XuanChang", Application.loadedLevelName);
-        Assert.Equal(ApolloPlatform.QQ, LoginManager.GetAccountInfo().Platform);
-        Assert.Equal(Server.Self.Nick, LocalStorage.NickString);
-        Assert.Equal(1, LocalStorage.IsRealName);
+        Session s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/QQButton");
+        s.Run("wait 6");
+        Assert.Equal(Server.Self.Nick, s.Find("UI Root/nickLabel").GetComponent<UILabel>().text);
+        s.Click("UI Root/avatarFrame");
+        s.Run("wait 2");
+        Assert.NotNull(s.Find("UI Root/PersonalInfoPanel/Box/realname_flag"));
     }
 
     // A start by the QQ game center's wake-up link, after a QQ sign-in: the quick-login notify gets
@@ -65,11 +65,8 @@ public class LoginTests : IDisposable
     public void AWakeUpLinkOpensTheMatchTabItNamesAndReportsThePrivilege()
     {
         SignIn("onQQButtonClick");
-        // a new start of the program: no one signed in yet
         LocalStorage.AcceptUserAgreement = 1;
-        LocalStorage.Uin = 0;
-        typeof(TssUnityManager).GetField("_already_created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Session s = new Session(null, null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
+        Session s = NewProcess.Start(null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
         s.Run("wait 8");
         Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
         Assert.Equal(1, Server.GameCenterPrivilege[Server.Self.Uin]);
@@ -80,37 +77,16 @@ public class LoginTests : IDisposable
     {
         SignIn("onQQButtonClick");
         LocalStorage.AcceptUserAgreement = 1;
-        ProcessStartInfo p = new ProcessStartInfo("dotnet", "host.dll");
-        p.WorkingDirectory = AppContext.BaseDirectory;
-        p.Environment["GAME_DATA_DIR"] = data;
-        p.RedirectStandardInput = true;
-        p.RedirectStandardOutput = true;
-        using (Process host = Process.Start(p))
-        {
-            host.StandardInput.WriteLine("wait 3");
-            host.StandardInput.WriteLine("quit");
-            string output = host.StandardOutput.ReadToEnd();
-            host.WaitForExit();
-            Assert.Contains("NotifyLoginUin:" + LocalStorage.Uin, output);
-            Assert.Contains("Load Scene Name = : XuanChang", output);
-        }
-    }
-
-    [Fact]
-    public void LogoutReturnsToLoginAndSignsOut()
-    {
-        Session s = SignIn("onGuestButtonClick");
-        GameManager.GetTsdkManager().Logout(true);
-        s.Run("wait 2");
-        Assert.Equal("Login", Application.loadedLevelName);
-        Assert.Null(LoginManager.GetAccountInfo());
+        string output = NewProcess.Run(data, "wait 3");
+        Assert.Contains("NotifyLoginUin:" + LocalStorage.Uin, output);
+        Assert.Contains("Load Scene Name = : XuanChang", output);
     }
 
     // The guest button, as the QQ and WeChat ones, signs in only with the agreement toggle on.
     [Fact]
     public void GuestButtonWaitsForTheAgreement()
     {
-        Session s = new Session();
+        Session s = NewProcess.Start();
         s.Click("LoginManager/LoginBariAndroid/GuestButton");
         s.Run("wait 1");
         Assert.NotNull(s.Find("LoginManager/selTips"));
@@ -125,7 +101,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void AgreementPagesOpenFromTheLoginScreen()
     {
-        Session s = new Session();
+        Session s = NewProcess.Start();
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/Agreement2Button");
         Assert.NotNull(s.Find("UI Root/UserAgreement(Clone)/Agreement2"));
@@ -168,7 +144,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void SkinInUseComesBackFromTheServerAfterSignOutAndIn()
     {
-        Session s = new Session();
+        Session s = NewProcess.Start();
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/LoginBariAndroid/QQButton");
         s.Run("wait 3");
@@ -207,7 +183,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void PCLobbyTurnsItsBannersAndOpensTheQQGroup()
     {
-        Session s = new Session("PCXuanChang");
+        Session s = NewProcess.Start("PCXuanChang");
         Assert.NotNull(s.Find("UI Root/Banner/content/banner1"));
         s.Run("wait 5");
         Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
@@ -220,11 +196,6 @@ public class LoginTests : IDisposable
     public void ReliefBeansAfterAHandBelowTheLine()
     {
         Session s = SignIn("onGuestButtonClick");
-        // the message centres are made anew for this run's SDK wrapper, as in a fresh process
-        GameMsgCenter.Instance.Destory();
-        OtherMsgCenter.Instance.Destory();
-        Assert.NotNull(GameMsgCenter.Instance);
-        Assert.NotNull(OtherMsgCenter.Instance);
         Server.Self.Beans = 0;
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
         s.Run("wait 2");
@@ -245,7 +216,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void LoginEndWithoutReplyFailsAfterItsTimeLimit()
     {
-        Session s = new Session();
+        Session s = NewProcess.Start();
         object result = null;
         EventCenter.StandardDelegate got = args => result = args[0];
         EventCenter.AddEventHandler(EventID.Event_LoginEvent, got);

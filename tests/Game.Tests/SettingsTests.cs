@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Host;
 using UnityAdapterShared;
 using UnityEngine;
@@ -15,25 +14,17 @@ public class SettingsFixture : IDisposable
     public SettingsFixture()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Data);
-        Start();
+        Session = NewProcess.Start();
         Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         Session.Click("LoginManager/LoginBariAndroid/GuestButton");
         Session.Wait(8);
     }
 
-    // A new start of the program on the same data folder, signed out in memory as a new process is.
-    public void Start()
-    {
-        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
-        LocalStorage.Uin = 0;
-        typeof(TssUnityManager).GetField("_already_created", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Session = new Session();
-    }
-
-    // A new start that signs in again as a guest (a guest's record logs in by its button).
+    // A new start on the same data folder that signs in again as a guest (a guest's record logs
+    // in by its button).
     public void Restart()
     {
-        Start();
+        Session = NewProcess.Start();
         Session.Wait(1);
         if (Application.loadedLevelName == "Login") Session.Click("LoginManager/LoginBariAndroid/GuestButton");
         Session.Wait(8);

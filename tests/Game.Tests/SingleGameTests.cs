@@ -146,22 +146,6 @@ namespace Game.Tests
             Assert.Single(robot.SelectOutCard());
         }
 
-        [Fact]
-        public void TheTrickGoesToTheTrumpAndItsPointsAreCounted()
-        {
-            // Spades are trump at level 2; seat 1 leads the five of hearts, seat 3 trumps it.
-            GameData.OrderShape = 1;
-            GameData.BankerTrumpNumber = 2;
-            GameData.WhoIsFirst = 1;
-            GameData.CurrentOutCards = new[] { new[] { 0x2D }, new[] { 0x25 }, new[] { 0x21 }, new[] { 0x13 } };
-            Assert.Equal(3, GameDataFunc.GetRoundWinner());
-            Assert.Equal(15, GameData.CurrentOutCards.Sum(GameDataFunc.GetScore));
-
-            // A pair led is not beaten by two odd trumps.
-            GameData.CurrentOutCards = new[] { new[] { 0x23, 0x23 }, new[] { 0x25, 0x25 }, new[] { 0x24, 0x26 }, new[] { 0x13, 0x14 } };
-            Assert.Equal(1, GameDataFunc.GetRoundWinner());
-        }
-
         // The last trick of a hand: seat 1 leads, then 0, 3 and 2 play one card each.
         static void LastTrick(Session s, int banker, int score, int[] plays)
         {

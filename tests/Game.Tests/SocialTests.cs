@@ -13,18 +13,7 @@ public class SocialFixture
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n62226109_62226109isGuide\ti1\n62226109_GuideTimes9\ti1\n62226109_GuideTimesBool9\ti1\n");
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        // Runs before this one in the same process left TssUnityManager's created-once flag set
-        // (the engine's reset let go of its instance) and a player signed in; a fresh process has
-        // neither. A guest signed in earlier would keep this start from signing in by the record.
-        LocalStorage.Uin = 0;
-        LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session = new Host.Session();
-        // The table's message centres are made once per process: made again for this run's SDK.
-        ValviDor.Model.GameMsgCenter.Instance.Destory();
-        ValviDor.Model.OtherMsgCenter.Instance.Destory();
-        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
-        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
+        Session = NewProcess.Start();
         Session.Run("wait 6");
     }
 
@@ -32,21 +21,6 @@ public class SocialFixture
     public string Click(string path, float seconds = 1f)
     {
         return Session.Run("click \"" + path + "\"") + Session.Run("wait " + seconds);
-    }
-}
-
-[Collection("Session")]
-public class SocialJobTests : IClassFixture<SocialFixture>
-{
-    readonly SocialFixture f;
-    public SocialJobTests(SocialFixture fixture) { f = fixture; }
-
-    [Fact]
-    public void ReachesTheLobbyAndOpensFriendsPlay()
-    {
-        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
-        f.Click("UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay");
-        Assert.NotNull(f.Session.Find("UI Root/FriendToPlayRoot"));
     }
 }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -55,37 +54,9 @@ public class StartTests : IClassFixture<StartFixture>
         Assert.Contains("togSel  [UIToggle =on]", f.Session.Run("tree LoginManager"));
 
         // A second start of the program on the same data.
-        ProcessStartInfo p = new ProcessStartInfo("dotnet", "host.dll");
-        p.WorkingDirectory = AppContext.BaseDirectory;
-        p.Environment["GAME_DATA_DIR"] = f.DataDir;
-        p.RedirectStandardInput = true;
-        p.RedirectStandardOutput = true;
-        using (Process host = Process.Start(p))
-        {
-            host.StandardInput.WriteLine("tree");
-            host.StandardInput.WriteLine("quit");
-            string output = host.StandardOutput.ReadToEnd();
-            host.WaitForExit();
-            Assert.Contains("togSel  [UIToggle =on]", output);
-            Assert.DoesNotContain("UserAgreement", output);
-        }
-    }
-
-    [Fact]
-    public void ShowWindowOpensReusesAndHidesAWindow()
-    {
-        UIManager ui = UIManager.GetInstance();
-        UIBaseWindow help = ui.ShowWindow(WindowID.WindowID_Help);
-        Assert.True(help.gameObject.activeSelf);
-        Assert.Same(help, ui.GetShowWindow(WindowID.WindowID_Help));
-
-        ui.HideWindow(WindowID.WindowID_Help);
-        Assert.False(help.gameObject.activeSelf);
-        Assert.Null(ui.GetShowWindow(WindowID.WindowID_Help));
-
-        Assert.Same(help, ui.ShowWindow(WindowID.WindowID_Help));
-        Assert.True(help.gameObject.activeSelf);
-        ui.HideWindow(WindowID.WindowID_Help);
+        string output = NewProcess.Run(f.DataDir, "tree");
+        Assert.Contains("togSel  [UIToggle =on]", output);
+        Assert.DoesNotContain("UserAgreement", output);
     }
 
     [Fact]

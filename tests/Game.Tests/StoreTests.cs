@@ -13,9 +13,7 @@ public class StoreFixture : IDisposable
     public StoreFixture()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N")));
-        // The anti-cheat manager is made once per process; an earlier in-process run destroyed it.
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session = new Session();
+        Session = NewProcess.Start();
         Session.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         Session.Click("LoginManager/LoginBariAndroid/GuestButton");
         Session.Run("wait 8");
@@ -229,14 +227,7 @@ public static class LobbySession
             File.WriteAllText(Path.Combine(dir, "ApolloAccount.txt"), record);
             File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n");
         }
-        LogOut();
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session s = new Session();
-        // The table's message centres are made once per process: made again for this run's SDK.
-        ValviDor.Model.GameMsgCenter.Instance.Destory();
-        ValviDor.Model.OtherMsgCenter.Instance.Destory();
-        ValviDor.Model.GameMsgCenter center = ValviDor.Model.GameMsgCenter.Instance;
-        ValviDor.Model.OtherMsgCenter other = ValviDor.Model.OtherMsgCenter.Instance;
+        Session s = NewProcess.Start();
         if (record == null)
         {
             s.Click("UI Root/UserAgreement(Clone)/AcceptButton");

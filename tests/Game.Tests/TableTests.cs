@@ -93,28 +93,22 @@ public class TableTests
         Assert.Equal(25, Hand(s).Length);
     }
 
-    // The host's NewMainGame scene, its deals seeded, its saved data new. The message centres are
-    // the program's singletons, made once for the whole run: they are made again here for this
-    // run's SDK wrapper.
+    // The host's NewMainGame scene, its deals seeded, its saved data new.
     static Session Table(int seed = 4)
     {
         System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
         // the room type of a process that entered no room, the player the server knows
         LocalStorage.RoomType = ROOM_TYPE.NORMAL;
+        Session s = NewProcess.Start("NewMainGame");
         LocalStorage.Uin = UnityAdapterShared.Server.Self.Uin;
-        Session s = new Session("NewMainGame");
-        GameMsgCenter.Instance.Destory();
-        OtherMsgCenter.Instance.Destory();
-        GameMsgCenter center = GameMsgCenter.Instance;
-        OtherMsgCenter other = OtherMsgCenter.Instance;
         return s;
     }
 
     static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
 
     // The cards of the hand as the client shows them, and the deal of 25 waited for.
-    internal static Session Deal()
+    static Session Deal()
     {
         Session s = Table();
         s.Click("UI Root/QuickGameButton");
@@ -178,13 +172,13 @@ public class TableTests
     }
 
     // Frames until the condition holds, at most the given seconds.
-    internal static void Until(Session s, System.Func<bool> done, float seconds = 300f)
+    static void Until(Session s, System.Func<bool> done, float seconds = 300f)
     {
         for (float t = 0; t < seconds && !done(); t += 0.5f) s.Wait(0.5f);
         Assert.True(done());
     }
 
-    internal static bool MyTurn(PlaySceneData psd) { return psd.GameStatus == GAME_STATUS.GS_GIVE && psd.whoisOnTurn == 1 && !psd.IsFinishThisLound; }
+    static bool MyTurn(PlaySceneData psd) { return psd.GameStatus == GAME_STATUS.GS_GIVE && psd.whoisOnTurn == 1 && !psd.IsFinishThisLound; }
 
     // The hand's cards of the kind led in this trick (none when the player leads).
     static UpCardGameObject[] LedKind(Session s, PlaySceneData psd)
@@ -472,22 +466,15 @@ public class TableTests
         SignedOut();
     }
 
-    // The player signed in as a guest, in the lobby, its deals seeded; the message centres are
-    // made anew for this run's SDK wrapper, as in a fresh process.
+    // The player signed in as a guest, in the lobby, its deals seeded.
     static Session Lobby()
     {
         System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
-        LocalStorage.Uin = 0;
-        typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session s = new Session();
+        Session s = NewProcess.Start();
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/LoginBariAndroid/GuestButton");
         s.Wait(5f);
-        GameMsgCenter.Instance.Destory();
-        OtherMsgCenter.Instance.Destory();
-        Assert.NotNull(GameMsgCenter.Instance);
-        Assert.NotNull(OtherMsgCenter.Instance);
         return s;
     }
 
