@@ -134,15 +134,6 @@ public partial class EventDelegate
 		return null;
 	}
 
-	static public void Set (List<EventDelegate> list, EventDelegate del)
-	{
-		if (list != null)
-		{
-			list.Clear();
-			list.Add(del);
-		}
-	}
-
 	static public EventDelegate Add (List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
 	static public EventDelegate Add (List<EventDelegate> list, Callback callback, bool oneShot)
@@ -174,39 +165,5 @@ public partial class EventDelegate
 		}
 		ev.oneShot = oneShot;
 		list.Add(ev);
-	}
-
-	static public bool Remove (List<EventDelegate> list, Callback callback)
-	{
-		if (list != null)
-		{
-			for (int i = 0, imax = list.Count; i < imax; ++i)
-			{
-				EventDelegate del = list[i];
-				if (del != null && del.Equals(callback))
-				{
-					list.RemoveAt(i);
-					return true;
-				}
-			}
-		}
-		return false;
-	}
-
-	static public bool Remove (List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list != null)
-		{
-			for (int i = 0, imax = list.Count; i < imax; ++i)
-			{
-				EventDelegate del = list[i];
-				if (del != null && del.Equals(ev))
-				{
-					list.RemoveAt(i);
-					return true;
-				}
-			}
-		}
-		return false;
 	}
 }

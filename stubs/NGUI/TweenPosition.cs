@@ -19,20 +19,4 @@ public partial class TweenPosition : UITweener
 	}
 
 	protected override void OnUpdate (float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-	static public TweenPosition Begin (GameObject go, float duration, Vector3 pos) { return Begin(go, duration, pos, false); }
-
-	static public TweenPosition Begin (GameObject go, float duration, Vector3 pos, bool worldSpace)
-	{
-		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-		comp.worldSpace = worldSpace;
-		comp.from = comp.value;
-		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
 }

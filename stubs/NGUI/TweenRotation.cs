@@ -22,17 +22,4 @@ public partial class TweenRotation : UITweener
 			Mathf.Lerp(from.y, to.y, factor),
 			Mathf.Lerp(from.z, to.z, factor)));
 	}
-
-	static public TweenRotation Begin (GameObject go, float duration, Quaternion rot)
-	{
-		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-		comp.from = comp.value.eulerAngles;
-		comp.to = rot.eulerAngles;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
 }

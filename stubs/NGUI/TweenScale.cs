@@ -5,7 +5,6 @@ public partial class TweenScale : UITweener
 {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
-	public bool updateTable = false;
 
 	public Vector3 value
 	{
@@ -14,17 +13,4 @@ public partial class TweenScale : UITweener
 	}
 
 	protected override void OnUpdate (float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-	static public TweenScale Begin (GameObject go, float duration, Vector3 scale)
-	{
-		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-		comp.from = comp.value;
-		comp.to = scale;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
 }

@@ -42,19 +42,4 @@ public partial class TweenTransform : UITweener
 			if (parentWhenFinished && isFinished) mTrans.parent = to;
 		}
 	}
-
-	static public TweenTransform Begin (GameObject go, float duration, Transform to) { return Begin(go, duration, null, to); }
-
-	static public TweenTransform Begin (GameObject go, float duration, Transform from, Transform to)
-	{
-		TweenTransform comp = UITweener.Begin<TweenTransform>(go, duration);
-		comp.from = from;
-		comp.to = to;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
 }

@@ -64,7 +64,6 @@ public partial class UIPanel : UIRect
 		set { mClipSoftness = value; }
 	}
 
-	public float width { get { return mClipRange.z; } }
 	public float height { get { return mClipRange.w; } }
 
 	public override float CalculateFinalAlpha (int frameID)

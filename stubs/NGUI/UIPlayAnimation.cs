@@ -11,7 +11,6 @@ public partial class UIPlayAnimation : MonoBehaviour
 	static public UIPlayAnimation current = null;
 
 	[System.NonSerialized] public Animation target;
-	public string clipName;
 	public Trigger trigger = Trigger.OnClick;
 	public Direction playDirection = Direction.Forward;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;

@@ -12,24 +12,8 @@ public abstract partial class UIRect : MonoBehaviour
 		public float relative = 0f;
 		public int absolute = 0;
 
-		[NonSerialized] public UIRect rect;
-		[NonSerialized] public Camera targetCam;
-
 		public AnchorPoint () { }
 		public AnchorPoint (float relative) { this.relative = relative; }
-
-		public void Set (float relative, float absolute)
-		{
-			this.relative = relative;
-			this.absolute = Mathf.FloorToInt(absolute + 0.5f);
-		}
-
-		public void Set (Transform target, float relative, float absolute)
-		{
-			this.target = target;
-			this.relative = relative;
-			this.absolute = Mathf.FloorToInt(absolute + 0.5f);
-		}
 	}
 
 	public enum AnchorUpdate

@@ -26,7 +26,6 @@ public partial class UIScrollView : MonoBehaviour
 
 	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
-	public OnDragNotification onMomentumMove;
 	public OnDragNotification onStoppedMoving;
 	public OnDragOverNotification onDragOver;
 

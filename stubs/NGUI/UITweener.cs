@@ -30,7 +30,6 @@ public abstract partial class UITweener : MonoBehaviour
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
 	[System.NonSerialized] public AnimationCurve animationCurve;
-	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool steeperCurves = false;
@@ -131,7 +130,6 @@ public abstract partial class UITweener : MonoBehaviour
 	}
 
 	public void SetOnFinished (EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void SetOnFinished (EventDelegate del) { EventDelegate.Set(onFinished, del); }
 
 	protected virtual void OnDisable () { mStarted = false; }
 
@@ -188,9 +186,7 @@ public abstract partial class UITweener : MonoBehaviour
 		return val;
 	}
 
-	public void Play () { Play(true); }
 	public void PlayForward () { Play(true); }
-	public void PlayReverse () { Play(false); }
 
 	/// <summary>Plays forward or backward from where the tween stands.</summary>
 	public void Play (bool forward)

@@ -95,7 +95,6 @@ public class UniWebView : MonoBehaviour
 public class UniWebViewMessage
 {
     public string rawMessage;
-    public string scheme;
     public string path;
     public Dictionary<string, string> args = new Dictionary<string, string>();
 }
