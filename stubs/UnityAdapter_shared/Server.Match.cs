@@ -9,8 +9,8 @@
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records). Each
-// hand at a breakthrough table moves the player's breakthrough record, which the lobby's rows ask
-// for (419).
+// hand at a breakthrough table moves the player's breakthrough record (level and life stars, which
+// the lobby's rows ask for, 419, and a new breakthrough table starts at) and tells its result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,16 +85,6 @@ namespace UnityAdapterShared
         // The end of a hand at a match table: score is what the player won (negative for a loss).
         public static void MatchHandSettled(long score)
         {
-            // At a breakthrough table the player's record takes their side's level; a lost hand
-            // costs a life star.
-            if (BreakthroughScene(table.SceneId))
-            {
-                RspBreakthroughMatchInfo record = BreakthroughRecord(Self.Uin);
-                record.nCardLevel = (short)table.Levels[0];
-                record.nRoundCount++;
-                record.nLifeStar = (short)Math.Max(0, record.nLifeStar - (score < 0 ? 1 : 0));
-                breakthroughRecords[Self.Uin] = record;
-            }
             if (matchSession < 0)
             {
                 return;
@@ -192,6 +182,31 @@ namespace UnityAdapterShared
                 record.nLifeStar = 3;
             }
             return record;
+        }
+
+        // The end of a hand at a breakthrough table, in the settlement's player fields: the player's
+        // record takes their side's level, a lost hand costs a life star. The hand goes on (1), or
+        // ends the run with the last life star (2) or with a hand won at the top level (PASS); an
+        // ended run starts again at level 2.
+        static void BreakthroughHandSettled(long score, ZalnoMex.TCMD_NOTIFY_NEW_ROUND round)
+        {
+            if (!BreakthroughScene(table.SceneId))
+            {
+                return;
+            }
+            RspBreakthroughMatchInfo record = BreakthroughRecord(Self.Uin);
+            bool passed = score > 0 && record.nCardLevel == 14;
+            record.nCardLevel = (short)table.Levels[0];
+            record.nRoundCount++;
+            record.nLifeStar = (short)Math.Max(0, record.nLifeStar - (score < 0 ? 1 : 0));
+            breakthroughRecords[Self.Uin] = record;
+            round.LifStar[0] = record.nLifeStar;
+            round.ChuanGuanRoundCount[0] = record.nRoundCount;
+            round.ChuanGuanResult[0] = (short)(passed ? (int)E_BREAKTHROUGH_MATCH_RESULT.PASS : record.nLifeStar == 0 ? 2 : 1);
+            if (round.ChuanGuanResult[0] != 1)
+            {
+                breakthroughRecords.Remove(Self.Uin);
+            }
         }
 
         [On(UnityToTSDK.ReqBreakthroughMatchInfo)]

@@ -5,7 +5,8 @@
 // the banker the settlement named), the bottom cards to the banker and back, the counter-bury
 // window (the stand-in players give it up), tricks in turn (the stand-in players play cards of
 // the led shape from their hands, else any), the points the non-banker side takes and the
-// settlement from them; trust (the player's turns played one by one, TrustPace seconds after each
+// settlement from them (a breakthrough table starts at the player's breakthrough level, and its
+// settlement tells the player's life stars and the run's result); trust (the player's turns played one by one, TrustPace seconds after each
 // comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
@@ -106,6 +107,8 @@ namespace UnityAdapterShared
                 table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
                 SceneRules(table);
+                if (BreakthroughScene(table.SceneId))
+                    table.Levels = new int[] { BreakthroughRecord(Self.Uin).nCardLevel, BreakthroughRecord(Self.Uin).nCardLevel };
                 if (room.Seated != null)
                     room.Table = table;
             }
@@ -511,6 +514,7 @@ namespace UnityAdapterShared
             // At a match table, the match points each seat won in the hand.
             if (match)
                 money.m_score.CopyTo(round.MatchScore, 0);
+            BreakthroughHandSettled(money.m_score[0], round);
             value.stNOTIFY_NEW_ROUND = round;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
