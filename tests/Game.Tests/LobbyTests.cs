@@ -208,4 +208,50 @@ public class MatchTests
         Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
+
+    // The breakthrough row enters its room: three life stars, the level strip at level 2. The seed
+    // deals a hand won two levels up (the win window and the next wait's strip at 4), then a lost
+    // one (a life star lost). Back in the lobby the row shows level 4 and two life stars.
+    [Fact]
+    public void BreakthroughHandsMoveTheRowsLevelAndLifeStars()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
+        Session s = MatchLobby();
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+        s.Wait(3);
+        string Heart(int i) { return s.Find("UI Root/competition/hearts/ener" + i).GetComponent<UISprite>().spriteName; }
+        // The strip's card of a level, big (1) at the player's level, else small.
+        float Card(int level) { return s.Find("UI Root/competition/levelCardPanelPos").transform.Find("LevelCardPanel(Clone)/listCards/levelcards" + (level - 2)).localScale.x; }
+        Assert.Equal("energy", Heart(2));
+        Assert.Equal(new[] { 1f, 0.65f }, new[] { Card(2), Card(3) });
+        bool Shows(string path)
+        {
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+            for (int t = 0; t < 200 && s.Find(path) == null; t++) s.Wait(1);
+            return s.Find(path) != null;
+        }
+        Assert.True(Shows("UI Root/GameWin(Clone)"));
+        s.Wait(3);
+        Assert.Equal("4", Text(s, "UI Root/GameWin(Clone)/wenzi1_3/Level"));
+        s.Click("UI Root/GameWin(Clone)/jixuBtn");
+        Assert.Equal(new[] { 0.65f, 1f }, new[] { Card(2), Card(4) });
+        Assert.True(Shows("UI Root/GameLose(Clone)"));
+        s.Wait(3);
+        Assert.Equal("energy3", Heart(2));
+        Assert.Equal("energy", Heart(1));
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(5);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        Assert.Equal("当前级数: 4", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
+        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber1").GetComponent<UISprite>().spriteName);
+        Assert.Equal("energy2", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
+    }
 }
