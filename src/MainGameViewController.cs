@@ -7,6 +7,7 @@ using Apollo;
 using ValviDor.MainGame;
 using ValviDor.Model;
 using UnityEngine;
+using Ver;
 using System.Text;
 using ZalnoMex;
 
