@@ -140,8 +140,7 @@ namespace SingleGame
                 mSelectCards.Clear();
                 for (int j = 0; j < mShape.CardCount; j++)
                 {
-                    int point = mShape.Card[j].CardToByte() & 0x0f;
-                    if (point == aPoint || point == kPoint)
+                    if (mShape.Card[j].APoint == aPoint || mShape.Card[j].APoint == kPoint)
                     {
                         mSelectCards.Add(mShape.Card[j]);
                     }

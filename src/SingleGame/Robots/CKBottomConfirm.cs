@@ -101,7 +101,7 @@ namespace SingleGame.Robots
                 }
                 for (int j = 0; j < shapeArray[i].Card.Count && beneathCardNumber < GameData.BeneathCardsNum; j++)
                 {
-                    if (shapeArray[i].Card[j].ApperalPoint != 1)
+                    if (shapeArray[i].Card[j].APoint != 1)
                     {
                         beneathCards.Add(shapeArray[i].Card[j]);
                         beneathCardNumber++;
@@ -128,7 +128,7 @@ namespace SingleGame.Robots
                     // multiple of 5 (so not 5 or 10).
                     for (int j = shapeArray[i].Pattern.Count - 1; j >= 0 && beneathCardNumber < GameData.BeneathCardsNum; j--)
                     {
-                        if ((shapeArray[i].Pattern[j].Card.Count == 1) && (shapeArray[i].Pattern[j].Card[0].ApperalPoint % 5 != 0))
+                        if ((shapeArray[i].Pattern[j].Card.Count == 1) && (shapeArray[i].Pattern[j].Card[0].APoint % 5 != 0))
                         {
                             beneathCards.Add(shapeArray[i].Pattern[j].Card[0]);
                             beneathCardNumber++;
@@ -143,11 +143,11 @@ namespace SingleGame.Robots
             {
                 //重新分析剩余牌力，优先出单张的散牌,顺带剔除混沌牌中的王牌
                 shapeArray = new NewCards(cardList).Shape;
-                // Pass 3 goes from the last shape down to index 1, taking each shape's cards from
-                // its tail.
+                // Pass 3 goes from the last shape down to index 1, stopping before card 0 of each
+                // shape.
                 for (int i = shapeArray.Length - 1; i > 0 && beneathCardNumber < GameData.BeneathCardsNum; i--)
                 {
-                    for (int j = shapeArray[i].Card.Count - 1; j >= 0 && beneathCardNumber < GameData.BeneathCardsNum; j--)
+                    for (int j = shapeArray[i].Card.Count - 1; j > 0 && beneathCardNumber < GameData.BeneathCardsNum; j--)
                     {
                         beneathCards.Add(shapeArray[i].Card[j]);
                         beneathCardNumber++;
