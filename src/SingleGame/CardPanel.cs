@@ -61,8 +61,6 @@ namespace SingleGame
         public void InitAndGiveCard()
         {
             sjPoolManager = SJPoolManager.Instance;
-            sjPoolManager.ClearLCardPool();
-            myCards = null;
             InitMyCardsCoroutine = InitMyCards();
             StartCoroutine(InitMyCardsCoroutine);
         }

@@ -145,9 +145,6 @@ namespace SingleGame
         // 扣底
         void ClickKouDi()
         {
-            MySelf me = _GameManager.GetPlayerManager().GetMySelf();
-            if (GameData.GameStatus != StateEnum.CKBottomConfirm || GameData.WhoIsOrder != me.SeatId)
-                return;
             ValviDor.Model.UpCard[] selectCards = UpCardTools.GetSelectingCard(_CardPanel.MyCards);
             if (selectCards == null || selectCards.Length != GameData.BeneathCardsNum)
             {
@@ -156,7 +153,7 @@ namespace SingleGame
             }
             btn_KouDi.gameObject.SetActive(false);
             GameDataFunc.OnCKBottomConfirm();
-            me.ChangeState(StateEnum.CKBottomConfirm, ToStateParam(selectCards));
+            _GameManager.GetPlayerManager().GetMySelf().ChangeState(StateEnum.CKBottomConfirm, ToStateParam(selectCards));
         }
 
         // 出牌
@@ -286,7 +283,6 @@ namespace SingleGame
             _CardPanel.RefreshMyCards();
             DrawScoreBoard();
             _PlayerPanel.RefreshScore();
-            Logger.Log("[SingleGame] next banker {0}, trump number {1}", GameData.WhoIsBanker, GameData.BankerTrumpNumber);
             btn_QuickGame.gameObject.SetActive(true);
         }
         #endregion
