@@ -238,14 +238,14 @@ public class TSDKWrapper : MonoBehaviour
     void Awake()
     {
         RenviNor.U2TMsgInitialize cmd;
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.Initialize;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.MsgInitialize;
         cmd.gameId = 243;
         cmd.ver = GetBytes(GameManager.Version, 32);
 
         int nSize = Marshal.SizeOf(cmd);
         System.IntPtr pBuffer = Marshal.AllocHGlobal(nSize);
         Marshal.StructureToPtr(cmd, pBuffer, false);
-        InitCallBackFunc(dispatchCallBack, pBuffer);
+        InitCallBackFunc(DispatchRenviNorWrapper, pBuffer);
         int iResult = OnRenviNor(nSize, pBuffer);
         Marshal.FreeHGlobal(pBuffer);
         initialized = true;
@@ -255,7 +255,7 @@ public class TSDKWrapper : MonoBehaviour
         OnRenviNor(cmdCityInfo);
 
         RenviNor.U2TMsgSetAppInfo cmdSetAppInfo;
-        cmdSetAppInfo.cmdId = (int)RenviNor.UnityToTSDK.SetAppInfo;
+        cmdSetAppInfo.cmdId = (int)RenviNor.UnityToTSDK.MsgSetAppInfo;
         string pf;
 #if UNITY_IOS
         pf = "IOS";
@@ -266,9 +266,6 @@ public class TSDKWrapper : MonoBehaviour
         cmdSetAppInfo.version = GetBytes(GameManager.Version, 128);
         OnRenviNor(cmdSetAppInfo);
     }
-
-    // Kept here so the native side's pointer stays valid while the game runs.
-    private static OnRenviNorCallBackDelegate dispatchCallBack = DispatchRenviNorWrapper;
 
     private static void DispatchRenviNorWrapper(int lLen, int cCmdId, System.IntPtr pDataBuf)
     {
@@ -330,7 +327,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("ResetTSDK:platformLogout=" + platformLogout);
         RenviNor.U2TMsgReset cmd;
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReSet;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.MsgReset;
         cmd.bPlatformLogout = platformLogout;
         OnRenviNor(cmd);
     }
@@ -411,14 +408,14 @@ public class TSDKWrapper : MonoBehaviour
         });
 
         // self info callback
-        message = RenviNor.TSDKToUnity.RspPlayerSelfInfo;
+        message = RenviNor.TSDKToUnity.OnNotifySelfInfo;
         RegisterMessageHandler<RenviNor.T2UMsgSelfInfo>(message, true, (x, self) =>
         {
             LocalStorage.SelfInfo = self;
         });
 
         //user is Punished Err message
-        message = RenviNor.TSDKToUnity.RspForcedVerifyShowTips;
+        message = RenviNor.TSDKToUnity.NotifyForcedVerifyShowTips;
         RegisterMessageHandler<RenviNor.T2UMsgForcedVerifyShowTips>(message, true, (x, onlineNumber) =>
         {
             LocalStorage.PunishExpiredMsg = onlineNumber;
@@ -646,7 +643,7 @@ public class TSDKWrapper : MonoBehaviour
         string pfKey = accountInfo.PfKey;
         string payToken = Helper.GetPayToken(accountInfo);
         RenviNor.U2TMsgRefreshTSDKLoginToken msg = new RenviNor.U2TMsgRefreshTSDKLoginToken();
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqRefreshTSDKLoginToken;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.RefreshTSDKLoginToken;
         msg.accessToken = TSDKWrapper.GetBytes(accessToken, 1024 + 1);  //Wechat Access Token
         msg.pf = TSDKWrapper.GetBytes(pf, 128 + 1);
         msg.pfKey = TSDKWrapper.GetBytes(pfKey, 128 + 1);
@@ -695,7 +692,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("othermsg-ready Execure.");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqReady;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.SendPlayerReady;
         OnRenviNor(msg);
     }
 
@@ -703,7 +700,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("othermsg-ChangeTable Execure.");
         RenviNor.U2TReqChangeTable req;
-        req.cmdId = (int)RenviNor.UnityToTSDK.ReqChangeTable;
+        req.cmdId = (int)RenviNor.UnityToTSDK.RspChangeTable;
         req.nFlag = nChangeFlag;
         OnRenviNor(req);
     }
@@ -712,7 +709,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log(string.Format("UserSitDown:{0}", seatID));
         RenviNor.CReqUserSitDown cmd = new RenviNor.CReqUserSitDown();
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReqUserSitDown;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.MsgUserSitDown;
         cmd.nSeatID = (uint)seatID;
         cmd.nRoomID = 0;
         cmd.nTableID = 0;
@@ -728,7 +725,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("UserSitDown Str=" + dataStr);
         RenviNor.CReqUserSitDown cmd = new RenviNor.CReqUserSitDown();
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReqUserSitDown;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.MsgUserSitDown;
         cmd.nSeatID = 0;
         cmd.nRoomID = 0;
         cmd.nTableID = 0;
@@ -779,7 +776,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("StandUpActive");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqStandUpActive;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.MsgStandUpActive;
         OnRenviNor(msg);
     }
 
@@ -797,7 +794,7 @@ public class TSDKWrapper : MonoBehaviour
         requestBody.pack(ref msg.messageBody, TSDKWrapper.MAX_GAMEMESSAGE_LENGTH, ref usedsize, 0);
         Logger.Log("tdr pack usedSize : " + usedsize);
 
-        msg.cmdId = (int)RenviNor.UnityToTSDK.SendGameMessage;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.MsgGameMessage;
         msg.msgBodyLen = usedsize;
         OnRenviNor(msg);
     }
@@ -806,7 +803,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("EnterInterrupt");
         RenviNor.U2TMsgEnterInterrupt msg = new RenviNor.U2TMsgEnterInterrupt();
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqEnterInterrupt;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.EnterInterrupt;
         msg.secTime = sec;
         OnRenviNor(msg);
     }
@@ -815,7 +812,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("LeaveInterrupt");
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqLeaveInterrupt;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.LeaveInterrupt;
         OnRenviNor(msg);
         WeiXinExtend();
     }
@@ -824,7 +821,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         Logger.Log("ReconnectMainsvr unSceneID = {0} , shServerID={1}, shRoomID = {2}", LocalStorage.SceneId, LocalStorage.SvrId, LocalStorage.RoomId);
         RenviNor.U2TMsgQuickEnterGame quickenter;
-        quickenter.cmdId = (int)RenviNor.UnityToTSDK.QuickEnterGame;
+        quickenter.cmdId = (int)RenviNor.UnityToTSDK.ReqQuickEnter;
         quickenter.unSceneID = LocalStorage.SceneId;
         quickenter.shServerID = LocalStorage.SvrId;
         quickenter.shRoomID = LocalStorage.RoomId;
@@ -834,7 +831,7 @@ public class TSDKWrapper : MonoBehaviour
     public void QueryPlayerMoney(uint uin, int reqFlag = 1)
     {
         RenviNor.U2TMsgQueryPlayerMoney player;
-        player.cmdId = (int)RenviNor.UnityToTSDK.QueryPlayerMoney;
+        player.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryMoney;
         player.uin = uin;
         player.reqFlag = reqFlag; // 1.Coin 2.Diamond 3.ALL
         OnRenviNor(player);
@@ -903,7 +900,7 @@ public class TSDKWrapper : MonoBehaviour
     public void QueryQQVipStatus()
     {
         //QQVip
-        this.RegisterMessageHandler<RenviNor.T2UMsgQQVipStatus>(RenviNor.TSDKToUnity.QQVipReply,
+        this.RegisterMessageHandler<RenviNor.T2UMsgQQVipStatus>(RenviNor.TSDKToUnity.OnNotifyQQVipStatus,
                                                                    true, (x, reply) =>
                                                                    {
                                                                        Logger.Log("QQVIP replay vip = "+reply.isQQVip+", svip =  "+reply.isSuperVip);
@@ -911,7 +908,7 @@ public class TSDKWrapper : MonoBehaviour
                                                                    });
         //!QQVIP
         RenviNor.U2TMsgCommon cmd;
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.QQVipQuery;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.QueryQQVipStatus;
         OnRenviNor(cmd);
     }
 
@@ -919,7 +916,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         //EK 
         this.RegisterMessageHandler<RenviNor.T2UMsgGamePath>(
-            RenviNor.TSDKToUnity.NotifyGamePath, true, (x, path) =>
+            RenviNor.TSDKToUnity.RspQueryValviDorPath, true, (x, path) =>
             {
                 Logger.Log("Recv Query ValviDor Path");
                 int len = path.Length;
@@ -939,7 +936,7 @@ public class TSDKWrapper : MonoBehaviour
         //!EK
 
         RenviNor.U2TMsgRequestGamePath cmd;
-        cmd.cmdId = (int)RenviNor.UnityToTSDK.GamePathQuery;
+        cmd.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryValviDorPath;
         cmd.nRequestType = 1;
         OnRenviNor(cmd);
     }
@@ -949,7 +946,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify 
         this.RegisterMessageHandler<RenviNor.T2UMissionProgress>(
-                RenviNor.TSDKToUnity.BroadcastMissionStatus, false, (x, progress) =>
+                RenviNor.TSDKToUnity.NotifyMissionStatus, false, (x, progress) =>
                 {
                     Logger.Log("Mission MissionStatus Notify");
                     MissionSystemController.Instance.NotifyMissionProgressUpdate(progress);
@@ -957,7 +954,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register NotifyMissionStatus Interface  
         RenviNor.U2TMsgCommon registerMissionStatus;
-        registerMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.RegisterMissionStatus;
+        registerMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqRegisterMissionStatus;
         OnRenviNor(registerMissionStatus);
     }
 
@@ -965,7 +962,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgMissionStatusMgr>(
-                RenviNor.TSDKToUnity.OnNotifyMissionStatus,
+                RenviNor.TSDKToUnity.NotifyPullMissionStatus,
                 (x, progress) =>
                 {
                     Logger.Log("Mission Active QueryMissionStatus Notify");
@@ -980,7 +977,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register QueryMissionStatus Interface  
         RenviNor.U2TMsgRequestMissionStatus pullMissionStatus;
-        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionStatus;
+        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqPullMissionStatus;
         pullMissionStatus.size = count;
         pullMissionStatus.nTransparent = 0;//admin ValviDor 0;, admin ddz: 1
         pullMissionStatus.vecMissionID = new int[64];
@@ -994,7 +991,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         // 1. Register MissionStatus Notify
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgMissionStatusMgr>(
-                RenviNor.TSDKToUnity.OnNotifyTutorialMissionStatus,
+                RenviNor.TSDKToUnity.NotifyPullTutorialMissionStatus,
                 (x, progress) =>
                 {
                     Logger.Log("Mission Active QueryTutorialMissionStatus Notify");
@@ -1012,7 +1009,7 @@ public class TSDKWrapper : MonoBehaviour
 
         // 2. Register QueryMissionStatus Interface  
         RenviNor.U2TMsgRequestMissionStatus pullMissionStatus;
-        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionStatus;
+        pullMissionStatus.cmdId = (int)RenviNor.UnityToTSDK.ReqPullMissionStatus;
         pullMissionStatus.size = count;
         pullMissionStatus.nTransparent = 0;//admin ValviDor 0;, admin ddz: 1
         pullMissionStatus.vecMissionID = new int[64];
@@ -1030,7 +1027,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         //server need to prepare data
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMissions>(
-                RenviNor.TSDKToUnity.OnNotifyAllMissions,
+                RenviNor.TSDKToUnity.NotifyMissions,
                 (x, missions) =>
                 {
                     MissionSystemController.Instance.NotifyAllMissions(missions);
@@ -1040,14 +1037,14 @@ public class TSDKWrapper : MonoBehaviour
                 }, 15);
 
         RenviNor.U2TMsgCommon pullMission;
-        pullMission.cmdId = (int)RenviNor.UnityToTSDK.ReqAllMissions;
+        pullMission.cmdId = (int)RenviNor.UnityToTSDK.ReqPullMissions;
         OnRenviNor(pullMission);
     }
 
     public void AcceptMissionAward(int id, int type)
     {
         this.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMissionAward>(
-                RenviNor.TSDKToUnity.OnNotifyMissionAward,
+                RenviNor.TSDKToUnity.NotifyGetAward,
                 (x, award) =>
                 {
                     Logger.Log("Mission NotifyAllMissions");
@@ -1062,7 +1059,7 @@ public class TSDKWrapper : MonoBehaviour
 
         MissionSystemController.Instance.bDoGetAward = true;
         RenviNor.U2TMsgRequestMissionAward acceptMissionAward;
-        acceptMissionAward.cmdId = (int)RenviNor.UnityToTSDK.ReqMissionAward;
+        acceptMissionAward.cmdId = (int)RenviNor.UnityToTSDK.ReqGetAward;
         acceptMissionAward.missionID = id;
         acceptMissionAward.missionType = type;
         OnRenviNor(acceptMissionAward);
@@ -1071,7 +1068,7 @@ public class TSDKWrapper : MonoBehaviour
     public void ReportRookieGiveUp()
     {
         RenviNor.U2TMsgCommon giveup;
-        giveup.cmdId = (int)RenviNor.UnityToTSDK.ReportTutorialHalfway;
+        giveup.cmdId = (int)RenviNor.UnityToTSDK.RspGiveupRookie;
         OnRenviNor(giveup);
     }
 
@@ -1079,7 +1076,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgPersonalInfo>(
-            RenviNor.TSDKToUnity.OnGetPersonalInfo, (x, y) =>
+            RenviNor.TSDKToUnity.NotifyPersonalInfo, (x, y) =>
             {
                 LocalStorage.SelfRank = y;
                 Logger.Log("RequestIsGuide: {0} title_raw = {1}", y.game_count, GetString(y.title_raw));
@@ -1126,7 +1123,7 @@ public class TSDKWrapper : MonoBehaviour
                         if (y.customizeConfigContents[i].configLen != 0)
                         {
                             XmlSerializer brokeShopCinfigSerializer = new XmlSerializer(typeof(BrokeShopConfig));
-                            TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
+                            TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
                             LocalStorage.LocalBrokeShopConfig = (BrokeShopConfig)brokeShopCinfigSerializer.Deserialize(XmlReader.Create(xmlreader, new XmlReaderSettings { XmlResolver = null }));
                             Logger.Log("RequestBrokeShopConfig.configContent={0}", GetString(y.customizeConfigContents[i].configContent));
                             xmlreader.Close();
@@ -1166,7 +1163,7 @@ public class TSDKWrapper : MonoBehaviour
     public void PullOnlineFriends(int beginIndex, int maxFriendNum)
     {
         RenviNor.ReqOnlineFriend req;
-        req.cmdId = (int)RenviNor.UnityToTSDK.ReqOnlineFriend;
+        req.cmdId = (int)RenviNor.UnityToTSDK.CReqOnlineFriend;
         req.beginIndex = beginIndex;
         req.maxFriendNum = maxFriendNum;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1175,7 +1172,7 @@ public class TSDKWrapper : MonoBehaviour
     public void SendOneKeyCallFriend(int roomID, int isVisible)
     {
         RenviNor.CRspOneKeyCallFriend req;
-        req.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendOneKeyCallFriend;
+        req.cmdId = (int)RenviNor.UnityToTSDK.CRspOneKeyCallFriend;
         req.iRoomID = roomID;
         req.nIsVisible = isVisible;
         GameManager.GetTsdkManager().OnRenviNor(req);
@@ -1184,11 +1181,11 @@ public class TSDKWrapper : MonoBehaviour
     public void SendUserSkinInfo(string info)
     {
         RenviNor.U2TManipulatePlayerConfig req;
-        req.cmdId = (int)RenviNor.UnityToTSDK.ReqManipulatePlayerConfig;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ManipulatePlayerConfig;
         req.nTransparentLen = 0;
         req.szTransparent = new byte[256];
-        req.iCmd = (int)RenviNor.Cmd_Player.CmdSetSkin;
-        req.iDataType = (int)RenviNor.DataTypePlayer.DataTypeCustom;
+        req.iCmd = RenviNor.Cmd_Player.CmdSetSkin;
+        req.iDataType = RenviNor.DataTypePlayer.DataTypeCustom;
         byte[] aa = System.Text.Encoding.Default.GetBytes(info);
         req.nDataLen = (short)aa.Length;
         req.szData = new byte[MAX_GAMEMESSAGE_LENGTH];
@@ -1199,7 +1196,7 @@ public class TSDKWrapper : MonoBehaviour
     public void SendEnterPrivateGame(uint unSceneID)
     {
         RenviNor.EnterPrivateGame req = new RenviNor.EnterPrivateGame();
-        req.cmdId = (int)RenviNor.UnityToTSDK.SendEnterPrivateGame;
+        req.cmdId = (int)RenviNor.UnityToTSDK.EnterPrivateGame;
         req.unSceneID = unSceneID;
         GameManager.GetTsdkManager().OnRenviNor(req);
     }
@@ -1288,7 +1285,7 @@ public class TSDKWrapper : MonoBehaviour
     public void GetRoomCardGiftInfo(ENUM_ROOMCARD_TICKET_GIVE_TPYE type)
     {
         RenviNor.FriendRoomCardInfo req = new RenviNor.FriendRoomCardInfo();
-        req.mCmdID = (int)RenviNor.UnityToTSDK.ReqFriendRoomCardInfo;
+        req.mCmdID = (int)RenviNor.UnityToTSDK.ReqFriendGiveTicketAndCard;
         req.nReserveLen = 1;
         if (type == ENUM_ROOMCARD_TICKET_GIVE_TPYE.GIVE_ROOMCARD)
         {
@@ -1310,14 +1307,14 @@ public class TSDKWrapper : MonoBehaviour
 
     public void GetRankCompetitionInfoList(RenviNor.RankCompetitionInfoReq competitionInfoReq)
     {
-        competitionInfoReq.cmdId = (int)RenviNor.UnityToTSDK.RankCompetitionInfoReq;
+        competitionInfoReq.cmdId = (int)RenviNor.UnityToTSDK.ReqRankCompetitionInfo;
         GameManager.GetTsdkManager().OnRenviNor(competitionInfoReq);
     }
 
     public void SendNotifyInvitePlat(string dataStr, short dataStrLen, byte[] dataID, short dataIDLen)
     {
         RenviNor.NotifyInvitePlat req = new RenviNor.NotifyInvitePlat();
-        req.cmdId = (int)RenviNor.UnityToTSDK.ReqNotifyInvitePlat;
+        req.cmdId = (int)RenviNor.UnityToTSDK.SendNotifyInvitePlat;
         req.szDateID = dataID;
         req.szDateIDLen = dataIDLen;
         req.szDateStr = GetBytes(dataStr, 30);
@@ -1466,7 +1463,7 @@ public class TSDKWrapper : MonoBehaviour
                             if (y.customizeConfigContents[i].configLen != 0)
                             {
                                 XmlSerializer brokeShopCinfigSerializer = new XmlSerializer(typeof(BrokeShopConfig));
-                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
+                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
                                 LocalStorage.LocalBrokeShopConfig = (BrokeShopConfig)brokeShopCinfigSerializer.Deserialize(XmlReader.Create(xmlreader, new XmlReaderSettings { XmlResolver = null }));
                                 Logger.Log("RequestBrokeShopConfig.configContent={0}", GetString(y.customizeConfigContents[i].configContent));
                                 xmlreader.Close();
@@ -1613,7 +1610,7 @@ public class TSDKWrapper : MonoBehaviour
     public static void GnaNotifyRequest(int SceneFlag, Action doSomething = null)
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
-        RenviNor.TSDKToUnity key = RenviNor.TSDKToUnity.RspGnaNotify;
+        RenviNor.TSDKToUnity key = RenviNor.TSDKToUnity.OnNotifyGnaNotify;
 
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgGnaNotify>(
             key,
@@ -1686,7 +1683,7 @@ public class TSDKWrapper : MonoBehaviour
 
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UNotifyTstRankInfo>(
-            RenviNor.TSDKToUnity.RspTstRank, (x, y) =>
+            RenviNor.TSDKToUnity.NotifyTstRankInfo, (x, y) =>
             {
                 Logger.Log("全服排行数量 = {0}, 城市排行数量 = {1} 我的大师分 = {2} 我的城市排行 = {3}  我的全服排行 = {4} iResult = {5}",
                     y.nGlobalRankNum, y.nCityRankNum, y.iScore, y.iMyCityRank, y.iMyGlobalRank, y.iResult);
@@ -1750,7 +1747,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandler<RenviNor.T2UNotifyShareSucc>(
-            RenviNor.TSDKToUnity.RspNotifyShareSucc, true, (x, y) =>
+            RenviNor.TSDKToUnity.OnNotifyShareSucc, true, (x, y) =>
             {
                 Logger.Log("UIEventManager:NotifyShareSucc:ShareStatusInfo:result:{0},rewardCount:{1}", y.result, y.itemNum);
                 LocalStorage.shareActivityData.result = y.result;
@@ -1872,7 +1869,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         TSDKWrapper t = GameManager.GetTsdkManager();
         t.RegisterMessageHandlerWithTimeLimit<RenviNor.T2UMsgQueryBeanList>(
-            RenviNor.TSDKToUnity.OnNotifyQuertBeanList, (x, y) =>
+            RenviNor.TSDKToUnity.NotifyPresentList, (x, y) =>
             {
 
                 Logger.Log("QueryFriendBeanList   y.result = {0}", y.result);
@@ -1926,7 +1923,7 @@ public class TSDKWrapper : MonoBehaviour
                 },
                 8);
         RenviNor.U2TMsgQueryPresentList msg;
-        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryBeanList;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqPresentList;
         msg.Sequence = 0;
         GameManager.GetTsdkManager().OnRenviNor(msg);
     }
@@ -1934,7 +1931,7 @@ public class TSDKWrapper : MonoBehaviour
     public void UpdateOnlineNumber()
     {
         RenviNor.U2TMsgOnlineNumber msg = new RenviNor.U2TMsgOnlineNumber();
-        msg.cmdId = (int)RenviNor.UnityToTSDK.RequestOnlineNumber;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqOnlineNumber;
         OnRenviNor(msg);
     }
 }

@@ -152,7 +152,7 @@ public sealed class TssUnityManager : MonoBehaviour
 
             // 发送消息
             RenviNor.U2TMsgSafeSDKData req = new RenviNor.U2TMsgSafeSDKData();
-            req.cmdId = (short)RenviNor.UnityToTSDK.SafeSDKSendData;
+            req.cmdId = (short)RenviNor.UnityToTSDK.MSG_ID_U2T_MSG_SAFE_SDKDATA_REQ;
 
             var account = LoginManager.GetAccountInfo(false);
             if (account == null) {
@@ -191,7 +191,7 @@ public sealed class TssUnityManager : MonoBehaviour
     {
         TSDKWrapper tsdk = GameManager.GetTsdkManager();
         
-        RenviNor.TSDKToUnity msg_id = RenviNor.TSDKToUnity.RspRecvSafeSDKData;
+        RenviNor.TSDKToUnity msg_id = RenviNor.TSDKToUnity.MSG_ID_T2U_MSG_SAFE_SDKDATA_RSP;
         bool ans = false;
         if(blc == null)
         {

@@ -1,10 +1,10 @@
 namespace RenviNor
 {
     /// <summary>
-    /// Commands on the player config sent with ReqManipulatePlayerConfig.
+    /// Commands on the player config sent with ReqManipulatePlayerConfig (its int iCmd).
     /// </summary>
-    public enum Cmd_Player
+    public static class Cmd_Player
     {
-        CmdSetSkin = 2,
+        public const int CmdSetSkin = 2;
     }
 }

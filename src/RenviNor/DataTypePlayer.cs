@@ -1,10 +1,10 @@
 namespace RenviNor
 {
     /// <summary>
-    /// Kind of the data carried by a player-config write.
+    /// Kind of the data carried by a player-config write (its int iDataType).
     /// </summary>
-    public enum DataTypePlayer
+    public static class DataTypePlayer
     {
-        DataTypeCustom = 1,
+        public const int DataTypeCustom = 1;
     }
 }

@@ -219,6 +219,23 @@ namespace RenviNor
         OnNotifyRollTextInfo = 600,     	// 红包滚动播出信息
 
         RspPlayerJiFenInfo = 601,           // the player's match points
+
+        // The same replies under the names the scripts register them by.
+        OnNotifySelfInfo = RspPlayerSelfInfo,
+        NotifyForcedVerifyShowTips = RspForcedVerifyShowTips,
+        OnNotifyQQVipStatus = QQVipReply,
+        RspQueryValviDorPath = NotifyGamePath,
+        MSG_ID_T2U_MSG_SAFE_SDKDATA_RSP = RspRecvSafeSDKData,
+        NotifyMissionStatus = BroadcastMissionStatus,
+        NotifyPullMissionStatus = OnNotifyMissionStatus,
+        NotifyPullTutorialMissionStatus = OnNotifyTutorialMissionStatus,
+        NotifyMissions = OnNotifyAllMissions,
+        NotifyGetAward = OnNotifyMissionAward,
+        NotifyPersonalInfo = OnGetPersonalInfo,
+        NotifyPresentList = OnNotifyQuertBeanList,
+        OnNotifyGnaNotify = RspGnaNotify,
+        NotifyTstRankInfo = RspTstRank,
+        OnNotifyShareSucc = RspNotifyShareSucc,
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using UnityEngine;
 
 
 namespace RenviNor
@@ -224,5 +225,39 @@ namespace RenviNor
 		LogMessage = 1000,
 
 		ReqSanGuoPlatform = 1001, // platform info asked for once at start
+
+		// The same commands under the names the scripts send them by.
+		MsgInitialize = Initialize,
+		MsgReset = ReSet,
+		MsgSetAppInfo = SetAppInfo,
+		ReqQuickEnter = QuickEnterGame,
+		ReqQueryMoney = QueryPlayerMoney,
+		QueryQQVipStatus = QQVipQuery,
+		ReqQueryValviDorPath = GamePathQuery,
+		MSG_ID_U2T_MSG_SAFE_SDKDATA_REQ = SafeSDKSendData,
+		ReqOnlineNumber = RequestOnlineNumber,
+		RefreshTSDKLoginToken = ReqRefreshTSDKLoginToken,
+		EnterInterrupt = ReqEnterInterrupt,
+		LeaveInterrupt = ReqLeaveInterrupt,
+		SendPlayerReady = ReqReady,
+		RspChangeTable = ReqChangeTable,
+		MsgUserSitDown = ReqUserSitDown,
+		MsgStandUpActive = ReqStandUpActive,
+		ReqGetAward = ReqMissionAward,
+		ReqPullMissions = ReqAllMissions,
+		ReqPullMissionStatus = ReqMissionStatus,
+		ReqRegisterMissionStatus = RegisterMissionStatus,
+		RspGiveupRookie = ReportTutorialHalfway,
+		REQ_GET_CUSTOMIZE_CONFIG = ReqCustomizeConfig,
+		REQ_GET_LUCKYWHEEL_STATUS = ReqLuckyWheelStatus,
+		ReqPresentList = ReqQueryBeanList,
+		MsgGameMessage = SendGameMessage,
+		CReqOnlineFriend = ReqOnlineFriend,
+		EnterPrivateGame = SendEnterPrivateGame,
+		SendNotifyInvitePlat = ReqNotifyInvitePlat,
+		ReqRankCompetitionInfo = RankCompetitionInfoReq,
+		ReqFriendGiveTicketAndCard = ReqFriendRoomCardInfo,
+		CRspOneKeyCallFriend = ReqFriendOneKeyCallFriend,
+		ManipulatePlayerConfig = ReqManipulatePlayerConfig,
 	}
 }
