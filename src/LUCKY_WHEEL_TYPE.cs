@@ -5,4 +5,5 @@ public enum LUCKY_WHEEL_TYPE
 {
     FREE =0,
     PAY,
+    DIAMOND = PAY, // the diamond wheel, paid with diamonds
 }

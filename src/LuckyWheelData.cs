@@ -21,7 +21,7 @@ public class LuckyWheelData
     public static int iDiamondCost = 100;
     public static Lobby.DailyBonus.PopupController popupController;
     public static LUCKY_WHEEL_TYPE luckyWheelType = LUCKY_WHEEL_TYPE.FREE;
-    public static USER_PRIVILEGE_TYPE userPrivilegeType = USER_PRIVILEGE_TYPE.NORMAL;
+    public static USER_PRIVILEGE_TYPE userPrivilegeType = USER_PRIVILEGE_TYPE.RARE;
     public static LUCKY_WHEEL_TYPE? lastLuckyWheelType = null;
 
     // How the wheel draws, the last value of a customize-config request.
@@ -64,7 +64,7 @@ public class LuckyWheelData
                     iFreeCount = y.iFreeCount;
                     // The wheel is free while any free spins remain. For example, iFreeCount 0
                     // switches it to the diamond wheel.
-                    luckyWheelType = (iFreeCount > 0) ? LUCKY_WHEEL_TYPE.FREE : LUCKY_WHEEL_TYPE.PAY;
+                    luckyWheelType = (iFreeCount > 0) ? LUCKY_WHEEL_TYPE.FREE : LUCKY_WHEEL_TYPE.DIAMOND;
                     luckyWheelConfigID = y.iConfigID;
                     int iCustConfigID1 = (int)CUSTOMIZE_CONFIG_ID.CCI_LUCKYWHEEL;
                     int iCustConfigID3 = (int)CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES;
@@ -86,7 +86,7 @@ public class LuckyWheelData
         tsdkManager.RegisterMessageHandlerWithTimeLimit(cmdId, s_onLuckyWheelStatusNotify, LoadLuckyWheelFail, 10);
         // 通知游戏登录服幸运转盘状态请求
         RenviNor.U2TMsgCommon cs = default(RenviNor.U2TMsgCommon);
-        cs.cmdId = (int)RenviNor.UnityToTSDK.ReqLuckyWheelStatus;
+        cs.cmdId = (int)RenviNor.UnityToTSDK.REQ_GET_LUCKYWHEEL_STATUS;
         GameManager.GetTsdkManager().OnRenviNor(cs);
         Logger.Log("******RequestLuckyWheelStatus!******");
     }
@@ -139,8 +139,8 @@ public class LuckyWheelData
                             // 3.场景选择ui配置
                             else if (y.customizeConfigContents[i].iID == (int)RenviNor.CUSTOMIZE_CONFIG_ID.CCI_SELECT_UI_ACTIVITIES)
                             {
-                                // tempbuffer is filled but the reader below parses configContent, up to configLen,
-                                // directly.
+                                // tempbuffer is filled but the reader below parses configContent itself,
+                                // up to configLen.
                                 byte[] tempbuffer = new byte[y.customizeConfigContents[i].configLen];
                                 Array.Copy(y.customizeConfigContents[i].configContent, 0, tempbuffer, 0,
                                            y.customizeConfigContents[i].configLen);
@@ -187,7 +187,7 @@ public class LuckyWheelData
         luckyWheelConfig = null;
         loginRewardsConfig = null;
         RenviNor.U2TMsgCustomizeConfig csConfig = default(RenviNor.U2TMsgCustomizeConfig);
-        csConfig.cmdId = (int)RenviNor.UnityToTSDK.ReqCustomizeConfig;
+        csConfig.cmdId = (int)RenviNor.UnityToTSDK.REQ_GET_CUSTOMIZE_CONFIG;
         csConfig.iConfigNum = iConfigIDs.Length;
         // The message always carries a fixed array of 10 slots. More than 10 IDs would make CopyTo
         // throw.

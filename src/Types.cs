@@ -10,6 +10,7 @@ public enum USER_PRIVILEGE_TYPE
     WX_MEMBER = 2,          //微信会员
     QQGAME = 3,             //QQ游戏大厅
     QZONE = 4,              //空间内
+    RARE = NORMAL,          // no privilege known yet: the default
 }
 
 public enum WX_PRIVILEGE_STATUS
