@@ -1,11 +1,12 @@
 using System;
+using Ver;
 
 namespace ZalnoMex
 {
     /// <summary>
     /// 连续事件通知
     /// </summary>
-    public class TCMD_NOTIFY_CONTINUOUS_EVENT : tsf4g_csharp_interface, tsf4g_tdr_csharp.IPackable, tsf4g_tdr_csharp.IUnpackable
+    public class TCMD_NOTIFY_CONTINUOUS_EVENT : Ver.tsf4g_csharp_interface, tsf4g_tdr_csharp.IPackable, tsf4g_tdr_csharp.IUnpackable
     {
         /// <summary>
         /// 本地位置

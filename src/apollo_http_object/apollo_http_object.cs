@@ -1,5 +1,5 @@
 using System;
-using tsf4g_tdr_csharp;
+using ApolloTdr;
 
 
 namespace apollo_http_object
@@ -19,7 +19,7 @@ namespace apollo_http_object
 	/// Adds TLV packing, optionally with varint encoding, and visualization to the basic pack and
 	/// unpack contracts.
 	/// </summary>
-	public interface tsf4g_csharp_interface : IPackable, IUnpackable
+	public interface tsf4g_csharp_interface : ApolloTdr.IPackable, ApolloTdr.IUnpackable
 	{
 		TdrError.ErrorType construct();
 		TdrError.ErrorType packTLV(ref TdrWriteBuf destBuf, bool useVarInt);

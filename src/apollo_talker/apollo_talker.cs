@@ -1,5 +1,5 @@
 using System;
-using tsf4g_tdr_csharp;
+using ApolloTdr;
 
 namespace apollo_talker
 {
@@ -46,7 +46,7 @@ namespace apollo_talker
 	/// <summary>
 	/// This is a narrower contract than the one in apollo_http_object and has no visualize methods.
 	/// </summary>
-	public interface tsf4g_csharp_interface : IPackable, IUnpackable
+	public interface tsf4g_csharp_interface : ApolloTdr.IPackable, ApolloTdr.IUnpackable
 	{
 		TdrError.ErrorType construct();
 		TdrError.ErrorType packTLV(ref TdrWriteBuf destBuf, bool useVarInt);
