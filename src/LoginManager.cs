@@ -130,7 +130,6 @@ public class LoginManager : MonoBehaviour
     private void InitGameMangager()
     {
         string gameMgr = "GameManager";
-        // GameManager.Awake renames its object, so a second Login scene finds the kept one.
         var gmgr = GameObject.Find("GameManagerInstance");
         if (gmgr == null)
         {
