@@ -1463,7 +1463,7 @@ public class TSDKWrapper : MonoBehaviour
                             if (y.customizeConfigContents[i].configLen != 0)
                             {
                                 XmlSerializer brokeShopCinfigSerializer = new XmlSerializer(typeof(BrokeShopConfig));
-                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent));
+                                TextReader xmlreader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
                                 LocalStorage.LocalBrokeShopConfig = (BrokeShopConfig)brokeShopCinfigSerializer.Deserialize(XmlReader.Create(xmlreader, new XmlReaderSettings { XmlResolver = null }));
                                 Logger.Log("RequestBrokeShopConfig.configContent={0}", GetString(y.customizeConfigContents[i].configContent));
                                 xmlreader.Close();
