@@ -32,7 +32,6 @@ namespace Host
             foreach (string[] s in Shares)
             {
                 GameObject prefab = (GameObject)Resources.Load(s[0]);
-                // asked of the placeholder, the script would be made
                 if (Array.Find(prefab.GetComponents<Component>(), x => common.IsInstanceOfType(x)) != null) continue;
                 Component c = prefab.AddComponent(common);
                 common.GetField("Image").SetValue(c, prefab.transform.Find("Image").GetComponent(Script("UITexture")));

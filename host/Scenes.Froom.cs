@@ -14,6 +14,11 @@ namespace Host
             GameObject root = Player.FindPath("UI Root");
             if (root == null) return;
             foreach (string h in FriendRoomHidden) root.transform.Find(h).gameObject.SetActive(false);
+            // the room's record window, as the table keeps it once opened and closed: each
+            // settlement hides it by name (asked of the placeholder, Find would give a blank)
+            GameObject record = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/FriendRoom/RecordRankPanel"));
+            record.transform.SetParent(root.transform, false);
+            record.SetActive(false);
         }
     }
 }

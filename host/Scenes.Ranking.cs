@@ -12,7 +12,6 @@ namespace Host
         {
             Type face = Script("RankingFace");
             if (face == null) return;
-            ((GameObject)Resources.Load("Prefabs/Ranking Normal Face")).GetComponent(face);
             foreach (Transform child in root.transform.Find("Partitions/RankingPanel/RankingBase/OpenRanking/BG"))
                 if (child.name == "Ranking Normal Face(Clone)" && !Array.Exists(child.GetComponents<Component>(), c => face.IsInstanceOfType(c))) child.gameObject.AddComponent(face);
         }

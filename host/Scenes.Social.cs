@@ -21,8 +21,6 @@ namespace Host
         // The friends-play lobby's rooms tab (child, OnlineFriendUI method taking the tab; the
         // history tab is WireFriendRecords').
         internal static readonly string[][] FriendsPlayTabs = { new[] { "left/FriendToPlay/FriendPrivateTab", "FriendPrivateTap" } };
-        // Prefabs that carry their script: the friends' rooms tab.
-        static readonly string[][] SocialPrefabs = { new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" } };
 
         // The mailbox's tabs and close button (child, MailPanel method).
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
@@ -40,9 +38,8 @@ namespace Host
             {
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
                 GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
-                OnClick(row.transform.Find(MailRowButton).gameObject, row.GetComponent(Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
+                OnClick(row.transform.Find(MailRowButton).gameObject, Put(row, Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
             }
-            foreach (string[] s in SocialPrefabs) ((GameObject)Resources.Load(s[0])).GetComponent(Script(s[1]));
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);
 

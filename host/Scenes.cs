@@ -13,13 +13,14 @@ namespace Host
     public static partial class Scenes
     {
         static readonly string[][] Login = { new[] { "LoginManager", "LoginManager" }, new[] { "Login", "Login" }, new[] { "UI Root", "UIRoot", "UIManager" } };
-        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton", "Lobby.BottomNavigationBar" }, new[] { "UI Root/Partitions/RankingPanel/RankingBase/Ranking", "Ranking" },
+        static readonly string[][] XuanChang = { new[] { "UI Root", "UIRoot", "UIManager", "UIEventManager", "UIBackButton" }, new[] { "UI Root/bottomBar", "Lobby.BottomNavigationBar" }, new[] { "UI Root/Partitions/RankingPanel/RankingBase/Ranking", "Ranking" },
             // the popup chain sits on its own object: it destroys that object when the chain ends
             new[] { "PopupsController", "Lobby.PopupsController" } };
         static readonly string[][] NewMainGame = { new[] { "UI Root", "UIRoot", "UIManager", "MainGameViewController", "ValviDor.Model.PlaySceneData", "ValviDor.Model.CounterTimer", "-CompetitionGameUI", "-FriendGameUI", "Chat", "GameRecord", "GiftSystem" }, new[] { "LibertyMultiple" },
             // the table's controls that its scripts gather by their children: the bid bars, the menu
             new[] { "UI Root/QiangZhuGroup/btn0", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn1", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn2", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn3", "UIButton" }, new[] { "UI Root/QiangZhuGroup/btn4", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn0", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn1", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn2", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn3", "UIButton" }, new[] { "UI Root/FindFriendDingZhuGroup/btn4", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/exitBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/settingBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/changTableBtn", "UIButton" }, new[] { "UI Root/topleft/XiaLaButton/Panel/background1/DismissObject/DismissBtn", "UIButton" },
-            new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" } };
+            new[] { "UI Root/QiangZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/QiangZhuGroup/shapeNum/n3", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n0", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n1", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n2", "UILabel" }, new[] { "UI Root/FindFriendDingZhuGroup/shapeNum/n3", "UILabel" },
+            new[] { "UI Root/FindFriendDuiJuBox/S_Card_Sf", "ValviDor.MainGame.SFSmallCard" }, new[] { "UI Root/FindFriendDuiJuBox/Sprite_mainCard", "ValviDor.MainGame.SFSmallCard" } };
         static readonly string[][] Loading = { new[] { "UI Root", "UIRoot", "UIManager" } };
         static readonly string[][] Tutorial = { new[] { "UI Root", "UIRoot", "UIManager", "TutorialViewController", "ValviDor.Model.TutorialPlaySceneData", "ValviDor.Model.TutorialCounterTimer" },
             // the call bar's five buttons and four counters, gathered by their children
@@ -78,11 +79,11 @@ namespace Host
 
         public static void Wire(string scene)
         {
-            WireBeans();
             WireWindows();
+            WireBeans();
             if (scene == "Login") WireLogin();
             if (scene == "XuanChang" || scene == "PCXuanChang") WireLobby(scene == "PCXuanChang");
-            if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); }
+            if (scene == "NewMainGame" || scene == "PCNewMainGame") { WireTable(); WireGifts(); PointFields(Player.FindPath("UI Root")); }
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireMatchRoom();
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireFriendRoom();
             if (scene == "NewMainGame" || scene == "PCNewMainGame") WireRecordAndReport();
@@ -152,9 +153,6 @@ namespace Host
                 FieldInfo f = events.GetField("onClick");
                 f.SetValue(l, Delegate.CreateDelegate(f.FieldType, c, "OnTutorialTipBoxClicked"));
             }
-            // the reward popup's prefab carries its script (asked of the placeholder, it is made)
-            Type award = Script("TutorialAcceptAward");
-            if (award != null) ((GameObject)Resources.Load("Prefabs/TutorialAcceptAward")).GetComponent(award);
         }
 
         static void WireLobby(bool pc)
@@ -259,7 +257,6 @@ namespace Host
             foreach (string[] b in SettingsButtons)
             {
                 GameObject prefab = (GameObject)Resources.Load(b[0]);
-                // asked of the placeholder, GetComponent would make the script
                 if (Array.Exists(prefab.GetComponents<Component>(), c => c is WindowButtons) || Script(b[1]) == null) continue;
                 prefab.AddComponent<WindowButtons>().Calls = b;
             }
@@ -321,9 +318,9 @@ namespace Host
             GameObject item = (GameObject)Resources.Load("Prefabs/Lobby/Match/MatchListItem");
             object onClick = button.GetField("onClick").GetValue(item.GetComponent(button));
             if (((IList)onClick).Count > 0) return;
-            Component r = item.GetComponent(row);
+            Component r = Put(item, row);
             Elements(r, item.transform);
-            Elements(item.transform.Find("MajorButton").GetComponent(major), item.transform.Find("MajorButton"));
+            Elements(Put(item.transform.Find("MajorButton").gameObject, major), item.transform.Find("MajorButton"));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
             GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");
             Component panel = prefab.GetComponent(details) ?? prefab.AddComponent(details);
@@ -336,14 +333,11 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, panel, "SignUpMatch") });
         }
 
-        // The match room's UI camera, which the result screens' blurred background captures; the
-        // promotion animation's prefab carries its script (asked of the placeholder, it is made).
+        // The match room's UI camera, which the result screens' blurred background captures.
         static void WireMatchRoom()
         {
             GameObject root = Player.FindPath("UI Root");
             if (root != null) root.transform.Find("Camera").gameObject.AddComponent<Camera>();
-            Type ani = Script("PromotionAni");
-            if (ani != null) ((GameObject)Resources.Load("Prefabs/Match/PromotionAni")).GetComponent(ani);
         }
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,
@@ -377,7 +371,7 @@ namespace Host
             Type window = Script("FriendRequestsUI"), row = Script("FriendRequestItemUI");
             if (window == null || row == null) return;
             GameObject prefab = (GameObject)Resources.Load("Prefabs/FriendRequests");
-            // asked of the placeholder, the scripts are made, their elements blank objects
+            // their elements are blank objects
             object e = window.GetField("Elements").GetValue(prefab.GetComponent(window));
             if (e.GetType().GetField("RequestGrid").GetValue(e) == null)
             {
@@ -457,18 +451,66 @@ namespace Host
             Player.RegisterScene(scene, list.ToArray());
         }
 
-        // The windows' prefabs carry their scripts, as in the game's assets (prefab, script); the
+        // The windows' prefabs carry their scripts, as in the game's assets (prefab, scripts); the
         // window manager adds one only to a prefab without it, from its own table.
-        static readonly string[][] WindowScripts = { new[] { "Prefabs/StoreNew", "StoreNew" }, new[] { "Prefabs/SetingPanel", "SettingPanel" }, new[] { "Prefabs/Game/InGameSettingPanel", "InGameSetting" }, new[] { "Prefabs/guanyuPanel", "About" }, new[] { "Prefabs/bangzhuPanel", "HelpPanel" }, new[] { "Prefabs/fankuiPanel", "Feedback" }, new[] { "Prefabs/Lobby/Mail/MailPanel", "Mail2.MailPanel" }, new[] { "Prefabs/Alert", "MessagePanel" }, new[] { "Prefabs/GiveBeanPrefab", "GiveBean" }, new[] { "Prefabs/MyBagPopup", "MyBag.MyBagPopup" }, new[] { "Prefabs/MissionSystemGUI", "MissionSystemGUI" }, new[] { "Prefabs/UserAgreement", "UserAgreement" }, new[] { "Prefabs/MammonPanle", "MammonScript" }, new[] { "Prefabs/FriendRoom/FriendRoomRulePanel", "FriendRoomRulePanel" }, new[] { "Prefabs/FriendRoom/JoinRoomPanel", "JoinRoomPanel" }, new[] { "Prefabs/FriendRoom/RecordRankPanel", "RecordRankPanel" }, new[] { "Prefabs/FriendRoom/FriendCreatRoomPanel", "FriendCreatRoomPanel" }, new[] { "Prefabs/FriendRoom/DismissPanel", "DismissPanel" }, new[] { "Prefabs/FriendRoom/FriendRankSharePanel", "FriendRankingShare" }, new[] { "Prefabs/FriendRoom/FriendRoomCardGiftPanel", "FriendRoomCardGiftPanel" }, new[] { "Prefabs/CallBack/InviteRewardPanel", "InviteRewardPanel" }, new[] { "Prefabs/CallBack/InviteRewardInfoPanel", "RewardInfoPanel" }, new[] { "Prefabs/Receive", "ValviDor.Effect.Receive" }, new[] { "Prefabs/Lobby/Mail/MailTextViewPanel", "Mail2.MailTextViewPanel" }, new[] { "Prefabs/Popup/RechargeActivity", "RechargeActivity" }, new[] { "Prefabs/ReportPanle", "ReportScript" }, new[] { "Prefabs/Prefabs_effects/GameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/GameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/SfGameWin", "FindFriendResultPanel" }, new[] { "Prefabs/Prefabs_effects/SfGameLose", "FindFriendResultPanel" }, new[] { "Prefabs/Match/vs", "ValviDor.Match.VSPanel" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankPanel" }, new[] { "Prefabs/Match/BreakthroughMatchShare", "BreakthroughMatchShare" }, new[] { "Prefabs/MatchDetails", "MatchDetailsPanel" }, new[] { "Prefabs/CountDown", "CountDown" }, new[] { "Prefabs/PersonalInfoPanel", "PersonalInfo" }, new[] { "Prefabs/Game/brokeShop", "BrokeShop" }, new[] { "Prefabs/SelectScenePanel", "SelectScenePanel" }, new[] { "Prefabs/Game/Activity", "ActivityHandler" }, new[] { "Prefabs/Popup/LuckyWheelNew", "LuckyWheel" } };
+        static readonly string[][] WindowScripts = { new[] { "Prefabs/StoreNew", "StoreNew" }, new[] { "Prefabs/SetingPanel", "SettingPanel" }, new[] { "Prefabs/Game/InGameSettingPanel", "InGameSetting" }, new[] { "Prefabs/guanyuPanel", "About" }, new[] { "Prefabs/bangzhuPanel", "HelpPanel" }, new[] { "Prefabs/fankuiPanel", "Feedback" }, new[] { "Prefabs/Lobby/Mail/MailPanel", "Mail2.MailPanel" }, new[] { "Prefabs/Alert", "MessagePanel" }, new[] { "Prefabs/GiveBeanPrefab", "GiveBean" }, new[] { "Prefabs/MyBagPopup", "MyBag.MyBagPopup" }, new[] { "Prefabs/MissionSystemGUI", "MissionSystemGUI" }, new[] { "Prefabs/UserAgreement", "UserAgreement" }, new[] { "Prefabs/MammonPanle", "MammonScript" }, new[] { "Prefabs/FriendRoom/FriendRoomRulePanel", "FriendRoomRulePanel" }, new[] { "Prefabs/FriendRoom/JoinRoomPanel", "JoinRoomPanel" }, new[] { "Prefabs/FriendRoom/RecordRankPanel", "RecordRankPanel" }, new[] { "Prefabs/FriendRoom/FriendCreatRoomPanel", "FriendCreatRoomPanel" }, new[] { "Prefabs/FriendRoom/DismissPanel", "DismissPanel" }, new[] { "Prefabs/FriendRoom/FriendRankSharePanel", "FriendRankingShare", "ShareCommon" }, new[] { "Prefabs/FriendRoom/FriendRoomCardGiftPanel", "FriendRoomCardGiftPanel" }, new[] { "Prefabs/CallBack/InviteRewardPanel", "InviteRewardPanel" }, new[] { "Prefabs/CallBack/InviteRewardInfoPanel", "RewardInfoPanel" }, new[] { "Prefabs/Receive", "ValviDor.Effect.Receive" }, new[] { "Prefabs/Lobby/Mail/MailTextViewPanel", "Mail2.MailTextViewPanel" }, new[] { "Prefabs/Popup/RechargeActivity", "RechargeActivity" }, new[] { "Prefabs/ReportPanle", "ReportScript" }, new[] { "Prefabs/Prefabs_effects/GameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/GameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameWin", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "BigBalancePanel" }, new[] { "Prefabs/Prefabs_effects/SfGameWin", "FindFriendResultPanel" }, new[] { "Prefabs/Prefabs_effects/SfGameLose", "FindFriendResultPanel" }, new[] { "Prefabs/Match/vs", "ValviDor.Match.VSPanel" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankPanel" }, new[] { "Prefabs/Match/BreakthroughMatchShare", "BreakthroughMatchShare" }, new[] { "Prefabs/MatchDetails", "MatchDetailsPanel" }, new[] { "Prefabs/CountDown", "CountDown" }, new[] { "Prefabs/PersonalInfoPanel", "PersonalInfo", "GSPersonalInfoPanelPlugin", "StorePersonalInfoPlugin" }, new[] { "Prefabs/Game/brokeShop", "BrokeShop" }, new[] { "Prefabs/SelectScenePanel", "SelectScenePanel" }, new[] { "Prefabs/Game/Activity", "ActivityHandler" }, new[] { "Prefabs/Popup/LuckyWheelNew", "LuckyWheel" } };
+
+        // The other prefabs the code makes its objects from carry their scripts too (prefab, scripts).
+        static readonly string[][] PrefabScripts = { new[] { "Prefabs/TutorialAcceptAward", "TutorialAcceptAward" }, new[] { "Prefabs/Match/PromotionAni", "PromotionAni" }, new[] { "Prefabs/Update_Alternative", "UpdateAlternative", "WithEvents.Destroy" }, new[] { "Prefabs/Tutorial_Entrance", "LeadingTutorial", "WithEvents.Destroy" },
+            new[] { "Prefabs/Ranking Normal Face", "RankingFace" }, new[] { "Prefabs/Ranking Row Face", "RankingRowFace" }, new[] { "Prefabs/FriendToPlayRoom", "FriendPrivateRoom" }, new[] { "Prefabs/FriendToPlayRoot", "ValviDor.FriendsToPlay.OnlineFriendUI" }, new[] { "Prefabs/FriendRequests", "FriendRequestsUI" }, new[] { "Prefabs/FriendRequestItem", "FriendRequestItemUI" },
+            new[] { "Prefabs/Lobby/Match/OlympicSignupSuccessAlert", "Lobby.Match.OlympicSignupSuccessAlert" }, new[] { "Prefabs/Lobby/Match/MatchListItem", "Lobby.Match.MatchItemObject" },
+            new[] { "Prefabs/Popup/FullScreenLoading", "EnterRoomLoading" }, new[] { "Prefabs/Prefabs_effects/EnterRoomLoading", "EnterRoomLoading" }, new[] { "Prefabs/PromptBox", "Prompt" },
+            new[] { "Prefabs/Game/L_Card", "ValviDor.MainGame.UpCardGameObject" }, new[] { "Prefabs/Game/B_Card", "ValviDor.MainGame.OutCardGameObject" }, new[] { "Prefabs/Game/S_Card", "ValviDor.MainGame.SmallCardGameObject" },
+            new[] { "Prefabs/Game/Bubble Left", "ChatBubble" }, new[] { "Prefabs/Game/Bubble Right", "ChatBubble" }, new[] { "Prefabs/Game/Text_TrumpTip", "RookieGuide" }, new[] { "Prefabs/Game/Bubble_GuideLine", "RookieGuide" }, new[] { "Prefabs/Game/SetFriendPanel", "SetFriendPanel" },
+            new[] { "Prefabs/Game/ActivityTitle", "ActivityTitleHandler" }, new[] { "Prefabs/Goods SceneSkin Item", "StoreSceneSkinItem" }, new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopupEntry", "ValviDor.Exchange.ExchangeRecordPopupEntry" },
+            new[] { "Prefabs/Match/RiseInRank", "ValviDor.Promotion.PromotionUI" }, new[] { "Prefabs/Match/EliminateUI", "ValviDor.Eliminate.EliminateUI" }, new[] { "Prefabs/Match/VictoryUI", "ValviDor.Victory.VictoryUI" }, new[] { "Prefabs/Match/MakeAmatchUI", "ValviDor.MakeAmatch.MakeAmatchUI" }, new[] { "Prefabs/Match/BlurBack", "BlurBackground" } };
+        // Children of prefabs that carry a script (prefab, script, children).
+        static readonly string[][] ChildScripts = { new[] { "Prefabs/Game/Activity", "ActivityPageHandler", "GamePanel/Web_Content" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankItem", "MatchDetailsSprite/MySelf/TstRankItem" },
+            new[] { "Prefabs/Prefabs_effects/GameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/GameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
+            new[] { "Prefabs/Prefabs_effects/MatchGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
+            new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" } };
+        // The prefabs that scripts hold in their fields, in place of the blank children made for
+        // them, and the scripts they carry (script, field, prefab, scripts).
+        static readonly string[][] FieldPrefabs = { new[] { "GiftSystem", "giftAnimationPrefab", "Prefabs/Game/giftAnimationPrefab", "GiftAnimation" }, new[] { "GiftSystem", "charmAnimationPrefab", "Prefabs/Game/charmAnimationPrefab", "CharmChangeAnimation" },
+            new[] { "GSPersonalInfoPanelPlugin", "giftItemPrefab", "Prefabs/giftItemPrefab", "GiftItemUI" }, new[] { "FriendCreatRoomPanel", "RoomObj", "Prefabs/FriendRoom/RoomObj", "FriendCreatRoomItem" }, new[] { "GiveBean", "FriendPrefab", "Prefabs/FriendPrefab", "GiveBeanItem" },
+            new[] { "InviteRewardPanel", "ItemPrefab", "Prefabs/CallBack/ItemPrefab", "InviteRewardItem" }, new[] { "MissionSystemGUI", "missionItemPrefab", "Prefabs/missionItemPrefab", "MissionItem" }, new[] { "ValviDor.Effect.Receive", "receiveItems", "Prefabs/receiveItems", "ReceiveItem" },
+            new[] { "ValviDor.Effect.Receive", "receiveItems2", "Prefabs/receiveItems2", "ReceiveItem" }, new[] { "StoreNew", "goodItemPrefeb", "Prefabs/goodItemPrefeb", "ShopsItem" }, new[] { "TstRankPanel", "RankItem", "Prefabs/Match/RankItem", "TstRankItem" },
+            new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" } };
 
         static void WireWindows()
         {
-            foreach (string[] w in WindowScripts)
+            foreach (string[] w in Join(WindowScripts, PrefabScripts))
             {
                 GameObject prefab = (GameObject)Resources.Load(w[0]);
-                Type t = Script(w[1]);
-                if (!Array.Exists(prefab.GetComponents<Component>(), x => t.IsInstanceOfType(x))) prefab.AddComponent(t);
+                for (int i = 1; i < w.Length; i++) Put(prefab, Script(w[i]));
+                PointFields(prefab);
             }
+            foreach (string[] c in ChildScripts)
+                for (int i = 2; i < c.Length; i++) Put(((GameObject)Resources.Load(c[0])).transform.Find(c[i]).gameObject, Script(c[1]));
+            // the tractor's animation, which the code loads as a GameObject (a load of its own)
+            Put((GameObject)Resources.Load("Prefabs/Game/tuolaji", typeof(GameObject)), Script("AnimationDestory"));
+        }
+
+        // Points the fields of an object's scripts at their prefabs (FieldPrefabs).
+        static void PointFields(GameObject g)
+        {
+            foreach (string[] f in FieldPrefabs)
+            {
+                Component c = g.GetComponent(Script(f[0]));
+                if (c == null) continue;
+                FieldInfo field = c.GetType().GetField(f[1]);
+                GameObject prefab = (GameObject)Resources.Load(f[2]);
+                if ((GameObject)field.GetValue(c) == prefab) continue;
+                UnityEngine.Object.DestroyImmediate((GameObject)field.GetValue(c));
+                field.SetValue(c, prefab);
+                for (int i = 3; i < f.Length; i++) Put(prefab, Script(f[i]));
+            }
+        }
+
+        // The script an object holds, put on it once.
+        internal static Component Put(GameObject g, Type t)
+        {
+            return g.GetComponent(t) ?? g.AddComponent(t);
         }
 
         static Assembly game;

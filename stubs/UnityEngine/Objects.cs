@@ -55,7 +55,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal Transform mTransform;
         internal bool mActiveSelf = true;
-        internal bool placeholder;   // stands for a missing scene/prefab object: Find and GetComponent make what is asked
+        internal bool placeholder;   // stands for a missing scene/prefab object: Find makes what is asked, GetComponent an engine or NGUI part
         internal bool asset;         // a prefab: not in the scene, gets no messages
         internal int fieldDepth;     // how many placeholder fields deep it was made
         public int layer;

@@ -240,8 +240,9 @@ namespace UnityEngine.Internal
     }
 
     // Blank placeholders: null serialized fields of components on placeholder objects are filled with
-    // a placeholder child (or blank asset) named after the field; a field of a component type that the
-    // object itself carries points at that one (as a scene's UI Root scripts point at its UIRoot).
+    // a placeholder child (holding the field's component) or blank asset named after the field; a
+    // field of a component type that the object itself carries points at that one (as a scene's UI
+    // Root scripts point at its UIRoot).
     internal static class Placeholders
     {
         internal static void Fill(Component c)
@@ -265,7 +266,7 @@ namespace UnityEngine.Internal
                     else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                     {
                         GameObject child = Child(g, f.Name);
-                        v = t == typeof(GameObject) ? (object)child : child.GetComponent(t);
+                        v = t == typeof(GameObject) ? (object)child : child.GetComponent(t) ?? (child.placeholder ? Player.AddComponent(child, t, true) : null);
                     }
                     else v = Blank(t, f.Name);
                 }
