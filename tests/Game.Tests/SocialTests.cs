@@ -6,7 +6,10 @@ public class SocialFixture
 {
     public readonly Host.Session Session;
 
-    public SocialFixture()
+    public SocialFixture() : this(null) { }
+
+    // wakeup: the link the platform starts the program with
+    internal SocialFixture(string wakeup)
     {
         string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-tests-" + System.Guid.NewGuid().ToString("N"));
         System.IO.Directory.CreateDirectory(dir);
@@ -19,7 +22,7 @@ public class SocialFixture
         LocalStorage.Uin = 0;
         LoginManager.CurrentPlatform = Apollo.ApolloPlatform.None;
         typeof(TssUnityManager).GetField("_already_created", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        Session = new Host.Session();
+        Session = new Host.Session(null, null, wakeup);
         // The table's message centres are made once per process: made again for this run's SDK.
         ValviDor.Model.GameMsgCenter.Instance.Destory();
         ValviDor.Model.OtherMsgCenter.Instance.Destory();
@@ -366,5 +369,23 @@ public class SocialInviteTests : IClassFixture<SocialFixture>
         f.Session.Run("wait 3");
         Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
         Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
+    }
+}
+
+// The program started by a friend room invitation's link.
+[Collection("Session")]
+public class SocialInviteLinkTests
+{
+    // The link of a room that no longer stands: the loading goes and the closed-room box shows
+    // over the lobby.
+    [Fact]
+    public void ALinkToAClosedRoomShowsTheClosedBoxOverTheLobby()
+    {
+        UnityAdapterShared.Server.Rooms.Clear();
+        Host.Session s = new SocialFixture("qq:gamedata=gd_19243_100009_6_313030303039_6_20001").Session;
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries"));
+        Assert.Null(s.Find("UI Root/EnterRoomLoading(Clone)"));
+        Assert.Contains("哎呀，这个房间已经关闭啦", s.Run("tree \"UI Root/Alert(Clone)/AlertBox/TitleAndInfo\""));
     }
 }
