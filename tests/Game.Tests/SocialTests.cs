@@ -7,14 +7,17 @@ public class SocialFixture
 {
     public readonly Host.Session Session;
 
-    public SocialFixture()
+    public SocialFixture() : this(null) { }
+
+    // wakeup: the link the platform starts the program with
+    internal SocialFixture(string wakeup)
     {
         string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-tests-" + System.Guid.NewGuid().ToString("N"));
         System.IO.Directory.CreateDirectory(dir);
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "ApolloAccount.txt"), "Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=2\nPay=3\n");
         System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "playerprefs.txt"), "AcceptUserAgreement\ti1\n62226109_62226109isGuide\ti1\n62226109_GuideTimes9\ti1\n62226109_GuideTimesBool9\ti1\n");
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        Session = NewProcess.Start();
+        Session = NewProcess.Start(null, wakeup);
         Session.Run("wait 6");
     }
 
@@ -373,5 +376,23 @@ public class SocialInviteTests : IClassFixture<SocialFixture>
         f.Session.Run("wait 3");
         Assert.Equal("NewMainGame", UnityEngine.Application.loadedLevelName);
         Assert.Equal("房间:100001", f.Session.Find("UI Root/Friend Function/Tips/RoomID").GetComponent<UILabel>().text);
+    }
+}
+
+// The program started by a friend room invitation's link.
+[Collection("Session")]
+public class SocialInviteLinkTests
+{
+    // The link of a room that no longer stands: the loading goes and the closed-room box shows
+    // over the lobby.
+    [Fact]
+    public void ALinkToAClosedRoomShowsTheClosedBoxOverTheLobby()
+    {
+        UnityAdapterShared.Server.Rooms.Clear();
+        Host.Session s = new SocialFixture("qq:gamedata=gd_19243_100009_6_313030303039_6_20001").Session;
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+        Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries"));
+        Assert.Null(s.Find("UI Root/EnterRoomLoading(Clone)"));
+        Assert.Contains("哎呀，这个房间已经关闭啦", s.Run("tree \"UI Root/Alert(Clone)/AlertBox/TitleAndInfo\""));
     }
 }
