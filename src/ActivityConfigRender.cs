@@ -169,7 +169,7 @@ public class ActivityConfigRender
             }
         }
         RenviNor.U2TMsgGroupCustomizeConfig cmd = new RenviNor.U2TMsgGroupCustomizeConfig();
-        cmd.cmdId = (int)RenviNor.TSDKCmd.QY_CMD_GROUP_CUSTOMIZE_CONFIG;
+        cmd.cmdId = RenviNor.TSDKCmd.QY_CMD_GROUP_CUSTOMIZE_CONFIG;
         cmd.confVersion = GameManager.GetTsdkManager().VERSION();
         // At most 50 configs are listed, while the configs array always has 50 slots. For example,
         // 60 cached configs means 50 are sent.

@@ -103,7 +103,7 @@ public class ActivityController : Singleton<ActivityController>
             Logger.Log("OnGetRedDot:" + y.show_red_dot + "--sKey:" + sKeyStr + "--websKey:" + websKeyStr);
         });
         RenviNor.U2TMsgCommon cmd = new RenviNor.U2TMsgCommon();
-        cmd.cmdId = (int)RenviNor.TSDKCmd.QY_CMD_GET_RED_DOT;
+        cmd.cmdId = RenviNor.TSDKCmd.QY_CMD_GET_RED_DOT;
         GameManager.GetTsdkManager().OnRenviNor(cmd);
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using EInstruct_Theme;
 using System;
 using ValviDor.Model;
 using System.Collections.Generic;

@@ -1,11 +1,12 @@
 namespace RenviNor
 {
     /// <summary>
-    /// Command ids of the activity requests; the same ids as their UnityToTSDK members.
+    /// Command ids of the activity requests, set straight into cmdId; the same ids as their
+    /// UnityToTSDK members.
     /// </summary>
-    public enum TSDKCmd
+    public static class TSDKCmd
     {
-        QY_CMD_GET_RED_DOT = UnityToTSDK.ReqRedDot,
-        QY_CMD_GROUP_CUSTOMIZE_CONFIG = UnityToTSDK.ReqGroupCustomizeConfig,
+        public const int QY_CMD_GET_RED_DOT = (int)UnityToTSDK.ReqRedDot;
+        public const int QY_CMD_GROUP_CUSTOMIZE_CONFIG = (int)UnityToTSDK.ReqGroupCustomizeConfig;
     }
 }
