@@ -567,7 +567,7 @@ public class ActivitiesUI : MonoBehaviour
             return;
         }
         CGIManager.RequestCgi(CGIType.Exchange, "/cgi-bin/CommonMobileCGI/HLSJ_FirstBuyDiamond", getParam, UnityToTSDK.GetFirstCharge,
-            TSDKToUnity.RspFirstCharge, x => { });
+            TSDKToUnity.RspFirstCharge, null);
     }
 
     void ShowWealthManagementCard()
@@ -583,7 +583,7 @@ public class ActivitiesUI : MonoBehaviour
         }
         // Queries the savings card path with the first top-up send and response handlers.
         CGIManager.RequestCgi(CGIType.Exchange, "/cgi-bin/CommonMobileCGI/HLSJ_BuyDiamondActivity", getParam,
-            UnityToTSDK.GetFirstCharge, TSDKToUnity.RspFirstCharge, x => { });
+            UnityToTSDK.GetFirstCharge, TSDKToUnity.RspFirstCharge, null);
     }
 
     #region  Mammon

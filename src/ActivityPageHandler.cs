@@ -1008,7 +1008,7 @@ public class ActivityPageHandler : MonoBehaviour {
             DateTime curTime = LocalStorage.ToServerTime(System.DateTime.Now);
             if (curTime < System.DateTime.Parse(m_activityData.config.beginValidTime)){
                 Logger.Log("SetConfig continue beginTime:" + m_activityData.config.beginValidTime);
-                UIManager.GetInstance().ShowMessageBox("活动未开始",()=>{}, false, false);
+                UIManager.GetInstance().ShowMessageBox("活动已过期",()=>{}, false, false);
                 return;
             }
             if (curTime > System.DateTime.Parse(m_activityData.config.endValidTime)){

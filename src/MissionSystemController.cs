@@ -97,7 +97,7 @@ public class MissionSystemController
         if (UI == null)
         {
             Logger.Log("ShowView Filed! Can't find MissionSystemGUI.");
-            yield break;
+            yield return null;
         }
 	     
 
@@ -371,7 +371,7 @@ public class MissionSystemController
                             }
                             else if (new_missionStatus == 4)
                             {
-                                if (nmc.mm.Status != TaskLinkStatus.Ended && nmc.mm.Status != TaskLinkStatus.Over)
+                                if (nmc.mm.Status != TaskLinkStatus.Ended || nmc.mm.Status != TaskLinkStatus.Over)
                                 {
                                     nmc.mm.Status = TaskLinkStatus.AwardSuccess;
                                 }

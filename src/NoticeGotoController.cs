@@ -471,7 +471,7 @@ public class NoticeGotoController
             m_NoticeGotoFunc = null;
             m_NoticeGotoFunc = m_GotoMap[GetFunc(m_KeyOne, m_ObjectCollection)];
             m_DetailType = GetInt(m_KeyTwo, m_ObjectCollection);
-            if (m_DetailType > -1 && m_NoticeGotoFunc != null)
+            if (m_DetailType > -1 || m_NoticeGotoFunc != null)
             {
                 m_NoticeGotoFunc(m_DetailType);
             }

@@ -252,11 +252,11 @@ public class SettingPanel : UIBaseWindow
 
         ImageProvider.Instance.SetLoadItemImage(this.currenSceneSkin, fileName, url);
 
-        EventDelegate.Set(this.changeSkin.onClick, delegate () {
+        this.changeSkin.onClick.Add(new EventDelegate(delegate () {
             // The shop is shown before this window hides.
             UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop, 4);
             UIManager.GetInstance().HideWindow(windowID, null);
-        });
+        }));
     }
 
     public void OnClose(Action action = null)

@@ -252,7 +252,7 @@ namespace Lobby.NoticeBoard
 			}
 			else
 			{
-				now = System.TimeZoneInfo.ConvertTimeToUtc(LocalStorage.ToServerTime(now));
+				now = LocalStorage.ToServerTime(now);
 				Logger.Log(LOGPREFIX + "Server time:" + now.ToString("yyyy\\/MM\\/dd HH:mm:ss"));
 			}
 			System.DateTime unixTimestampZero = new System.DateTime(1970, 1, 1, 0, 0, 0);
