@@ -144,7 +144,7 @@ public class FriendCreatRoomPanel : UIBaseWindow
             bool relative = false;
             foreach (string num in allOptions)
             {
-                if (int.Parse(num) == i)
+                if (int.Parse(num) != i)
                 {
                     relative = true;
                 }

@@ -120,7 +120,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                 List.Clear();
             }
 
-            for (int i = 0; i < Msg.nDateNumThisTime; i++)
+            for (int i = 0; i < Msg.nDateListTotal; i++)
             {
                 RenviNor.PrivateRoomInfo checkItem = Msg.DateInfoEx[i];
                 RenviNor.PrivateRoomOtherInfo otherInfo = Msg.OtherDateInfoEx[i];

@@ -120,9 +120,9 @@ public class JoinRoomPanel : UIBaseWindow
 
         inputText.value = string.Empty;
 
-        // This method is called again after each failure, so the button's earlier handler is
-        // cleared before the new one is added.
-        inputObj.transform.Find("SureBtn").GetComponent<UIButton>().onClick.Clear();
+        // A new handler is added to the same button on every call, and this method is called again
+        // after each failure, so repeated failures leave several handlers that each send the
+        // query.
         inputObj.transform.Find("SureBtn").GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
             {
                 ReqQueryDateInfoByID(inputText.value, () => { ShowInputUI(); });
@@ -216,8 +216,8 @@ public class JoinRoomPanel : UIBaseWindow
             {
                 ShowSureJoinUI(message);
                 UIButton confirmBtn = sureJoinObj.transform.Find("ConfirmBtn").GetComponent<UIButton>();
-                // Each successful lookup replaces the handler, so one click joins only this room.
-                confirmBtn.onClick.Clear();
+                // This also adds a new handler on every successful lookup. Each handler keeps its
+                // own message, so older rooms can be joined again on one click.
                 confirmBtn.onClick.Add(new EventDelegate(() => 
                     {
                         if (!EnterFriendPrivateRoom.CheckVersion(message.dwSceneID))
