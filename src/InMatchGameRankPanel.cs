@@ -108,7 +108,7 @@ public class InMatchGameRankPanel : UIBaseWindow
         }
     }
 
-    private void OnDestroy()
+    private void OnDestory()
     {
         _playerItemList.Clear();
     }

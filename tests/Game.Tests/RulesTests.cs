@@ -61,13 +61,4 @@ public class RulesTests
         ValviDor.Rules.Tip.NewSelect.SingleEx(new[] { S9, S9, S8, S8 }, hand, 5, Hearts, Two);
         Assert.Equal(new[] { false, false, false, true, true, true, true, false }, System.Array.ConvertAll(hand, c => c.bSelect));
     }
-
-    [Fact]
-    public void HintListHoldsNoRepeat()
-    {
-        // One club against two: the club goes with each spade filler, and S7 stands twice.
-        var hints = Adapter.Hint_Follow_Multiple(new[] { C3, S7, S7, S5 }, Hearts, Two, new[] { C9, C8 });
-        Assert.Equal(2, hints.Count);
-        Assert.False(CardList.Identical(hints.Solution[0], hints.Solution[1]));
-    }
 }

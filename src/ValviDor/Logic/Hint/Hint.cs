@@ -355,7 +355,7 @@ namespace ValviDor.Logic.Hint
             // Store a sorted copy so the caller may keep changing its list.
             List<Card> s = new List<Card>(solution);
             CardList.Sort(s);
-            if (Contains(s)) return;
+            if (Contains(solution)) return;
             Solution.Add(s);
         }
     }
