@@ -137,14 +137,14 @@ public class MatchTests
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
     // before the row shows the new state is refused by the server. The joined match entered (the
-    // seed deals a won match): the HUD, the VS overlay at the start of a hand; after the first hand
-    // (played under trust) the match's win window with the points won, the promotion and its
-    // animation, then the wait for the next round, closed at the next round's table; after the
-    // last round's win window the victory with its prize. Back in the lobby, the details show the
-    // best record, the Tst ranking lists the player with their points, the Olympic tab's marquee
-    // tells its prizes, and the breakthrough rows the player's level and life stars. (One run: the
-    // second tap on a row's button would meet the message box's caller trace through a reflection
-    // stub of the engine stand-in.)
+    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD, the VS overlay
+    // at the start of a hand; after the first hand (played under trust) the match's win window with
+    // the points won, the promotion and its animation, then the wait for the next round, closed at
+    // the next round's table; after the last round's win window the victory with its prize. Back in
+    // the lobby, the details show the best record, the Tst ranking lists the player with their
+    // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
+    // level and life stars. (One run: the second tap on a row's button would meet the message
+    // box's caller trace through a reflection stub of the engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -166,6 +166,7 @@ public class MatchTests
         s.Click(Row + "/MajorButton");
         s.Wait(3);
         Assert.Equal("NewMainGame", Application.loadedLevelName);
+        Assert.Null(s.Find("UI Root/GuestGuideInGame(Clone)"));
         Assert.Equal("1000", Text(s, "UI Root/competition/score"));
         s.Wait(5);
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
