@@ -20,7 +20,8 @@ namespace UnityAdapterShared
             public string OpenId;
             public string Nick;
             long beans;
-            // The player's beans; a change of the signed-in player's is pushed to the client.
+            // The player's beans; a change of the signed-in player's is pushed to the client: in a
+            // room the new balance, out of one that the money changed (1), and the client asks for it.
             public long Beans
             {
                 get { return beans; }
@@ -31,9 +32,13 @@ namespace UnityAdapterShared
                     money.tableId = 1;
                     money.moneyChangeValue = value - beans;
                     money.moneyCurValue = beans = value;
-                    if (this == Self && money.moneyChangeValue != 0)
+                    if (this == Self && money.moneyChangeValue != 0 && Entered != null)
                     {
                         Send(RenviNor.TSDKToUnity.NotifyChangeMoney, money);
+                    }
+                    else if (this == Self && money.moneyChangeValue != 0)
+                    {
+                        Send(RenviNor.TSDKToUnity.RspMessageChange, new RenviNor.T2UMsgMessageChange { messageType = 1 });
                     }
                 }
             }

@@ -57,7 +57,8 @@ public class BeanGiveAllTests : IClassFixture<SocialFixture>
     public BeanGiveAllTests(SocialFixture fixture) { f = fixture; }
 
     // Two friends asked for beans: the give window's give-all (a button wired in the missing
-    // prefab) gives to both, reports what went to how many and empties the list.
+    // prefab) gives to both, reports what went to how many and empties the list; the lobby shows
+    // the new balance.
     [Fact]
     public void GiveAllGivesEveryAskerAndReports()
     {
@@ -76,6 +77,7 @@ public class BeanGiveAllTests : IClassFixture<SocialFixture>
         Assert.Contains("TitleAndInfo  [UILabel \"成功将2000欢乐豆赠送给2位好友\"]", tree);
         Assert.Contains("FriendCount  [UILabel \"索豆好友：0个\"]", tree);
         Assert.Equal(beans - 2000, Server.Self.Beans);
+        Assert.Equal((beans - 2000).ToString(), f.Session.Find("UI Root/coinLabel").GetComponent<UILabel>().text);
         f.Session.Run("click \"UI Root/Alert(Clone)/AlertBox/CenterButton\"");
         f.Session.Run("click \"UI Root/GiveBeanPrefab(Clone)/CloseButton\"");
         f.Session.Run("wait 1");
