@@ -66,11 +66,11 @@ public class ActivityCenter : MonoBehaviour {
 		string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&needsettipid={5}", LocalStorage.Uin, 243, accountType, clientType, comdID, LocalStorage.activityTipID);
 		Logger.Log("==============arguments===========>>>>>>>>>>>>>" + arguments);
 
-		int cgiType = (int)CGIType.Normal;
+		int cgiType = (int)CGIType.CGI_303;
 		string url = "/cgi-bin/CommonMobileCGI/Common_BubbleTips?";
 		string json = arguments;
-		int cgiID = (int)RenviNor.UnityToTSDK.GetActivityBuble;
-		int cgiRspID = (int)RenviNor.TSDKToUnity.RspActivityBuble;
+		int cgiID = (int)RenviNor.UnityToTSDK.Unity_CallCGI_303;
+		int cgiRspID = (int)RenviNor.TSDKToUnity.OnCallCGI_303;
 
 
 		Action<string> onSuccess = (response) => {

@@ -177,7 +177,7 @@ public class ConfigProvider : MonoBehaviour
     private void DownloadConfig(string FileName, ushort StuffID)
     {
         RenviNor.U2TMsgDownloadConfig req = new RenviNor.U2TMsgDownloadConfig();
-        req.cmdId = (int)RenviNor.UnityToTSDK.DownloadCfgIni;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqDownloadCfg;
         // The file name goes into a fixed 128-byte field of the request.
         req.szFileName = TSDKWrapper.GetBytes(FileName, 128);
         req.shStuffID = StuffID;

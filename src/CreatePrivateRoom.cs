@@ -121,7 +121,7 @@ public static class CreatePrivateRoom{
         }, 10);
         // After a room is created, its number, server and key are stored and a quick-enter is sent
         // for that same room, so creating leads straight into entering it.
-        GameManager.GetTsdkManager().RegisterMessageHandler<T2UCreateRoomInfo>(RenviNor.TSDKToUnity.OnNotifyCreateFriendRoomInfo,true, TSDKToUnity_OnNotifyCreateFriendRoomInfoHandler ?? (TSDKToUnity_OnNotifyCreateFriendRoomInfoHandler = (x, y) => {
+        GameManager.GetTsdkManager().RegisterMessageHandler<T2UCreateRoomInfo>(RenviNor.TSDKToUnity.RspCreateGameSuccessExtend,true, TSDKToUnity_OnNotifyCreateFriendRoomInfoHandler ?? (TSDKToUnity_OnNotifyCreateFriendRoomInfoHandler = (x, y) => {
             nEnterFriendsRoomCount++;
             Logger.Log("TSDKToUnity.OnNotifyCreateFriendRoomInfo.nEnterFriendsRoomCount=" + nEnterFriendsRoomCount);
             //如果为这个标记则为好友房回包

@@ -23,7 +23,8 @@ public enum CGIType
 {
 	Normal = 0,
 	Exchange = 1,
-	NONE = 2
+	NONE = 2,
+	CGI_303 = Normal,
 }
 
 public static class CurrentBundleVersion

@@ -67,7 +67,7 @@ public static class EnterFriendPrivateRoom {
         GameManager
             .GetTsdkManager()
             .RegisterMessageHandler<RenviNor.T2UMsgForcedVerifyShowTips>(
-                RenviNor.TSDKToUnity.RspForcedVerifyShowTips,
+                RenviNor.TSDKToUnity.PushForcedVerifyTipsInfo,
                 false,
                 ( x, msg ) => {
                     Alert.ShowPunishAlert( msg );

@@ -148,7 +148,7 @@ public class Feedback : UIBaseWindow
     private void UploadLogImmediately()
     {
         RenviNor.U2TMsgCommon msg;
-        msg.cmdId = (int)RenviNor.UnityToTSDK.UploadLog;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqUploadMatchClientLog;
         GameManager.GetTsdkManager().OnRenviNor(msg);
     }
 
@@ -174,7 +174,7 @@ public class Feedback : UIBaseWindow
         }
 
         RenviNor.U2TMsgSendFeedback msg = new RenviNor.U2TMsgSendFeedback();
-        msg.cmdId = (int)RenviNor.UnityToTSDK.SendFeedback;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqSendFeedback;
         msg.content = TSDKWrapper.GetBytes(strContent, 1200);
         msg.fid = FORUMID;
 

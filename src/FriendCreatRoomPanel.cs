@@ -515,7 +515,7 @@ public class FriendCreatRoomPanel : UIBaseWindow
             return;
         }
         string request_string = string.Format("openkey={0}&pfkey={1}&pf={2}&paytoken={3}&goodsindex={4}&buycount={5}&precisemarketing=0&customizeconfigid=0&diamondnum=0&goodsnum=0", mAccountInfo.GetToken(Apollo.ApolloTokenType.Access).Value, mAccountInfo.PfKey, mAccountInfo.Pf, Helper.GetPayToken(mAccountInfo), id, needCostNum);
-        CGIManager.RequestCgi((CGIType)CGIWrapper.CGIType.CGI_PRIVATE, "/cgi-bin/CommonMobileCGI/MobilePay_BuyItemByDiamond", request_string, RenviNor.UnityToTSDK.ExchangeItem, RenviNor.TSDKToUnity.RspExchangeItem, delegate(string jsonResponse)
+        CGIManager.RequestCgi((CGIType)CGIWrapper.CGIType.CGI_PRIVATE, "/cgi-bin/CommonMobileCGI/MobilePay_BuyItemByDiamond", request_string, RenviNor.UnityToTSDK.ReqMiniLoginInfo, RenviNor.TSDKToUnity.RspMiniLoginInfo, delegate(string jsonResponse)
         {
             Dictionary<string, object> dict = (Dictionary<string, object>)MiniJSON.Json.Deserialize(jsonResponse);
             // The response fields are cast straight to long. MiniJSON returns whole numbers as

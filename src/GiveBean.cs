@@ -280,7 +280,7 @@ public class GiveBean  : UIBaseWindow
 
         //发送索豆协议
         RenviNor.U2TMsgIgnoreDoner msgIgnoreBean = new RenviNor.U2TMsgIgnoreDoner();
-        msgIgnoreBean.cmdId = (short)RenviNor.UnityToTSDK.ReqIgnoreDoner;
+        msgIgnoreBean.cmdId = (short)RenviNor.UnityToTSDK.ReqIgnoreDonerForAsk;
         msgIgnoreBean.Sequence = 0;
         msgIgnoreBean.IgnoreFriendList = tempfriendList;
         msgIgnoreBean.IgnoreNumber = 1;
@@ -411,7 +411,7 @@ public class GiveBean  : UIBaseWindow
 
         //发送索豆协议
         RenviNor.U2TMsgIgnoreDoner msgIgnoreBean = new RenviNor.U2TMsgIgnoreDoner();
-        msgIgnoreBean.cmdId = (short)RenviNor.UnityToTSDK.ReqIgnoreDoner;
+        msgIgnoreBean.cmdId = (short)RenviNor.UnityToTSDK.ReqIgnoreDonerForAsk;
         msgIgnoreBean.Sequence = 0;
         msgIgnoreBean.IgnoreFriendList = tempfriendList;
         // The cast to short matches the message field; counts stay far below its range because the
@@ -436,7 +436,7 @@ public class GiveBean  : UIBaseWindow
         RenviNor.U2TRequestCgiGiveDonner cgi = new RenviNor.U2TRequestCgiGiveDonner();
 
         string domain = CGIManager.GetCgiDomain(CGIType.Normal);
-        cgi.cmdId = (short)RenviNor.UnityToTSDK.GiveDonner;
+        cgi.cmdId = (short)RenviNor.UnityToTSDK.REQUEST_CGI_GIVE_DONNER;
         // Each string field is written into a fixed-size byte buffer of the given length.
         cgi.url = TSDKWrapper.GetBytes(domain + "/cgi-bin/CommonMobileCGI/Common_GivenDonner", 256);
         cgi.Uin = TSDKWrapper.GetBytes(LocalStorage.Uin.ToString(), 256);
@@ -603,7 +603,7 @@ public class GiveBean  : UIBaseWindow
             }, 8);
 
         RenviNor.U2TMsgQueryPresentList msgQueryPresentList = new RenviNor.U2TMsgQueryPresentList();
-        msgQueryPresentList.cmdId = (short) RenviNor.UnityToTSDK.ReqQueryBeanList;
+        msgQueryPresentList.cmdId = (short) RenviNor.UnityToTSDK.ReqQeuryBeanList;
         msgQueryPresentList.Sequence = 0;
 
         GameManager.GetTsdkManager().OnRenviNor(msgQueryPresentList);

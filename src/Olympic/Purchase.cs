@@ -175,7 +175,7 @@ namespace Olympic
                 return;
             }, 8);
             RenviNor.U2TMsgRequestItemInfo message2 = new RenviNor.U2TMsgRequestItemInfo();
-            message2.cmdId = (int)RenviNor.UnityToTSDK.ReqGetItemInfo;
+            message2.cmdId = (int)RenviNor.UnityToTSDK.GetItemInfo;
             message2.uin = LocalStorage.Uin;
             GameManager.GetTsdkManager().OnRenviNor(message2);
         }

@@ -236,6 +236,11 @@ namespace RenviNor
         OnNotifyGnaNotify = RspGnaNotify,
         NotifyTstRankInfo = RspTstRank,
         OnNotifyShareSucc = RspNotifyShareSucc,
+        OnCallCGI_303 = RspActivityBuble,
+        RspCreateGameSuccessExtend = OnNotifyCreateFriendRoomInfo,
+        PushForcedVerifyTipsInfo = RspForcedVerifyShowTips,
+        RspMiniLoginInfo = RspExchangeItem,
+        NotifyMatchRankInGame = OnNotifyMatchRankInGame,
     }
 
     /// <summary>

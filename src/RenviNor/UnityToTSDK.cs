@@ -259,5 +259,17 @@ namespace RenviNor
 		ReqFriendGiveTicketAndCard = ReqFriendRoomCardInfo,
 		CRspOneKeyCallFriend = ReqFriendOneKeyCallFriend,
 		ManipulatePlayerConfig = ReqManipulatePlayerConfig,
+		Unity_CallCGI_303 = GetActivityBuble,
+		ReqDownloadCfg = DownloadCfgIni,
+		ReqUploadMatchClientLog = UploadLog,
+		ReqSendFeedback = SendFeedback,
+		ReqMiniLoginInfo = ExchangeItem,
+		ReqIgnoreDonerForAsk = ReqIgnoreDoner,
+		REQUEST_CGI_GIVE_DONNER = GiveDonner,
+		ReqQeuryBeanList = ReqQueryBeanList,
+		OnLuckyWheelStatus = ReqLuckyWheelStatus,
+		OnlineNumber = RequestOnlineNumber,
+		GetItemInfo = ReqGetItemInfo,
+		GetMatchSeriesList2 = ReqMatchSeries,
 	}
 }

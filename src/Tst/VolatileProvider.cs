@@ -198,7 +198,7 @@ namespace Tst
 
             RenviNor.ReqFetchSeriesList req = new RenviNor.ReqFetchSeriesList();
 
-            req.cmdId = (int)RenviNor.UnityToTSDK.ReqMatchSeries;
+            req.cmdId = (int)RenviNor.UnityToTSDK.GetMatchSeriesList2;
             req.iSeriesId = 0;
             req.nMatchId = overallMatchId;
 

@@ -87,7 +87,7 @@ namespace Lobby.DailyBonus
                     // The response handler is registered before the request is sent so a fast
                     // reply is not missed.
                     U2TMsgCommon msg = new U2TMsgCommon();
-                    msg.cmdId = (ushort)UnityToTSDK.ReqLuckyWheelStatus; // 获取幸运大转盘状态
+                    msg.cmdId = (ushort)UnityToTSDK.OnLuckyWheelStatus; // 获取幸运大转盘状态
                     GameManager.GetTsdkManager().OnRenviNor((object)msg);
                     Logger.Log(LOGPREFIX + "Request has just sent to server.");
                 }

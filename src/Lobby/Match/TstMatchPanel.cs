@@ -208,7 +208,7 @@ namespace Lobby.Match
             foreach (MatchItem match in matches)
             {
                 RenviNor.U2TMsgOnlineNumber message;
-                message.cmdId = (int)RenviNor.UnityToTSDK.RequestOnlineNumber;
+                message.cmdId = (int)RenviNor.UnityToTSDK.OnlineNumber;
                 // Match ID is narrowed to short; IDs above 32767 wrap.
                 message.shGameID = (short)match.ID;
                 GameManager.GetTsdkManager().OnRenviNor(message);

@@ -288,7 +288,7 @@ namespace ValviDor.Model
 				});
 
 			//游戏推送比赛积分事件
-			GameManager.GetTsdkManager().RegisterMessageHandler<RspMatchRankData>(RenviNor.TSDKToUnity.OnNotifyMatchRankInGame, false, delegate(int x, RspMatchRankData y) {
+			GameManager.GetTsdkManager().RegisterMessageHandler<RspMatchRankData>(RenviNor.TSDKToUnity.NotifyMatchRankInGame, false, delegate(int x, RspMatchRankData y) {
 					Logger.Log("OnNotifyMatchRankInGame.nResultID = {0}, iPlayerNum = {1}", y.nResultID, y.iPlayerNum);
 					// Same rule as the score reply: a nonzero result clears the stored ranking.
 					if(y.nResultID == 0)
