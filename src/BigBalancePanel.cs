@@ -449,11 +449,11 @@ public class BigBalancePanel : UIBaseWindow
 
 		if (_isShowMatchPanel)
 		{
-			windowID = weWin ? WindowID.WindowID_MatchGameWin : WindowID.WindowID_MatchGameLose;
+			windowID = weWin ? WindowID.WindowID_MatchBigBalancePanelWin : WindowID.WindowID_MatchBigBalancePanelLose;
 		}
 		else
 		{
-			windowID = weWin ? WindowID.WindowID_GameWin : WindowID.WindowID_Gamelose;
+			windowID = weWin ? WindowID.WindowID_BigBalancePanelWin : WindowID.WindowID_BigBalancePanelLose;
 		}
 
 		int stepNum = 0;

@@ -80,7 +80,7 @@ public class FindFriendResultPanel : UIBaseWindow
         // The win state is read once, on awake, and picks the window ID. Both click handlers later
         // hide the window by this ID, so it must be set before they run.
         weWin = _psd.IsWinner(1);
-        windowID = weWin ? WindowID.WindowID_SfGameWin : WindowID.WindowID_SfGameLose;
+        windowID = weWin ? WindowID.WindowID_BalanceAccmount_FriendWin : WindowID.WindowID_BalanceAccmount_FriendLose;
         for(int i = 0; i < maxPlayerNum; i++)
         {
             _nickLabels[i] = base.transform.Find(string.Format("{0}/Lab_Name",_resultItemsName[i])).GetComponent<UILabel>();

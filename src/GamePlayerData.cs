@@ -16,5 +16,7 @@ public enum SpecialShareType : int
     Daguang = 0,//大光明
     Xiaoguang = 1,//小光明
     Chaodi = 2, //抄底
-    Exceed = 3
+    Exceed = 3,
+    Win_Diff40 = Xiaoguang,
+    Dabai = Daguang,
 }

@@ -774,8 +774,8 @@ public partial class MainGameViewController : MonoBehaviour
         // lose windows. Other match rooms use the match windows.
         if(!psd.isMatchRoom || (psd.isBreakthroughRoom && psd.m_MyBreakthroughMatchResult == 1))
         {
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_GameWin
-                                                                                 : WindowID.WindowID_Gamelose);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNWIN
+                                                                                 : WindowID.MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNLOST);
         }
         else
         {
@@ -789,7 +789,7 @@ public partial class MainGameViewController : MonoBehaviour
                 }
                 return;
             }
-            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WindowID_MatchGameWin : WindowID.WindowID_MatchGameLose);
+            UIManager.GetInstance().ShowWindow(isWinner ? WindowID.WeChatAdjustment : WindowID.WeChatFail);
         }
         #endregion
         if (gameBalancePanel != null)

@@ -431,7 +431,7 @@ public partial class MainGameViewController : MonoBehaviour
                 // Find-friend rooms skip all of them.
                 if (LocalSeatHelper.IsOurSide(this.psd.whoPreviousBanker) && this.psd.ResultTotal < 40)
                 {
-                    shareObj = SpecialShare.Show((this.psd.ResultTotal != 0) ? SpecialShareType.Xiaoguang : SpecialShareType.Daguang, this.hasShowShareOnce);
+                    shareObj = SpecialShare.Show((this.psd.ResultTotal != 0) ? SpecialShareType.Win_Diff40 : SpecialShareType.Dabai, this.hasShowShareOnce);
                 }
                 else
                 {
@@ -648,7 +648,7 @@ public partial class MainGameViewController : MonoBehaviour
         }
         bool flag = this.psd.IsWinner(1);
         // The win or lose window follows the seat-1 win flag.
-        UIManager.GetInstance().ShowWindow((!flag) ? WindowID.WindowID_SfGameLose : WindowID.WindowID_SfGameWin, new object[0]);
+        UIManager.GetInstance().ShowWindow((!flag) ? WindowID.WindowID_FinishLose : WindowID.WindowID_FinishWin, new object[0]);
         if (this.gameBalancePanel != null)
         {
             Logger.Log("gameBalancePanel.name = " + this.gameBalancePanel.name);

@@ -105,7 +105,21 @@ public enum WindowID : int
     /// <summary>
     ///幸运转盘 
     /// </summary>
-    WindowID_LuckyWheel
+    WindowID_LuckyWheel,
+
+    // The same windows under the names the scripts show them by.
+    WindowID_BigBalancePanelWin = WindowID_GameWin,
+    WindowID_BigBalancePanelLose = WindowID_Gamelose,
+    MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNWIN = WindowID_GameWin,
+    MSG_ID_MAINGAMEVIEW_BIGBALANCINGSIGNLOST = WindowID_Gamelose,
+    WindowID_MatchBigBalancePanelWin = WindowID_MatchGameWin,
+    WindowID_MatchBigBalancePanelLose = WindowID_MatchGameLose,
+    WeChatAdjustment = WindowID_MatchGameWin,
+    WeChatFail = WindowID_MatchGameLose,
+    WindowID_BalanceAccmount_FriendWin = WindowID_SfGameWin,
+    WindowID_BalanceAccmount_FriendLose = WindowID_SfGameLose,
+    WindowID_FinishWin = WindowID_SfGameWin,
+    WindowID_FinishLose = WindowID_SfGameLose,
 }
 
 /// <summary>
