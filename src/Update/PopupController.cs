@@ -14,7 +14,7 @@ namespace Update {
         {
             Logger.Log(LOGPREFIX + "RspVersionUpdateInfo success.");
             //filter type
-            UpdateVersionInfo.GetSigle().pUpdateType = message.eUpdateType;
+            UpdateVersionInfo.GetSigle().pUpdateType = (RenviNor.VersionUpdateType)message.eUpdateType;
 
             //filter page ifno
             string tempPageInfo = TSDKWrapper.GetString(message.strPageInfo, 0);
@@ -86,7 +86,7 @@ namespace Update {
             WithEvents.Destroy destroyed;
             // Every update type except VERSION_UPDATE_NOT_FORCE gets a notice. If no notice object
             // comes back, the code falls through and the popup closes at once.
-            if ( UpdateVersionInfo.GetSigle().pUpdateType != (int)RenviNor.VersionUpdateType.VERSION_UPDATE_NOT_FORCE ) {
+            if ( UpdateVersionInfo.GetSigle().pUpdateType != RenviNor.VersionUpdateType.VERSION_UPDATE_NOT_FORCE ) {
                 UpdateAlternative.ShowUpdateNotice( UpdateVersionInfo.GetSigle().pStrWindowInfo,UpdateVersionInfo.GetSigle().pStrWindowInfoTitle,UpdateVersionInfo.GetSigle().pFullDownloadPath,out updateObj);
                 if(updateObj!=null) {
                     destroyed=updateObj.GetComponent<WithEvents.Destroy>();
