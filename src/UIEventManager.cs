@@ -1962,7 +1962,7 @@ public class UIEventManager : Singleton<UIEventManager>
 		GameManager.GetTsdkManager().RegisterMessageHandler<RenviNor.T2UNotifyShareStatus>(RenviNor.TSDKToUnity.RspShareStatus, true, (x, y) => {
 
             LocalStorage.shareActivityData.result = y.result;
-            LocalStorage.shareActivityData.tipString = TSDKWrapper.GetString(y.msg, y.msgLen, 0);
+            LocalStorage.shareActivityData.tipString = TSDKWrapper.GetString(y.msg, y.msgLen);
             Logger.Log("UIEventManager:RequestShareStatus:ShareStatusInfo:result:" + y.result);
         });
 
