@@ -3,7 +3,8 @@
 // the player invites comes and sits at a free seat; the room's hands are played at its own table,
 // kept while the player is away, so that a player coming back gets the hand in progress from the
 // table's state; each hand's end counts the room's rounds; a request to dismiss the room is voted
-// on by the stand-in players (the room's owner refuses) and closes the room. The
+// on by the stand-in players (the room's owner refuses) and closes the room. Between hands the
+// player may stand up, and the owner may send a player away or open the room to all. The
 // find-friend table's state (REPLAY_INFO_SF) answers its own request.
 using System;
 using System.Collections.Generic;
@@ -58,6 +59,9 @@ namespace UnityAdapterShared
             return nick != string.Empty ? nick : "Player " + seat;
         }
 
+        // The beans of a stand-in player at a table.
+        const long SeatBeans = 10000;
+
         static T2UMsgUserEnter SeatUser(int seat)
         {
             T2UMsgUserEnter user = new T2UMsgUserEnter();
@@ -69,7 +73,7 @@ namespace UnityAdapterShared
             user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat) ?? string.Empty);
             user.HeadUrl = Bytes(string.Empty, 256);
             user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
-            user.llMoney = seat == 0 ? Self.Beans : 10000;
+            user.llMoney = seat == 0 ? Self.Beans : SeatBeans;
             return user;
         }
 
@@ -163,6 +167,54 @@ namespace UnityAdapterShared
             });
         }
 
+        // Standing up between hands (refused while a hand is played): the player's seat is left; it
+        // stays the player's until the player sits down again.
+        [On(UnityToTSDK.ReqStandUpActive)]
+        static void StandUp(U2TMsgCommon message)
+        {
+            if (!InFriendRoom)
+                return;
+            T2UMsgUserExit exit = new T2UMsgUserExit();
+            exit.playerID = (int)Self.Uin;
+            exit.nSeatId = 0;
+            exit.nResultID = table != null && table.Status != GAME_STATUS.GS_NOSTART ? 1 : 0;
+            Send(TSDKToUnity.NotifyUserExit, exit);
+        }
+
+        // The owner sends a player away between hands: the notice, then the player's seat and the
+        // room left.
+        static void Kick(Room room, int seat)
+        {
+            if (room.Owner != Self.Uin || seat <= 0 || seat >= Room.Seats || room.Seated[seat] == 0 || (table != null && table.Status != GAME_STATUS.GS_NOSTART))
+                return;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_KICK_PLAYER kick = new TCMD_NOTIFY_KICK_PLAYER();
+            kick.nKickPlayerSeatID = (short)seat;
+            value.stNOTIFY_KICK_PLAYER = kick;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_KICK_PLAYER, value);
+            T2UMsgUserExit exit = new T2UMsgUserExit();
+            exit.playerID = (int)room.Seated[seat];
+            exit.nSeatId = seat;
+            Send(TSDKToUnity.NotifyUserExit, exit);
+            T2UMsgUserLeaveRoom leave = new T2UMsgUserLeaveRoom();
+            leave.playerID = exit.playerID;
+            leave.nSeatId = exit.nSeatId;
+            Send(TSDKToUnity.NotifyUserLeaveRoom, leave);
+            room.Seated[seat] = 0;
+            room.Players--;
+        }
+
+        // The owner opens the room to all players (1: the player owns no room of that number).
+        [On(UnityToTSDK.CRspOneKeyCallFriend)]
+        static void OneKeyCall(CRspOneKeyCallFriend message)
+        {
+            T2UFriendOnekeyCallFriend reply = new T2UFriendOnekeyCallFriend();
+            reply.iRoomID = message.iRoomID;
+            reply.nResultID = Rooms.Exists(r => r.Number == message.iRoomID.ToString() && r.Owner == Self.Uin) ? 0 : 1;
+            reply.szReserved = new byte[32];
+            Send(TSDKToUnity.RspFriendOneKeyCallFriend, reply);
+        }
+
         // The platform notice of an invitation: nothing to answer.
         [On(UnityToTSDK.ReqNotifyInvitePlat)]
         static void InvitePlatform(NotifyInvitePlat message)
@@ -187,6 +239,10 @@ namespace UnityAdapterShared
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_END_GAME:
                     if (InFriendRoom)
                         Dismiss(Entered);
+                    return true;
+                case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_KICK_PLAYER:
+                    if (InFriendRoom)
+                        Kick(Entered, request.stValue.stREQUEST_KICK_PLAYER.nKickPlayerSeatID);
                     return true;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_BASE_INFO_SF:
                     ReplaySf();

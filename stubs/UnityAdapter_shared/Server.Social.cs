@@ -431,14 +431,15 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyCreateFriendRoomInfo, info);
         }
 
-        // Sitting down at a friend room's table, named by its number: a seat while one is free.
+        // Sitting down at a friend room's table, named by its number: a seat while one is free (or the
+        // player's own is kept).
         [On(UnityToTSDK.ReqUserSitDown)]
         static void SitDown(CReqUserSitDown message)
         {
             string number = Text(message.szDateStr);
             Room room = Rooms.Find(r => r.Number != null && r.Number == number);
             T2UOnSitDownResult result = new T2UOnSitDownResult();
-            if (room == null || room.Players >= Room.Seats)
+            if (room == null || (room.Players >= Room.Seats && (room.Seated == null || room.Seated[0] != Self.Uin)))
             {
                 result.dwResultID = 1;
             }

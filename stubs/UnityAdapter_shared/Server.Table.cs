@@ -857,10 +857,16 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyChat, chat);
         }
 
-        // The room is kept; the player leaves its table and is in no room.
+        // The room is kept (the owner leaving before its first hand closes it, and its room cards
+        // come back); the player leaves its table and is in no room.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
+            if (InFriendRoom && Entered.Owner == Self.Uin && Entered.Scores.Count == 0 && (table == null || table.Status == GAME_STATUS.GS_NOSTART))
+            {
+                Rooms.Remove(Entered);
+                Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + Entered.Rounds / 8;
+            }
             LeaveFriendRoom();
             table = null;
             Entered = null;
