@@ -175,6 +175,10 @@ namespace UnityAdapterShared
                 info.Charm = player.Charm;
                 info.CharmToday = player.CharmToday;
             }
+            else if (Array.Exists(new[] { 1, 2, 3 }, seat => SeatUin(seat) == message.uin))
+            {
+                info.credit = SeatBeans;
+            }
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }
 
