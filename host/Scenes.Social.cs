@@ -34,6 +34,9 @@ namespace Host
             // the lobby's UI camera, which the share windows capture and zoom
             GameObject camera = Player.FindPath("UI Root").transform.Find("Camera").gameObject;
             if (camera.GetComponent<Camera>() == null) camera.AddComponent<Camera>();
+            // the more options' game circle entry carries its script, whose click opens the circle
+            GameObject circle = Player.FindPath("UI Root").transform.Find("btnNavigationbar/GameCircleContainer").gameObject;
+            if (circle.GetComponent(Script("GameCircle")) == null) OnClick(circle, circle.AddComponent(Script("GameCircle")), "GameCircleShow");
             GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
             Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
             if (Clicks(mail.transform.Find(MailButtons[0][0]).gameObject) == 0)
@@ -41,6 +44,13 @@ namespace Host
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
                 GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
                 OnClick(row.transform.Find(MailRowButton).gameObject, Put(row, Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
+            }
+            // the join window's keys show their digits, which a key's click adds to the number
+            GameObject join = (GameObject)Resources.Load("Prefabs/FriendRoom/JoinRoomPanel");
+            for (int i = 0; i < 10; i++)
+            {
+                Component label = join.transform.Find("Content/InputObject/Keyboard/" + i + "/Label").GetComponent(Script("UILabel"));
+                label.GetType().GetProperty("text").SetValue(label, i.ToString());
             }
             GameObject create = (GameObject)Resources.Load("Prefabs/FriendRoom/FriendCreatRoomPanel");
             foreach (string c in CreateRoomChildren) create.transform.Find(c);
@@ -55,6 +65,9 @@ namespace Host
                 foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
                 foreach (string[] t in FriendsPlayTabs) root.transform.Find(t[0]).GetComponent(Script("UIToggle"));
                 root.AddComponent<FriendsPlayTabs>();
+                // the rooms and history tabs are one group, the rooms tab on first
+                foreach (string tab in new[] { FriendsPlayTabs[0][0], "left/FriendToPlay/FriendRankTab" }) Script("UIToggle").GetField("group").SetValue(root.transform.Find(tab).GetComponent(Script("UIToggle")), 1);
+                Script("UIToggle").GetField("startsActive").SetValue(root.transform.Find(FriendsPlayTabs[0][0]).GetComponent(Script("UIToggle")), true);
             }
 
             Type profile = Script("PersonalInfo");
