@@ -116,6 +116,58 @@ public class FriendRoomTests : System.IDisposable
         Assert.Contains("Label(name)  [UILabel \"" + nick + "\"]", s.Run("tree \"UI Root/youbian\""));
     }
 
+    // Standing up before a hand leaves the player's seat, whose sit-down button takes it again;
+    // the QQ friends are invited by a share that carries the room's link.
+    [Fact]
+    public void StandsUpSitsDownAndInvitesQQFriends()
+    {
+        Host.Session s = Enter();
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "standUpBtn\"");
+        s.Run("wait 1");
+        Assert.Equal("", s.Find("UI Root/xiabian/Label(name)").GetComponent<UILabel>().text);
+        s.Run("click \"" + Function + "Sit Down 1\"");
+        s.Run("wait 2");
+        Assert.Equal(LocalStorage.NickString, s.Find("UI Root/xiabian/Label(name)").GetComponent<UILabel>().text);
+        s.Run("click \"" + Function + "Invite Session Friend\"");
+        s.Run("wait 1");
+        Assert.Contains("share to QQ", s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"") + s.Run("wait 2"));
+    }
+
+    // The owner of a new room opens it to all and sends an invited friend away; leaving before the
+    // first hand closes the room and gives its room card back.
+    [Fact]
+    public void OwnerOpensTheRoomKicksAFriendAndLeavingGivesTheCardBack()
+    {
+        const string Cards = "UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Lab_TicketNum";
+        Host.Session s = FriendsPlay();
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        string before = s.Find(Cards).GetComponent<UILabel>().text;
+        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
+        s.Run("wait 4");
+        s.Run("click \"" + Function + "Btn_OneKey\"");
+        Assert.Contains("房间已公开", s.Run("wait 1") + s.Run("tree \"" + Function + "Tips\""));
+        string nick = Invite(s);
+        string seat = System.Array.Find(new[] { "youbian", "zuobian", "shangbian" }, n => s.Find("UI Root/" + n + "/Label(name)").GetComponent<UILabel>().text == nick);
+        s.Run("click \"UI Root/" + seat + "/Sprite\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/PersonalInfoPanel/Box/ContentBackground/KickButton\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        Assert.Contains(nick + "[-][/c]离开了房间", s.Run("wait 2") + s.Run("tree \"" + Function + "Tips\""));
+        Assert.Equal("", s.Find("UI Root/" + seat + "/Label(name)").GetComponent<UILabel>().text);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "exitBtn\"");
+        s.Run("wait 1");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        s.Run("wait 5");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        Assert.Equal(before, s.Find(Cards).GetComponent<UILabel>().text);
+    }
+
     // Asking to dismiss the room during a hand opens the vote; the owner refuses and the room
     // stays.
     [Fact]

@@ -82,7 +82,8 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     }
 
     // Joining a friend room by its 6-digit number from the friends-play lobby: a number no room
-    // has is refused; a friend's room shows its owner and rules before the player joins.
+    // has is refused; a friend's room, its number keyed in, shows its owner and rules before the
+    // player joins.
     [Fact]
     public void JoinsAFriendRoomByItsNumber()
     {
@@ -95,7 +96,8 @@ public class SocialMailTests : IClassFixture<SocialFixture>
         string refused = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root\"");
         Assert.Contains("该房间已经关闭", refused);
 
-        f.Session.Run("type \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Input\" 100001");
+        f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Keyboard/Clear\"");
+        foreach (char key in "100001") f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/Keyboard/" + key + "\"");
         f.Session.Run("click \"UI Root/JoinRoomPanel(Clone)/Content/InputObject/SureBtn\"");
         string found = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/JoinRoomPanel(Clone)/Content/SureJoinObject\"");
         Assert.Contains("Name  [UILabel \"小明\"]", found);
@@ -180,7 +182,7 @@ public class SocialRequestTests : IClassFixture<SocialFixture>
         FriendRequestsUI.CloseExistingInstance();
     }
 
-    // Declining the first request takes its row and its request away.
+    // Declining the first request takes its row and its request away; the mask closes the window.
     [Fact]
     public void FriendRequestDeclined()
     {
@@ -190,7 +192,8 @@ public class SocialRequestTests : IClassFixture<SocialFixture>
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/FriendRequests(Clone)/RequestGrid\"");
         Assert.Equal(count - 1, GameManager.GetFriendManager().Requests.Count);
         Assert.DoesNotContain(first, tree);
-        FriendRequestsUI.CloseExistingInstance();
+        f.Click("UI Root/FriendRequests(Clone)/Mask");
+        Assert.Null(f.Session.Find("UI Root/FriendRequests(Clone)"));
     }
 
     // A friend's profile (opened as a ranking row opens it) offers removal; confirmed, the
@@ -394,5 +397,21 @@ public class SocialInviteLinkTests
         Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries"));
         Assert.Null(s.Find("UI Root/EnterRoomLoading(Clone)"));
         Assert.Contains("哎呀，这个房间已经关闭啦", s.Run("tree \"UI Root/Alert(Clone)/AlertBox/TitleAndInfo\""));
+    }
+}
+
+[Collection("Session")]
+public class GameCircleTests
+{
+    // Signed in with WeChat, the more options' game circle entry opens the circle's page.
+    [Fact]
+    public void WeChatGameCircleOpensItsPage()
+    {
+        Host.Session s = LobbySession.Login("Platform=Wechat\nOpenId=5F1C0B7A2E9D4C3B8A6F0E1D2C3B4A59\nPf=wechat_m\nPfKey=1\nAccess=2\nPay=3\n");
+        try
+        {
+            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
+        }
+        finally { LobbySession.LogOut(); }
     }
 }
