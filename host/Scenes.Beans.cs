@@ -9,8 +9,8 @@ namespace Host
         // The give-beans window's buttons (child, GiveBean method).
         static readonly string[][] GiveBeanButtons = { new[] { "GiveAllButton", "GiveAll" }, new[] { "IgnoreAllButton", "IgnoreAll" }, new[] { "CloseButton", "CloseButton" } };
 
-        // The result's share windows (prefab, the script beside ShareCommon).
-        static readonly string[][] Shares = { new[] { "Prefabs/Game/Share Normal", "NormalShare" }, new[] { "Prefabs/Game/Share Special", "SpecialShare" } };
+        // The results' share windows, the table's and the match's (prefab, the script beside ShareCommon).
+        static readonly string[][] Shares = { new[] { "Prefabs/Game/Share Normal", "NormalShare" }, new[] { "Prefabs/Game/Share Special", "SpecialShare" }, new[] { "Prefabs/Match/MatchShare", "MatchShare" } };
 
         static void WireBeans()
         {

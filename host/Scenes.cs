@@ -293,6 +293,8 @@ namespace Host
         // details, its main button (a child carrying MatchItemMajorButton) signs up or enters; the
         // details window's prefab carries its script, whose sign-up button hands its click to
         // SignUpMatch. The scripts' element groups are blank children named after their fields.
+        static readonly string[][] LobbyPanelButtons = { new[] { "TstRankButton", "ShowTstMatchRank" }, new[] { "NoticeButton", "createNoticeBoard" }, new[] { "MyBagButton", "ShowMyBag" } };
+
         static void WireMatchDetails()
         {
             Type row = Script("Lobby.Match.MatchItemObject"), major = Script("Lobby.Match.MatchItemMajorButton"), details = Script("MatchDetailsPanel");
@@ -309,7 +311,7 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate(((Component)zone.GetField("Panel").GetValue(z)).gameObject);
                 zone.GetField("Panel").SetValue(z, lp);
             }
-            // The tab strip (a child of the panel) and the Tst tab's ranking button.
+            // The tab strip (a child of the panel), the Tst ranking, rule notices and bag buttons.
             Type tabs = Script("Lobby.Match.MatchTypeTab");
             if (tabs != null && Array.Find(lp.GetComponentsInChildren<Component>(true), c => tabs.IsInstanceOfType(c)) == null)
             {
@@ -320,8 +322,11 @@ namespace Host
                 tabs.GetField("Panel").SetValue(tab, lp);
                 ((Component)tabs.GetField("RollCon").GetValue(tab)).gameObject.SetActive(false);
             }
-            object rankClick = button.GetField("onClick").GetValue(lp.transform.Find("TstRankButton").GetComponent(button));
-            if (((IList)rankClick).Count == 0) rankClick.GetType().GetMethod("Add").Invoke(rankClick, new[] { Activator.CreateInstance(listener, lp, "ShowTstMatchRank") });
+            foreach (string[] b in LobbyPanelButtons)
+            {
+                object click = button.GetField("onClick").GetValue(lp.transform.Find(b[0]).GetComponent(button));
+                if (((IList)click).Count == 0) click.GetType().GetMethod("Add").Invoke(click, new[] { Activator.CreateInstance(listener, lp, b[1]) });
+            }
             GameObject item = (GameObject)Resources.Load("Prefabs/Lobby/Match/MatchListItem");
             object onClick = button.GetField("onClick").GetValue(item.GetComponent(button));
             if (((IList)onClick).Count > 0) return;
@@ -340,11 +345,14 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, panel, "SignUpMatch") });
         }
 
-        // The match room's UI camera, which the result screens' blurred background captures.
+        // The match room's UI camera, which the result screens' blurred background captures, and
+        // its rank banner, whose click opens the players' ranking.
         static void WireMatchRoom()
         {
             GameObject root = Player.FindPath("UI Root");
-            if (root != null) root.transform.Find("Camera").gameObject.AddComponent<Camera>();
+            if (root == null) return;
+            root.transform.Find("Camera").gameObject.AddComponent<Camera>();
+            OnClick(root.transform.Find("competition/banner").gameObject, root.GetComponent(Script("CompetitionGameUI")), "ShowInMatchGameRank");
         }
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,
@@ -470,12 +478,12 @@ namespace Host
             new[] { "Prefabs/Game/L_Card", "ValviDor.MainGame.UpCardGameObject" }, new[] { "Prefabs/Game/B_Card", "ValviDor.MainGame.OutCardGameObject" }, new[] { "Prefabs/Game/S_Card", "ValviDor.MainGame.SmallCardGameObject" },
             new[] { "Prefabs/Game/Bubble Left", "ChatBubble" }, new[] { "Prefabs/Game/Bubble Right", "ChatBubble" }, new[] { "Prefabs/Game/Text_TrumpTip", "RookieGuide" }, new[] { "Prefabs/Game/Bubble_GuideLine", "RookieGuide" }, new[] { "Prefabs/Game/SetFriendPanel", "SetFriendPanel" },
             new[] { "Prefabs/Game/ActivityTitle", "ActivityTitleHandler" }, new[] { "Prefabs/Goods SceneSkin Item", "StoreSceneSkinItem" }, new[] { "Prefabs/Lobby/Exchange/ExchangeRecordPopupEntry", "ValviDor.Exchange.ExchangeRecordPopupEntry" },
-            new[] { "Prefabs/Match/RiseInRank", "ValviDor.Promotion.PromotionUI" }, new[] { "Prefabs/Match/EliminateUI", "ValviDor.Eliminate.EliminateUI" }, new[] { "Prefabs/Match/VictoryUI", "ValviDor.Victory.VictoryUI" }, new[] { "Prefabs/Match/MakeAmatchUI", "ValviDor.MakeAmatch.MakeAmatchUI" }, new[] { "Prefabs/Match/BlurBack", "BlurBackground" } };
+            new[] { "Prefabs/Match/RiseInRank", "ValviDor.Promotion.PromotionUI" }, new[] { "Prefabs/Match/SpeedRiseInRank", "PromotionSpeed" }, new[] { "Prefabs/Match/EliminateUI", "ValviDor.Eliminate.EliminateUI" }, new[] { "Prefabs/Match/VictoryUI", "ValviDor.Victory.VictoryUI" }, new[] { "Prefabs/Match/MakeAmatchUI", "ValviDor.MakeAmatch.MakeAmatchUI" }, new[] { "Prefabs/Match/BlurBack", "BlurBackground" }, new[] { "Prefabs/MatchNoticeBoardText", "MatchNotice" } };
         // Children of prefabs that carry a script (prefab, script, children).
         static readonly string[][] ChildScripts = { new[] { "Prefabs/Game/Activity", "ActivityPageHandler", "GamePanel/Web_Content" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankItem", "MatchDetailsSprite/MySelf/TstRankItem" },
             new[] { "Prefabs/Prefabs_effects/GameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/GameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Prefabs_effects/MatchGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
-            new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" } };
+            new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" }, new[] { "Prefabs/MatchNoticeBoardText", "MatchNoticeItem", "NoticeGO" } };
         // The prefabs that scripts hold in their fields, in place of the blank children made for
         // them, and the scripts they carry (script, field, prefab, scripts).
         static readonly string[][] FieldPrefabs = { new[] { "GiftSystem", "giftAnimationPrefab", "Prefabs/Game/giftAnimationPrefab", "GiftAnimation" }, new[] { "GiftSystem", "charmAnimationPrefab", "Prefabs/Game/charmAnimationPrefab", "CharmChangeAnimation" },
