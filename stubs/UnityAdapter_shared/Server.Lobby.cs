@@ -2,9 +2,9 @@
 // matches. The server's series are those of the match config it serves
 // (StreamingAssets/MatchConfig.xml.243): the Olympic list under OlympicSettings' OverallMatchId and
 // the Tst list under RollType's TST id. Each series has one game, open for sign-up and for entering
-// until it starts ten minutes after the server first lists it; sign-up costs the series' bean fee, once per player;
-// starting a joined game gives the room of the series' scene, and entering it sits the player
-// there. Series-list replies go out under the match id, as the client registers them. The marquee
+// until it starts ten minutes after the server first lists it, with reminders before; sign-up
+// costs the series' bean fee, once per player; starting a joined game gives the room of the
+// series' scene, and entering it sits the player there. Series-list replies go out under the match id, as the client registers them. The marquee
 // of a roll type (RollType) tells its series' prizes and their winners; the best records are the
 // player's match results.
 using System;
@@ -37,6 +37,8 @@ namespace UnityAdapterShared
         const short ErrBeanNotEnough = 16663;
         const short ErrAlreadyJoined = 16607;
         const int OpenForEnter = 3;
+        // The reminders before a game's start (seconds), the first a minute after its listing.
+        const string StartAlerts = "540,300,60";
 
         static List<Series> series;
         static int tstMatchId;
@@ -74,9 +76,23 @@ namespace UnityAdapterShared
                 s.GameId = s.Id * 100 + 1;
                 s.StartTime = start;
                 s.Fee = (int)item.Element("BeanPerScore").Attribute("ticked");
-                s.Prize = int.Parse(new string(((string)item.Element("Awards").Element("Award")).TakeWhile(char.IsDigit).ToArray()));
+                s.Prize = Prize(item);
                 series.Add(s);
             }
+        }
+
+        // The first place's beans of a match: its first award.
+        static int Prize(XElement item)
+        {
+            return int.Parse(new string(((string)item.Element("Awards").Element("Award")).TakeWhile(char.IsDigit).ToArray()));
+        }
+
+        // The first place's beans of the match played in a scene (its scene id, or the id of a
+        // match that names no scene).
+        static int MatchPrize(uint scene)
+        {
+            XElement item = Config("MatchConfig.xml.243").Descendants("Item").FirstOrDefault(i => (uint)i.Attribute("id") == scene || (uint?)i.Element("SceneId") == scene);
+            return item == null ? 0 : Prize(item);
         }
 
         static CTGameInfo Game(Series s)
@@ -97,6 +113,7 @@ namespace UnityAdapterShared
         {
             RspFetchSeriesList list = new RspFetchSeriesList();
             list.astSeriesList = new CTSeriesInfo[16];
+            list.astAlertConfigList = new CTAlertConfigInfo[16];
             int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             foreach (Series s in AllSeries())
             {
@@ -117,6 +134,11 @@ namespace UnityAdapterShared
                 info.astTicket[0].iNum = s.Fee;
                 info.stCurGame = Game(s);
                 list.astSeriesList[list.nSeriesListLen++] = info;
+                CTAlertConfigInfo alert = new CTAlertConfigInfo();
+                alert.iSeries_id = s.Id;
+                alert.szAlertConfigStr = Bytes(StartAlerts, 50);
+                alert.nAlertConfigStrLen = (short)StartAlerts.Length;
+                list.astAlertConfigList[list.nAlertConfigListLen++] = alert;
             }
             Send((TSDKToUnity)message.nMatchId, list);
         }
@@ -294,7 +316,6 @@ namespace UnityAdapterShared
                 Rooms.Add(room);
             }
             table = null;
-            matchSeries = AllSeries().Find(x => x.SceneId == room.SceneId);
             OpenMatchSession();
             SendEntered(room);
         }

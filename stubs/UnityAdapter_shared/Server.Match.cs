@@ -1,11 +1,11 @@
 // Stand-in for the native SDK and the game server (not the real ones): the in-match requests of a
 // match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points)
 // and the round-status pushes. The server keeps the player's stage in the match of the room last
-// entered: signed up or not, the session that a sign-up (or entering a match room) opens, the
-// round and its status, the player's points. A player waiting to be assigned leaves the last
-// round's table and is seated at a new one with the three stand-in players when they next ask for
-// the match info (the next round's table waits MatchAssignSeconds, while the last round's results
-// show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
+// entered: signed up or not, playing once seated at a round's table, the session that a sign-up
+// (or entering a match room) opens, the round and its status, the player's points. A player
+// waiting to be assigned leaves the last round's table and is seated at a new one with the three
+// stand-in players when they next ask for the match info (the next round's table waits
+// MatchAssignSeconds, while the last round's results show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records). Each
@@ -14,6 +14,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -28,6 +29,7 @@ namespace UnityAdapterShared
         const int StageInit = 0;
         const int StageSign = 1;
         const int StageFail = 2;
+        const int StagePlay = 3;
         const int RoundWaitAssign = 0;
         const int RoundInPlay = 2;
         const int RoundWaitToUpgrade = 3;
@@ -46,7 +48,6 @@ namespace UnityAdapterShared
         static int matchRoundStatus = RoundWaitAssign;
         static float matchAssignAt;
         static int matchPoints;
-        static Series matchSeries;
         static readonly System.Collections.Generic.Dictionary<uint, int> bestScores = new System.Collections.Generic.Dictionary<uint, int>();
         // The players' best record in each match (by its scene): the best rank, how often it was
         // reached, when last, and its prize.
@@ -111,21 +112,22 @@ namespace UnityAdapterShared
             }
             RspMatchInfo result = MatchInfoNow();
             // The winner's prize, as the victory screen reads it: kind, item, count, name.
-            if (matchRoundStatus == RoundEndWithResult && matchSeries != null)
+            int prize = MatchPrize(table.SceneId);
+            if (matchRoundStatus == RoundEndWithResult)
             {
-                result.szDesc = Bytes("1,40000001," + matchSeries.Prize + ",欢乐豆", 128);
-                Self.Beans += matchSeries.Prize;
+                result.szDesc = Bytes("1,40000001," + prize + ",欢乐豆", 128);
+                Self.Beans += prize;
             }
             Send(TSDKToUnity.OnNotifyMatchMatchInfo, result);
             // The match is over for the player: out of it, nothing more to report.
             if (matchRoundStatus != RoundWaitAssign)
             {
-                if (matchSeries != null)
+                if (AllSeries().Exists(x => x.SceneId == table.SceneId))
                 {
                     int best;
                     bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints) : matchPoints;
-                    Record(result.iRank, matchRoundStatus == RoundEndWithResult ? matchSeries.Prize : 0);
                 }
+                Record(table.SceneId, result.iRank, matchRoundStatus == RoundEndWithResult ? prize : 0);
                 matchSession = -1;
                 matchStage = StageInit;
                 matchRoundStatus = RoundWaitAssign;
@@ -134,21 +136,21 @@ namespace UnityAdapterShared
 
         // The end of a match in the player's records: a better rank than the match's best takes
         // its place, the same rank counts once more.
-        static void Record(int rank, int prize)
+        static void Record(uint scene, int rank, int prize)
         {
             if (!matchRecords.ContainsKey(Self.Uin))
             {
                 matchRecords[Self.Uin] = new List<MatchRecordInfo>();
             }
             List<MatchRecordInfo> records = matchRecords[Self.Uin];
-            int i = records.FindIndex(r => r.matchID == matchSeries.SceneId);
+            int i = records.FindIndex(r => r.matchID == scene);
             MatchRecordInfo record = i < 0 ? new MatchRecordInfo() : records[i];
             if (i >= 0 && rank > record.recordResult)
             {
                 return;
             }
             record.recordCount = i >= 0 && rank == record.recordResult ? record.recordCount + 1 : 1;
-            record.matchID = matchSeries.SceneId;
+            record.matchID = (int)scene;
             record.matchType = 1;
             record.recordResult = rank;
             record.recordTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -240,6 +242,9 @@ namespace UnityAdapterShared
             if (!room.SignedUp.Contains(Self.Uin))
             {
                 room.SignedUp.Add(Self.Uin);
+                // A speed match's sign-up takes its ticket: the config's default one, in beans.
+                XElement ticket = Config("MatchConfig.xml.243").Root.Element("SpeedMatchList").Elements("Item").Where(i => (uint)i.Attribute("id") == room.SceneId).Elements("ExtraTicketInfo").Elements("item").FirstOrDefault(t => (string)t.Attribute("default") == "1" && (int)t.Attribute("id") == BeanItem);
+                Self.Beans -= ticket == null ? 0 : (int)ticket.Attribute("num");
             }
             RspSignUpInfo info = new RspSignUpInfo();
             info.iInt32CurPlayerNum = room.SignedUp.Count;
@@ -266,6 +271,7 @@ namespace UnityAdapterShared
             if (matchSession >= 0 && matchRoundStatus == RoundWaitAssign && UnityEngine.Time.time >= matchAssignAt)
             {
                 matchRoundStatus = RoundInPlay;
+                matchStage = StagePlay;
                 if (Entered != null)
                 {
                     Entered.SignedUp.Remove(Self.Uin);
