@@ -3,8 +3,8 @@
 // (StreamingAssets/MatchConfig.xml.243): the Olympic list under OlympicSettings' OverallMatchId and
 // the Tst list under RollType's TST id. Each series has one game, open for sign-up and for entering
 // until it starts ten minutes after the server first lists it, with reminders before; sign-up
-// costs the series' bean fee, once per player; starting a joined game gives the room of the
-// series' scene, and entering it sits the player there. Series-list replies go out under the match id, as the client registers them. The marquee
+// costs the series' bean fee, once per player until their match in it ends; starting a joined
+// game gives the room of the series' scene, and entering it sits the player there. Series-list replies go out under the match id, as the client registers them. The marquee
 // of a roll type (RollType) tells its series' prizes and their winners; the best records are the
 // player's match results.
 using System;
@@ -219,7 +219,7 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGameRank, rank);
         }
 
-        // The Tst ranking: the players of the Tst series by their best match points.
+        // The Tst ranking: the players who played a Tst series' match, by their best match points.
         [On(UnityToTSDK.ReqTstRank)]
         static void TstRank(U2TMsgRequestTstRank message)
         {
@@ -228,14 +228,11 @@ namespace UnityAdapterShared
             rank.astGlobalRank = new TstRankInfo[400];
             rank.astCityRank = new TstRankInfo[200];
             List<uint> players = new List<uint>();
-            foreach (Series s in AllSeries())
+            foreach (KeyValuePair<uint, List<MatchRecordInfo>> player in matchRecords)
             {
-                foreach (uint uin in s.Joined)
+                if (player.Value.Exists(r => AllSeries().Exists(s => s.MatchId == tstMatchId && s.SceneId == r.matchID)))
                 {
-                    if (s.MatchId == tstMatchId && !players.Contains(uin))
-                    {
-                        players.Add(uin);
-                    }
+                    players.Add(player.Key);
                 }
             }
             players.Sort((a, b) => Best(b).CompareTo(Best(a)));

@@ -122,10 +122,13 @@ namespace UnityAdapterShared
             // The match is over for the player: out of it, nothing more to report.
             if (matchRoundStatus != RoundWaitAssign)
             {
-                if (AllSeries().Exists(x => x.SceneId == table.SceneId))
+                // A series' game played to its end: the player may sign up for it again.
+                Series series = AllSeries().Find(x => x.SceneId == table.SceneId);
+                if (series != null)
                 {
                     int best;
                     bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints) : matchPoints;
+                    series.Joined.Remove(Self.Uin);
                 }
                 Record(table.SceneId, result.iRank, matchRoundStatus == RoundEndWithResult ? prize : 0);
                 matchSession = -1;
