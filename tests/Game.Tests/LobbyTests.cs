@@ -140,11 +140,11 @@ public class MatchTests
     // seed deals a won match): the HUD, the VS overlay at the start of a hand; after the first hand
     // (played under trust) the match's win window with the points won, the promotion and its
     // animation, then the wait for the next round, closed at the next round's table; after the
-    // last round's win window the victory with its prize. Back in the lobby, the details show the
-    // best record, the Tst ranking lists the player with their points, the Olympic tab's marquee
-    // tells its prizes, and the breakthrough rows the player's level and life stars. (One run: the
-    // second tap on a row's button would meet the message box's caller trace through a reflection
-    // stub of the engine stand-in.)
+    // last round's win window the victory with its prize. Back in the lobby, the row offers the
+    // sign-up again, the details show the best record, the Tst ranking lists the player with their
+    // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
+    // level and life stars. (One run: the second tap on a row's button would meet the message
+    // box's caller trace through a reflection stub of the engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -193,6 +193,7 @@ public class MatchTests
         Assert.Equal("XuanChang", Application.loadedLevelName);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
+        Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
         s.Click(Row);
         Assert.Equal("第一次夺冠", Text(s, "UI Root/MatchDetails(Clone)/recordTitle"));
         s.Click("UI Root/MatchLobbyPanel/TstRankButton");
@@ -205,6 +206,33 @@ public class MatchTests
         s.Wait(3);
         Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
+    }
+
+    // A speed row asks for its ticket, taken when the room signs the player up; the match shows
+    // its rule and rank, the speed promotion after the first hand won, and the victory with the
+    // prize (the seed deals a won match).
+    [Fact]
+    public void SpeedMatchFromItsTicketToTheVictory()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
+        Session s = MatchLobby();
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        s.Click(Row + "#5/MajorButton");
+        s.Wait(1);
+        Assert.Contains("确定消耗100欢乐豆报名", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(5);
+        Assert.Equal(19900, LocalStorage.Coin);
+        Assert.Equal("排名1/4", Text(s, "UI Root/competition/banner/Label"));
+        bool Shows(string path)
+        {
+            for (int t = 0; t < 400 && s.Find(path) == null; t++) s.Wait(1);
+            return s.Find(path) != null;
+        }
+        Assert.True(Shows("UI Root/SpeedPromotionRoot"));
+        Assert.True(Shows("UI Root/VictoryRoot"));
+        Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
     }
 
     // The breakthrough row enters its room: three life stars, the level strip at level 2. The seed
