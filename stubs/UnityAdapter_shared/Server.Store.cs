@@ -212,15 +212,22 @@ namespace UnityAdapterShared
             Send(brokeShop ? TSDKToUnity.OnNotifyBrokeShopConfig : TSDKToUnity.OnNotifyCustomizeConfig, reply);
         }
 
+        // The days in a row, to today, the player signed in on.
+        static int LoginDaysInARow()
+        {
+            int days = 0;
+            while (Self.LoginDays.Contains(DateTime.Today.AddDays(-days)))
+            {
+                days++;
+            }
+            return days;
+        }
+
         [On(UnityToTSDK.ReqLuckyWheelStatus)]
         static void LuckyWheelStatus(U2TMsgCommon message)
         {
             T2UMsgLuckyWheelStatus status = new T2UMsgLuckyWheelStatus();
-            // the days in a row, to today, the player signed in on
-            while (Self.LoginDays.Contains(DateTime.Today.AddDays(-status.iSucLoginDay)))
-            {
-                status.iSucLoginDay++;
-            }
+            status.iSucLoginDay = LoginDaysInARow();
             status.iTodayCount = WheelSpinsToday;
             status.iConfigID = WheelFreeSpins > 0 ? FreeWheelConfigId : WheelConfigId;
             status.iFreeCount = WheelFreeSpins;
@@ -229,6 +236,8 @@ namespace UnityAdapterShared
 
         // A spin: the day's free one, else it costs the wheel config's DiamondPrice (refused with
         // 1004 when short); the server picks the reward among the config's items and credits it.
+        // The free spin also gives the login reward (config 100) of the days in a row signed in
+        // on, the last day's from then on.
         [On(UnityToTSDK.ReqLLuckyWheelResult)]
         static void LuckyWheelSpin(U2TMsgLuckyWheelResult message)
         {
@@ -243,6 +252,12 @@ namespace UnityAdapterShared
                 return;
             }
             Self.Diamonds -= price;
+            if (WheelFreeSpins > 0)
+            {
+                XElement[] days = new List<XElement>(XDocument.Parse(CustomizeConfigs[100]).Descendants("item")).ToArray();
+                result.iLoginRewardIndex = Math.Min(LoginDaysInARow(), days.Length) - 1;
+                Credit((int)days[result.iLoginRewardIndex].Attribute("strItemID"), (int)days[result.iLoginRewardIndex].Attribute("nItemNum"));
+            }
             wheelSpins[WheelDay()] = WheelSpinsToday + 1;
             XElement[] items = new List<XElement>(config.Descendants("item")).ToArray();
             result.iLuckyRewardIndex = wheel.Next(items.Length);
