@@ -1,7 +1,8 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the activity
 // centre. Its group config holds length-prefixed protobuf ActivityConfig records (an activity with
 // a mission and its award, a notice), with the mission's status from the hands the player played;
-// the award of the finished mission (430: beans and two exchange tickets) is credited once.
+// the award of the finished mission (430: beans and two exchange tickets) is credited once; the
+// activity entry's bubble tells of that award.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,6 +71,27 @@ namespace UnityAdapterShared
             reply.customizeConfigContents[0].iCfgLen = (int)records.Length;
             records.ToArray().CopyTo(reply.customizeConfigContents[0].szCfg, 0);
             Send(TSDKToUnity.OnNotifyGroupCustomizeConfig, reply);
+        }
+
+        // The bubble tips each player has seen, as "uin@tipid".
+        static readonly HashSet<string> tipsSeen = new HashSet<string>();
+
+        // The activity entry's bubble (cmd 100 as the lobby starts, 200 as the centre opens, with
+        // the tip id last shown): the activity's award to claim (tip id its mission's) until the
+        // player opens the centre on that tip; no tip hides the bubble.
+        [Cgi("/Common_BubbleTips", UnityToTSDK.GetActivityBuble, TSDKToUnity.RspActivityBuble)]
+        static string BubbleTips(string url, string body)
+        {
+            Dictionary<string, string> arguments = Arguments(body);
+            if (arguments["cmd"] == "200")
+            {
+                tipsSeen.Add(Self.Uin + "@" + arguments["needsettipid"]);
+            }
+            if (ActivityMissionStatus() != 3 || tipsSeen.Contains(Self.Uin + "@" + ActivityMissionId))
+            {
+                return "{\"result\":0}";
+            }
+            return "{\"result\":0,\"tipid\":" + ActivityMissionId + ",\"tipcontent\":\"" + ActivityConfigs()[0].title + ": award ready\"}";
         }
 
         [On(UnityToTSDK.ReqActivityReward)]
