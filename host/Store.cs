@@ -57,6 +57,18 @@ namespace Host
                 box.transform.SetParent(shop.transform, false);
                 l.SetParent(box.transform, false);
             }
+            // the skin tab's parts sit in its panel, which the other tabs hide
+            foreach (string part in new[] { "sceneSkinScrollView", "sceneSkinTexure", "btn_skinPay", "btn_skinState", "tip_skinUsing", "sceneSkinPrice" })
+            {
+                Transform t = ((GameObject)store.GetField(part).GetValue(shop.GetComponent(store))).transform;
+                if (t.parent == shop.transform) t.SetParent(((GameObject)store.GetField("sceneSkinPanel").GetValue(shop.GetComponent(store))).transform, false);
+            }
+            // the shop's bubbles show only in their config's period; the wheel's result and the
+            // login days' received marks only as the window sets them
+            foreach (string bubble in new[] { "ShopQipao", "BuyDiamondQipao" }) root.transform.Find(bubble).gameObject.SetActive(false);
+            Transform wheel = ((GameObject)Resources.Load("Prefabs/Popup/LuckyWheelNew")).transform;
+            wheel.Find("Content/Receive").gameObject.SetActive(false);
+            for (int i = 0; i < 5; i++) wheel.Find("Content/LuckyWheel/bg/daily/" + i + "/getted").gameObject.SetActive(false);
             // the shop's bag button opens the bag
             Component s = shop.GetComponent(store);
             Type button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");

@@ -178,10 +178,10 @@ public class LoginTests : IDisposable
         s.Run("wait 2");
         s.Click("UI Root/StoreNew(Clone)/sceneSkinTab");
         s.Run("wait 2");
-        s.Click("UI Root/StoreNew(Clone)/btn_skinPay");
+        s.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinPay");
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         s.Run("wait 2");
-        s.Click("UI Root/StoreNew(Clone)/btn_skinState");
+        s.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
         s.Click("UI Root/StoreNew(Clone)/Close Button");
         s.Run("wait 1");
         s.Click("UI Root/topBar/SettingButton");

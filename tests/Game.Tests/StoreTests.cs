@@ -166,7 +166,7 @@ public class StoreTests : IClassFixture<StoreFixture>
     public void SceneSkinPutInUseFromTheShop()
     {
         OpenShop("sceneSkinTab", 243020001, 1);
-        f.Session.Click("UI Root/StoreNew(Clone)/btn_skinState");
+        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
         f.Session.Run("wait 2");
 
         Assert.Equal("243020001&1", Server.Self.Skin);
@@ -351,7 +351,7 @@ public class MissionTests
     // The missions window (the lobby's missions button) and the activity centre's "three games"
     // follow the hands played: unfinished, the activity's award is refused; after three hands at a
     // classic table, the return bonus's first day is done and both awards are claimed by clicks,
-    // once.
+    // once (the activity entry's bubble tells of the award).
     [Fact]
     public void MissionsFinishedByPlayAreClaimed()
     {
@@ -411,6 +411,7 @@ public class MissionTests
             s.Click("UI Root/MissionSystemGUI(Clone)/Close");
             s.Click("UI Root/EntriesBase/Entries/Activity");
             s.Run("wait 2");
+            Assert.Contains("bubbleLab  [UILabel \"Daily games: award ready\"]", s.Run("tree \"UI Root/EntriesBase\""));
             s.Click(Award + "Btn");
             s.Run("wait 3");
             Assert.Equal(beans + 1000 + 2000, Server.Self.Beans);
@@ -427,7 +428,7 @@ public class LuckyWheelTests
     const string Wheel = "UI Root/LuckyWheelNew(Clone)/Content/";
 
     // The daily bonus opens the lucky wheel with the day's free spin, which shows the server's
-    // pick; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
+    // pick and the first login day's reward; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
     // is refused, one it can pay costs the wheel's price of 10. The wheel counts the days in a row
     // the player signed in on.
     [Fact]
@@ -444,6 +445,7 @@ public class LuckyWheelTests
             s.Run("wait 10");
             string receive = s.Run("tree \"" + Wheel + "Receive\"");
             Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
+            Assert.Contains("LoginReward  [UITexture]\n      Label  [UILabel \"Beans×500\"]", receive);
             Assert.Equal(1, Server.WheelSpinsToday);
             Assert.Equal(receive.Contains("Diamonds×") ? 105 : 100, Server.Self.Diamonds);
             s.Click(Wheel + "Receive/Confirm");
