@@ -74,6 +74,18 @@ namespace Host
             Type button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             object bag = button.GetField("onClick").GetValue(store.GetField("myBagButton").GetValue(s));
             if (((System.Collections.IList)bag).Count == 0) bag.GetType().GetMethod("Add").Invoke(bag, new[] { Activator.CreateInstance(listener, s, "ShowMyBag") });
+            // a skin's tile is a toggle of one group (its currentState), whose change selects it
+            Type tileType = Scenes.Script("StoreSceneSkinItem"), toggle = Scenes.Script("UIToggle");
+            GameObject tile = (GameObject)Resources.Load("Prefabs/Goods SceneSkin Item");
+            Component tileScript = tile.GetComponent(tileType), own = tile.GetComponent(toggle);
+            if (((Component)tileType.GetField("currentState").GetValue(tileScript)).gameObject != tile)
+            {
+                UnityEngine.Object.DestroyImmediate(((Component)tileType.GetField("currentState").GetValue(tileScript)).gameObject);
+                tileType.GetField("currentState").SetValue(tileScript, own);
+                toggle.GetField("group").SetValue(own, 3);
+                object onChange = toggle.GetField("onChange").GetValue(own);
+                onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(listener, tileScript, "skinSelect") });
+            }
             foreach (string[] p in Prefabs) Wire(p, destroy);
             foreach (string[] p in ExchangePrefabs) Wire(p, null);
             // customer service: the shop's button, the feedback window's and the more options' entries

@@ -178,6 +178,7 @@ public class LoginTests : IDisposable
         s.Run("wait 2");
         s.Click("UI Root/StoreNew(Clone)/sceneSkinTab");
         s.Run("wait 2");
+        s.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/sceneSkinScrollView/Goods Grid/Goods SceneSkin Item(Clone)#2");
         s.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinPay");
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         s.Run("wait 2");

@@ -161,16 +161,23 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
-    // A skin held is put in use from the shop's skin tab; the server keeps it.
+    // A skin held is put in use from the shop's skin tab, then the default one again; the server
+    // keeps each.
     [Fact]
     public void SceneSkinPutInUseFromTheShop()
     {
+        const string Tiles = "UI Root/StoreNew(Clone)/sceneSkinPanel/sceneSkinScrollView/Goods Grid/Goods SceneSkin Item(Clone)";
         OpenShop("sceneSkinTab", 243020001, 1);
+        f.Session.Click(Tiles + "#2");
         f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
         f.Session.Run("wait 2");
 
         Assert.Equal("243020001&1", Server.Self.Skin);
         Assert.Equal(243020001u, LocalStorage.currentUsingSceneSkin);
+        f.Session.Click(Tiles);
+        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
+        f.Session.Run("wait 2");
+        Assert.Equal("243040002&0", Server.Self.Skin);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
         f.Session.Run("wait 1");
     }
