@@ -13,6 +13,7 @@ namespace Host
         {
             new[] { "Prefabs/GuestGuideInGame", "Lobby.GuestNotice.PopupEvents", "CloseButton", "CloseButton_AnimationFinished", "QQButton", "QQButton_Click", "WXButton", "WXButton_Click" },
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
+            new[] { "Prefabs/NoticePicBoard", "NoticePicBoard", "_confirmButton", "CloseNotice", "_gotoButton", "GotoCertainUrl" },
         };
 
         // The shop's exchange tab: its panel, rows and popups; the bag's row; the QQ and WeChat

@@ -10,8 +10,8 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
-        // The login notices (scene "2", the lobby), text ones running till 2100: one with no link, one
-        // with a goto link.
+        // The login notices (scene "2", the lobby), running till 2100: a text one with no link, one
+        // with a goto link, and a picture one.
         static readonly bool loginNotice = AddLoginNotice();
 
         static bool AddLoginNotice()
@@ -37,6 +37,17 @@ namespace UnityAdapterShared
             recall.MsgContent = "Call your friends back and take a reward for each.";
             recall.MsgUrl = "link=http://notice.example/goto/scenetype=9&detailtype=0";
             Apollo.ApolloNoticeService.Notices.Add(recall);
+            // and a picture one
+            Apollo.ApolloNoticeData picture = new Apollo.ApolloNoticeData();
+            picture.MsgType = notice.MsgType;
+            picture.MsgScene = notice.MsgScene;
+            picture.ContentType = Apollo.APOLLO_NOTICE_CONTENTTYPE.APO_CONTENTTYPE_IMAGE;
+            picture.StartTime = notice.StartTime;
+            picture.EndTime = notice.EndTime;
+            picture.MsgTitle = "New rooms";
+            picture.MsgUrl = string.Empty;
+            picture.PicDataList.Add(new Apollo.ApolloNoticePicData { PicPath = "http://cdn.localhost/notice.png" });
+            Apollo.ApolloNoticeService.Notices.Add(picture);
             return true;
         }
 

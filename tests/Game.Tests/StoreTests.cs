@@ -245,13 +245,13 @@ public static class LobbySession
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notices, the return bonus, the mascot (up to the popup named "until"), and answers the
+    // notices (text and picture), the return bonus, the mascot (up to the popup named "until"), and answers the
     // tutorial's popup with the button named (before it, skip; after it, learn again); returns what
     // the chain showed.
     public static string EndPopupChain(Session s, string tutorialButton = "Label_Neg", string until = null)
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "NoticePicBoard(Clone)/_confirmButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
         {
             if (until != null && close.StartsWith(until)) break;
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
@@ -271,7 +271,8 @@ public static class LobbySession
 [Collection("Session")]
 public class PopupChainTests
 {
-    // The chain shows its popups one after another (the return bonus's labels filled); once
+    // The chain shows its popups one after another (the login notices, text and picture, the return
+    // bonus's labels filled); once
     // closed, the lobby shows the activity icons: the first charge's and the savings card's
     // offers, bought at the billing's rate, end unpaid; with no network the first charge's
     // refuses at once.
@@ -283,6 +284,7 @@ public class PopupChainTests
         {
             string shown = LobbySession.EndPopupChain(s);
             Assert.Contains("Welcome back", shown);
+            Assert.Contains("NoticePicBoard(Clone)  [Destroy, NoticePicBoard]", shown);
             Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime", shown);
             Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开0天\"", shown);
             Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
