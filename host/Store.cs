@@ -92,6 +92,10 @@ namespace Host
             // customer service: the shop's button, the feedback window's and the more options' entries
             object onService = button.GetField("onClick").GetValue(shop.transform.Find("Service").GetComponent(button));
             if (((System.Collections.IList)onService).Count == 0) onService.GetType().GetMethod("Add").Invoke(onService, new[] { Activator.CreateInstance(listener, s, "ShowService") });
+            // the offers' window (first charge, savings card) closes from its close button
+            GameObject offer = (GameObject)Resources.Load("Prefabs/Popup/RechargeActivity");
+            object onClose = button.GetField("onClick").GetValue(offer.transform.Find("CloseButton").GetComponent(button));
+            if (((System.Collections.IList)onClose).Count == 0) onClose.GetType().GetMethod("Add").Invoke(onClose, new[] { Activator.CreateInstance(listener, offer.GetComponent(Scenes.Script("RechargeActivity")), "Close") });
             Service(((GameObject)Resources.Load("Prefabs/fankuiPanel")).transform.Find("ServiceContainer").gameObject, "feedback");
             Service(root.transform.Find("btnNavigationbar/ServiceContainer").gameObject, "xuanchang");
             // the sign-up success popup's format text
