@@ -13,6 +13,7 @@ namespace Host
         {
             new[] { "Prefabs/GuestGuideInGame", "Lobby.GuestNotice.PopupEvents", "CloseButton", "CloseButton_AnimationFinished", "QQButton", "QQButton_Click", "WXButton", "WXButton_Click" },
             new[] { "Prefabs/Notice_Board", "NoticeBoard", "_confirmButton", "CloseNotice", "_cancelButton", "CloseNotice", "_skipButton", "GotoCertainUrl" },
+            new[] { "Prefabs/NoticePicBoard", "NoticePicBoard", "_confirmButton", "CloseNotice", "_gotoButton", "GotoCertainUrl" },
         };
 
         // The shop's exchange tab: its panel, rows and popups; the bag's row; the QQ and WeChat
@@ -57,16 +58,44 @@ namespace Host
                 box.transform.SetParent(shop.transform, false);
                 l.SetParent(box.transform, false);
             }
+            // the skin tab's parts sit in its panel, which the other tabs hide
+            foreach (string part in new[] { "sceneSkinScrollView", "sceneSkinTexure", "btn_skinPay", "btn_skinState", "tip_skinUsing", "sceneSkinPrice" })
+            {
+                Transform t = ((GameObject)store.GetField(part).GetValue(shop.GetComponent(store))).transform;
+                if (t.parent == shop.transform) t.SetParent(((GameObject)store.GetField("sceneSkinPanel").GetValue(shop.GetComponent(store))).transform, false);
+            }
+            // the shop's bubbles show only in their config's period; the wheel's result and the
+            // login days' received marks only as the window sets them
+            foreach (string bubble in new[] { "ShopQipao", "BuyDiamondQipao" }) root.transform.Find(bubble).gameObject.SetActive(false);
+            Transform wheel = ((GameObject)Resources.Load("Prefabs/Popup/LuckyWheelNew")).transform;
+            wheel.Find("Content/Receive").gameObject.SetActive(false);
+            for (int i = 0; i < 5; i++) wheel.Find("Content/LuckyWheel/bg/daily/" + i + "/getted").gameObject.SetActive(false);
             // the shop's bag button opens the bag
             Component s = shop.GetComponent(store);
             Type button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             object bag = button.GetField("onClick").GetValue(store.GetField("myBagButton").GetValue(s));
             if (((System.Collections.IList)bag).Count == 0) bag.GetType().GetMethod("Add").Invoke(bag, new[] { Activator.CreateInstance(listener, s, "ShowMyBag") });
+            // a skin's tile is a toggle of one group (its currentState), whose change selects it
+            Type tileType = Scenes.Script("StoreSceneSkinItem"), toggle = Scenes.Script("UIToggle");
+            GameObject tile = (GameObject)Resources.Load("Prefabs/Goods SceneSkin Item");
+            Component tileScript = tile.GetComponent(tileType), own = tile.GetComponent(toggle);
+            if (((Component)tileType.GetField("currentState").GetValue(tileScript)).gameObject != tile)
+            {
+                UnityEngine.Object.DestroyImmediate(((Component)tileType.GetField("currentState").GetValue(tileScript)).gameObject);
+                tileType.GetField("currentState").SetValue(tileScript, own);
+                toggle.GetField("group").SetValue(own, 3);
+                object onChange = toggle.GetField("onChange").GetValue(own);
+                onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(listener, tileScript, "skinSelect") });
+            }
             foreach (string[] p in Prefabs) Wire(p, destroy);
             foreach (string[] p in ExchangePrefabs) Wire(p, null);
             // customer service: the shop's button, the feedback window's and the more options' entries
             object onService = button.GetField("onClick").GetValue(shop.transform.Find("Service").GetComponent(button));
             if (((System.Collections.IList)onService).Count == 0) onService.GetType().GetMethod("Add").Invoke(onService, new[] { Activator.CreateInstance(listener, s, "ShowService") });
+            // the offers' window (first charge, savings card) closes from its close button
+            GameObject offer = (GameObject)Resources.Load("Prefabs/Popup/RechargeActivity");
+            object onClose = button.GetField("onClick").GetValue(offer.transform.Find("CloseButton").GetComponent(button));
+            if (((System.Collections.IList)onClose).Count == 0) onClose.GetType().GetMethod("Add").Invoke(onClose, new[] { Activator.CreateInstance(listener, offer.GetComponent(Scenes.Script("RechargeActivity")), "Close") });
             Service(((GameObject)Resources.Load("Prefabs/fankuiPanel")).transform.Find("ServiceContainer").gameObject, "feedback");
             Service(root.transform.Find("btnNavigationbar/ServiceContainer").gameObject, "xuanchang");
             // the sign-up success popup's format text

@@ -161,16 +161,23 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Run("wait 1");
     }
 
-    // A skin held is put in use from the shop's skin tab; the server keeps it.
+    // A skin held is put in use from the shop's skin tab, then the default one again; the server
+    // keeps each.
     [Fact]
     public void SceneSkinPutInUseFromTheShop()
     {
+        const string Tiles = "UI Root/StoreNew(Clone)/sceneSkinPanel/sceneSkinScrollView/Goods Grid/Goods SceneSkin Item(Clone)";
         OpenShop("sceneSkinTab", 243020001, 1);
-        f.Session.Click("UI Root/StoreNew(Clone)/btn_skinState");
+        f.Session.Click(Tiles + "#2");
+        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
         f.Session.Run("wait 2");
 
         Assert.Equal("243020001&1", Server.Self.Skin);
         Assert.Equal(243020001u, LocalStorage.currentUsingSceneSkin);
+        f.Session.Click(Tiles);
+        f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
+        f.Session.Run("wait 2");
+        Assert.Equal("243040002&0", Server.Self.Skin);
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
         f.Session.Run("wait 1");
     }
@@ -238,13 +245,13 @@ public static class LobbySession
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
-    // notices, the return bonus, the mascot (up to the popup named "until"), and answers the
+    // notices (text and picture), the return bonus, the mascot (up to the popup named "until"), and answers the
     // tutorial's popup with the button named (before it, skip; after it, learn again); returns what
     // the chain showed.
     public static string EndPopupChain(Session s, string tutorialButton = "Label_Neg", string until = null)
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "NoticePicBoard(Clone)/_confirmButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
         {
             if (until != null && close.StartsWith(until)) break;
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
@@ -264,7 +271,8 @@ public static class LobbySession
 [Collection("Session")]
 public class PopupChainTests
 {
-    // The chain shows its popups one after another (the return bonus's labels filled); once
+    // The chain shows its popups one after another (the login notices, text and picture, the return
+    // bonus's labels filled); once
     // closed, the lobby shows the activity icons: the first charge's and the savings card's
     // offers, bought at the billing's rate, end unpaid; with no network the first charge's
     // refuses at once.
@@ -276,6 +284,7 @@ public class PopupChainTests
         {
             string shown = LobbySession.EndPopupChain(s);
             Assert.Contains("Welcome back", shown);
+            Assert.Contains("NoticePicBoard(Clone)  [Destroy, NoticePicBoard]", shown);
             Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime", shown);
             Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开0天\"", shown);
             Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
@@ -351,7 +360,7 @@ public class MissionTests
     // The missions window (the lobby's missions button) and the activity centre's "three games"
     // follow the hands played: unfinished, the activity's award is refused; after three hands at a
     // classic table, the return bonus's first day is done and both awards are claimed by clicks,
-    // once.
+    // once (the activity entry's bubble tells of the award).
     [Fact]
     public void MissionsFinishedByPlayAreClaimed()
     {
@@ -411,6 +420,7 @@ public class MissionTests
             s.Click("UI Root/MissionSystemGUI(Clone)/Close");
             s.Click("UI Root/EntriesBase/Entries/Activity");
             s.Run("wait 2");
+            Assert.Contains("bubbleLab  [UILabel \"Daily games: award ready\"]", s.Run("tree \"UI Root/EntriesBase\""));
             s.Click(Award + "Btn");
             s.Run("wait 3");
             Assert.Equal(beans + 1000 + 2000, Server.Self.Beans);
@@ -427,7 +437,7 @@ public class LuckyWheelTests
     const string Wheel = "UI Root/LuckyWheelNew(Clone)/Content/";
 
     // The daily bonus opens the lucky wheel with the day's free spin, which shows the server's
-    // pick; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
+    // pick and the first login day's reward; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
     // is refused, one it can pay costs the wheel's price of 10. The wheel counts the days in a row
     // the player signed in on.
     [Fact]
@@ -444,6 +454,7 @@ public class LuckyWheelTests
             s.Run("wait 10");
             string receive = s.Run("tree \"" + Wheel + "Receive\"");
             Assert.Matches("(Beans|Diamonds|Card counter)×[0-9]+", receive);
+            Assert.Contains("LoginReward  [UITexture]\n      Label  [UILabel \"Beans×500\"]", receive);
             Assert.Equal(1, Server.WheelSpinsToday);
             Assert.Equal(receive.Contains("Diamonds×") ? 105 : 100, Server.Self.Diamonds);
             s.Click(Wheel + "Receive/Confirm");
