@@ -475,6 +475,7 @@ namespace Host
         static readonly string[][] ChildScripts = { new[] { "Prefabs/Game/Activity", "ActivityPageHandler", "GamePanel/Web_Content" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankItem", "MatchDetailsSprite/MySelf/TstRankItem" },
             new[] { "Prefabs/Prefabs_effects/GameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/GameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Prefabs_effects/MatchGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
+            new[] { "Prefabs/Prefabs_effects/TutorialGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" } };
         // The prefabs that scripts hold in their fields, in place of the blank children made for
         // them, and the scripts they carry (script, field, prefab, scripts).

@@ -89,10 +89,11 @@ public class TutorialTests : IClassFixture<TutorialFixture>
         }
         Assert.Equal(new[] { 21, 15, 13, 5, 4, 0 }, left);
         Assert.Equal(ZalnoMex.GAME_STATUS.GS_SETTLE, psd.GameStatus);
-        g.Wait(4);
+        g.Wait(7);
         string result = g.Run("tree \"UI Root/TutorialGameWin(Clone)\"");
         Assert.Contains("shengjiLabel  [UILabel \"升1级\"]", result);
         Assert.Contains("ScoreLabel  [UILabel \"70\"]", result);
+        Assert.Contains("Level  [TweenNumber, UILabel \"3\"]", result);
         long beans = Server.Self.Beans;
 
         g.Click("UI Root/TutorialGameWin(Clone)/jixuBtn");
