@@ -123,13 +123,14 @@ namespace Host
             }
         }
 
-        // The table's Inspector wiring: the chat button opens the chat section.
+        // The table's Inspector wiring: the chat button (the one the table enables by the game's
+        // phase) opens the chat section.
         static void WireTable()
         {
             GameObject root = Player.FindPath("UI Root");
             Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             if (root == null || chat == null) return;
-            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Chat Button").GetComponent(button));
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
 

@@ -160,11 +160,11 @@ public class TableTests
     public void ChatAndLeaveToTheLobby()
     {
         Session s = Table();
-        s.Click("UI Root/QuickGameButton");
-        s.Click("UI Root/Chat Button");
+        s.Click("UI Root/bottomRight/Chat Button");
         s.Click("UI Root/chatPrefab(Clone)/Background/Word Content/Wordgrid/commonLanguagePrefab(Clone)");
         s.Wait(1f);
         Assert.Equal(ChatConfig.CommonLanguages[0], s.Find("UI Root/Bubble Left(Clone)/Bubble/Word").GetComponent<UILabel>().text);
+        s.Click("UI Root/QuickGameButton");
 
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
