@@ -8,7 +8,8 @@
 // the 炒底, 510K and 连打 fields (the stand-in players do not double; each seat's score is
 // multiplied by its doubling and its opponents'), then the banker leads. The levels: 5, 10, K in
 // 510K; in 连打 a game starts at its range's first level (2, 5, 8, J by the level type) and its
-// hands follow on their own until a side passes the range's last (5, 8, J, A).
+// hands follow on their own until a side passes the range's last (5, 8, J, A). In a bean room
+// (difen) a hand's beans are its score in the room's base.
 using System;
 using System.IO;
 using System.Linq;
@@ -29,6 +30,7 @@ namespace UnityAdapterShared
             public bool FiveCross;
             public int Holder;              // the seat that took the bottom last
             public int[] Doubles;           // each seat's doubling in this hand: 1, 2 or 4
+            public int Difen;               // a bean room's base (底分): the beans a level is worth; 0 elsewhere
         }
 
         // The seconds the player has to counter-bury (the client's clock), and the pause between
@@ -52,6 +54,7 @@ namespace UnityAdapterShared
             room.LevelType = (int)scene.Attribute("levelType");
             room.Chaodi = (string)scene.Attribute("chaodi") == "1";
             room.FiveCross = (string)scene.Attribute("fiveCross") == "1";
+            room.Difen = (int?)scene.Attribute("difen") ?? 0;
             room.Levels = new int[] { StartLevel(room), StartLevel(room) };
         }
 

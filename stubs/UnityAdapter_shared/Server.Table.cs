@@ -490,12 +490,16 @@ namespace UnityAdapterShared
 
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_MONEY_SCORE money = new TCMD_NOTIFY_MONEY_SCORE();
-            money.iIs_score_or_money = 1;
+            // in a bean room the beans, the room's base a level, else the score
+            money.iIs_score_or_money = table.Difen > 0 ? 2 : 1;
             for (int seat = 0; seat < Room.Seats; seat++)
+            {
                 money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up) * Doubling(seat) / 2;
+                money.m_money[seat] = (seat % 2 == side ? 1 : -1) * table.Difen * Math.Max(1, up) * Doubling(seat) / 2;
+            }
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
-            Self.Beans += money.m_score[0];
+            Self.Beans += table.Difen > 0 ? money.m_money[0] : money.m_score[0];
             Counted(money.m_score[0] > 0);
             Relief();
             bool match = matchSession >= 0;
@@ -510,6 +514,7 @@ namespace UnityAdapterShared
             round.iBankerTrumpNum = table.Levels[banker % 2];
             round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
             round.iGameScore = table.Points;
+            round.iScoreToBean = table.Difen;
             round.iBBeReachLever = GameOver ? 1 : 0;
             // At a match table, the match points each seat won in the hand.
             if (match)

@@ -577,6 +577,8 @@ public class TableTests
         Assert.Equal(25, psd.m_MySelfCards.Length);
         Assert.Equal(2, psd.whoIsBanker);
         Assert.NotNull(TrustToResult(s));
+        Assert.True(psd.m_IsMoneyScene);
+        Assert.Equal(10, psd.ScoreBaseNumber);
         SignedOut();
     }
 
