@@ -58,6 +58,20 @@ namespace UnityAdapterShared
             room.Levels = new int[] { StartLevel(room), StartLevel(room) };
         }
 
+        // A sit-down's (or a ready's) refusal when the player's beans are out of the scene's range
+        // (minBean, maxBean; -1 no top): too few or too many; 0 within it or in a scene with no range.
+        static int BeansOutOfRange(uint sceneId, bool sitting)
+        {
+            XElement scene = Config("243.xml").Descendants("scene").FirstOrDefault(s => (string)s.Attribute("sceneID") == sceneId.ToString() && s.Attribute("minBean") != null);
+            if (scene == null)
+                return 0;
+            if (Self.Beans < (long)scene.Attribute("minBean"))
+                return sitting ? 10810 : 10911;
+            if ((long)scene.Attribute("maxBean") != -1 && Self.Beans > (long)scene.Attribute("maxBean"))
+                return sitting ? 10811 : 10912;
+            return 0;
+        }
+
         static int StartLevel(Room room)
         {
             return room.Field == 2 ? Levels510K[0] : room.Field == 3 ? 2 + 3 * room.LevelType : 2;

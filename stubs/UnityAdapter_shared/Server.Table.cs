@@ -88,14 +88,30 @@ namespace UnityAdapterShared
         }
 
         // Sit down (or change table), the four players, all ready, and a new hand; ready again
-        // after a hand: the next hand at the same table.
+        // after a hand: the next hand at the same table. Beans out of the room's range refuse it.
         [On(UnityToTSDK.ReqReady)]
         [On(UnityToTSDK.ReqChangeTable)]
         static void Ready(U2TMsgCommon message)
         {
+            bool sitting = table == null || message.cmdId == (int)UnityToTSDK.ReqChangeTable;
+            int refused = Entered == null ? 0 : BeansOutOfRange(Entered.SceneId, sitting);
+            if (refused != 0 && sitting)
+            {
+                T2UOnSitDownResult refusal = new T2UOnSitDownResult();
+                refusal.dwResultID = refused;
+                Send(TSDKToUnity.NotifySitDownResult, refusal);
+            }
+            if (refused != 0 && !sitting)
+            {
+                T2UUserReadyListResult refusal = new T2UUserReadyListResult();
+                refusal.result = refused;
+                Send(TSDKToUnity.NotifyUserReadyListResult, refusal);
+            }
+            if (refused != 0)
+                return;
             // Sitting down, or changing table: a new table in the room entered last (none for a
             // table started on its own), its levels at 2 and no banker yet.
-            if (table == null || message.cmdId == (int)UnityToTSDK.ReqChangeTable)
+            if (sitting)
             {
                 string seed = Environment.GetEnvironmentVariable("GAME_SERVER_SEED");
                 if (!string.IsNullOrEmpty(seed))
