@@ -172,6 +172,7 @@ namespace UnityAdapterShared
             {
                 info.credit = player.Beans;
                 info.game_count = player.GameCount;
+                info.winrate = player.GameCount > 0 ? (float)player.Wins / player.GameCount : 0;
                 info.Charm = player.Charm;
                 info.CharmToday = player.CharmToday;
             }

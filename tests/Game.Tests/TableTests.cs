@@ -409,8 +409,9 @@ public class TableTests
     }
 
     // A hand won at a classic table from the lobby's room list (the seed deals one): the server
-    // pushes the new balance, too many beans for the room to play on there, and back from the
-    // table the room list marks the room for it. The room list hides the lobby content.
+    // pushes the new balance, too many beans for the room to play on there, the player's profile
+    // counts the win, and back from the table the room list marks the room for it. The room list
+    // hides the lobby content.
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
@@ -427,6 +428,9 @@ public class TableTests
         s.Click("UI Root/GameWin(Clone)/jixuBtn");
         s.Wait(1f);
         Assert.Contains("您的豆子太多啦", s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Click("UI Root/xiabian/Sprite");
+        s.Wait(1f);
+        Assert.Contains("WinRateField  [UILabel \"100.00%\"]", s.Run("tree \"UI Root/PersonalInfoPanel\""));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
         s.Wait(6f);
