@@ -528,8 +528,8 @@ public class TableTests
         return s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)");
     }
 
-    // Reporting in a room of the lobby: a player's profile at the table reports that player for
-    // the reason chosen, the sent box shows and the server keeps the report; the result window's
+    // Reporting in a room of the lobby: a player's profile at the table (with the beans the table
+    // shows) reports that player for the reason chosen, the sent box shows and the server keeps the report; the result window's
     // report button reports the others.
     [Fact]
     public void APlayerIsReportedFromItsProfileAndFromTheResultWindow()
@@ -537,6 +537,7 @@ public class TableTests
         Session s = Room("Classic");
         s.Wait(14f);
         s.Click("UI Root/youbian/Sprite");
+        Assert.Equal("10000", s.Find("UI Root/PersonalInfoPanel/Box/ContentBackground/CreditField").GetComponent<UILabel>().text);
         s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/ReportButton");
         Assert.False(s.Find("UI Root/ReportPanle(Clone)/MainObj/buttom/submit").GetComponent<UIButton>().isEnabled);
         int sent = UnityAdapterShared.Server.Reports.Count;
