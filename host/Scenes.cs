@@ -178,6 +178,10 @@ namespace Host
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
             }
             modeType.GetField("Buttons").SetValue(modes, buttons);
+            // the casual mode's button is the one the lobby shows or hides by its config
+            FieldInfo casual = manager.GetField("XiuxianButton");
+            UnityEngine.Object.DestroyImmediate((GameObject)casual.GetValue(root.GetComponent(manager)));
+            casual.SetValue(root.GetComponent(manager), entries.Find("Xiuxian").gameObject);
             foreach (string[] e in LobbySocial)
             {
                 object onClick = button.GetField("onClick").GetValue(root.transform.Find(e[0]).gameObject.GetComponent(button));

@@ -27,6 +27,7 @@ public class LobbyTests : IClassFixture<LobbyFixture>
     readonly LobbyFixture f;
     public LobbyTests(LobbyFixture fixture) { f = fixture; }
 
+    // The top bar and the modes; the casual mode's entry only where its config turns it on.
     [Fact]
     public void LobbyShowsTheTopBarAndTheModes()
     {
@@ -34,6 +35,7 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         Assert.Contains("diamondLabel  [UILabel \"0\"]", f.Lobby);
         Assert.Contains("nickLabel  [UILabel \"" + LocalStorage.NickString + "\"]", f.Lobby);
         Assert.Contains("Label  [UILabel \"积分赛开放中\"]", f.Lobby);
+        Assert.DoesNotContain("Xiuxian", f.Lobby);
     }
 
     // The room list opens on the classic rooms, and the one for 20000 beans (0 to 20000) is marked;
