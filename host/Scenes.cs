@@ -123,13 +123,14 @@ namespace Host
             }
         }
 
-        // The table's Inspector wiring: the chat button opens the chat section.
+        // The table's Inspector wiring: the chat button (the one the table enables by the game's
+        // phase) opens the chat section.
         static void WireTable()
         {
             GameObject root = Player.FindPath("UI Root");
             Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             if (root == null || chat == null) return;
-            object onClick = button.GetField("onClick").GetValue(root.transform.Find("Chat Button").GetComponent(button));
+            object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
 
@@ -177,6 +178,10 @@ namespace Host
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, modes, LobbyModes[i][1]) });
             }
             modeType.GetField("Buttons").SetValue(modes, buttons);
+            // the casual mode's button is the one the lobby shows or hides by its config
+            FieldInfo casual = manager.GetField("XiuxianButton");
+            UnityEngine.Object.DestroyImmediate((GameObject)casual.GetValue(root.GetComponent(manager)));
+            casual.SetValue(root.GetComponent(manager), entries.Find("Xiuxian").gameObject);
             foreach (string[] e in LobbySocial)
             {
                 object onClick = button.GetField("onClick").GetValue(root.transform.Find(e[0]).gameObject.GetComponent(button));
@@ -485,6 +490,7 @@ namespace Host
         static readonly string[][] ChildScripts = { new[] { "Prefabs/Game/Activity", "ActivityPageHandler", "GamePanel/Web_Content" }, new[] { "Prefabs/Match/TSTRankPanel", "TstRankItem", "MatchDetailsSprite/MySelf/TstRankItem" },
             new[] { "Prefabs/Prefabs_effects/GameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/GameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Prefabs_effects/MatchGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
+            new[] { "Prefabs/Prefabs_effects/TutorialGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" }, new[] { "Prefabs/MatchNoticeBoardText", "MatchNoticeItem", "NoticeGO" } };
         // The prefabs that scripts hold in their fields, in place of the blank children made for
         // them, and the scripts they carry (script, field, prefab, scripts).

@@ -172,13 +172,14 @@ namespace UnityAdapterShared
             {
                 info.credit = player.Beans;
                 info.game_count = player.GameCount;
+                info.winrate = player.GameCount > 0 ? (float)player.Wins / player.GameCount : 0;
                 info.Charm = player.Charm;
                 info.CharmToday = player.CharmToday;
             }
-            else if (Array.Exists(new[] { 1, 2, 3 }, seat => SeatUin(seat) == message.uin))
-            {
-                info.credit = SeatBeans;
-            }
+            // a stand-in player at the table: the beans the table shows
+            for (int seat = 1; player == null && seat < Room.Seats; seat++)
+                if (SeatUin(seat) == message.uin)
+                    info.credit = SeatUser(seat).llMoney;
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }
 

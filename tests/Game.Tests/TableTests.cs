@@ -160,11 +160,11 @@ public class TableTests
     public void ChatAndLeaveToTheLobby()
     {
         Session s = Table();
-        s.Click("UI Root/QuickGameButton");
-        s.Click("UI Root/Chat Button");
+        s.Click("UI Root/bottomRight/Chat Button");
         s.Click("UI Root/chatPrefab(Clone)/Background/Word Content/Wordgrid/commonLanguagePrefab(Clone)");
         s.Wait(1f);
         Assert.Equal(ChatConfig.CommonLanguages[0], s.Find("UI Root/Bubble Left(Clone)/Bubble/Word").GetComponent<UILabel>().text);
+        s.Click("UI Root/QuickGameButton");
 
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
@@ -409,8 +409,9 @@ public class TableTests
     }
 
     // A hand won at a classic table from the lobby's room list (the seed deals one): the server
-    // pushes the new balance, and back from the table the room list marks the room for it. The
-    // room list hides the lobby content.
+    // pushes the new balance, too many beans for the room to play on there, the player's profile
+    // counts the win, and back from the table the room list marks the room for it. The room list
+    // hides the lobby content.
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
@@ -424,6 +425,12 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
+        s.Click("UI Root/GameWin(Clone)/jixuBtn");
+        s.Wait(1f);
+        Assert.Contains("您的豆子太多啦", s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Click("UI Root/xiabian/Sprite");
+        s.Wait(1f);
+        Assert.Contains("WinRateField  [UILabel \"100.00%\"]", s.Run("tree \"UI Root/PersonalInfoPanel\""));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
         s.Wait(6f);
@@ -521,8 +528,8 @@ public class TableTests
         return s.Find("UI Root/GameWin(Clone)") ?? s.Find("UI Root/GameLose(Clone)");
     }
 
-    // Reporting in a room of the lobby: a player's profile at the table reports that player for
-    // the reason chosen, the sent box shows and the server keeps the report; the result window's
+    // Reporting in a room of the lobby: a player's profile at the table (with the beans the table
+    // shows) reports that player for the reason chosen, the sent box shows and the server keeps the report; the result window's
     // report button reports the others.
     [Fact]
     public void APlayerIsReportedFromItsProfileAndFromTheResultWindow()
@@ -530,6 +537,7 @@ public class TableTests
         Session s = Room("Classic");
         s.Wait(14f);
         s.Click("UI Root/youbian/Sprite");
+        Assert.Equal("10000", s.Find("UI Root/PersonalInfoPanel/Box/ContentBackground/CreditField").GetComponent<UILabel>().text);
         s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/ReportButton");
         Assert.False(s.Find("UI Root/ReportPanle(Clone)/MainObj/buttom/submit").GetComponent<UIButton>().isEnabled);
         int sent = UnityAdapterShared.Server.Reports.Count;
@@ -577,6 +585,8 @@ public class TableTests
         Assert.Equal(25, psd.m_MySelfCards.Length);
         Assert.Equal(2, psd.whoIsBanker);
         Assert.NotNull(TrustToResult(s));
+        Assert.True(psd.m_IsMoneyScene);
+        Assert.Equal(10, psd.ScoreBaseNumber);
         SignedOut();
     }
 
