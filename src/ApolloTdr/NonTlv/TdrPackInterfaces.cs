@@ -1,5 +1,3 @@
-using tsf4g_tdr_csharp;
-
 namespace ApolloTdr.NonTlv
 {
     public interface IPackable
