@@ -1,8 +1,8 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the activity
 // centre. Its group config holds length-prefixed protobuf ActivityConfig records (an activity with
-// a mission and its award, a notice), with the mission's status from the hands the player played;
-// the award of the finished mission (430: beans and two exchange tickets) is credited once; the
-// activity entry's bubble tells of that award.
+// a mission and its award, a notice), with the mission's status from the hands the player played
+// today; the award of the finished mission (430: beans and two exchange tickets) is credited once a
+// day; the activity entry's bubble tells of that award.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +22,7 @@ namespace UnityAdapterShared
 
         static int ActivityMissionStatus()
         {
-            return Self.MissionsAwarded.Contains(ActivityMissionId) ? 4 : Self.GameCount >= ActivityGames ? 3 : 2;
+            return Self.Today.MissionsAwarded.Contains(ActivityMissionId) ? 4 : Self.Today.Games >= ActivityGames ? 3 : 2;
         }
 
         static Configuration.ActivityConfig[] ActivityConfigs()
@@ -105,7 +105,7 @@ namespace UnityAdapterShared
             {
                 Credit(BeanItem, ActivityAwardBeans);
                 Credit(6, ActivityAwardTickets);
-                Self.MissionsAwarded.Add(ActivityMissionId);
+                Self.Today.MissionsAwarded.Add(ActivityMissionId);
                 award.iResult = 0;
                 award.iRewardInfoNum = 2;
                 award.astRewardInfoList[0].iItemId = BeanItem;

@@ -14,10 +14,13 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
-        // The registered personal info (base64, as the client sends it); empty until registered.
-        public static string RegisteredInfo = string.Empty;
-        // The exchanges made: time, prize name, recipient (the phone or QQ number given).
-        public static List<Tuple<uint, string, string>> Exchanges = new List<Tuple<uint, string, string>>();
+        public partial class Player
+        {
+            // The registered personal info (base64, as the client sends it); empty until registered.
+            public string RegisteredInfo = string.Empty;
+            // The exchanges made: time, prize name, recipient (the phone or QQ number given).
+            public List<Tuple<uint, string, string>> Exchanges = new List<Tuple<uint, string, string>>();
+        }
 
         [Cgi("/Mobile_HappyDDZ_Activity_RegisterInfo", UnityToTSDK.ItemExchangeRegisterInfoGet, TSDKToUnity.RspItemExchangeRegisterInfoGet)]
         [Cgi("/Mobile_HappyDDZ_Activity_RegisterInfo", UnityToTSDK.ItemExchangeRegisterInfoPut, TSDKToUnity.RspItemExchangeRegisterInfoPut)]
@@ -27,13 +30,13 @@ namespace UnityAdapterShared
             int ret = 0;
             if (arguments["cmd"] == "102")
             {
-                RegisteredInfo = Uri.UnescapeDataString(arguments["info"]);
+                Self.RegisteredInfo = Uri.UnescapeDataString(arguments["info"]);
             }
-            else if (RegisteredInfo.Length == 0)
+            else if (Self.RegisteredInfo.Length == 0)
             {
                 ret = 2007;
             }
-            return "{\"result\":0,\"resultstr\":\"\",\"ret\":" + ret + ",\"uin\":" + Self.Uin + ",\"info\":\"" + RegisteredInfo + "\"}";
+            return "{\"result\":0,\"resultstr\":\"\",\"ret\":" + ret + ",\"uin\":" + Self.Uin + ",\"info\":\"" + Self.RegisteredInfo + "\"}";
         }
 
         [On(UnityToTSDK.ReqItemExchangeExecute)]
@@ -66,7 +69,7 @@ namespace UnityAdapterShared
             held -= (int)entry.Attribute("useItemCount");
             Self.Items[message.iSourceItemID] = held;
             string recipient = message.nPhoneNumLen > 0 ? Text(message.szPhoneNum) : message.dwQQNum.ToString();
-            Exchanges.Add(Tuple.Create((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), (string)entry.Attribute("getItemName"), recipient));
+            Self.Exchanges.Add(Tuple.Create((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), (string)entry.Attribute("getItemName"), recipient));
             reply.iSourceItemRemain = held;
             reply.iDestItemNum = (int)entry.Attribute("destItemCount");
             Send(TSDKToUnity.OnNotifyItemExchangeExecute, reply);
@@ -84,16 +87,16 @@ namespace UnityAdapterShared
                 reply.astExchangeRecord[i].szName = new byte[Adapter.IE_MAX_NAME_NUM];
                 reply.astExchangeRecord[i].szItemDesc = new byte[Adapter.IE_MAX_DESC_LENTH];
             }
-            reply.nTotalRecordNum = (short)Exchanges.Count;
+            reply.nTotalRecordNum = (short)Self.Exchanges.Count;
             reply.iFrom = message.iFrom;
-            for (int i = message.iFrom; i < message.iTo && i < Exchanges.Count && reply.nRecordNum < reply.astExchangeRecord.Length; i++)
+            for (int i = message.iFrom; i < message.iTo && i < Self.Exchanges.Count && reply.nRecordNum < reply.astExchangeRecord.Length; i++)
             {
                 Adapter.T2UExchangeRecord record = reply.astExchangeRecord[reply.nRecordNum];
-                record.dwTime = Exchanges[i].Item1;
-                record.szItemDesc = Bytes(Exchanges[i].Item2, Adapter.IE_MAX_DESC_LENTH);
-                record.nItemDescLen = (short)Encoding.UTF8.GetByteCount(Exchanges[i].Item2);
-                record.szName = Bytes(Exchanges[i].Item3, Adapter.IE_MAX_NAME_NUM);
-                record.nNameLen = (short)Encoding.UTF8.GetByteCount(Exchanges[i].Item3);
+                record.dwTime = Self.Exchanges[i].Item1;
+                record.szItemDesc = Bytes(Self.Exchanges[i].Item2, Adapter.IE_MAX_DESC_LENTH);
+                record.nItemDescLen = (short)Encoding.UTF8.GetByteCount(Self.Exchanges[i].Item2);
+                record.szName = Bytes(Self.Exchanges[i].Item3, Adapter.IE_MAX_NAME_NUM);
+                record.nNameLen = (short)Encoding.UTF8.GetByteCount(Self.Exchanges[i].Item3);
                 reply.astExchangeRecord[reply.nRecordNum++] = record;
             }
             reply.iTo = reply.iFrom + reply.nRecordNum;

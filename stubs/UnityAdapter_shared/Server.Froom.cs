@@ -154,7 +154,7 @@ namespace UnityAdapterShared
         static void InviteFriend(ReqFriendInvite message)
         {
             Room room = Entered;
-            if (!InFriendRoom || !Friends.Exists(f => f.Uin == message.uiDestUin) || Array.IndexOf(room.Seated, message.uiDestUin) >= 0)
+            if (!InFriendRoom || !Self.Friends.Exists(f => f.Uin == message.uiDestUin) || Array.IndexOf(room.Seated, message.uiDestUin) >= 0)
                 return;
             Later(1, () =>
             {
@@ -287,7 +287,8 @@ namespace UnityAdapterShared
                 return;
             // all agreed: the room's end, dismissed (reason 3)
             Rooms.Remove(room);
-            RoomInvites.RemoveAll(i => i.Number == room.Number);
+            foreach (Player player in accounts.Values)
+                player.RoomInvites.RemoveAll(i => i.Number == room.Number);
             if (table != null)
                 table.Status = GAME_STATUS.GS_NOSTART;
             value = new USJMsgTVValue();

@@ -167,7 +167,7 @@ namespace UnityAdapterShared
             T2UMsgPersonalInfo info = new T2UMsgPersonalInfo();
             info.uin = message.uin;
             // -1 a stranger, 243 a friend in the game.
-            info.relationship = Friends.Exists(f => f.Uin == message.uin) ? 243 : -1;
+            info.relationship = Self.Friends.Exists(f => f.Uin == message.uin) ? 243 : -1;
             if (player != null)
             {
                 info.credit = player.Beans;
@@ -335,7 +335,7 @@ namespace UnityAdapterShared
                     return player;
                 }
             }
-            return Friends.Find(f => f.Uin == uin);
+            return standIns.Find(p => p.Uin == uin);
         }
     }
 }

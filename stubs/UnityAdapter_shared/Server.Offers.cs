@@ -51,10 +51,13 @@ namespace UnityAdapterShared
             return true;
         }
 
-        // First charge: 1 charge first, 2 charged (the reward claimable), 3 over (taken).
-        public static int FirstChargeStatus = 1;
-        // Savings card: 1 charge first, 2 the reward claimable, 3 taken, 4 over.
-        public static int SavingsCardStatus = 1;
+        public partial class Player
+        {
+            // First charge: 1 charge first, 2 charged (the reward claimable), 3 over (taken).
+            public int FirstChargeStatus = 1;
+            // Savings card: 1 charge first, 2 the reward claimable, 3 taken, 4 over.
+            public int SavingsCardStatus = 1;
+        }
 
         // The first charge's rewards: item id of item.xml.243, count.
         static readonly int[,] FirstChargeGoods = { { BeanItem, 5000 }, { 3, 1 } };
@@ -84,14 +87,14 @@ namespace UnityAdapterShared
             int result = 0;
             if (Arguments(body)["cmd"] == "2")
             {
-                result = FirstChargeStatus == 2 ? 0 : 1;
+                result = Self.FirstChargeStatus == 2 ? 0 : 1;
                 if (result == 0)
                 {
                     for (int i = 0; i < FirstChargeGoods.GetLength(0); i++)
                     {
                         Credit(FirstChargeGoods[i, 0], FirstChargeGoods[i, 1]);
                     }
-                    FirstChargeStatus = 3;
+                    Self.FirstChargeStatus = 3;
                 }
             }
             List<string> goods = new List<string>();
@@ -99,7 +102,7 @@ namespace UnityAdapterShared
             {
                 goods.Add("{\"ID\":" + FirstChargeGoods[i, 0] + ",\"Count\":" + FirstChargeGoods[i, 1] + "}");
             }
-            return "{\"result\":" + result + ",\"Status\":" + FirstChargeStatus + ",\"MoneyNum\":6,\"BackgroundUrl\":\"\",\"IconUrl\":\"\",\"Goods\":[" + string.Join(",", goods) + "]}";
+            return "{\"result\":" + result + ",\"Status\":" + Self.FirstChargeStatus + ",\"MoneyNum\":6,\"BackgroundUrl\":\"\",\"IconUrl\":\"\",\"Goods\":[" + string.Join(",", goods) + "]}";
         }
 
         [Cgi("/HLSJ_BuyDiamondActivity", UnityToTSDK.GetWealthManagementCard, TSDKToUnity.RspWealthManagementCard)]
@@ -109,14 +112,14 @@ namespace UnityAdapterShared
             int result = 0;
             if (Arguments(body)["cmd"] == "2")
             {
-                result = SavingsCardStatus == 2 ? 0 : 1;
+                result = Self.SavingsCardStatus == 2 ? 0 : 1;
                 if (result == 0)
                 {
                     Credit(BeanItem, SavingsCardReward);
-                    SavingsCardStatus = 3;
+                    Self.SavingsCardStatus = 3;
                 }
             }
-            return "{\"result\":" + result + ",\"Status\":" + SavingsCardStatus + ",\"RewardNum\":" + SavingsCardReward + ",\"MoneyNum\":30,\"RewardID\":" + BeanItem + ",\"BackgroundUrl\":\"\",\"IconUrl\":\"\"}";
+            return "{\"result\":" + result + ",\"Status\":" + Self.SavingsCardStatus + ",\"RewardNum\":" + SavingsCardReward + ",\"MoneyNum\":30,\"RewardID\":" + BeanItem + ",\"BackgroundUrl\":\"\",\"IconUrl\":\"\"}";
         }
 
         // The mascot's period: running from yesterday to tomorrow, popped up at the first login of
@@ -127,7 +130,7 @@ namespace UnityAdapterShared
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             return "{\"Status\":0,\"result\":0,\"AcceptRewardStatus\":0,\"ServiceTime\":" + now + ",\"BeginTime\":" + (now - 86400) + ",\"EndTime\":" + (now + 86400)
-                + ",\"ParticipantsNum\":1,\"PlayerCheckInNum\":0,\"BackGroundUrl\":\"\",\"GiftUrl\":\"\",\"MascotUrl\":\"\",\"ShowMascot\":" + (SavingsCardStatus >= 3 ? 1 : 0) + ",\"FirstLoginPopUp\":1,\"ShowActivity\":0,\"PeriodNum\":1"
+                + ",\"ParticipantsNum\":1,\"PlayerCheckInNum\":0,\"BackGroundUrl\":\"\",\"GiftUrl\":\"\",\"MascotUrl\":\"\",\"ShowMascot\":" + (Self.SavingsCardStatus >= 3 ? 1 : 0) + ",\"FirstLoginPopUp\":1,\"ShowActivity\":0,\"PeriodNum\":1"
                 + ",\"Marquee\":\"\",\"RewardInfo\":[{\"ItemID\":40000001,\"ItemCnt\":100000}],\"HistoryInfo\":[]}";
         }
     }

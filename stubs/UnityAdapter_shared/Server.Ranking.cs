@@ -14,7 +14,7 @@ namespace UnityAdapterShared
         static void RankingList(U2TMsgRequestRankList message)
         {
             Seed();
-            List<Player> players = new List<Player>(Friends);
+            List<Player> players = new List<Player>(Self.Friends);
             players.Add(Self);
             players.Sort((a, b) => a.Beans != b.Beans ? b.Beans.CompareTo(a.Beans) : a.Uin.CompareTo(b.Uin));
             T2UMsgRankingListExtended list = new T2UMsgRankingListExtended();
@@ -45,9 +45,6 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyRankingExtended, list);
         }
 
-        // The friends who have not played for long; a recall takes a friend off.
-        public static List<uint> LapsedFriends = new List<uint> { 20002 };
-
         // The rewards for the recalls made: the item id of item.xml.243 and the count, by the
         // number of recalls.
         static readonly int[,] RecallRewards = { { 1, BeanItem, 1000 }, { 3, DiamondItem, 20 } };
@@ -55,6 +52,7 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqCallComeBackStatus)]
         static void RecallStatus(U2TReqCallComeBackStatus message)
         {
+            Seed();
             T2URspCallComeBackStatus reply = new T2URspCallComeBackStatus();
             reply.FriendUin = new uint[256];
             reply.FriendStatus = new uint[256];
@@ -62,10 +60,10 @@ namespace UnityAdapterShared
             for (int i = 0; i < message.nFriendNum; i++)
             {
                 reply.FriendUin[i] = message.FriendUin[i];
-                reply.FriendStatus[i] = LapsedFriends.Contains(message.FriendUin[i]) && Friends.Exists(f => f.Uin == message.FriendUin[i]) ? 1u : 0u;
+                reply.FriendStatus[i] = Self.LapsedFriends.Contains(message.FriendUin[i]) && Self.Friends.Exists(f => f.Uin == message.FriendUin[i]) ? 1u : 0u;
             }
-            reply.iLeftCount = RecallsLeft;
-            reply.iTotalCount = 3 - RecallsLeft;
+            reply.iLeftCount = Self.Today.RecallsLeft;
+            reply.iTotalCount = 3 - Self.Today.RecallsLeft;
             reply.dwRewardID = BeanItem;
             reply.dwRewardCount = 500;
             reply.stCallRewardConfig.astCallReward = new TCallReward[64];
@@ -87,8 +85,8 @@ namespace UnityAdapterShared
         static void FuzzyRank(U2TMsgCommon message)
         {
             Seed();
-            List<Player> others = new List<Player>(Friends);
-            others.AddRange(accounts.Values);
+            List<Player> others = new List<Player>(accounts.Values);
+            others.AddRange(Self.Friends.FindAll(f => !accounts.ContainsValue(f)));
             others.RemoveAll(p => p == Self);
             T2UFuzzyRank rank = new T2UFuzzyRank();
             rank.percent = others.Count == 0 ? 0 : 99 * others.FindAll(p => p.GameCount < Self.GameCount).Count / others.Count;

@@ -1,7 +1,7 @@
 // Part of the stand-in for the native SDK and the game server (not the real ones): the return bonus
 // event's replies. The status of its four tasks (login, day 1 to day 3 hands) from the player's
 // record, which starts on the day back: the login done (1), the first day's task done once the
-// player has played ReturnBonusGamesPerDay hands, the later days still to come (0).
+// player has played ReturnBonusGamesPerDay hands today, the later days still to come (0).
 using RenviNor;
 
 namespace UnityAdapterShared
@@ -14,7 +14,7 @@ namespace UnityAdapterShared
         static void ReturnBonusReadTaskStatus(U2TMsgCommon message)
         {
             ReturnBonus.Response.Status status = new ReturnBonus.Response.Status();
-            status.status = new[] { 1, Self.GameCount >= ReturnBonusGamesPerDay ? 1 : 0, 0, 0 };
+            status.status = new[] { 1, Self.Today.Games >= ReturnBonusGamesPerDay ? 1 : 0, 0, 0 };
             Send(TSDKToUnity.OnNotifyReturnBonusReadTaskStatus, status);
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the native SDK and the game server (not the real ones): the replies of the social
-// part. The server keeps a few friends, friend requests, friends asking for beans, friend and
-// system mail and friend rooms (Seed) and answers from them: the request list and the friend
+// part. The server keeps each player's own friends, friend requests, friends asking for beans,
+// invitations, friend and system mail (a few at first, Seed), a friendship on both friends' lists,
+// and the friend rooms, and answers from them: the request list and the friend
 // actions (with the notices they cause), the receive-requests switch, online friends, gifts from a
 // profile, creating a friend room, looking one up by its number, sitting down in one, the friends'
 // open rooms, the room history, the mailbox (fetch, read, claim), bean asks, gifts and ignores,
@@ -40,23 +41,53 @@ namespace UnityAdapterShared
             public DateTime At;
         }
 
-        public static List<FriendRequest> FriendRequests = new List<FriendRequest>();
-        public static List<uint> BeanAskers = new List<uint>();
-        public static bool ReceiveFriendRequests = true;
-        public static int PresentsLeft = 5;
-        public const int PresentBeans = 1000;
-        public static int FriendMailChances = 3;
-        public static int RecallsLeft = 3;
-        static bool seeded;
-
-        static Player NewPlayer(uint uin, string nick)
+        // A player's own records: the friends, the requests and bean asks waiting for the player's
+        // answer, the invitations, the mail, the friends who have not played for long (a recall
+        // takes one off), the receive-requests switch; Seed fills them at the first social request.
+        public partial class Player
         {
-            Player player = new Player();
-            player.Uin = uin;
-            player.OpenId = "social" + uin;
-            player.Nick = nick;
-            player.Beans = 50000;
+            public List<Player> Friends = new List<Player>();
+            public List<FriendRequest> FriendRequests = new List<FriendRequest>();
+            public List<uint> BeanAskers = new List<uint>();
+            public List<RoomInvite> RoomInvites = new List<RoomInvite>();
+            public List<Mail> Mails = new List<Mail>();
+            public List<uint> LapsedFriends = new List<uint>();
+            public bool ReceiveFriendRequests = true;
+            public bool Seeded;
+        }
+
+        public const int PresentBeans = 1000;
+        // The players the server keeps beside the accounts signed in on, one record each.
+        static readonly List<Player> standIns = new List<Player>();
+
+        static Player StandIn(uint uin, string nick)
+        {
+            Player player = standIns.Find(p => p.Uin == uin);
+            if (player == null)
+            {
+                player = new Player();
+                player.Uin = uin;
+                player.OpenId = "social" + uin;
+                player.Nick = nick;
+                player.Beans = 50000;
+                standIns.Add(player);
+            }
             return player;
+        }
+
+        // A friendship stands on both players' lists; it answers a request either way.
+        static void Befriend(Player a, Player b)
+        {
+            if (!a.Friends.Contains(b))
+            {
+                a.Friends.Add(b);
+            }
+            if (!b.Friends.Contains(a))
+            {
+                b.Friends.Add(a);
+            }
+            a.FriendRequests.RemoveAll(r => r.From == b);
+            b.FriendRequests.RemoveAll(r => r.From == a);
         }
 
         static string Avatar(uint uin)
@@ -64,7 +95,8 @@ namespace UnityAdapterShared
             return "http://avatar.invalid/" + uin;
         }
 
-        // The social records, made once, when the first social request comes.
+        // The social records: the friends' open rooms, and the player's own first records, made at
+        // the player's first social request.
         static void Seed()
         {
             // The friends' open rooms are seeded again when a client that starts anew has cleared the
@@ -74,23 +106,24 @@ namespace UnityAdapterShared
                 AddRoom(19243, 20001, 2, 8, 0, 8);
                 AddRoom(19243, 20002, 4, 16, 1, 16);
             }
-            if (seeded)
+            if (Self.Seeded)
             {
                 return;
             }
-            seeded = true;
-            Friends.Add(NewPlayer(20001, "小明"));
-            Friends.Add(NewPlayer(20002, "小红"));
-            Friends.Add(NewPlayer(20003, "小刚"));
-            FriendRequests.Add(new FriendRequest { From = NewPlayer(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
-            FriendRequests.Add(new FriendRequest { From = NewPlayer(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
-            RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
-            BeanAskers.Add(20001);
-            BeanAskers.Add(20002);
-            Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
-            Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
-            Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
-            Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = DiamondItem + ",20" });
+            Self.Seeded = true;
+            Befriend(Self, StandIn(20001, "小明"));
+            Befriend(Self, StandIn(20002, "小红"));
+            Befriend(Self, StandIn(20003, "小刚"));
+            Self.FriendRequests.Add(new FriendRequest { From = StandIn(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
+            Self.FriendRequests.Add(new FriendRequest { From = StandIn(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
+            Self.RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
+            Self.BeanAskers.Add(20001);
+            Self.BeanAskers.Add(20002);
+            Self.LapsedFriends.Add(20002);
+            Self.Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
+            Self.Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
+            Self.Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
+            Self.Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = DiamondItem + ",20" });
         }
 
         // A friend room with the reserve block the create panel packs: length, type id, the three
@@ -138,10 +171,10 @@ namespace UnityAdapterShared
             T2UFriendRequestList list = new T2UFriendRequestList();
             list.uin = Self.Uin;
             list.requests = new T2UFriendRequestItem[20];
-            list.requestCount = Math.Min(FriendRequests.Count, 20);
+            list.requestCount = Math.Min(Self.FriendRequests.Count, 20);
             for (int i = 0; i < list.requestCount; i++)
             {
-                FriendRequest request = FriendRequests[i];
+                FriendRequest request = Self.FriendRequests[i];
                 list.requests[i].uin = request.From.Uin;
                 list.requests[i].accountType = 2;
                 list.requests[i].requestTime = (int)new DateTimeOffset(request.At).ToUnixTimeSeconds();
@@ -151,7 +184,8 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFriendRequestReadList, list);
         }
 
-        // Add sends a request; a player the server keeps accepts it at once (a notice follows).
+        // Add sends a request (46: the other receives none, 42: sent before): an account finds it
+        // among its requests, a player the server keeps accepts it at once (a notice follows).
         // Accept makes friends of a request, decline drops it; remove ends a friendship (20: not
         // a friend).
         [On(UnityToTSDK.ReqFriendAction)]
@@ -162,8 +196,8 @@ namespace UnityAdapterShared
             result.action = message.action;
             result.uin = message.uin;
             result.accountType = message.accountType;
-            FriendRequest request = FriendRequests.Find(r => r.From.Uin == message.uin);
-            Player friend = Friends.Find(f => f.Uin == message.uin);
+            FriendRequest request = Self.FriendRequests.Find(r => r.From.Uin == message.uin);
+            Player friend = Self.Friends.Find(f => f.Uin == message.uin);
             switch (message.action)
             {
                 case 1:
@@ -172,10 +206,22 @@ namespace UnityAdapterShared
                     {
                         result.result = 22;
                     }
-                    Send(TSDKToUnity.OnNotifyFriendAction, result);
-                    if (result.result == 0 && other != null)
+                    else if (other != null && !other.ReceiveFriendRequests)
                     {
-                        Friends.Add(other);
+                        result.result = 46;
+                    }
+                    else if (other != null && other.FriendRequests.Exists(r => r.From == Self))
+                    {
+                        result.result = 42;
+                    }
+                    Send(TSDKToUnity.OnNotifyFriendAction, result);
+                    if (result.result == 0 && other != null && accounts.ContainsValue(other))
+                    {
+                        other.FriendRequests.Add(new FriendRequest { From = Self, At = DateTime.UtcNow });
+                    }
+                    else if (result.result == 0 && other != null)
+                    {
+                        Befriend(Self, other);
                         T2UFriendGenericNotify notify = new T2UFriendGenericNotify();
                         notify.notifyType = 2;
                         notify.uin = other.Uin;
@@ -192,10 +238,10 @@ namespace UnityAdapterShared
                         result.result = 1;
                         break;
                     }
-                    FriendRequests.Remove(request);
+                    Self.FriendRequests.Remove(request);
                     if (message.action == 2)
                     {
-                        Friends.Add(request.From);
+                        Befriend(Self, request.From);
                     }
                     break;
                 case 3:
@@ -204,7 +250,8 @@ namespace UnityAdapterShared
                         result.result = 20;
                         break;
                     }
-                    Friends.Remove(friend);
+                    Self.Friends.Remove(friend);
+                    friend.Friends.Remove(Self);
                     break;
             }
             Send(TSDKToUnity.OnNotifyFriendAction, result);
@@ -216,8 +263,6 @@ namespace UnityAdapterShared
             public uint From;
             public string Number;
         }
-
-        public static List<RoomInvite> RoomInvites = new List<RoomInvite>();
 
         // The notice subscription; notices go out with the actions that cause them, and the
         // invitations waiting for the player come once a player with friends (QQ, WeChat) is
@@ -244,7 +289,7 @@ namespace UnityAdapterShared
                 return;
             }
             Seed();
-            foreach (RoomInvite invite in RoomInvites)
+            foreach (RoomInvite invite in Self.RoomInvites)
             {
                 Room room = Rooms.Find(r => r.Number == invite.Number);
                 if (room == null)
@@ -268,14 +313,14 @@ namespace UnityAdapterShared
         static void GetReceiveRequests(U2TMsgCommon message)
         {
             T2UMsgFriendPreferenceGetReceiveRequest reply = new T2UMsgFriendPreferenceGetReceiveRequest();
-            reply.value = ReceiveFriendRequests ? 1 : 0;
+            reply.value = Self.ReceiveFriendRequests ? 1 : 0;
             Send(TSDKToUnity.OnNotifyFriendPreferenceGetReceiveRequest, reply);
         }
 
         [On(UnityToTSDK.ReqFriendPreferenceSetReceiveRequest)]
         static void SetReceiveRequests(U2TMsgFriendPreferenceSetReceiveRequest message)
         {
-            ReceiveFriendRequests = message.value == 1;
+            Self.ReceiveFriendRequests = message.value == 1;
             T2UMsgFriendPreferenceSetReceiveRequest reply = new T2UMsgFriendPreferenceSetReceiveRequest();
             reply.value = message.value;
             Send(TSDKToUnity.OnNotifyFriendPreferenceSetReceiveRequest, reply);
@@ -289,7 +334,7 @@ namespace UnityAdapterShared
             COnlineFriendListRsp list = new COnlineFriendListRsp();
             list.friendInfos = new OnlineFriendInfo[30];
             List<Player> players = new List<Player> { Self };
-            players.AddRange(Friends);
+            players.AddRange(Self.Friends);
             for (int i = message.beginIndex; i < players.Count && list.friendNum < Math.Min(message.maxFriendNum, 30); i++)
             {
                 OnlineFriendInfo info = new OnlineFriendInfo();
@@ -491,7 +536,7 @@ namespace UnityAdapterShared
         static void FriendRooms(ReqFriendTogetherList message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Number != null && r.Owner != Self.Uin && Friends.Exists(f => f.Uin == r.Owner));
+            List<Room> rooms = Rooms.FindAll(r => r.Number != null && r.Owner != Self.Uin && Self.Friends.Exists(f => f.Uin == r.Owner));
             CRspFetchDateList list = new CRspFetchDateList();
             list.DateInfoEx = new PrivateRoomInfo[32];
             list.OtherDateInfoEx = new PrivateRoomOtherInfo[32];
@@ -584,9 +629,9 @@ namespace UnityAdapterShared
         {
             T2UMsgMailInfo info = new T2UMsgMailInfo();
             info.uin = Self.Uin;
-            info.LeftNum = friend ? FriendMailChances : 0;
+            info.LeftNum = friend ? Self.Today.FriendMailChances : 0;
             info.msg = new T2UMsgSMailMsg[60];
-            foreach (Mail mail in Mails)
+            foreach (Mail mail in Self.Mails)
             {
                 if (mail.Friend != friend || mail.Read || info.msgNum == 60)
                 {
@@ -641,11 +686,11 @@ namespace UnityAdapterShared
             int amount = int.Parse(reward[1]);
             if (mail.Friend && reward[0] == "0")
             {
-                if (FriendMailChances <= 0)
+                if (Self.Today.FriendMailChances <= 0)
                 {
                     return 2;
                 }
-                FriendMailChances--;
+                Self.Today.FriendMailChances--;
                 Self.Beans += amount;
             }
             else if (mail.Friend)
@@ -677,7 +722,7 @@ namespace UnityAdapterShared
             T2UMsgMailReaded result = new T2UMsgMailReaded();
             for (int i = 0; i < message.msgNum && i < 30 && result.result == 0; i++)
             {
-                Mail mail = Mails.Find(m => m.Id == message.msgID[i]);
+                Mail mail = Self.Mails.Find(m => m.Id == message.msgID[i]);
                 result.result = mail == null ? 1 : (mail.Action == 1 ? 0 : Claim(mail));
                 if (mail != null)
                 {
@@ -714,7 +759,7 @@ namespace UnityAdapterShared
             Mail mail = null;
             if (at >= 0 && int.TryParse(url.Substring(at + 6).Split('&')[0], out id))
             {
-                mail = Mails.Find(m => m.Id == id && !m.Friend);
+                mail = Self.Mails.Find(m => m.Id == id && !m.Friend);
             }
             return "{\"result\":" + (mail == null ? 1 : Claim(mail)) + "}";
         }
@@ -727,7 +772,7 @@ namespace UnityAdapterShared
             Seed();
             T2UMsgResponseFetchRelationChain chain = new T2UMsgResponseFetchRelationChain();
             chain.items = new T2UMsgResponseFetchRelationInfo[31];
-            foreach (Player friend in Friends)
+            foreach (Player friend in Self.Friends)
             {
                 if (chain.count == 31)
                 {
@@ -747,17 +792,22 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyFetchRelationChain, chain);
         }
 
-        // The player asks friends for beans (no reply): each stand-in friend gives at once, by
-        // friend mail.
+        // The player asks friends for beans (no reply): an account finds the ask among its askers,
+        // a stand-in friend gives at once, by friend mail.
         [On(UnityToTSDK.ReqAskForBean)]
         static void AskForBeans(U2TMsgAskForBean message)
         {
             Seed();
             for (int i = 0; i < message.FriendNumber && i < 30; i++)
             {
-                if (Friends.Exists(f => f.Uin == message.FriendList[i]))
+                Player friend = Self.Friends.Find(f => f.Uin == message.FriendList[i]);
+                if (friend != null && accounts.ContainsValue(friend) && !friend.BeanAskers.Contains(Self.Uin))
                 {
-                    Mails.Add(new Mail { Id = Mails.Count + 1, Friend = true, From = message.FriendList[i], SentAt = DateTime.Now, Reward = "0," + PresentBeans });
+                    friend.BeanAskers.Add(Self.Uin);
+                }
+                else if (friend != null && !accounts.ContainsValue(friend))
+                {
+                    Self.Mails.Add(new Mail { Id = Self.Mails.Count + 1, Friend = true, From = friend.Uin, SentAt = DateTime.Now, Reward = "0," + PresentBeans });
                 }
             }
         }
@@ -767,11 +817,11 @@ namespace UnityAdapterShared
             T2UMsgQueryBeanList list = new T2UMsgQueryBeanList();
             list.Sequence = sequence;
             list.MaxPresentTime = 5;
-            list.CurLeftPresentTime = (short)PresentsLeft;
+            list.CurLeftPresentTime = (short)Self.Today.PresentsLeft;
             list.FriendList = new uint[30];
             list.NickAndHead = new FriendNickAndHeadUrl[30];
             list.PresentDonerCount = PresentBeans;
-            foreach (uint uin in BeanAskers)
+            foreach (uint uin in Self.BeanAskers)
             {
                 if (list.FriendNumber == 30)
                 {
@@ -796,7 +846,7 @@ namespace UnityAdapterShared
         {
             for (int i = 0; i < message.IgnoreNumber && i < 30; i++)
             {
-                BeanAskers.Remove(message.IgnoreFriendList[i]);
+                Self.BeanAskers.Remove(message.IgnoreFriendList[i]);
             }
             T2UMsgIgnoreBean reply = new T2UMsgIgnoreBean();
             reply.Sequence = message.Sequence;
@@ -812,7 +862,7 @@ namespace UnityAdapterShared
             reply.Sequence = message.Sequence;
             for (int i = 0; i < message.PresentNumber && i < 30; i++)
             {
-                if (BeanAskers.Contains(message.PresentFriendList[i]))
+                if (Self.BeanAskers.Contains(message.PresentFriendList[i]))
                 {
                     reply.result = 1;
                 }
@@ -820,45 +870,43 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyGiveDonerForAsk, reply);
         }
 
-        public static List<uint> BeansGivenToday = new List<uint>();
-
         // Today's gifts of beans: the chances left and, for each friend, whether one may still go.
         [On(UnityToTSDK.ReqIsGivenDonner)]
         static void GivenBeans(U2TMsgCommon message)
         {
             Seed();
             T2UIsGivenDonner info = new T2UIsGivenDonner();
-            info.leftNum = PresentsLeft;
+            info.leftNum = Self.Today.PresentsLeft;
             info.maxNum = 5;
             info.donnerInfo = new T2UMsgDonnerInfo[60];
-            foreach (Player friend in Friends)
+            foreach (Player friend in Self.Friends)
             {
                 if (info.nodeNum == 60)
                 {
                     break;
                 }
                 info.donnerInfo[info.nodeNum].uin = friend.Uin;
-                info.donnerInfo[info.nodeNum++].canGive = BeansGivenToday.Contains(friend.Uin) ? 0 : 1;
+                info.donnerInfo[info.nodeNum++].canGive = Self.Today.BeansGiven.Contains(friend.Uin) ? 0 : 1;
             }
             Send(TSDKToUnity.OnNotifyIsGivenDonner, info);
         }
 
         // One gift of beans to a friend (its CGI goes through the SDK): the beans leave the player,
-        // who must have them.
+        // who must have them, and reach the friend by friend mail.
         [On(UnityToTSDK.GiveDonner)]
         static void GiveBeans(U2TRequestCgiGiveDonner message)
         {
             uint uin;
-            Player friend = uint.TryParse(Text(message.RevUin), out uin) ? Friends.Find(f => f.Uin == uin) : null;
-            if (friend == null || PresentsLeft <= 0 || Self.Beans < PresentBeans)
+            Player friend = uint.TryParse(Text(message.RevUin), out uin) ? Self.Friends.Find(f => f.Uin == uin) : null;
+            if (friend == null || Self.Today.PresentsLeft <= 0 || Self.Beans < PresentBeans)
             {
                 return;
             }
-            PresentsLeft--;
-            BeansGivenToday.Add(uin);
+            Self.Today.PresentsLeft--;
+            Self.Today.BeansGiven.Add(uin);
             Self.Beans -= PresentBeans;
-            friend.Beans += PresentBeans;
-            BeanAskers.Remove(uin);
+            friend.Mails.Add(new Mail { Id = friend.Mails.Count + 1, Friend = true, From = Self.Uin, SentAt = DateTime.Now, Reward = "0," + PresentBeans });
+            Self.BeanAskers.Remove(uin);
         }
 
         // ---- recall, share ----
@@ -868,20 +916,20 @@ namespace UnityAdapterShared
         static void CallComeBack(U2TReqCallComeBack message)
         {
             T2URspCallComeBack reply = new T2URspCallComeBack();
-            if (RecallsLeft <= 0)
+            if (Self.Today.RecallsLeft <= 0)
             {
                 reply.iRet = 1;
             }
             else
             {
-                RecallsLeft--;
-                LapsedFriends.Remove(message.dwFriendUin);
+                Self.Today.RecallsLeft--;
+                Self.LapsedFriends.Remove(message.dwFriendUin);
                 reply.dwRewardID = BeanItem;
                 reply.dwRewardCount = 500;
                 Self.Beans += 500;
             }
-            reply.iLeftCount = RecallsLeft;
-            reply.iTotalCount = 3 - RecallsLeft;
+            reply.iLeftCount = Self.Today.RecallsLeft;
+            reply.iTotalCount = 3 - Self.Today.RecallsLeft;
             reply.stTotalCallReward.astReward = new TReward[8];
             Send(TSDKToUnity.RspCallComeBack, reply);
         }
@@ -910,7 +958,7 @@ namespace UnityAdapterShared
         {
             T2UNotifyShareSucc reply = new T2UNotifyShareSucc();
             reply.rewardItem = new ShareSuccRewardInfo[4];
-            Self.Shares++;
+            Self.Today.Shares++;
             reply.result = SharedToday() ? 2 : 4;
             if (reply.result == 4)
             {

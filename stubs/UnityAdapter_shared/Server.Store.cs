@@ -274,30 +274,34 @@ namespace UnityAdapterShared
         }
 
         // Missions of StreamingAssets/MissionSysConfig.xml.243 (type 1, the daily ones), by id:
-        // missions 1, 2 and 3 count the hands the player played, the hands won and the shares.
+        // missions 1, 2 and 3 count the hands the player played today, the hands won and the shares.
         static XElement[] DailyMissions()
         {
             string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "MissionSysConfig.xml.243");
             return new List<XElement>(XDocument.Load(path).Descendants("MissionInfo")).FindAll(m => (string)m.Attribute("missionType") == "1").ToArray();
         }
 
-        // A hand settled (Settle, SettleSf): one more played, and won when the player's side won.
+        // A hand settled (Settle, SettleSf): one more played, and won when the player's side won,
+        // in all and today.
         static void Counted(bool won)
         {
             Self.GameCount++;
+            Self.Today.Games++;
             if (won)
             {
                 Self.Wins++;
+                Self.Today.Wins++;
             }
         }
 
-        // 2 in progress, 3 finished and awaiting its award, 6 ended (the award taken).
+        // 2 in progress, 3 finished and awaiting its award, 6 ended (the award taken); from today's
+        // counts.
         static int MissionStatus(XElement mission, out int progress)
         {
             int id = (int)mission.Attribute("missionID");
             int count = (int)mission.Attribute("count");
-            progress = Math.Min(id == 1 ? Self.GameCount : id == 2 ? Self.Wins : id == 3 ? Self.Shares : 0, count);
-            return Self.MissionsAwarded.Contains(id) ? 6 : progress >= count ? 3 : 2;
+            progress = Math.Min(id == 1 ? Self.Today.Games : id == 2 ? Self.Today.Wins : id == 3 ? Self.Today.Shares : 0, count);
+            return Self.Today.MissionsAwarded.Contains(id) ? 6 : progress >= count ? 3 : 2;
         }
 
         static T2UMissionInfo MissionInfo(XElement mission)
@@ -376,7 +380,7 @@ namespace UnityAdapterShared
                     change.messageType = 2;
                     Send(TSDKToUnity.RspMessageChange, change);
                 }
-                Self.MissionsAwarded.Add(message.missionID);
+                Self.Today.MissionsAwarded.Add(message.missionID);
                 award.resultID = 0;
                 award.missionInfo = MissionInfo(mission);
             }

@@ -14,7 +14,7 @@ namespace UnityAdapterShared
 {
     public static partial class Server
     {
-        public class Player
+        public partial class Player
         {
             public uint Uin;
             public string OpenId;
@@ -64,14 +64,40 @@ namespace UnityAdapterShared
             public int CharmToday { get { return charmDay == DateTime.Today ? charmToday : 0; } }
             // the days the player signed in on
             public HashSet<DateTime> LoginDays = new HashSet<DateTime>();
-            // hands won and shares made (the missions count them with GameCount), the missions
-            // whose award was taken
+            // hands won
             public int Wins;
-            public int Shares;
-            public HashSet<int> MissionsAwarded = new HashSet<int>();
             // The scene skin in use, as "skinID&flag"; empty until the client sets one.
             public string Skin = string.Empty;
             public Dictionary<int, int> Items = new Dictionary<int, int>();
+            Day today = new Day();
+            // What the player did today, which starts anew on a new day.
+            public Day Today
+            {
+                get
+                {
+                    if (today.Date != DateTime.Today)
+                    {
+                        today = new Day();
+                    }
+                    return today;
+                }
+            }
+        }
+
+        // A player's day: the hands played and won and the shares made (the daily missions count
+        // them), the missions whose award was taken, the chances left (gifts of beans, claims of
+        // friend mail, recalls) and the friends given beans.
+        public class Day
+        {
+            public DateTime Date = DateTime.Today;
+            public int Games;
+            public int Wins;
+            public int Shares;
+            public HashSet<int> MissionsAwarded = new HashSet<int>();
+            public int PresentsLeft = 5;
+            public int FriendMailChances = 3;
+            public int RecallsLeft = 3;
+            public List<uint> BeansGiven = new List<uint>();
         }
 
         public partial class Mail
@@ -94,10 +120,9 @@ namespace UnityAdapterShared
         public const int BeanItem = 40000001;
         public const int DiamondItem = 40000010;
 
-        // The server's records: the player logged in, and what the lists answer from.
+        // The server's records: the player logged in (whose own records the lists answer from),
+        // and the rooms.
         public static Player Self = new Player();
-        public static List<Player> Friends = new List<Player>();
-        public static List<Mail> Mails = new List<Mail>();
         public static List<Room> Rooms = new List<Room>();
 
         [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]

@@ -62,9 +62,9 @@ public class BeanGiveAllTests : IClassFixture<SocialFixture>
     [Fact]
     public void GiveAllGivesEveryAskerAndReports()
     {
-        Server.BeanAskers.Clear();
-        Server.BeanAskers.AddRange(new uint[] { 20001, 20002 });
-        Server.PresentsLeft = 5;
+        Server.Self.BeanAskers.Clear();
+        Server.Self.BeanAskers.AddRange(new uint[] { 20001, 20002 });
+        Server.Self.Today.PresentsLeft = 5;
         long beans = Server.Self.Beans;
         f.Session.Run("click \"UI Root/moreOption/Mail\"");
         f.Session.Run("wait 2");

@@ -304,8 +304,8 @@ public class PopupChainTests
             Assert.Contains("_clickButtonLabel  [UILabel \"立即前往\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
             Assert.Contains("buying 300 diamonds ends unpaid", s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\""));
             s.Run("wait 2");
-            Assert.Equal(1, Server.FirstChargeStatus);
-            Assert.Equal(1, Server.SavingsCardStatus);
+            Assert.Equal(1, Server.Self.FirstChargeStatus);
+            Assert.Equal(1, Server.Self.SavingsCardStatus);
             Assert.Equal(diamonds, Server.Self.Diamonds);
             s.Run("network off");
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn3");
