@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityAdapterShared;
 using Xunit;
 
@@ -411,6 +412,92 @@ public class GameCircleTests
         try
         {
             Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
+[Collection("Session")]
+public class SocialAccountsTests
+{
+    // The requests, system mail and bean askers the player sees, by name.
+    static string Lists(Host.Session s)
+    {
+        string lists = "";
+        s.Click("UI Root/avatarFrame");
+        s.Run("wait 1");
+        s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/MyRequestsButton");
+        s.Run("wait 1");
+        lists += string.Join(",", s.Find("UI Root/FriendRequests(Clone)/RequestGrid").GetComponentsInChildren<UILabel>().Select(l => l.text)) + ";";
+        s.Click("UI Root/FriendRequests(Clone)/Mask");
+        s.Click("UI Root/moreOption/Mail");
+        s.Run("wait 2");
+        s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
+        s.Run("wait 1");
+        lists += string.Join(",", s.Find("UI Root/MailPanel(Clone)/MailListGrid").GetComponentsInChildren<UILabel>().Select(l => l.text)) + ";";
+        s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab");
+        s.Click("UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/AskBean");
+        s.Run("wait 1");
+        lists += string.Join(",", s.Find("UI Root/GiveBeanPrefab(Clone)/GiveGrid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+        s.Click("UI Root/GiveBeanPrefab(Clone)/CloseButton");
+        s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/CloseButton");
+        s.Run("wait 2");
+        return lists;
+    }
+
+    // The settings' log out, then a sign-in on the platform's button.
+    static void SignInAgain(Host.Session s, string button)
+    {
+        s.Click("UI Root/topBar/SettingButton");
+        s.Run("wait 1");
+        s.Click("UI Root/SetingPanel(Clone)/Bg/tanchuang2/zhanghao");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Run("wait 5");
+        s.Click("LoginManager/LoginBariAndroid/" + button);
+        s.Run("wait 10");
+        LobbySession.EndPopupChain(s);
+    }
+
+    // Signed in with QQ, a request is accepted, the reward mail claimed and an asker given beans;
+    // after a log out, a WeChat sign-in sees its own lists, a new player's as QQ had them; back
+    // with QQ, the lists stand as QQ left them.
+    [Fact]
+    public void EachAccountSeesItsOwnRequestsMailAndAskers()
+    {
+        Host.Session s = LobbySession.Login(null, "QQButton");
+        try
+        {
+            LobbySession.EndPopupChain(s);
+            string first = Lists(s);
+            s.Click("UI Root/avatarFrame");
+            s.Run("wait 1");
+            s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/Friend/MyRequestsButton");
+            s.Run("wait 1");
+            s.Click("UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton");
+            s.Run("wait 2");
+            s.Click("UI Root/FriendRequests(Clone)/Mask");
+            s.Click("UI Root/moreOption/Mail");
+            s.Run("wait 2");
+            s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
+            s.Run("wait 1");
+            s.Click("UI Root/MailPanel(Clone)/MailListGrid/MailItemPrefab(Clone)/BtnType");
+            s.Run("wait 2");
+            s.Click("UI Root/Receive(Clone)/Confirm");
+            s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab");
+            s.Click("UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/AskBean");
+            s.Run("wait 1");
+            s.Click("UI Root/GiveBeanPrefab(Clone)/GiveGrid/FriendPrefab(Clone)/agree");
+            s.Run("wait 2");
+            s.Click("UI Root/GiveBeanPrefab(Clone)/CloseButton");
+            s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/CloseButton");
+            s.Run("wait 2");
+            string left = Lists(s);
+            Assert.NotEqual(first, left);
+
+            SignInAgain(s, "WeChatButton");
+            Assert.Equal(first, Lists(s));
+            SignInAgain(s, "QQButton");
+            Assert.Equal(left, Lists(s));
         }
         finally { LobbySession.LogOut(); }
     }

@@ -223,8 +223,9 @@ static class DataFolder
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
-    // A guest login by clicks, or a sign-in by the platform's kept record (ApolloAccount.txt lines).
-    public static Session Login(string record = null)
+    // A guest login by clicks (or on the platform's button named), or a sign-in by the platform's
+    // kept record (ApolloAccount.txt lines).
+    public static Session Login(string record = null, string button = "GuestButton")
     {
         string dir = Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
@@ -238,7 +239,7 @@ public static class LobbySession
         if (record == null)
         {
             s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-            s.Click("LoginManager/LoginBariAndroid/GuestButton");
+            s.Click("LoginManager/LoginBariAndroid/" + button);
         }
         s.Run("wait 8");
         return s;
