@@ -223,8 +223,9 @@ static class DataFolder
 // The lobby's popup chain and offers, each test on its own guest login (it may leave the lobby).
 public static class LobbySession
 {
-    // A guest login by clicks, or a sign-in by the platform's kept record (ApolloAccount.txt lines).
-    public static Session Login(string record = null)
+    // A guest login by clicks (or on the platform's button named), or a sign-in by the platform's
+    // kept record (ApolloAccount.txt lines).
+    public static Session Login(string record = null, string button = "GuestButton")
     {
         string dir = Path.Combine(Path.GetTempPath(), "offers-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
@@ -238,7 +239,7 @@ public static class LobbySession
         if (record == null)
         {
             s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
-            s.Click("LoginManager/LoginBariAndroid/GuestButton");
+            s.Click("LoginManager/LoginBariAndroid/" + button);
         }
         s.Run("wait 8");
         return s;
@@ -304,8 +305,8 @@ public class PopupChainTests
             Assert.Contains("_clickButtonLabel  [UILabel \"立即前往\"]", s.Run("tree \"UI Root/RechargeActivity(Clone)\""));
             Assert.Contains("buying 300 diamonds ends unpaid", s.Run("click \"UI Root/RechargeActivity(Clone)/ClickButton\""));
             s.Run("wait 2");
-            Assert.Equal(1, Server.FirstChargeStatus);
-            Assert.Equal(1, Server.SavingsCardStatus);
+            Assert.Equal(1, Server.Self.FirstChargeStatus);
+            Assert.Equal(1, Server.Self.SavingsCardStatus);
             Assert.Equal(diamonds, Server.Self.Diamonds);
             s.Run("network off");
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn3");
