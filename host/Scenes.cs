@@ -491,7 +491,8 @@ namespace Host
             new[] { "Prefabs/Prefabs_effects/GameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/GameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Prefabs_effects/MatchGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" }, new[] { "Prefabs/Prefabs_effects/MatchGameLose", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
             new[] { "Prefabs/Prefabs_effects/TutorialGameWin", "TweenNumber", "wenzi1_3/Level", "wenzi0_2/Level" },
-            new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" }, new[] { "Prefabs/MatchNoticeBoardText", "MatchNoticeItem", "NoticeGO" } };
+            new[] { "Prefabs/Update_Alternative", "UpdateNotice.LabelAutoSpacing", "ContentLabel" }, new[] { "Prefabs/missionItemPrefab", "MissionCommonButton", "MissionCommonButtonGo" }, new[] { "Prefabs/MatchNoticeBoardText", "MatchNoticeItem", "NoticeGO" },
+            new[] { "Prefabs/Popup/LuckyWheelNew", "LuckyWheelLed", "Content/LuckyWheel/bg/LedPanel/Item" } };
         // The prefabs that scripts hold in their fields, in place of the blank children made for
         // them, and the scripts they carry (script, field, prefab, scripts).
         static readonly string[][] FieldPrefabs = { new[] { "GiftSystem", "giftAnimationPrefab", "Prefabs/Game/giftAnimationPrefab", "GiftAnimation" }, new[] { "GiftSystem", "charmAnimationPrefab", "Prefabs/Game/charmAnimationPrefab", "CharmChangeAnimation" },

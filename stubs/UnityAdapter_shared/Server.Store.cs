@@ -263,6 +263,7 @@ namespace UnityAdapterShared
             result.iLuckyRewardIndex = wheel.Next(items.Length);
             XElement item = items[result.iLuckyRewardIndex];
             Credit((int)item.Attribute("strItemID"), (int)item.Attribute("nItemNum"));
+            WheelWins.Insert(0, new[] { Self.Nick, (string)item.Attribute("strItemNameOnWheel") });
             Send(TSDKToUnity.OnNotifyLuckyWheelResult, result);
         }
 

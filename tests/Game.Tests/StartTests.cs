@@ -40,6 +40,8 @@ public class StartTests : IClassFixture<StartFixture>
         Assert.Contains("  LoginBariAndroid", lines);
         Assert.Contains(lines, l => l.StartsWith("  togSel  [UIToggle"));
         Assert.Contains("UI Root  [UIRoot, UIManager]", lines);
+        // the SDK told the game's install path, where the log's config is looked for
+        Assert.Equal(Path.Combine(f.DataDir, "Log243/LogConfig.xml"), SerializeCFGPath.GetPossibleWhiteListPath());
     }
 
     [Fact]

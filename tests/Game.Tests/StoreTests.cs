@@ -273,7 +273,8 @@ public class PopupChainTests
 {
     // The chain shows its popups one after another (the login notices, text and picture, the return
     // bonus's labels filled); once
-    // closed, the lobby shows the activity icons: the first charge's and the savings card's
+    // closed, the lobby shows the activity icons (the activity page opens with the sign-in's
+    // keys): the first charge's and the savings card's
     // offers, bought at the billing's rate, end unpaid; with no network the first charge's
     // refuses at once.
     [Fact]
@@ -291,6 +292,9 @@ public class PopupChainTests
             Assert.Null(s.Find("PopupsController"));
             string icons = s.Run("tree \"UI Root/Activity/Activities/ActivitiesGrid\"");
             Assert.Contains("ActBtnLucky", icons);
+            // the notices' reports were taken; the activity page carries the sign-in's keys
+            Assert.Equal(6, Server.BehaviourReports[Server.Self.Uin + "@109"]);
+            Assert.Matches("&skey=@[0-9a-f]{9}&webskey=[0-9a-f]{40}&", s.Run("click \"UI Root/Activity/Activities/ActivitiesGrid/ActBtn2\"") + s.Run("wait 1"));
             long diamonds = Server.Self.Diamonds;
 
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtn3");
@@ -439,7 +443,7 @@ public class LuckyWheelTests
     // The daily bonus opens the lucky wheel with the day's free spin, which shows the server's
     // pick and the first login day's reward; then the diamond wheel: a spin the server's balance can't pay (the client counts 100)
     // is refused, one it can pay costs the wheel's price of 10. The wheel counts the days in a row
-    // the player signed in on.
+    // the player signed in on; its marquee tells the rewards won on it.
     [Fact]
     public void FreeSpinThenDiamondSpinsChargedOrRefused()
     {
@@ -475,6 +479,7 @@ public class LuckyWheelTests
             s.Click("UI Root/Activity/Activities/ActivitiesGrid/ActBtnLucky");
             s.Run("wait 2");
             Assert.Contains("ContinuousDay  [UILabel \"3\"]", s.Run("tree \"" + Wheel + "LuckyWheel/bg/ContinuousDay\""));
+            Assert.Contains("[FFFFFF]" + Server.Self.Nick + " won[-][DBBF54]", s.Run("tree \"" + Wheel + "LuckyWheel/bg/LedPanel\""));
             s.Click(Wheel + "LuckyWheel/wheel/go");
             s.Run("wait 10");
             Assert.Equal(2, Server.WheelSpinsToday);
