@@ -65,8 +65,7 @@ namespace Host
                 foreach (string[] b in FriendsPlayButtons) OnClick(root.transform.Find(b[0]).gameObject, ui, b[1]);
                 foreach (string[] t in FriendsPlayTabs) root.transform.Find(t[0]).GetComponent(Script("UIToggle"));
                 root.AddComponent<FriendsPlayTabs>();
-                // the rooms and history tabs are one group, the rooms tab on first
-                foreach (string tab in new[] { FriendsPlayTabs[0][0], "left/FriendToPlay/FriendRankTab" }) Script("UIToggle").GetField("group").SetValue(root.transform.Find(tab).GetComponent(Script("UIToggle")), 1);
+                // the rooms tab on first (the tabs' group: ToggledContents)
                 Script("UIToggle").GetField("startsActive").SetValue(root.transform.Find(FriendsPlayTabs[0][0]).GetComponent(Script("UIToggle")), true);
             }
 

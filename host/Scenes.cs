@@ -290,7 +290,7 @@ namespace Host
             if (Array.Find(history.GetComponents<Component>(), c => ranking.IsInstanceOfType(c)) != null) return;
             history.AddComponent(ranking);
             GameObject tab = ((GameObject)Resources.Load("Prefabs/FriendToPlayRoot")).transform.Find("left/FriendToPlay/FriendRankTab").gameObject;
-            tab.AddComponent(Script("UIToggle"));
+            Put(tab, Script("UIToggle"));
             tab.AddComponent<FriendRankTab>();
         }
 
@@ -501,6 +501,11 @@ namespace Host
             new[] { "ValviDor.Effect.Receive", "receiveItems2", "Prefabs/receiveItems2", "ReceiveItem" }, new[] { "StoreNew", "goodItemPrefeb", "Prefabs/goodItemPrefeb", "ShopsItem" }, new[] { "TstRankPanel", "RankItem", "Prefabs/Match/RankItem", "TstRankItem" },
             new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" } };
 
+        // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
+        // (prefab, group, then tab and content pairs).
+        static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
+            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" } };
+
         static void WireWindows()
         {
             foreach (string[] w in Join(WindowScripts, PrefabScripts))
@@ -511,6 +516,15 @@ namespace Host
             }
             foreach (string[] c in ChildScripts)
                 for (int i = 2; i < c.Length; i++) Put(((GameObject)Resources.Load(c[0])).transform.Find(c[i]).gameObject, Script(c[1]));
+            foreach (string[] t in ToggledContents)
+            {
+                Transform prefab = ((GameObject)Resources.Load(t[0])).transform;
+                for (int i = 2; i + 1 < t.Length; i += 2)
+                {
+                    Script("UIToggle").GetField("group").SetValue(Put(prefab.Find(t[i]).gameObject, Script("UIToggle")), int.Parse(t[1]));
+                    Script("UIToggledObjects").GetField("activate").SetValue(Put(prefab.Find(t[i]).gameObject, Script("UIToggledObjects")), new List<GameObject> { prefab.Find(t[i + 1]).gameObject });
+                }
+            }
             // the tractor's animation, which the code loads as a GameObject (a load of its own)
             Put((GameObject)Resources.Load("Prefabs/Game/tuolaji", typeof(GameObject)), Script("AnimationDestory"));
         }

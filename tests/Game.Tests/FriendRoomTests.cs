@@ -63,8 +63,9 @@ public class FriendRoomTests : System.IDisposable
     // Sitting down beside the room's owner and a player already there; with an invited friend the
     // room is full, the start button deals and the hand, trusted, plays to its settlement, which
     // counts the room's first round. Back in the lobby, the room history lists this room alone
-    // (the other room was never entered) with the player's score; its row opens the room's
-    // record, the players ranked by their points, and the record is shared (the day's reward).
+    // (the other room was never entered) in place of the rooms, with the player's score; its row
+    // opens the room's record on its totals, the players ranked by their points, whose rules tab
+    // shows the rules in their place, and the record is shared (the day's reward).
     [Fact]
     public void PlaysAHandThatTheRoomHistoryShows()
     {
@@ -89,6 +90,7 @@ public class FriendRoomTests : System.IDisposable
         s.Run("wait 5");
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendRankTab\"");
         s.Run("wait 1");
+        Assert.Null(s.Find("UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent"));
         Assert.Equal(1, s.Find(History).transform.childCount);
         Assert.Equal(scores[LocalStorage.Uin].ToString(), s.Find(History + "/FriendToRankingRow(Clone)/Lab_Score").GetComponent<UILabel>().text);
         s.Run("click \"" + History + "/FriendToRankingRow(Clone)\"");
@@ -97,6 +99,10 @@ public class FriendRoomTests : System.IDisposable
         System.Collections.Generic.List<int> ranked = new System.Collections.Generic.List<int>(scores.Values);
         ranked.Sort((a, b) => b - a);
         for (int i = 0; i < ranked.Count; i++) Assert.Equal(ranked[i].ToString(), grid.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text);
+        Assert.Null(s.Find("UI Root/RecordRankPanel/Content/Item/Item1"));
+        s.Run("click \"UI Root/RecordRankPanel/Content/Tags/Tag_PlayMod\"");
+        Assert.Null(s.Find("UI Root/RecordRankPanel/Content/Item/Item2"));
+        Assert.Equal("升级", s.Find("UI Root/RecordRankPanel/Content/Item/Item3/BaseRule/Label").GetComponent<UILabel>().text);
         s.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
