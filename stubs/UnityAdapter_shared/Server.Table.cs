@@ -222,14 +222,14 @@ namespace UnityAdapterShared
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
                     if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
                     {
-                        // No one called: the next seat calls with a card of the level, else a joker.
-                        List<int> hand = table.Hands[1];
+                        // No one called: the next seat to play calls with a card of the level, else a joker.
+                        List<int> hand = table.Hands[3];
                         int card = hand.Find(c => (c & 0x0f) == TrumpPoint && (c >> 4) != 0);
                         if (card == 0)
                             card = hand.Find(c => (c >> 4) == 0);
                         if (card == 0)
                             card = hand[0];
-                        Order(1, card, 1);
+                        Order(3, card, 1);
                     }
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH:
@@ -483,7 +483,8 @@ namespace UnityAdapterShared
 
         // The end of the hand: the bottom's points go to the side that took the last trick when it
         // is the non-banker side (twice); under 80 points the banker's side goes up (3 levels at 0,
-        // 2 under 40), else the next seat banks and its side goes up a level for each 40 over 80.
+        // 2 under 40), else the next seat to play banks and its side goes up a level for each 40
+        // over 80.
         static void Settle(int lastWinner)
         {
             int multiple = !BankerSide(lastWinner) ? 2 : 0;
@@ -500,7 +501,7 @@ namespace UnityAdapterShared
             {
                 side = 1 - side;
                 up = (table.Points - 80) / 40;
-                banker = (table.Banker + 1) % Room.Seats;
+                banker = (table.Banker + 3) % Room.Seats;
             }
             table.Levels[side] = LevelUp(table.Levels[side], up);
 
@@ -657,17 +658,17 @@ namespace UnityAdapterShared
             }
         }
 
-        // The player passes; the next seat bids the lowest score.
+        // The player passes; the next seat to play bids the lowest score.
         static void QuitOrderScore()
         {
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_QUIT_ORDER_SCORE quit = new TCMD_NOTIFY_QUIT_ORDER_SCORE();
             quit.nCurSeatID = 0;
-            quit.nNextSeatID = 1;
+            quit.nNextSeatID = 3;
             quit.nBanker = -1;
             value.stNOTIFY_QUIT_ORDER_SCORE = quit;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE, value);
-            OrderScore(1, BidScores[1]);
+            OrderScore(3, BidScores[1]);
         }
 
         // The trump card, then the bottom cards to the banker.

@@ -245,7 +245,7 @@ public class MatchTests
     [Fact]
     public void BreakthroughHandsMoveTheRowsLevelAndLifeStars()
     {
-        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "3");
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "14");
         Session s = MatchLobby();
         s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
         s.Wait(3);

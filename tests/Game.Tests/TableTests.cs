@@ -110,9 +110,9 @@ public class TableTests
     static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
 
     // The cards of the hand as the client shows them, and the deal of 25 waited for.
-    static Session Deal()
+    static Session Deal(int seed = 4)
     {
-        Session s = Table();
+        Session s = Table(seed);
         s.Click("UI Root/QuickGameButton");
         s.Wait(25f);
         return s;
@@ -341,12 +341,14 @@ public class TableTests
 
     // Levels: over two hands played under trust, the result window's level labels end at the
     // levels the settlement gives each side, a level won in the first hand is kept in the second,
-    // and each hand here wins a level; the result has the player's rank among the players; the
-    // table's record button lists the two hands, the last first.
+    // and each hand here wins a level; the next banker is the banker's partner after a hand its side
+    // won, else the next seat to play (the seed has the first banker lose, the second win); the
+    // result has the player's rank among the players; the table's record button lists the two
+    // hands, the last first.
     [Fact]
     public void TheResultWindowShowsTheLevelsEachSideReached()
     {
-        Session s = Deal();
+        Session s = Deal(8);
         PlaySceneData psd = PlaySceneData.Instance;
         int our = 2, other = 2;
         for (int hand = 0; hand < 2; hand++)
@@ -360,6 +362,9 @@ public class TableTests
             Assert.Equal(Helper.NumberToCard(psd.OurLevel), result.Find("wenzi1_3/Level").GetComponent<UILabel>().text);
             Assert.Equal(Helper.NumberToCard(psd.OtherLevel), result.Find("wenzi0_2/Level").GetComponent<UILabel>().text);
             Assert.True(psd.OurLevel >= our && psd.OtherLevel >= other && psd.OurLevel + psd.OtherLevel > our + other);
+            int banker = psd.whoPreviousBanker;
+            Assert.Equal(hand == 1, psd.IsWinner(banker));
+            Assert.Equal(psd.IsWinner(banker) ? (banker + 2) % 4 : banker.NextSeat(), psd.whoIsBanker);
             Assert.InRange(psd.PlayerExceedPercent, 1, 99);
             our = psd.OurLevel;
             other = psd.OtherLevel;
@@ -486,9 +491,9 @@ public class TableTests
     }
 
     // The player signed in as a guest, in the lobby, its deals seeded.
-    static Session Lobby()
+    static Session Lobby(int seed = 4)
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
         Session s = NewProcess.Start();
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
@@ -505,10 +510,10 @@ public class TableTests
     }
 
     // The first room of a lobby mode's room list, sat down at; the player does not call, so the
-    // next seat calls and banks.
-    static Session Room(string mode)
+    // next seat to play calls and banks.
+    static Session Room(string mode, int seed = 4)
     {
-        Session s = Lobby();
+        Session s = Lobby(seed);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/" + mode);
         s.Wait(2f);
         s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0");
@@ -565,7 +570,8 @@ public class TableTests
         SignedOut();
     }
 
-    // A 炒底 room: after the banker's bury the player is offered the counter-bury, takes the
+    // A 炒底 room: after the bury of the banker (the next seat to play, which called) the player is
+    // offered the counter-bury, takes the
     // bottom with its pair of the level (the new trump), buries 8 at the timeout; the other seats
     // give it up, the doubling passes, and the hand goes to its result window.
     [Fact]
@@ -574,7 +580,7 @@ public class TableTests
         Session s = Room("Chaodi");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => s.Find("UI Root/chaodi/btnGiveUp") != null, 60f);
-        Assert.Equal(2, psd.whoIsBanker);
+        Assert.Equal(1.NextSeat(), psd.whoIsBanker);
         Assert.Equal(GAME_STATUS.GS_ANTIBENEATH, psd.GameStatus);
         s.Click("UI Root/QiangZhuGroup/btn2");
         s.Wait(1f);
@@ -583,7 +589,7 @@ public class TableTests
         Assert.Equal(33, psd.m_MySelfCards.Length);
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_DOUBLE, 40f);
         Assert.Equal(25, psd.m_MySelfCards.Length);
-        Assert.Equal(2, psd.whoIsBanker);
+        Assert.Equal(1.NextSeat(), psd.whoIsBanker);
         Assert.NotNull(TrustToResult(s));
         Assert.True(psd.m_IsMoneyScene);
         Assert.Equal(10, psd.ScoreBaseNumber);
@@ -596,7 +602,7 @@ public class TableTests
     [Fact]
     public void A510KHandCrossesAndDoublesOnItsLevels()
     {
-        Session s = Room("510K");
+        Session s = Room("510K", 27);
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => s.Find("UI Root/FiveCross(Clone)/NoCross/cross") != null, 60f);
         Assert.Equal(new[] { 5, 5 }, new[] { psd.bankerTrumpNumber, psd.otherTrumpNumber });
