@@ -10,7 +10,8 @@
 // player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records). Each
 // hand at a breakthrough table moves the player's breakthrough record (level and life stars, which
-// the lobby's rows ask for, 419, and a new breakthrough table starts at) and tells its result.
+// the lobby's rows ask for, 419, and a new breakthrough table starts at) and tells its result. A
+// challenge match's table takes the ticket its HUD tells at each hand and caps a hand's beans.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +41,7 @@ namespace UnityAdapterShared
         const int MatchPollMilliseconds = 3000;
         const int MatchStartPoint = 1000;
         const float MatchAssignSeconds = 30f;
+        const int CurrencyRadix = 100;
 
         static int matchStage = StageInit;
         static int matchSession = -1;
@@ -79,7 +81,7 @@ namespace UnityAdapterShared
             // An eliminated player ranks just below the promotion places.
             info.iRank = matchStage == StageFail ? info.iPromotionRank + 1 : 1;
             info.iPointRadix = 100;
-            info.iCurrencyRadix = 100;
+            info.iCurrencyRadix = CurrencyRadix;
             return info;
         }
 
@@ -169,6 +171,18 @@ namespace UnityAdapterShared
             else
             {
                 records[i] = record;
+            }
+        }
+
+        // A challenge match's table: the ticket and the cap its HUD tells at each hand (本局门票消耗,
+        // 输赢封顶), from the match's BeanPerScore at the match info's currency radix.
+        static void ChallengeRules(Room room)
+        {
+            XElement beans = Config("MatchConfig.xml.243").Root.Element("MatchList").Elements("Item").Where(i => (string)i.Attribute("type") == "challenge" && (uint)i.Attribute("id") == room.SceneId).Elements("BeanPerScore").FirstOrDefault();
+            if (beans != null)
+            {
+                room.Ticket = (100 + CurrencyRadix) * (int)beans.Attribute("ticked") / 200;
+                room.Cap = (int)beans.Attribute("maxbean");
             }
         }
 

@@ -9,7 +9,8 @@
 // multiplied by its doubling and its opponents'), then the banker leads. The levels: 5, 10, K in
 // 510K; in 连打 a game starts at its range's first level (2, 5, 8, J by the level type) and its
 // hands follow on their own until a side passes the range's last (5, 8, J, A). In a bean room
-// (difen) a hand's beans are its score in the room's base.
+// (difen) a hand's beans are its score in the room's base; each deal takes the room's ticket, and
+// a hand's beans stop at the room's cap (resultMaxBean), as the table shows them.
 using System;
 using System.IO;
 using System.Linq;
@@ -31,6 +32,8 @@ namespace UnityAdapterShared
             public int Holder;              // the seat that took the bottom last
             public int[] Doubles;           // each seat's doubling in this hand: 1, 2 or 4
             public int Difen;               // a bean room's base (底分): the beans a level is worth; 0 elsewhere
+            public int Ticket;              // the beans each hand's deal takes (对局门票); 0 none
+            public int Cap;                 // the most beans a hand wins or loses (输赢封顶); 0 none
         }
 
         // The seconds the player has to counter-bury (the client's clock), and the pause between
@@ -55,6 +58,8 @@ namespace UnityAdapterShared
             room.Chaodi = (string)scene.Attribute("chaodi") == "1";
             room.FiveCross = (string)scene.Attribute("fiveCross") == "1";
             room.Difen = (int?)scene.Attribute("difen") ?? 0;
+            room.Ticket = (int?)scene.Attribute("ticket") ?? 0;
+            room.Cap = (int?)scene.Attribute("resultMaxBean") ?? 0;
             room.Levels = new int[] { StartLevel(room), StartLevel(room) };
         }
 
@@ -70,6 +75,12 @@ namespace UnityAdapterShared
             if ((long)scene.Attribute("maxBean") != -1 && Self.Beans > (long)scene.Attribute("maxBean"))
                 return sitting ? 10811 : 10912;
             return 0;
+        }
+
+        // A hand's beans within the table's cap (输赢封顶), where it has one.
+        static int Capped(int beans)
+        {
+            return table.Cap > 0 ? Math.Max(-table.Cap, Math.Min(table.Cap, beans)) : beans;
         }
 
         static int StartLevel(Room room)

@@ -123,6 +123,7 @@ namespace UnityAdapterShared
                 table.RoomId = room.RoomId;
                 table.Sf = FindFriendScene(table.SceneId);
                 SceneRules(table);
+                ChallengeRules(table);
                 if (BreakthroughScene(table.SceneId))
                     table.Levels = new int[] { BreakthroughRecord(Self.Uin).nCardLevel, BreakthroughRecord(Self.Uin).nCardLevel };
                 if (room.Seated != null)
@@ -180,6 +181,8 @@ namespace UnityAdapterShared
             table.ScoreCards.Clear();
             table.TrumpCard = 0;
             table.Status = GAME_STATUS.GS_ORDER;
+            // each hand takes the table's ticket
+            Self.Beans -= table.Ticket;
             if (table.Sf)
             {
                 DealSf();
@@ -512,11 +515,11 @@ namespace UnityAdapterShared
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 money.m_score[seat] = (seat % 2 == side ? 1 : -1) * 10 * Math.Max(1, up) * Doubling(seat) / 2;
-                money.m_money[seat] = (seat % 2 == side ? 1 : -1) * table.Difen * Math.Max(1, up) * Doubling(seat) / 2;
+                money.m_money[seat] = Capped((seat % 2 == side ? 1 : -1) * table.Difen * Math.Max(1, up) * Doubling(seat) / 2);
             }
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
-            Self.Beans += table.Difen > 0 ? money.m_money[0] : money.m_score[0];
+            Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
             Counted(money.m_score[0] > 0);
             Relief();
             bool match = matchSession >= 0;
@@ -532,6 +535,7 @@ namespace UnityAdapterShared
             round.iOtherTrumpNum = table.Levels[(banker + 1) % 2];
             round.iGameScore = table.Points;
             round.iScoreToBean = table.Difen;
+            round.iTicket = table.Ticket;
             round.iBBeReachLever = GameOver ? 1 : 0;
             // At a match table, the match points each seat won in the hand.
             if (match)
@@ -592,7 +596,11 @@ namespace UnityAdapterShared
                 info.Cards[i] = (short)cards[i];
         }
 
-        // Find-friend mode: the deal, then the score bids, the player first.
+        // The beans of a multiple in the find-friend settlement.
+        const int SfScoreToMoney = 10;
+
+        // Find-friend mode: in a room with a ticket, the hand's ticket, beans of a multiple and cap,
+        // which the client tells the player; the deal, then the score bids, the player first.
         static void DealSf()
         {
             table.Banker = 4;
@@ -600,6 +608,16 @@ namespace UnityAdapterShared
             table.FriendShown = false;
             table.Taken = new int[Room.Seats];
             USJMsgTVValue value = new USJMsgTVValue();
+            if (table.Ticket > 0)
+            {
+                TCMD_NOTIFY_SETTLE_CONFIG_SF config = new TCMD_NOTIFY_SETTLE_CONFIG_SF();
+                config.iTicket = table.Ticket;
+                config.iScoreToMoney = SfScoreToMoney;
+                config.iMaxWinLose = table.Cap;
+                value.stNOTIFY_SETTLE_CONFIG_SF = config;
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_CONFIG_SF, value);
+                value = new USJMsgTVValue();
+            }
             TCMD_NOTIFY_SEND_CARDS_SF cards = new TCMD_NOTIFY_SEND_CARDS_SF();
             cards.iM_cardlenth = table.Hands[0].Count;
             table.Hands[0].CopyTo(cards.m_cards);
@@ -824,12 +842,12 @@ namespace UnityAdapterShared
             // twice when the non-banker side took nothing; the beans are 10 a multiple.
             settle.nOrderScoreRatio = (short)(table.OrderScore == 120 ? 4 : table.OrderScore == 110 ? 2 : 1);
             settle.nScoreZeroRatio = (short)(table.Points == 0 ? 2 : 1);
-            settle.iScoreToMoney = 10;
+            settle.iScoreToMoney = SfScoreToMoney;
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 bool won = BankerSide(seat) == bankerWins;
                 settle.LoseDoubleRatio[seat] = 1;
-                settle.DonerChange[seat] = (won ? 1 : -1) * settle.iScoreToMoney * settle.nScoreRatio * settle.nOrderScoreRatio * settle.nScoreZeroRatio * settle.LoseDoubleRatio[seat];
+                settle.DonerChange[seat] = Capped((won ? 1 : -1) * settle.iScoreToMoney * settle.nScoreRatio * settle.nOrderScoreRatio * settle.nScoreZeroRatio * settle.LoseDoubleRatio[seat]);
                 if (won)
                     settle.nWinner = (short)seat;
             }

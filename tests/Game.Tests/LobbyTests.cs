@@ -239,6 +239,26 @@ public class MatchTests
         Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
     }
 
+    // A challenge row enters its match: the hand's start tells the ticket and the cap of the
+    // match's bean settings and the deal takes the ticket; the hand's window tells the ticket taken
+    // (the seed deals a lost hand, which ends the match).
+    [Fact]
+    public void AChallengeMatchTakesTheTicketItsHandsTell()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
+        Session s = MatchLobby();
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        s.Click(Row + "#3/MajorButton");
+        for (int t = 0; t < 30 && s.Find("UI Root/competition/bottomTips") == null; t++) s.Wait(0.5f);
+        Assert.Equal("本局门票消耗[c][f8ea5b]300[-][/c]豆，输赢封顶[c][f8ea5b]300000[-][/c]豆", Text(s, "UI Root/competition/bottomTips"));
+        Assert.Equal(20000 - 300, LocalStorage.Coin);
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        for (int t = 0; t < 200 && s.Find("UI Root/MatchGameLose(Clone)") == null; t++) s.Wait(1);
+        Assert.Equal("本次消耗300豆", Text(s, "UI Root/MatchGameLose(Clone)/costBean"));
+    }
+
     // The breakthrough row enters its room: three life stars, the level strip at level 2. The seed
     // deals a hand won two levels up (the win window and the next wait's strip at 4), then a lost
     // one (a life star lost). Back in the lobby the row shows level 4 and two life stars.
