@@ -65,7 +65,8 @@ namespace UnityAdapterShared
                 Self = new Player();
                 Self.OpenId = openId;
                 Self.Uin = 10000000 + Hash(openId) % 90000000;
-                Self.Nick = "Player" + Self.Uin % 10000;
+                // a guest is named as the client names it: V and the uin
+                Self.Nick = message.loginType == 3 ? "V" + Self.Uin : "Player" + Self.Uin % 10000;
                 Self.Beans = 20000;
                 accounts[openId] = Self;
             }

@@ -240,8 +240,9 @@ public class MatchTests
     }
 
     // A challenge row enters its match: the hand's start tells the ticket and the cap of the
-    // match's bean settings and the deal takes the ticket; the hand's window tells the ticket taken
-    // (the seed deals a lost hand, which ends the match).
+    // match's bean settings and the deal takes the ticket; the players' ranking names the player as
+    // the table does; the hand's window tells the ticket taken (the seed deals a lost hand, which
+    // ends the match).
     [Fact]
     public void AChallengeMatchTakesTheTicketItsHandsTell()
     {
@@ -253,6 +254,9 @@ public class MatchTests
         for (int t = 0; t < 30 && s.Find("UI Root/competition/bottomTips") == null; t++) s.Wait(0.5f);
         Assert.Equal("本局门票消耗[c][f8ea5b]300[-][/c]豆，输赢封顶[c][f8ea5b]300000[-][/c]豆", Text(s, "UI Root/competition/bottomTips"));
         Assert.Equal(20000 - 300, LocalStorage.Coin);
+        s.Click("UI Root/competition/banner");
+        s.Wait(1);
+        Assert.Equal(LocalStorage.NickString, Text(s, "UI Root/MatchInGameRankPanel(Clone)/MatchDetailsSprite/Tab1Details/ScrollView/Grid/InGameRankItem(Clone)/name"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         for (int t = 0; t < 200 && s.Find("UI Root/MatchGameLose(Clone)") == null; t++) s.Wait(1);
