@@ -110,9 +110,9 @@ public class TableTests
     static UpCardGameObject[] Hand(Session s) { return s.Find("UI Root/MainGameController/MyCard").GetComponentsInChildren<UpCardGameObject>(); }
 
     // The cards of the hand as the client shows them, and the deal of 25 waited for.
-    static Session Deal()
+    static Session Deal(int seed = 4)
     {
-        Session s = Table();
+        Session s = Table(seed);
         s.Click("UI Root/QuickGameButton");
         s.Wait(25f);
         return s;
@@ -341,12 +341,14 @@ public class TableTests
 
     // Levels: over two hands played under trust, the result window's level labels end at the
     // levels the settlement gives each side, a level won in the first hand is kept in the second,
-    // and each hand here wins a level; the result has the player's rank among the players; the
-    // table's record button lists the two hands, the last first.
+    // and each hand here wins a level; the next banker is the banker's partner after a hand its side
+    // won, else the next seat to play (the seed has the first banker lose, the second win); the
+    // result has the player's rank among the players; the table's record button lists the two
+    // hands, the last first.
     [Fact]
     public void TheResultWindowShowsTheLevelsEachSideReached()
     {
-        Session s = Deal();
+        Session s = Deal(8);
         PlaySceneData psd = PlaySceneData.Instance;
         int our = 2, other = 2;
         for (int hand = 0; hand < 2; hand++)
@@ -360,6 +362,9 @@ public class TableTests
             Assert.Equal(Helper.NumberToCard(psd.OurLevel), result.Find("wenzi1_3/Level").GetComponent<UILabel>().text);
             Assert.Equal(Helper.NumberToCard(psd.OtherLevel), result.Find("wenzi0_2/Level").GetComponent<UILabel>().text);
             Assert.True(psd.OurLevel >= our && psd.OtherLevel >= other && psd.OurLevel + psd.OtherLevel > our + other);
+            int banker = psd.whoPreviousBanker;
+            Assert.Equal(hand == 1, psd.IsWinner(banker));
+            Assert.Equal(psd.IsWinner(banker) ? (banker + 2) % 4 : banker.NextSeat(), psd.whoIsBanker);
             Assert.InRange(psd.PlayerExceedPercent, 1, 99);
             our = psd.OurLevel;
             other = psd.OtherLevel;
@@ -408,23 +413,26 @@ public class TableTests
         UnityAdapterShared.Server.Self.Items.Remove(3);
     }
 
-    // A hand won at a classic table from the lobby's room list (the seed deals one): the server
-    // pushes the new balance, too many beans for the room to play on there, the player's profile
+    // A hand won at a classic table from the lobby's room list (the seed deals one): the deal takes
+    // the room's ticket (20), the server pushes the new balance after the hand, too many beans for
+    // the room to play on there, the player's profile
     // counts the win, and back from the table the room list marks the room for it. The room list
     // hides the lobby content.
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "11");
         Session s = LobbySession.Login();
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
         Assert.Null(s.Find("UI Root/Partitions"));
         Assert.Contains("breathingLight", s.Run("tree \"UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0\""));
         s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
         s.Wait(17f);
+        Assert.Equal(20000 - 20, LocalStorage.Coin);
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
+        Assert.Equal(20000 - 20 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(1), LocalStorage.Coin);
         s.Click("UI Root/GameWin(Clone)/jixuBtn");
         s.Wait(1f);
         Assert.Contains("您的豆子太多啦", s.Run("tree \"UI Root/Alert(Clone)\""));
@@ -437,12 +445,13 @@ public class TableTests
         Assert.Contains("breathingLight", s.Run("tree \"UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room1\""));
     }
 
-    // The find-friend mode from the lobby's entry, through its phases: a deal of 39 from three
-    // decks, the player bids the highest score shown (100钩, four times the beans) and banks, names
-    // the trump and takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player
-    // names the friend card and plays under trust; the mode's result window shows the points the
-    // other side took, and the banker's side, whose points are at least the rest of the 300, wins
-    // the bid (as 100), with the bid's multiple and its beans.
+    // The find-friend mode from the lobby's entry, through its phases: the room's ticket, beans of a
+    // multiple and cap told at the top, the ticket taken, a deal of 39 from three decks, the player
+    // bids the highest score shown (100钩, four times the beans) and banks, names the trump and
+    // takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player names the
+    // friend card and plays under trust; the mode's result window shows the points the other side
+    // took, and the banker's side, whose points are at least the rest of the 300, wins the bid (as
+    // 100), with the bid's multiple and its beans, which the balance gains.
     [Fact]
     public void AFindFriendHandFromTheLobbyToItsResultWindow()
     {
@@ -453,6 +462,8 @@ public class TableTests
         Assert.True(psd.IsFindFriendRoom);
         s.Click("UI Root/QuickGameButton");
         s.Wait(11f);
+        Assert.Equal("本局门票[c][f8ea5b]20[-][/c]豆,底分[c][f8ea5b]10[-][/c],输赢封顶[c][f8ea5b]20000[-][/c]豆", s.Find("UI Root/UTips(Clone)/Parent/Transparent_BG/Tips").GetComponent<UILabel>().text);
+        Assert.Equal(20000 - 20, LocalStorage.Coin);
         Assert.Equal(39, Hand(s).Length);
         Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
         Assert.Equal("100钩", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0/jiaofenLb0").GetComponent<UILabel>().text);
@@ -482,13 +493,14 @@ public class TableTests
         // The bid's multiple 4 (its own 1) and the beans that follow from it, in the player's row.
         Transform row = result.transform.Find("SfResultItem/PlayerResultItem1");
         Assert.Equal(new[] { "4", "1", "40" }, new[] { row.Find("MultipleNum/DetailTip0/titile/lastMultiple/num"), row.Find("MultipleNum/DetailTip0/item1/Lab_MineMultiple"), row.Find("Lab_Dou") }.Select(l => l.GetComponent<UILabel>().text));
+        Assert.Equal(20000 - 20 + 40, LocalStorage.Coin);
         SignedOut();
     }
 
     // The player signed in as a guest, in the lobby, its deals seeded.
-    static Session Lobby()
+    static Session Lobby(int seed = 4)
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", seed.ToString());
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "table-tests-" + System.Guid.NewGuid().ToString("N")));
         Session s = NewProcess.Start();
         s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
@@ -505,10 +517,10 @@ public class TableTests
     }
 
     // The first room of a lobby mode's room list, sat down at; the player does not call, so the
-    // next seat calls and banks.
-    static Session Room(string mode)
+    // next seat to play calls and banks.
+    static Session Room(string mode, int seed = 4)
     {
-        Session s = Lobby();
+        Session s = Lobby(seed);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/" + mode);
         s.Wait(2f);
         s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0");
@@ -565,7 +577,8 @@ public class TableTests
         SignedOut();
     }
 
-    // A 炒底 room: after the banker's bury the player is offered the counter-bury, takes the
+    // A 炒底 room: after the bury of the banker (the next seat to play, which called) the player is
+    // offered the counter-bury, takes the
     // bottom with its pair of the level (the new trump), buries 8 at the timeout; the other seats
     // give it up, the doubling passes, and the hand goes to its result window.
     [Fact]
@@ -574,7 +587,7 @@ public class TableTests
         Session s = Room("Chaodi");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => s.Find("UI Root/chaodi/btnGiveUp") != null, 60f);
-        Assert.Equal(2, psd.whoIsBanker);
+        Assert.Equal(1.NextSeat(), psd.whoIsBanker);
         Assert.Equal(GAME_STATUS.GS_ANTIBENEATH, psd.GameStatus);
         s.Click("UI Root/QiangZhuGroup/btn2");
         s.Wait(1f);
@@ -583,7 +596,7 @@ public class TableTests
         Assert.Equal(33, psd.m_MySelfCards.Length);
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_DOUBLE, 40f);
         Assert.Equal(25, psd.m_MySelfCards.Length);
-        Assert.Equal(2, psd.whoIsBanker);
+        Assert.Equal(1.NextSeat(), psd.whoIsBanker);
         Assert.NotNull(TrustToResult(s));
         Assert.True(psd.m_IsMoneyScene);
         Assert.Equal(10, psd.ScoreBaseNumber);
@@ -596,7 +609,7 @@ public class TableTests
     [Fact]
     public void A510KHandCrossesAndDoublesOnItsLevels()
     {
-        Session s = Room("510K");
+        Session s = Room("510K", 27);
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => s.Find("UI Root/FiveCross(Clone)/NoCross/cross") != null, 60f);
         Assert.Equal(new[] { 5, 5 }, new[] { psd.bankerTrumpNumber, psd.otherTrumpNumber });
