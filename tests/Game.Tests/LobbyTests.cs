@@ -252,15 +252,15 @@ public class MatchTests
         s.Wait(3);
         s.Click(Row + "#3/MajorButton");
         for (int t = 0; t < 30 && s.Find("UI Root/competition/bottomTips") == null; t++) s.Wait(0.5f);
-        Assert.Equal("本局门票消耗[c][f8ea5b]300[-][/c]豆，输赢封顶[c][f8ea5b]300000[-][/c]豆", Text(s, "UI Root/competition/bottomTips"));
-        Assert.Equal(20000 - 300, LocalStorage.Coin);
+        Assert.Equal("本局门票消耗[c][f8ea5b]6[-][/c]豆，输赢封顶[c][f8ea5b]300000[-][/c]豆", Text(s, "UI Root/competition/bottomTips"));
+        Assert.Equal(20000 - 6, LocalStorage.Coin);
         s.Click("UI Root/competition/banner");
         s.Wait(1);
         Assert.Equal(LocalStorage.NickString, Text(s, "UI Root/MatchInGameRankPanel(Clone)/MatchDetailsSprite/Tab1Details/ScrollView/Grid/InGameRankItem(Clone)/name"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         for (int t = 0; t < 200 && s.Find("UI Root/MatchGameLose(Clone)") == null; t++) s.Wait(1);
-        Assert.Equal("本次消耗300豆", Text(s, "UI Root/MatchGameLose(Clone)/costBean"));
+        Assert.Equal("本次消耗6豆", Text(s, "UI Root/MatchGameLose(Clone)/costBean"));
     }
 
     // The breakthrough row enters its room: three life stars, the level strip at level 2. The seed

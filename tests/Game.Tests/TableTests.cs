@@ -414,25 +414,25 @@ public class TableTests
     }
 
     // A hand won at a classic table from the lobby's room list (the seed deals one): the deal takes
-    // the room's ticket (20), the server pushes the new balance after the hand, too many beans for
+    // the room's ticket (2), the server pushes the new balance after the hand, too many beans for
     // the room to play on there, the player's profile
     // counts the win, and back from the table the room list marks the room for it. The room list
     // hides the lobby content.
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
-        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "11");
+        System.Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
         Session s = LobbySession.Login();
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
         Assert.Null(s.Find("UI Root/Partitions"));
         Assert.Contains("breathingLight", s.Run("tree \"UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0\""));
         s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
         s.Wait(17f);
-        Assert.Equal(20000 - 20, LocalStorage.Coin);
+        Assert.Equal(20000 - 2, LocalStorage.Coin);
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
-        Assert.Equal(20000 - 20 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(1), LocalStorage.Coin);
+        Assert.Equal(20000 - 2 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(1), LocalStorage.Coin);
         s.Click("UI Root/GameWin(Clone)/jixuBtn");
         s.Wait(1f);
         Assert.Contains("您的豆子太多啦", s.Run("tree \"UI Root/Alert(Clone)\""));
@@ -462,8 +462,8 @@ public class TableTests
         Assert.True(psd.IsFindFriendRoom);
         s.Click("UI Root/QuickGameButton");
         s.Wait(11f);
-        Assert.Equal("本局门票[c][f8ea5b]20[-][/c]豆,底分[c][f8ea5b]10[-][/c],输赢封顶[c][f8ea5b]20000[-][/c]豆", s.Find("UI Root/UTips(Clone)/Parent/Transparent_BG/Tips").GetComponent<UILabel>().text);
-        Assert.Equal(20000 - 20, LocalStorage.Coin);
+        Assert.Equal("本局门票[c][f8ea5b]2[-][/c]豆,底分[c][f8ea5b]10[-][/c],输赢封顶[c][f8ea5b]20000[-][/c]豆", s.Find("UI Root/UTips(Clone)/Parent/Transparent_BG/Tips").GetComponent<UILabel>().text);
+        Assert.Equal(20000 - 2, LocalStorage.Coin);
         Assert.Equal(39, Hand(s).Length);
         Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
         Assert.Equal("100钩", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0/jiaofenLb0").GetComponent<UILabel>().text);
@@ -493,7 +493,7 @@ public class TableTests
         // The bid's multiple 4 (its own 1) and the beans that follow from it, in the player's row.
         Transform row = result.transform.Find("SfResultItem/PlayerResultItem1");
         Assert.Equal(new[] { "4", "1", "40" }, new[] { row.Find("MultipleNum/DetailTip0/titile/lastMultiple/num"), row.Find("MultipleNum/DetailTip0/item1/Lab_MineMultiple"), row.Find("Lab_Dou") }.Select(l => l.GetComponent<UILabel>().text));
-        Assert.Equal(20000 - 20 + 40, LocalStorage.Coin);
+        Assert.Equal(20000 - 2 + 40, LocalStorage.Coin);
         SignedOut();
     }
 
