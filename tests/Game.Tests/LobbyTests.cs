@@ -125,6 +125,13 @@ public class MatchTests
 
     static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
 
+    // Plays on, a second at a time (up to 400), until the path shows (or, not shown, is gone).
+    static bool Shows(Session s, string path, bool shown = true)
+    {
+        for (int t = 0; t < 400 && (s.Find(path) != null) != shown; t++) s.Wait(1);
+        return (s.Find(path) != null) == shown;
+    }
+
     // Rows of one name, as tree numbers them: the second match's row opens its own details.
     [Fact]
     public void TheSecondRowOpensTheSecondMatch()
@@ -175,21 +182,16 @@ public class MatchTests
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
-        bool Shows(string path, bool shown = true)
-        {
-            for (int t = 0; t < 200 && (s.Find(path) != null) != shown; t++) s.Wait(1);
-            return (s.Find(path) != null) == shown;
-        }
-        Assert.True(Shows("UI Root/MatchGameWin(Clone)"));
+        Assert.True(Shows(s, "UI Root/MatchGameWin(Clone)"));
         Assert.Equal("+ 10", Text(s, "UI Root/MatchGameWin(Clone)/tiaofuSprite/OlypicmatchScoreLabel"));
-        Assert.True(Shows("UI Root/PromotionRoot"));
-        Assert.True(Shows("UI Root/PromotionAni(Clone)"));
-        Assert.True(Shows("UI Root/MakeAmatchRoot"));
-        Assert.True(Shows("UI Root/MakeAmatchRoot", false));
+        Assert.True(Shows(s, "UI Root/PromotionRoot"));
+        Assert.True(Shows(s, "UI Root/PromotionAni(Clone)"));
+        Assert.True(Shows(s, "UI Root/MakeAmatchRoot"));
+        Assert.True(Shows(s, "UI Root/MakeAmatchRoot", false));
         Assert.Null(s.Find("UI Root/VictoryRoot"));
-        Assert.True(Shows("UI Root/MatchGameWin(Clone)"));
+        Assert.True(Shows(s, "UI Root/MatchGameWin(Clone)"));
         Assert.Null(s.Find("UI Root/VictoryRoot"));
-        Assert.True(Shows("UI Root/VictoryRoot"));
+        Assert.True(Shows(s, "UI Root/VictoryRoot"));
         Assert.Equal("第1名", Text(s, "UI Root/VictoryRoot/VictoryPanel/RankID_lab"));
         Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
         s.Click("UI Root/VictoryRoot/VictoryPanel/back_btn");
@@ -229,13 +231,8 @@ public class MatchTests
         s.Wait(5);
         Assert.Equal(19900, LocalStorage.Coin);
         Assert.Equal("排名1/4", Text(s, "UI Root/competition/banner/Label"));
-        bool Shows(string path)
-        {
-            for (int t = 0; t < 400 && s.Find(path) == null; t++) s.Wait(1);
-            return s.Find(path) != null;
-        }
-        Assert.True(Shows("UI Root/SpeedPromotionRoot"));
-        Assert.True(Shows("UI Root/VictoryRoot"));
+        Assert.True(Shows(s, "UI Root/SpeedPromotionRoot"));
+        Assert.True(Shows(s, "UI Root/VictoryRoot"));
         Assert.Equal("10000", Text(s, "UI Root/VictoryRoot/VictoryPanel/v_word_bg/ItemGroup1/Item_lab0/Label"));
     }
 
@@ -280,19 +277,16 @@ public class MatchTests
         float Card(int level) { return s.Find("UI Root/competition/levelCardPanelPos").transform.Find("LevelCardPanel(Clone)/listCards/levelcards" + (level - 2)).localScale.x; }
         Assert.Equal("energy", Heart(2));
         Assert.Equal(new[] { 1f, 0.65f }, new[] { Card(2), Card(3) });
-        bool Shows(string path)
-        {
-            s.Click("UI Root/topleft/XiaLaButton");
-            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
-            for (int t = 0; t < 200 && s.Find(path) == null; t++) s.Wait(1);
-            return s.Find(path) != null;
-        }
-        Assert.True(Shows("UI Root/GameWin(Clone)"));
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Assert.True(Shows(s, "UI Root/GameWin(Clone)"));
         s.Wait(3);
         Assert.Equal("4", Text(s, "UI Root/GameWin(Clone)/wenzi1_3/Level"));
         s.Click("UI Root/GameWin(Clone)/jixuBtn");
         Assert.Equal(new[] { 0.65f, 1f }, new[] { Card(2), Card(4) });
-        Assert.True(Shows("UI Root/GameLose(Clone)"));
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Assert.True(Shows(s, "UI Root/GameLose(Clone)"));
         s.Wait(3);
         Assert.Equal("energy3", Heart(2));
         Assert.Equal("energy", Heart(1));
