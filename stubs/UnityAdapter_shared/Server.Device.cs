@@ -2,8 +2,10 @@
 // taken away and given back (the host's `network off|on`): while it is away no request reaches the
 // server and the server's table waits; the SDK reports the change (NotifyNetworkChange: 0 away,
 // WiFi back) and its reconnect to the main server (NotifyReconnectMainsvr: started, then done, in
-// the game when the table has a hand in progress, whose state the client then asks for). And the
-// privilege a launch from the QQ or WeChat game center reports, kept for the player.
+// the game when the table has a hand in progress, whose state the client then asks for; its
+// attempts end after 15 s without the network, and the client's retry, entering its room again,
+// starts them anew). And the privilege a launch from the QQ or WeChat game center reports, kept for
+// the player.
 using System.Collections.Generic;
 using RenviNor;
 using ValviDor.Model;
@@ -14,6 +16,10 @@ namespace UnityAdapterShared
     public static partial class Server
     {
         public static bool Offline;
+        // How long the SDK keeps trying to reconnect while the network is away; how long it has
+        // tried.
+        const float ReconnectAttempts = 15f;
+        static float reconnecting = -1f;
         // The game-center privilege of each player (by uin): the flag the launch reported, on the
         // platform the player is signed in on.
         public static Dictionary<uint, int> GameCenterPrivilege = new Dictionary<uint, int>();
@@ -27,6 +33,22 @@ namespace UnityAdapterShared
             bool inGame = table != null && table.Hands != null && table.Status != GAME_STATUS.GS_NOSTART;
             ReconnectMainsvrStatus status = !on ? ReconnectMainsvrStatus.eStartRecon : inGame ? ReconnectMainsvrStatus.eReconSuccessInGame : ReconnectMainsvrStatus.eReconSuccess;
             Send(TSDKToUnity.NotifyReconnectMainsvr, new T2UReconnectMainsvr { iStatus = (int)status });
+            reconnecting = on ? -1f : 0f;
+        }
+
+        // While the network is away: the attempts end, or a request to enter a room (the client's
+        // retry) starts them again.
+        static void OfflineTick(float dt, int request = 0)
+        {
+            if (request == (int)UnityToTSDK.QuickEnterGame)
+            {
+                reconnecting = 0f;
+                Send(TSDKToUnity.NotifyReconnectMainsvr, new T2UReconnectMainsvr { iStatus = (int)ReconnectMainsvrStatus.eStartRecon });
+            }
+            if (reconnecting < 0f || (reconnecting += dt) < ReconnectAttempts)
+                return;
+            reconnecting = -1f;
+            Send(TSDKToUnity.NotifyReconnectMainsvr, new T2UReconnectMainsvr { iStatus = (int)ReconnectMainsvrStatus.inteEndRecon });
         }
 
         // Common_GameCenterPrivilege (QQ) and WeChat_GameCenterPrivilege; the client waits for no reply.

@@ -200,6 +200,8 @@ namespace UnityAdapterShared
                 TableTick(dt);
                 DownloadTick(dt);
             }
+            else
+                OfflineTick(dt);
             for (int count = replies.Count; count > 0 && callback != IntPtr.Zero; count--)
             {
                 KeyValuePair<int, byte[]> reply = replies.Dequeue();
@@ -216,9 +218,11 @@ namespace UnityAdapterShared
         {
             int cmdId = Marshal.ReadInt32(data);
             MethodInfo method;
-            if (Offline)
+            // the client's log lines stay with the SDK, on the device
+            if (Offline && cmdId != (int)RenviNor.UnityToTSDK.LogMessage)
             {
                 Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
+                OfflineTick(0f, cmdId);
                 return 0;
             }
             if (!handlers.TryGetValue(cmdId, out method))

@@ -316,8 +316,10 @@ public class TableTests
     }
 
     // The network taken away at the player's turn: the card played meanwhile does not reach the
-    // server; given back, the SDK reports the reconnect in the game, the client asks for the
-    // table's state and the hand resumes as the server holds it: the card in hand, the turn open.
+    // server; once the SDK's attempts end, the client offers to retry, and its retry without the
+    // network ends the same way; given back, the SDK reports the reconnect in the game, the client
+    // asks for the table's state and the hand resumes as the server holds it: the card in hand, the
+    // turn open.
     [Fact]
     public void ADroppedConnectionResumesTheHandInProgress()
     {
@@ -331,6 +333,12 @@ public class TableTests
         s.Click("UI Root/PlayCardBtn");
         s.Wait(1f);
         Assert.Null(psd.m_RelayInfo);
+        s.Wait(15f);
+        Assert.Contains("网络已断开，是否继续尝试重连？", s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        Assert.Null(s.Find("UI Root/Alert(Clone)"));
+        s.Wait(16f);
+        Assert.Contains("网络已断开，是否继续尝试重连？", s.Run("tree \"UI Root/Alert(Clone)\""));
         s.Run("network on");
         s.Wait(3f);
         Assert.Equal(ReconnectMainsvrStatus.eReconSuccessInGame, psd.MainsvrStatus);
