@@ -239,6 +239,7 @@ namespace Host
                 Component dot = root.transform.Find("Banner/DotPrefab").gameObject.AddComponent(Script("UIToggle"));
                 Script("UIToggle").GetField("group").SetValue(dot, 2);
                 Add(root.transform.Find("Banner"), "Bannermanager");
+                dot.gameObject.AddComponent<BannerDot>();
                 // the PC lobby's QQ-group link opens the group's page through the banner's script
                 OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");
             }
@@ -619,5 +620,12 @@ namespace Host
             object onChange = toggle.GetField("onChange").GetValue(tab);
             onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, change.Target, change.Method)) });
         }
+    }
+
+    // On each page dot of the PC lobby's banner: its click calls the banner's OnClickBannerIndex
+    // with the dot (an Inspector call with an argument, which EventDelegate cannot name).
+    public class BannerDot : MonoBehaviour
+    {
+        void OnClick() { GetComponentInParent(Scenes.Script("Bannermanager")).gameObject.SendMessage("OnClickBannerIndex", gameObject); }
     }
 }

@@ -203,8 +203,8 @@ public class LoginTests : IDisposable
     }
 
     // The PC lobby started on its own, as a signed-in player reaches the lobby: its banner carousel
-    // turns to the next banner and back, one page dot on, and the QQ-group link opens the group's
-    // page.
+    // turns to the next banner and back, one page dot on, a dot's click turns to its banner, a
+    // banner's click opens its link, and the QQ-group link opens the group's page.
     [Fact]
     public void PCLobbyTurnsItsBannersAndOpensTheQQGroup()
     {
@@ -215,6 +215,10 @@ public class LoginTests : IDisposable
         s.Run("wait 5");
         Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/0").GetComponent<UIToggle>().value);
         Assert.False(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
+        s.Run("click \"UI Root/Banner/ChangeButton/Grid/1\"");
+        s.Run("wait 2");
+        Assert.Equal(-332f, s.Find("UI Root/Banner/content").transform.localPosition.x);
+        Assert.Contains("open url http://service.localhost/news", s.Run("click \"UI Root/Banner/content/banner1\""));
         Assert.Contains("OpenURL: http://service.localhost/group", s.Run("click \"UI Root/Banner/QQGroupButton\""));
     }
 
