@@ -54,6 +54,31 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         Assert.Equal(14243u, LocalStorage.SceneId);
     }
 
+    // Back, by the root's button: from the room list's way to the matches (its challenge tab) to the
+    // room list, to the modes, then the box that asks to go back to the sign-in, whose confirm loads
+    // the Login scene.
+    [Fact]
+    public void TheBackButtonStepsBackToTheSignIn()
+    {
+        Session s = LobbySession.Login();
+        LobbySession.EndPopupChain(s);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        s.Click("UI Root/SelectScenePanel(Clone)/ToMatchBtn");
+        s.Wait(2);
+        Assert.True(s.Find("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea").GetComponent<UIToggle>().value);
+        s.Click("UI Root");
+        Assert.Null(s.Find("UI Root/MatchLobbyPanel"));
+        Assert.NotNull(s.Find("UI Root/SelectScenePanel(Clone)"));
+        s.Click("UI Root");
+        Assert.Null(s.Find("UI Root/SelectScenePanel(Clone)"));
+        Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries/Classic"));
+        s.Click("UI Root");
+        Assert.Contains("您确定要退出到登录选择界面么？", s.Run("tree \"UI Root/Alert(Clone)\""));
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(2);
+        Assert.Equal("Login", Application.loadedLevelName);
+    }
+
     // The best room for a balance: the first whose recommended range holds it, else the cheapest.
     [Fact]
     public void BestRoomFollowsTheBeanBalance()
