@@ -59,8 +59,21 @@ namespace UnityAdapterShared
             return nick != string.Empty ? nick : "Player " + seat;
         }
 
-        // The beans of a stand-in player at a table.
+        // The beans a stand-in player at a table starts with.
         const long SeatBeans = 10000;
+
+        // The player at another seat: an account, or a player the server keeps (a stand-in player
+        // of a table, first seen there, kept as the server keeps the others).
+        static Player SeatPlayer(int seat)
+        {
+            Player player = Find(SeatUin(seat));
+            if (player == null)
+            {
+                player = StandIn(SeatUin(seat), SeatNick(seat));
+                player.Beans = SeatBeans;
+            }
+            return player;
+        }
 
         static T2UMsgUserEnter SeatUser(int seat)
         {
@@ -73,7 +86,7 @@ namespace UnityAdapterShared
             user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat) ?? string.Empty);
             user.HeadUrl = Bytes(string.Empty, 256);
             user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
-            user.llMoney = seat == 0 ? Self.Beans : SeatBeans;
+            user.llMoney = seat == 0 ? Self.Beans : SeatPlayer(seat).Beans;
             return user;
         }
 

@@ -177,10 +177,6 @@ namespace UnityAdapterShared
                 info.Charm = player.Charm;
                 info.CharmToday = player.CharmToday;
             }
-            // a stand-in player at the table: the beans the table shows
-            for (int seat = 1; player == null && seat < Room.Seats; seat++)
-                if (SeatUin(seat) == message.uin)
-                    info.credit = SeatUser(seat).llMoney;
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }
 

@@ -49,7 +49,7 @@ namespace UnityAdapterShared
         static int matchRound = 1;
         static int matchRoundStatus = RoundWaitAssign;
         static float matchAssignAt;
-        static int matchPoints;
+        static int[] matchPoints = new int[Room.Seats]; // the points of the table's seats, the player's at 0
         static readonly System.Collections.Generic.Dictionary<uint, int> bestScores = new System.Collections.Generic.Dictionary<uint, int>();
         // The players' best record in each match (by its scene): the best rank, how often it was
         // reached, when last, and its prize.
@@ -64,7 +64,7 @@ namespace UnityAdapterShared
             matchRound = 1;
             matchRoundStatus = RoundWaitAssign;
             matchAssignAt = UnityEngine.Time.time;
-            matchPoints = MatchStartPoint;
+            Array.Fill(matchPoints, MatchStartPoint);
         }
 
         static RspMatchInfo MatchInfoNow()
@@ -85,14 +85,17 @@ namespace UnityAdapterShared
             return info;
         }
 
-        // The end of a hand at a match table: score is what the player won (negative for a loss).
-        public static void MatchHandSettled(long score)
+        // The end of a hand at a match table: scores are what each seat won, score the player's
+        // (negative for a loss).
+        public static void MatchHandSettled(int[] scores)
         {
+            long score = scores[0];
             if (matchSession < 0)
             {
                 return;
             }
-            matchPoints += (int)score;
+            for (int seat = 0; seat < Room.Seats; seat++)
+                matchPoints[seat] += scores[seat];
             if (score < 0)
             {
                 matchStage = StageFail;
@@ -129,7 +132,7 @@ namespace UnityAdapterShared
                 if (series != null)
                 {
                     int best;
-                    bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints) : matchPoints;
+                    bestScores[Self.Uin] = bestScores.TryGetValue(Self.Uin, out best) ? Math.Max(best, matchPoints[0]) : matchPoints[0];
                     series.Joined.Remove(Self.Uin);
                 }
                 Record(table.SceneId, result.iRank, matchRoundStatus == RoundEndWithResult ? prize : 0);
@@ -314,7 +317,7 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.OnNotifyPersonalRecord, record);
         }
 
-        // The points of the table's four (the stand-in players keep their start points), ranked.
+        // The points of the table's four, in the order of their rank (a tie by seat).
         [On(UnityToTSDK.ReqMatchRank)]
         static void MatchRank(U2TChallengeMatchRankReq message)
         {
@@ -325,12 +328,12 @@ namespace UnityAdapterShared
             {
                 RspMatchPlayerRankInfo row = new RspMatchPlayerRankInfo();
                 row.uUin = Self.Uin + (uint)seat;
-                row.iTotalScore = seat == 0 ? matchPoints : MatchStartPoint;
-                row.iRank = seat == 0 ? (matchPoints >= MatchStartPoint ? 1 : Room.Seats) : (matchPoints >= MatchStartPoint ? seat + 1 : seat);
+                row.iTotalScore = matchPoints[seat];
+                row.iRank = 1 + Enumerable.Range(0, Room.Seats).Count(o => matchPoints[o] > matchPoints[seat] || (matchPoints[o] == matchPoints[seat] && o < seat));
                 string nick = seat == 0 ? Self.Nick : "Player " + seat;
                 row.szNickNameStr = Bytes(nick, 64);
                 row.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(nick ?? string.Empty);
-                rank.playerData[seat] = row;
+                rank.playerData[row.iRank - 1] = row;
             }
             Send(TSDKToUnity.RspPlayerJiFenInfo, rank);
             Send(TSDKToUnity.OnNotifyMatchRankInGame, rank);

@@ -284,14 +284,14 @@ namespace UnityAdapterShared
 
         // A hand settled (Settle, SettleSf): one more played, and won when the player's side won,
         // in all and today.
-        static void Counted(bool won)
+        static void Counted(Player player, bool won)
         {
-            Self.GameCount++;
-            Self.Today.Games++;
+            player.GameCount++;
+            player.Today.Games++;
             if (won)
             {
-                Self.Wins++;
-                Self.Today.Wins++;
+                player.Wins++;
+                player.Today.Wins++;
             }
         }
 

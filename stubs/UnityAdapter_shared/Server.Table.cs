@@ -5,7 +5,8 @@
 // the banker the settlement named), the bottom cards to the banker and back, the counter-bury
 // window (the stand-in players give it up), tricks in turn (the stand-in players play cards of
 // the led shape from their hands, else any), the points the non-banker side takes and the
-// settlement from them (a breakthrough table starts at the player's breakthrough level, and its
+// settlement from them, whose beans (and each deal's ticket) move every seat's player's beans and
+// count the hand for each (a breakthrough table starts at the player's breakthrough level, and its
 // settlement tells the player's life stars and the run's result); trust (the player's turns played one by one, TrustPace seconds after each
 // comes, until trust is off), chat, leaving, and the table's
 // state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
@@ -183,6 +184,8 @@ namespace UnityAdapterShared
             table.Status = GAME_STATUS.GS_ORDER;
             // each hand takes the table's ticket
             Self.Beans -= table.Ticket;
+            for (int seat = 1; seat < Room.Seats && table.Ticket > 0; seat++)
+                SeatBeansMoved(seat, -table.Ticket);
             if (table.Sf)
             {
                 DealSf();
@@ -520,10 +523,15 @@ namespace UnityAdapterShared
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
             Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
-            Counted(money.m_score[0] > 0);
+            for (int seat = 1; seat < Room.Seats; seat++)
+            {
+                SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
+                Counted(SeatPlayer(seat), money.m_score[seat] > 0);
+            }
+            Counted(Self, money.m_score[0] > 0);
             Relief();
             bool match = matchSession >= 0;
-            MatchHandSettled(money.m_score[0]);
+            MatchHandSettled(money.m_score);
 
             value = new USJMsgTVValue();
             TCMD_NOTIFY_NEW_ROUND round = new TCMD_NOTIFY_NEW_ROUND();
@@ -854,10 +862,28 @@ namespace UnityAdapterShared
             value.stNOTIFY_SETTLE_RESULT_SF = settle;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF, value);
             Self.Beans += settle.DonerChange[0];
-            Counted(settle.DonerChange[0] > 0);
+            for (int seat = 1; seat < Room.Seats; seat++)
+            {
+                SeatBeansMoved(seat, settle.DonerChange[seat]);
+                Counted(SeatPlayer(seat), settle.DonerChange[seat] > 0);
+            }
+            Counted(Self, settle.DonerChange[0] > 0);
             Relief();
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
+        }
+
+        // The beans of another seat's player move (a deal's ticket, a hand's beans); the change is
+        // pushed as the player's own is in a room.
+        static void SeatBeansMoved(int seat, long change)
+        {
+            T2UMsgChangeMoney money = new T2UMsgChangeMoney();
+            money.playerId = (int)SeatUin(seat);
+            money.tableId = 1;
+            money.seatId = (short)seat;
+            money.moneyChangeValue = change;
+            money.moneyCurValue = SeatPlayer(seat).Beans += change;
+            Send(TSDKToUnity.NotifyChangeMoney, money);
         }
 
         // Trust on: the stand-in plays for the player's turns as they come, this one too; off: the

@@ -149,7 +149,8 @@ public class MatchTests
     // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD, the VS overlay
     // at the start of a hand; after the first hand (played under trust) the match's win window with
     // the points won, the promotion and its animation, then the wait for the next round, closed at
-    // the next round's table; after the last round's win window the victory with its prize. Back in
+    // the next round's table, whose ranking holds the points the first hand moved; after the last
+    // round's win window the victory with its prize. Back in
     // the lobby, the row offers the sign-up again, the details show the best record, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
@@ -188,6 +189,10 @@ public class MatchTests
         Assert.True(Shows(s, "UI Root/PromotionAni(Clone)"));
         Assert.True(Shows(s, "UI Root/MakeAmatchRoot"));
         Assert.True(Shows(s, "UI Root/MakeAmatchRoot", false));
+        s.Click("UI Root/competition/banner");
+        s.Wait(1);
+        const string Ranked = "UI Root/MatchInGameRankPanel(Clone)/MatchDetailsSprite/Tab1Details/ScrollView/Grid/InGameRankItem(Clone)";
+        Assert.Equal(new[] { "1010", "1010", "990", "990" }, Array.ConvertAll(new[] { "", "#2", "#3", "#4" }, n => Text(s, Ranked + n + "/score")));
         Assert.Null(s.Find("UI Root/VictoryRoot"));
         Assert.True(Shows(s, "UI Root/MatchGameWin(Clone)"));
         Assert.Null(s.Find("UI Root/VictoryRoot"));

@@ -541,15 +541,17 @@ public class TableTests
     }
 
     // Reporting in a room of the lobby: a player's profile at the table (with the beans the table
-    // shows) reports that player for the reason chosen, the sent box shows and the server keeps the report; the result window's
-    // report button reports the others.
+    // shows, the deal's ticket taken) reports that player for the reason chosen, the sent box shows
+    // and the server keeps the report; the result window's report button reports the others, whose
+    // beans at the table moved by the hand's.
     [Fact]
     public void APlayerIsReportedFromItsProfileAndFromTheResultWindow()
     {
         Session s = Room("Classic");
         s.Wait(14f);
         s.Click("UI Root/youbian/Sprite");
-        Assert.Equal("10000", s.Find("UI Root/PersonalInfoPanel/Box/ContentBackground/CreditField").GetComponent<UILabel>().text);
+        Assert.Equal("9998", s.Find("UI Root/youbian/Label(dou)").GetComponent<UILabel>().text);
+        Assert.Equal("9998", s.Find("UI Root/PersonalInfoPanel/Box/ContentBackground/CreditField").GetComponent<UILabel>().text);
         s.Click("UI Root/PersonalInfoPanel/Box/ContentBackground/ReportButton");
         Assert.False(s.Find("UI Root/ReportPanle(Clone)/MainObj/buttom/submit").GetComponent<UIButton>().isEnabled);
         int sent = UnityAdapterShared.Server.Reports.Count;
@@ -567,6 +569,7 @@ public class TableTests
 
         GameObject result = TrustToResult(s);
         s.Wait(1f);
+        Assert.Equal(10000 - 2 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(0), PlayerDataMgr.Instance.M_PlayerData[0].money);
         s.Click("UI Root/" + result.name + "/ReportButton");
         s.Click("UI Root/ReportPanle(Clone)/MainObj/Reasons/Reason0");
         s.Click("UI Root/ReportPanle(Clone)/MainObj/buttom/submit");
