@@ -911,11 +911,13 @@ namespace UnityAdapterShared
 
         // ---- recall, share ----
 
-        // A lapsed friend recalled: one reward of beans while today's recalls last.
+        // A lapsed friend recalled: one reward of beans while today's recalls last, and the reward
+        // for the recalls made when they reach its number (RecallRewards).
         [On(UnityToTSDK.ReqCallComeBack)]
         static void CallComeBack(U2TReqCallComeBack message)
         {
             T2URspCallComeBack reply = new T2URspCallComeBack();
+            reply.stTotalCallReward.astReward = new TReward[8];
             if (Self.Today.RecallsLeft <= 0)
             {
                 reply.iRet = 1;
@@ -927,10 +929,20 @@ namespace UnityAdapterShared
                 reply.dwRewardID = BeanItem;
                 reply.dwRewardCount = 500;
                 Self.Beans += 500;
+                for (int i = 0; i < RecallRewards.GetLength(0); i++)
+                {
+                    if (RecallRewards[i, 0] == 3 - Self.Today.RecallsLeft)
+                    {
+                        Credit(RecallRewards[i, 1], RecallRewards[i, 2]);
+                        reply.stTotalCallReward.iCallNum = RecallRewards[i, 0];
+                        reply.stTotalCallReward.iRewardNum = 1;
+                        reply.stTotalCallReward.astReward[0].iID = RecallRewards[i, 1];
+                        reply.stTotalCallReward.astReward[0].iNumber = RecallRewards[i, 2];
+                    }
+                }
             }
             reply.iLeftCount = Self.Today.RecallsLeft;
             reply.iTotalCount = 3 - Self.Today.RecallsLeft;
-            reply.stTotalCallReward.astReward = new TReward[8];
             Send(TSDKToUnity.RspCallComeBack, reply);
         }
 

@@ -48,7 +48,8 @@ public class RecallTests : IClassFixture<RecallFixture>
     public RecallTests(RecallFixture fixture) { f = fixture; }
 
     // The recall notice's link opens the recall window, which lists the lapsed friend of the lobby
-    // ranking (not opened) with the reward of a recall; recalling the friend shows the reward and the progress.
+    // ranking (not opened) with the reward of a recall; recalling the friend shows the reward and the
+    // progress, then the reward for the first recall made.
     [Fact]
     public void RecallsALapsedFriendFromTheNotice()
     {
@@ -60,5 +61,8 @@ public class RecallTests : IClassFixture<RecallFixture>
         string shown = f.Click(Panel + "/Scroll View/Grid/ItemPrefab(Clone)/InviteBtn", 2) + f.Session.Run("tree \"UI Root\"");
         Assert.Contains("ItemNum  [UILabel \"X 500个\"]", shown);
         Assert.Contains("Label  [UILabel \"邀请（1/3）个好友\"]", shown);
+        string next = f.Click("UI Root/Receive(Clone)/Confirm", 2) + f.Session.Run("tree \"UI Root/Receive(Clone)\"");
+        Assert.Contains("ContinueReward", next);
+        Assert.Contains("ItemNum  [UILabel \"X 1000个\"]", next);
     }
 }
