@@ -120,6 +120,26 @@ namespace UnityAdapterShared
             TableInfo(room);
         }
 
+        // A room another account sat in before: between hands its seat 0 (the player's, as the
+        // table counts) goes to the player, and that account, away, takes the player's seat there or
+        // a free one, its rounds' scores with it; false when there is none.
+        static bool TakeSeat(Room room)
+        {
+            int to = Array.IndexOf(room.Seated, Self.Uin);
+            to = to < 0 ? Array.IndexOf(room.Seated, 0u) : to;
+            if (to < 0 || (room.Table != null && room.Table.Status != GAME_STATUS.GS_NOSTART))
+                return false;
+            room.Seated[to] = room.Seated[0];
+            room.Seated[0] = Self.Uin;
+            foreach (int[] scores in room.Scores)
+            {
+                int score = scores[to];
+                scores[to] = scores[0];
+                scores[0] = score;
+            }
+            return true;
+        }
+
         // The player leaves a friend room, or the client starts anew: the seat stays the player's
         // (a hand in progress waits for the player's return), the room counts one player less
         // (its owner's own room still counts the owner).

@@ -477,14 +477,15 @@ namespace UnityAdapterShared
         }
 
         // Sitting down at a friend room's table, named by its number: a seat while one is free (or the
-        // player's own is kept).
+        // player's own is kept, or another account's seat is given up between hands).
         [On(UnityToTSDK.ReqUserSitDown)]
         static void SitDown(CReqUserSitDown message)
         {
             string number = Text(message.szDateStr);
             Room room = Rooms.Find(r => r.Number != null && r.Number == number);
             T2UOnSitDownResult result = new T2UOnSitDownResult();
-            if (room == null || (room.Players >= Room.Seats && (room.Seated == null || room.Seated[0] != Self.Uin)))
+            if (room == null || (room.Players >= Room.Seats && (room.Seated == null || room.Seated[0] != Self.Uin))
+                || (room.Seated != null && room.Seated[0] != Self.Uin && !TakeSeat(room)))
             {
                 result.dwResultID = 1;
             }
