@@ -59,8 +59,21 @@ namespace UnityAdapterShared
             return nick != string.Empty ? nick : "Player " + seat;
         }
 
-        // The beans of a stand-in player at a table.
+        // The beans a stand-in player at a table starts with.
         const long SeatBeans = 10000;
+
+        // The player at another seat: an account, or a player the server keeps (a stand-in player
+        // of a table, first seen there, kept as the server keeps the others).
+        static Player SeatPlayer(int seat)
+        {
+            Player player = Find(SeatUin(seat));
+            if (player == null)
+            {
+                player = StandIn(SeatUin(seat), SeatNick(seat));
+                player.Beans = SeatBeans;
+            }
+            return player;
+        }
 
         static T2UMsgUserEnter SeatUser(int seat)
         {
@@ -73,7 +86,7 @@ namespace UnityAdapterShared
             user.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat) ?? string.Empty);
             user.HeadUrl = Bytes(string.Empty, 256);
             user.szOpenId = Bytes(seat == 0 ? Self.OpenId : string.Empty, 64);
-            user.llMoney = seat == 0 ? Self.Beans : SeatBeans;
+            user.llMoney = seat == 0 ? Self.Beans : SeatPlayer(seat).Beans;
             return user;
         }
 
@@ -105,6 +118,26 @@ namespace UnityAdapterShared
             room.Players = list.playerNum;
             Send(TSDKToUnity.NotifyUserList, list);
             TableInfo(room);
+        }
+
+        // A room another account sat in before: between hands its seat 0 (the player's, as the
+        // table counts) goes to the player, and that account, away, takes the player's seat there or
+        // a free one, its rounds' scores with it; false when there is none.
+        static bool TakeSeat(Room room)
+        {
+            int to = Array.IndexOf(room.Seated, Self.Uin);
+            to = to < 0 ? Array.IndexOf(room.Seated, 0u) : to;
+            if (to < 0 || (room.Table != null && room.Table.Status != GAME_STATUS.GS_NOSTART))
+                return false;
+            room.Seated[to] = room.Seated[0];
+            room.Seated[0] = Self.Uin;
+            foreach (int[] scores in room.Scores)
+            {
+                int score = scores[to];
+                scores[to] = scores[0];
+                scores[0] = score;
+            }
+            return true;
         }
 
         // The player leaves a friend room, or the client starts anew: the seat stays the player's
