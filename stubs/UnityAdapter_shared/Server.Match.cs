@@ -177,13 +177,14 @@ namespace UnityAdapterShared
             }
         }
 
-        // A challenge match's table: the ticket and the cap its HUD tells at each hand (本局门票消耗,
-        // 输赢封顶), from the match's BeanPerScore at the match info's currency radix.
+        // A challenge match's table: the base, the ticket and the cap its HUD tells at each hand (底分,
+        // 本局门票消耗, 输赢封顶), from the match's BeanPerScore at the match info's currency radix.
         static void ChallengeRules(Room room)
         {
             XElement beans = Config("MatchConfig.xml.243").Root.Element("MatchList").Elements("Item").Where(i => (string)i.Attribute("type") == "challenge" && (uint)i.Attribute("id") == room.SceneId).Elements("BeanPerScore").FirstOrDefault();
             if (beans != null)
             {
+                room.Difen = CurrencyRadix * (int)beans.Attribute("difen") / 100;
                 room.Ticket = (100 + CurrencyRadix) * (int)beans.Attribute("ticked") / 200;
                 room.Cap = (int)beans.Attribute("maxbean");
             }

@@ -268,8 +268,8 @@ public class MatchTests
 
     // A challenge row enters its match: the hand's start tells the ticket and the cap of the
     // match's bean settings and the deal takes the ticket; the players' ranking names the player as
-    // the table does; the hand's window tells the ticket taken (the seed deals a lost hand, which
-    // ends the match).
+    // the table does; the hand's window tells the ticket taken and the hand costs the base its HUD
+    // tells (the seed deals a lost hand, one level, which ends the match).
     [Fact]
     public void AChallengeMatchTakesTheTicketItsHandsTell()
     {
@@ -288,6 +288,7 @@ public class MatchTests
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         for (int t = 0; t < 200 && s.Find("UI Root/MatchGameLose(Clone)") == null; t++) s.Wait(1);
         Assert.Equal("本次消耗6豆", Text(s, "UI Root/MatchGameLose(Clone)/costBean"));
+        Assert.Equal(20000 - 6 - 30, LocalStorage.Coin);
     }
 
     // The breakthrough row enters its room: three life stars, the level strip at level 2. The seed
