@@ -222,7 +222,8 @@ namespace UnityAdapterShared
 
         // The offered package's download, which the client confirms (451; again on a retry): its
         // bytes come at DownloadRate a second while the network is there, each frame's progress
-        // reported, then its end (with no package offered, a failure at once).
+        // reported, then its end a frame after the whole package's (with no package offered, a
+        // failure at once).
         const uint PackageSize = 48000000;
         const float DownloadRate = 12000000f;
         static string package;
@@ -240,13 +241,10 @@ namespace UnityAdapterShared
             {
                 return;
             }
-            if (package != null)
+            if (package != null && downloaded < PackageSize)
             {
                 downloaded = Math.Min(PackageSize, downloaded + DownloadRate * dt);
                 Send(TSDKToUnity.RspServerUpdateProcess, new T2UDownloadProcess { dTotalToDownLoad = PackageSize, dNowDownLoaded = (uint)downloaded });
-            }
-            if (downloaded < PackageSize)
-            {
                 return;
             }
             downloaded = -1;

@@ -153,6 +153,7 @@ public class LoginTests : IDisposable
             Assert.Matches("Speed  \\[UILabel \"[1-9][0-9.]*M/48.0M\"", s.Run("tree \"UI Root/DownloadProgress(Clone)\""));
             s.Run("wait 4");
             Assert.Contains("UpdateApp success:1", s.Output);
+            Assert.Contains("Speed  [UILabel \"48.0M/48.0M\"]", s.Run("tree \"UI Root/DownloadProgress(Clone)\""));
             Assert.Contains("Tips  [UILabel \"游戏正在解压，待会儿记得点安装哟！\"]", s.Run("tree \"UI Root/DownloadProgress(Clone)\""));
         }
         finally
