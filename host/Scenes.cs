@@ -47,7 +47,7 @@ namespace Host
         static readonly string[][] LobbySocial = { new[] { "Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay", "ShowHaoYouTongWan" }, new[] { "moreOption/Mail", "ShowMail" },
             new[] { "bottomBar/Mission", "ShowMissionSystemGUI" }, new[] { "bottomBar/More", "ShowMoreOption" } };
         static readonly string[][] LobbyPrefabs = { new[] { "Prefabs/Lobby/Match/MatchLobbyPanel", "Lobby.Match.MatchLobbyPanel" }, new[] { "Prefabs/Lobby/Match/TSTMatchPanel", "Lobby.Match.TstMatchPanel" }, new[] { "Prefabs/DownloadProgress", "UpdateApp" } };
-        static readonly string[] LobbyPopups = { "Update.PopupController", "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ReturnBonus.Panel", "MammonPop", "Lobby.Tutorial.EntryPopupController", "Lobby.Tutorial.CompletePopupController" };
+        static readonly string[] LobbyPopups = { "Update.PopupController", "Lobby.DailyBonus.PopupController", "Lobby.GuestNotice.PopupController", "Lobby.NoticeBoard.PopupController", "ActivityPopupController", "ReturnBonus.Panel", "MammonPop", "Lobby.Tutorial.EntryPopupController", "Lobby.Tutorial.CompletePopupController" };
 
         static string[][] Join(string[][] a, string[][] b) { List<string[]> l = new List<string[]>(a); l.AddRange(b); return l.ToArray(); }
 
@@ -199,7 +199,9 @@ namespace Host
             activities.SetParent(root.transform.Find("Activity/Activities"), false);
             Add(activities, "ActivitiesUI", "Grid", activities.GetComponent(Script("UIGrid")));
             Add(root.transform.Find("ActivityCenter"), "ActivityCenter");
-            Add(root.transform.Find("ActivityController"), "ActivityController");
+            // its popup (PopControl) is the popup chain's, which sets it as it shows
+            Add(root.transform.Find("ActivityController"), "ActivityController", "PopControl", null);
+            UnityEngine.Object.DestroyImmediate(root.transform.Find("ActivityController/PopControl").gameObject);
             Type popups = Script("Lobby.PopupsController"), destroy = Script("WithEvents.Destroy");
             if (popups != null && destroy != null)
             {

@@ -252,7 +252,7 @@ public static class LobbySession
     public static string EndPopupChain(Session s, string tutorialButton = "Label_Neg", string until = null)
     {
         string shown = "";
-        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "NoticePicBoard(Clone)/_confirmButton", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
+        foreach (string close in new[] { "LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close", "GuestGuideInGame(Clone)/CloseButton", "Notice_Board(Clone)/_confirmButton", "Notice_Board(Clone)/_cancelButton", "NoticePicBoard(Clone)/_confirmButton", "Activity(Clone)/GamePanel/Popwindow_bk/Btn_Close", "ReturnBonus.Panel(Clone)/CloseButton", "MammonPanle(Clone)/Close", "Tutorial_Entrance(Clone)/Guide_Board/" + tutorialButton })
         {
             if (until != null && close.StartsWith(until)) break;
             shown += s.Run("tree \"UI Root/" + close.Substring(0, close.IndexOf('/')) + "\"");
@@ -272,8 +272,8 @@ public static class LobbySession
 [Collection("Session")]
 public class PopupChainTests
 {
-    // The chain shows its popups one after another (the login notices, text and picture, the return
-    // bonus's labels filled); once
+    // The chain shows its popups one after another (the login notices, text and picture, the
+    // activity centre, the return bonus's labels filled); once
     // closed, the lobby shows the activity icons (the activity page opens with the sign-in's
     // keys): the first charge's and the savings card's
     // offers, bought at the billing's rate, end unpaid; with no network the first charge's
@@ -284,9 +284,11 @@ public class PopupChainTests
         Session s = LobbySession.Login();
         try
         {
+            Assert.Null(s.Find("UI Root/Activity(Clone)"));
             string shown = LobbySession.EndPopupChain(s);
             Assert.Contains("Welcome back", shown);
             Assert.Contains("NoticePicBoard(Clone)  [Destroy, NoticePicBoard]", shown);
+            Assert.Contains("Title_Text  [UILabel \"Daily games\"]", shown);
             Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime", shown);
             Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开0天\"", shown);
             Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
