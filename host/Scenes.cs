@@ -240,6 +240,9 @@ namespace Host
                 Script("UIToggle").GetField("group").SetValue(dot, 2);
                 Add(root.transform.Find("Banner"), "Bannermanager");
                 dot.gameObject.AddComponent<BannerDot>();
+                // the templates of banner and dot stay hidden; the script shows its copies
+                dot.gameObject.SetActive(false);
+                root.transform.Find("Banner/BannerPrefab").gameObject.SetActive(false);
                 // the PC lobby's QQ-group link opens the group's page through the banner's script
                 OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");
             }

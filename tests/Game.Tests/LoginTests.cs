@@ -203,13 +203,15 @@ public class LoginTests : IDisposable
     }
 
     // The PC lobby started on its own, as a signed-in player reaches the lobby: its banner carousel
-    // turns to the next banner and back, one page dot on, a dot's click turns to its banner, a
+    // (no template shown) turns to the next banner and back, one page dot on, a dot's click turns to its banner, a
     // banner's click opens its link, and the QQ-group link opens the group's page.
     [Fact]
     public void PCLobbyTurnsItsBannersAndOpensTheQQGroup()
     {
         Session s = NewProcess.Start("PCXuanChang");
         Assert.NotNull(s.Find("UI Root/Banner/content/banner1"));
+        Assert.Null(s.Find("UI Root/Banner/DotPrefab"));
+        Assert.Null(s.Find("UI Root/Banner/BannerPrefab"));
         s.Run("wait 5");
         Assert.True(s.Find("UI Root/Banner/ChangeButton/Grid/1").GetComponent<UIToggle>().value);
         s.Run("wait 5");
