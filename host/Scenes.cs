@@ -125,11 +125,16 @@ namespace Host
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section.
+        // The friend room's and the match's parts of the table, which the scene holds hidden until
+        // their scripts show them in such a room.
+        static readonly string[] TableHidden = { "Friend Function", "competition" };
+
         static void WireTable()
         {
             GameObject root = Player.FindPath("UI Root");
             Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             if (root == null || chat == null) return;
+            foreach (string h in TableHidden) root.transform.Find(h).gameObject.SetActive(false);
             object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
