@@ -34,7 +34,7 @@ namespace Host
         // (before Start): script, array field, its elements (child names); and the children that
         // the scene starts hidden.
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
-        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
+        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice", "chaodi/beishu/DetailTip" };
 
         // The popup chain's controller sits on its own object under UI Root: it destroys its object
         // when the chain ends.
@@ -126,8 +126,8 @@ namespace Host
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section.
         // The friend room's and the match's parts of the table, which the scene holds hidden until
-        // their scripts show them in such a room.
-        static readonly string[] TableHidden = { "Friend Function", "competition" };
+        // their scripts show them in such a room, and the multiple's details, until asked for.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
 
         static void WireTable()
         {

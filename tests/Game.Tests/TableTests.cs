@@ -39,9 +39,10 @@ public class TableTests
         LocalStorage.Uin = 0;
     }
 
-    // A hand from the host's NewMainGame scene (no friend room's or match's parts shown): ready,
-    // the deal of 25, the call, the bottom cards face up and raised in the hand, the 30 s automatic
-    // bury of 8, the first lead by a tap, tricks under trust, the settlement with the score.
+    // A hand from the host's NewMainGame scene (no friend room's or match's parts, nor the
+    // multiple's details, shown): ready, the deal of 25, the call, the bottom cards face up and
+    // raised in the hand, the 30 s automatic bury of 8, the first lead by a tap, tricks under
+    // trust, the settlement with the score.
     [Fact]
     public void AHandIsPlayedFromTheQuickGameButtonToItsSettlement()
     {
@@ -62,6 +63,7 @@ public class TableTests
         Assert.NotNull(call);
         Assert.Null(s.Find("UI Root/Friend Function"));
         Assert.Null(s.Find("UI Root/competition"));
+        Assert.Null(s.Find("UI Root/bottomRight/beishu/DetailTip"));
         PlaySceneData psd = PlaySceneData.Instance;
         s.Click("UI Root/QiangZhuGroup/" + call.name);
         s.Wait(13f);
