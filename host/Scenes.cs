@@ -34,7 +34,7 @@ namespace Host
         // (before Start): script, array field, its elements (child names); and the children that
         // the scene starts hidden.
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
-        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice", "chaodi/beishu/DetailTip" };
+        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice", "chaodi/beishu/DetailTip", "btns_QiangZhuGroup" };
 
         // The popup chain's controller sits on its own object under UI Root: it destroys its object
         // when the chain ends.

@@ -55,6 +55,7 @@ namespace Game.Tests
             Session s = new Session("SingleGame");
             int[] scores = Enumerable.Range(0, 4).Select(i => SingleGameManager.Instance.GetPlayerManager().GetPlayer(i).Score).ToArray();
             Assert.Null(s.Find(Root + "chaodi/beishu/DetailTip"));
+            Assert.Null(s.Find(Root + "btns_QiangZhuGroup"));
             s.Click(Root + "btn_QuickGame");
             Assert.All(GameData.PlayerCardsList, hand => Assert.Equal(25, hand.Length));
             Assert.Equal(8, GameData.BeneathCards.Length);
