@@ -203,6 +203,7 @@ namespace SingleGame
                 return;
             lab_LouDiPaiExt.GetComponent<UILabel>().text = GameDataFunc.CardsToString(GameData.BeneathCards);
             lab_LouDiPaiExt.gameObject.SetActive(true);
+            _GameManager.GetTimerManager().AddTimeCallBack(3f, HideTip, lab_LouDiPaiExt);
         }
         // 上论
         void ClickShangLun()
@@ -216,6 +217,13 @@ namespace SingleGame
             }
             lab_FindInTip.GetComponent<UILabel>().text = string.Join(" ", lastCards);
             lab_FindInTip.gameObject.SetActive(true);
+            _GameManager.GetTimerManager().AddTimeCallBack(2f, HideTip, lab_FindInTip);
+        }
+        // 看底牌、上轮的提示到时关闭
+        IEnumerator HideTip(int count, object[] args)
+        {
+            ((Transform)args[0]).gameObject.SetActive(false);
+            yield break;
         }
         // 重新洗牌
         void ClickChongXinFaPai()

@@ -94,6 +94,16 @@ namespace Game.Tests
             Assert.Equal(GameData.IsMySelfWin ? GameData.OurLevel : GameData.OtherLevel, GameData.BankerTrumpNumber);
             Assert.Equal(System.Math.Max(GameData.TotalScore, GameData.ResultTotal).ToString(), s.Find(Root + "DuiJuBox/Label_this_score").GetComponent<UILabel>().text);
             Assert.NotNull(s.Find(Root + "btn_QuickGame"));
+            // The menu's last trick and bottom cards show for 2 s and 3 s.
+            s.Click(Root + "btn_XiaLa");
+            s.Click(Root + "btn_ShangLun");
+            s.Click(Root + "btn_KanDiPai");
+            Assert.NotNull(s.Find(Root + "lab_FindInTip"));
+            s.Wait(2.5f);
+            Assert.Null(s.Find(Root + "lab_FindInTip"));
+            Assert.NotNull(s.Find(Root + "lab_LouDiPaiExt"));
+            s.Wait(1f);
+            Assert.Null(s.Find(Root + "lab_LouDiPaiExt"));
 
             // The winners' seats go up, the losers' down; the seats show it, and again after a restart.
             string[] shown = new string[4];
