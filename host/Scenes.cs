@@ -34,7 +34,7 @@ namespace Host
         // (before Start): script, array field, its elements (child names); and the children that
         // the scene starts hidden.
         static readonly string[][] SingleGameArrays = { new[] { "SingleGame.PlayerPanel", "player", "player0", "player1", "player2", "player3" } };
-        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice" };
+        static readonly string[] SingleGameHidden = { "btn_KouDi", "btn_PlayCard", "btn_KanDiPai", "btn_ShangLun", "btn_ChongXinFaPai", "lab_LouDiPaiExt", "lab_FindInTip", "tip_Scene", "tip_OneChoice", "chaodi/beishu/DetailTip", "btns_QiangZhuGroup" };
 
         // The popup chain's controller sits on its own object under UI Root: it destroys its object
         // when the chain ends.
@@ -125,11 +125,16 @@ namespace Host
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section.
+        // The friend room's and the match's parts of the table, which the scene holds hidden until
+        // their scripts show them in such a room, and the multiple's details, until asked for.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
+
         static void WireTable()
         {
             GameObject root = Player.FindPath("UI Root");
             Type chat = Script("Chat"), button = Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
             if (root == null || chat == null) return;
+            foreach (string h in TableHidden) root.transform.Find(h).gameObject.SetActive(false);
             object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
         }
@@ -242,6 +247,9 @@ namespace Host
                 Script("UIToggle").GetField("group").SetValue(dot, 2);
                 Add(root.transform.Find("Banner"), "Bannermanager");
                 dot.gameObject.AddComponent<BannerDot>();
+                // the templates of banner and dot stay hidden; the script shows its copies
+                dot.gameObject.SetActive(false);
+                root.transform.Find("Banner/BannerPrefab").gameObject.SetActive(false);
                 // the PC lobby's QQ-group link opens the group's page through the banner's script
                 OnClick(root.transform.Find("Banner/QQGroupButton").gameObject, root.transform.Find("Banner").GetComponent(Script("Bannermanager")), "OnClickQQqun");
             }
