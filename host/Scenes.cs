@@ -528,6 +528,11 @@ namespace Host
             }
             // the tractor's animation, which the code loads as a GameObject (a load of its own)
             Put((GameObject)Resources.Load("Prefabs/Game/tuolaji", typeof(GameObject)), Script("AnimationDestory"));
+            // the top tip (ValviDor.Prompt.Top) holds UTips, and its fade's end calls DestroyMyself
+            GameObject tip = (GameObject)Resources.Load("Prefabs/Game/UTips");
+            Component tips = Put(tip, Script("UTips")), fade = Put(tip.transform.Find("Parent/Transparent_BG").gameObject, Script("TweenAlpha"));
+            System.Collections.IList onFinished = (System.Collections.IList)Script("UITweener").GetField("onFinished").GetValue(fade);
+            if (onFinished.Count == 0) onFinished.Add(Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), tips, "DestroyMyself"));
         }
 
         // Points the fields of an object's scripts at their prefabs (FieldPrefabs).

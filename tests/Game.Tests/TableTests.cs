@@ -454,7 +454,7 @@ public class TableTests
     }
 
     // The find-friend mode from the lobby's entry, through its phases: the room's ticket, beans of a
-    // multiple and cap told at the top, the ticket taken, a deal of 39 from three decks, the player
+    // multiple and cap told at the top (the tip goes with its fade), the ticket taken, a deal of 39 from three decks, the player
     // bids the highest score shown (100钩, four times the beans) and banks, names the trump and
     // takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player names the
     // friend card and plays under trust; the mode's result window shows the points the other side
@@ -469,8 +469,10 @@ public class TableTests
         PlaySceneData psd = PlaySceneData.Instance;
         Assert.True(psd.IsFindFriendRoom);
         s.Click("UI Root/QuickGameButton");
-        s.Wait(11f);
+        float waited = 0f;
+        for (; waited < 11f && s.Find("UI Root/UTips(Clone)") == null; waited += 0.5f) s.Wait(0.5f);
         Assert.Equal("本局门票[c][f8ea5b]2[-][/c]豆,底分[c][f8ea5b]10[-][/c],输赢封顶[c][f8ea5b]20000[-][/c]豆", s.Find("UI Root/UTips(Clone)/Parent/Transparent_BG/Tips").GetComponent<UILabel>().text);
+        s.Wait(11f - waited);
         Assert.Equal(20000 - 2, LocalStorage.Coin);
         Assert.Equal(39, Hand(s).Length);
         Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
@@ -495,6 +497,8 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
+        // the deal's tip has gone with its fade
+        Assert.Null(s.Find("UI Root/UTips(Clone)"));
         Assert.True(300 - psd.m_sfResultData.nNonBankerScore >= 100);
         Assert.Equal("SfGameWin(Clone)", result.name);
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
