@@ -77,8 +77,9 @@ namespace UnityAdapterShared
             uin.loginUin = Self.Uin;
             Send(TSDKToUnity.NotifyLoginUin, uin);
             // The SDK tells the client its network once connected: WiFi (the client's checks of
-            // IsConnectNetwork read it).
+            // IsConnectNetwork read it), and its ping.
             Send(TSDKToUnity.NotifyNetworkChange, new T2UNetworkChange { currentApn = 1 });
+            Ping();
 
             T2UMsgSelfInfo self = new T2UMsgSelfInfo();
             self.openid = Bytes(Self.OpenId, 512);

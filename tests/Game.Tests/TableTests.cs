@@ -315,15 +315,15 @@ public class TableTests
         Assert.Equal(current, Shown(s));
     }
 
-    // The network taken away at the player's turn: the card played meanwhile does not reach the
-    // server; once the SDK's attempts end, the client offers to retry, and its retry without the
-    // network ends the same way; given back, the SDK reports the reconnect in the game, the client
-    // asks for the table's state and the hand resumes as the server holds it: the card in hand, the
-    // turn open.
+    // The network taken away at the player's turn in a room of the lobby: the card played meanwhile
+    // does not reach the server; once the SDK's attempts end, the client offers to retry, and its
+    // retry without the network ends the same way; given back, the SDK reports the reconnect in the
+    // game (and the table's network icon its signal again), the client asks for the table's state
+    // and the hand resumes as the server holds it: the card in hand, the turn open.
     [Fact]
     public void ADroppedConnectionResumesTheHandInProgress()
     {
-        Session s = Deal();
+        Session s = Room("Classic");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => MyTurn(psd));
         int cards = psd.m_MySelfCards.Length;
@@ -342,9 +342,11 @@ public class TableTests
         s.Run("network on");
         s.Wait(3f);
         Assert.Equal(ReconnectMainsvrStatus.eReconSuccessInGame, psd.MainsvrStatus);
+        Assert.Equal("wifi4", s.Find("UI Root/topleft/Time/NetworkChange").GetComponent<UISprite>().spriteName);
         Assert.NotNull(psd.m_RelayInfo);
         Assert.True(MyTurn(psd));
         Assert.Equal(cards, Hand(s).Length);
+        SignedOut();
     }
 
     // Levels: over two hands played under trust, the result window's level labels end at the
