@@ -7,10 +7,11 @@
 // players pass; the player's five cards go to the partner, who gives five back), the doubling in
 // the 炒底, 510K and 连打 fields (the stand-in players do not double; each seat's score is
 // multiplied by its doubling and its opponents'), then the banker leads. The levels: 5, 10, K in
-// 510K; in 连打 a game starts at its range's first level (2, 5, 8, J by the level type) and its
-// hands follow on their own until a side passes the range's last (5, 8, J, A). In a bean room
-// (difen) a hand's beans are its score in the room's base; each deal takes the room's ticket, and
-// a hand's beans stop at the room's cap (resultMaxBean), as the table shows them.
+// 510K; in 连打 a game starts at its range's first level (2, 5, 8, J by the level type, 1 to 4, as
+// the room list tells them) and its hands follow on their own until a side passes the range's last
+// (5, 8, J, A). In a bean room (difen) a hand's beans are its score in the room's base; each deal
+// takes the room's ticket, and a hand's beans stop at the room's cap (resultMaxBean), as the table
+// shows them.
 using System;
 using System.IO;
 using System.Linq;
@@ -85,7 +86,7 @@ namespace UnityAdapterShared
 
         static int StartLevel(Room room)
         {
-            return room.Field == 2 ? Levels510K[0] : room.Field == 3 ? 2 + 3 * room.LevelType : 2;
+            return room.Field == 2 ? Levels510K[0] : room.Field == 3 ? 2 + 3 * (room.LevelType - 1) : 2;
         }
 
         // The level a 连打 game must pass to end.

@@ -646,15 +646,16 @@ public class TableTests
         SignedOut();
     }
 
-    // A 连打 room of level type 1: the game starts at level 5, its hands follow on their own (a
-    // small result between them) until a side passes 8, and then the result window shows.
+    // A 连打 room of level type 1 (2起 至少打过5 in the room list): the game starts at level 2, its
+    // hands follow on their own (a small result between them) until a side passes 5, and then the
+    // result window shows.
     [Fact]
     public void AContinuousGameGoesOnHandAfterHandUntilASidePassesItsRange()
     {
         Session s = Room("Lianda");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_ORDER, 30f);
-        Assert.Equal(5, psd.bankerTrumpNumber);
+        Assert.Equal(2, psd.bankerTrumpNumber);
         int hands = 0;
         for (int t = 0; t < 20 && s.Find("UI Root/GameWin(Clone)") == null && s.Find("UI Root/GameLose(Clone)") == null; t++)
         {
@@ -666,7 +667,7 @@ public class TableTests
             s.Wait(8f);
         }
         Assert.True(hands > 1);
-        Assert.True(System.Math.Max(psd.OurLevel, psd.OtherLevel) > 8);
+        Assert.True(System.Math.Max(psd.OurLevel, psd.OtherLevel) > 5);
         SignedOut();
     }
 }
