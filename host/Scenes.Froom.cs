@@ -6,8 +6,9 @@ namespace Host
     // The friend room's Inspector wiring on the table (the friend room part's own block).
     public static partial class Scenes
     {
-        // The friend room's children that the scene holds hidden until their buttons open them.
-        static readonly string[] FriendRoomHidden = { "Friend Function/Invite Friend Dialog" };
+        // The friend room's children that the scene holds hidden until their buttons open them, and
+        // the menu's stand-up button, which FriendGameUI shows in a friend room only.
+        static readonly string[] FriendRoomHidden = { "Friend Function/Invite Friend Dialog", "topleft/XiaLaButton/Panel/background1/standUpBtn" };
 
         static void WireFriendRoom()
         {

@@ -427,7 +427,7 @@ public class TableTests
     // the room's ticket (2), the server pushes the new balance after the hand, too many beans for
     // the room to play on there, the player's profile
     // counts the win, and back from the table the room list marks the room for it. The room list
-    // hides the lobby content.
+    // hides the lobby content; the table's menu has no stand-up (a friend room's).
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
@@ -440,6 +440,7 @@ public class TableTests
         s.Wait(17f);
         Assert.Equal(20000 - 2, LocalStorage.Coin);
         s.Click("UI Root/topleft/XiaLaButton");
+        Assert.Null(s.Find("UI Root/topleft/XiaLaButton/Panel/background1/standUpBtn"));
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
         Assert.Equal(20000 - 2 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(1), LocalStorage.Coin);
