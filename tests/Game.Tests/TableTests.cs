@@ -319,15 +319,15 @@ public class TableTests
         Assert.Equal(current, Shown(s));
     }
 
-    // The network taken away at the player's turn: the card played meanwhile does not reach the
-    // server; once the SDK's attempts end, the client offers to retry, and its retry without the
-    // network ends the same way; given back, the SDK reports the reconnect in the game, the client
-    // asks for the table's state and the hand resumes as the server holds it: the card in hand, the
-    // turn open.
+    // The network taken away at the player's turn in a room of the lobby: the card played meanwhile
+    // does not reach the server; once the SDK's attempts end, the client offers to retry, and its
+    // retry without the network ends the same way; given back, the SDK reports the reconnect in the
+    // game (and the table's network icon its signal again), the client asks for the table's state
+    // and the hand resumes as the server holds it: the card in hand, the turn open.
     [Fact]
     public void ADroppedConnectionResumesTheHandInProgress()
     {
-        Session s = Deal();
+        Session s = Room("Classic");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => MyTurn(psd));
         int cards = psd.m_MySelfCards.Length;
@@ -346,9 +346,11 @@ public class TableTests
         s.Run("network on");
         s.Wait(3f);
         Assert.Equal(ReconnectMainsvrStatus.eReconSuccessInGame, psd.MainsvrStatus);
+        Assert.Equal("wifi4", s.Find("UI Root/topleft/Time/NetworkChange").GetComponent<UISprite>().spriteName);
         Assert.NotNull(psd.m_RelayInfo);
         Assert.True(MyTurn(psd));
         Assert.Equal(cards, Hand(s).Length);
+        SignedOut();
     }
 
     // Levels: over two hands played under trust, the result window's level labels end at the
@@ -429,7 +431,7 @@ public class TableTests
     // the room's ticket (2), the server pushes the new balance after the hand, too many beans for
     // the room to play on there, the player's profile
     // counts the win, and back from the table the room list marks the room for it. The room list
-    // hides the lobby content.
+    // hides the lobby content; the table's menu has no stand-up (a friend room's).
     [Fact]
     public void BackFromAHandTheRoomListMarksTheRoomForThePushedBalance()
     {
@@ -442,6 +444,7 @@ public class TableTests
         s.Wait(17f);
         Assert.Equal(20000 - 2, LocalStorage.Coin);
         s.Click("UI Root/topleft/XiaLaButton");
+        Assert.Null(s.Find("UI Root/topleft/XiaLaButton/Panel/background1/standUpBtn"));
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/GameWin(Clone)") != null);
         Assert.Equal(20000 - 2 + PlaySceneData.Instance.GetResultScoreOrMoneyByLocalSeatID(1), LocalStorage.Coin);
@@ -458,7 +461,7 @@ public class TableTests
     }
 
     // The find-friend mode from the lobby's entry, through its phases: the room's ticket, beans of a
-    // multiple and cap told at the top, the ticket taken, a deal of 39 from three decks, the player
+    // multiple and cap told at the top (the tip goes with its fade), the ticket taken, a deal of 39 from three decks, the player
     // bids the highest score shown (100钩, four times the beans) and banks, names the trump and
     // takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player names the
     // friend card and plays under trust; the mode's result window shows the points the other side
@@ -473,8 +476,10 @@ public class TableTests
         PlaySceneData psd = PlaySceneData.Instance;
         Assert.True(psd.IsFindFriendRoom);
         s.Click("UI Root/QuickGameButton");
-        s.Wait(11f);
+        float waited = 0f;
+        for (; waited < 11f && s.Find("UI Root/UTips(Clone)") == null; waited += 0.5f) s.Wait(0.5f);
         Assert.Equal("本局门票[c][f8ea5b]2[-][/c]豆,底分[c][f8ea5b]10[-][/c],输赢封顶[c][f8ea5b]20000[-][/c]豆", s.Find("UI Root/UTips(Clone)/Parent/Transparent_BG/Tips").GetComponent<UILabel>().text);
+        s.Wait(11f - waited);
         Assert.Equal(20000 - 2, LocalStorage.Coin);
         Assert.Equal(39, Hand(s).Length);
         Assert.Equal("80", s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn6/jiaofenLb6").GetComponent<UILabel>().text);
@@ -499,6 +504,8 @@ public class TableTests
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
+        // the deal's tip has gone with its fade
+        Assert.Null(s.Find("UI Root/UTips(Clone)"));
         Assert.True(300 - psd.m_sfResultData.nNonBankerScore >= 100);
         Assert.Equal("SfGameWin(Clone)", result.name);
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
@@ -644,15 +651,16 @@ public class TableTests
         SignedOut();
     }
 
-    // A 连打 room of level type 1: the game starts at level 5, its hands follow on their own (a
-    // small result between them) until a side passes 8, and then the result window shows.
+    // A 连打 room of level type 1 (2起 至少打过5 in the room list): the game starts at level 2, its
+    // hands follow on their own (a small result between them) until a side passes 5, and then the
+    // result window shows.
     [Fact]
     public void AContinuousGameGoesOnHandAfterHandUntilASidePassesItsRange()
     {
         Session s = Room("Lianda");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_ORDER, 30f);
-        Assert.Equal(5, psd.bankerTrumpNumber);
+        Assert.Equal(2, psd.bankerTrumpNumber);
         int hands = 0;
         for (int t = 0; t < 20 && s.Find("UI Root/GameWin(Clone)") == null && s.Find("UI Root/GameLose(Clone)") == null; t++)
         {
@@ -664,7 +672,7 @@ public class TableTests
             s.Wait(8f);
         }
         Assert.True(hands > 1);
-        Assert.True(System.Math.Max(psd.OurLevel, psd.OtherLevel) > 8);
+        Assert.True(System.Math.Max(psd.OurLevel, psd.OtherLevel) > 5);
         SignedOut();
     }
 }
