@@ -123,11 +123,12 @@ namespace Host
             }
         }
 
-        // The table's Inspector wiring: the chat button (the one the table enables by the game's
-        // phase) opens the chat section.
         // The friend room's and the match's parts of the table, which the scene holds hidden until
         // their scripts show them in such a room, and the multiple's details, until asked for.
         static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
+
+        // The table's Inspector wiring: the chat button (the one the table enables by the game's
+        // phase) opens the chat section.
 
         static void WireTable()
         {
