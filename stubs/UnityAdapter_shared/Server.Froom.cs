@@ -23,6 +23,7 @@ namespace UnityAdapterShared
             public List<int[]> Scores = new List<int[]>(); // friend room: each hand's score by seat
             public List<uint> EndTimes = new List<uint>();
             public List<int> ScoreCards = new List<int>(); // a table: the point cards the non-banker side took
+            public bool Closed;         // friend room: its rounds played, it takes no one
         }
 
         // Replies the stand-in sends a while later: its time left and the reply.
@@ -162,24 +163,33 @@ namespace UnityAdapterShared
             info.chPlayMode = (sbyte)room.Reserve[2];
             info.chMaxRound = (sbyte)room.Rounds;
             info.nRoundNum = (short)room.Scores.Count;
+            info.nPlayerNum = Record(room, info.astRoundRecord, info.astPlayerInfo);
+            value.stNOTIFY_SMALL_ROOM_INFO = info;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SMALL_ROOM_INFO, value);
+        }
+
+        // The room's record of the hands played (the seats' players and scores) and the players
+        // seated; gives their number.
+        static short Record(Room room, TSmallRoundRecord[] rounds, TPrivateRoomPlayerInfo[] players)
+        {
             for (int i = 0; i < room.Scores.Count; i++)
             {
-                info.astRoundRecord[i].dwOwnerUin = room.Owner;
-                info.astRoundRecord[i].dwEndTime = room.EndTimes[i];
-                room.Seated.CopyTo(info.astRoundRecord[i].Uin, 0);
-                room.Scores[i].CopyTo(info.astRoundRecord[i].Score, 0);
+                rounds[i].dwOwnerUin = room.Owner;
+                rounds[i].dwEndTime = room.EndTimes[i];
+                room.Seated.CopyTo(rounds[i].Uin, 0);
+                room.Scores[i].CopyTo(rounds[i].Score, 0);
             }
+            short count = 0;
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 if (room.Seated[seat] == 0)
                     continue;
-                TPrivateRoomPlayerInfo player = info.astPlayerInfo[info.nPlayerNum++];
+                TPrivateRoomPlayerInfo player = players[count++];
                 player.dwUin = room.Seated[seat];
                 player.szNick = Bytes(SeatNick(seat), 64);
                 player.nNickLen = (short)System.Text.Encoding.UTF8.GetByteCount(SeatNick(seat));
             }
-            value.stNOTIFY_SMALL_ROOM_INFO = info;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SMALL_ROOM_INFO, value);
+            return count;
         }
 
         // An invitation to a friend: the friend comes a second later and sits at a free seat.
@@ -254,14 +264,40 @@ namespace UnityAdapterShared
         {
         }
 
-        // A hand's end in a friend room: one more round in the room's record.
-        static void FriendHandSettled(int[] scores)
+        // A hand's end in a friend room: one more round in the room's record, told as the room's
+        // settlement of the hand (its round with the next banker, the levels and the bottom) in
+        // place of the table's; the room's last round ends the room (reason 1), which takes no
+        // one any more. False out of a friend room.
+        static bool FriendHandSettled(int[] scores, TCMD_NOTIFY_NEW_ROUND round)
         {
             if (!InFriendRoom)
-                return;
-            Entered.Scores.Add((int[])scores.Clone());
-            Entered.EndTimes.Add((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-            TableInfo(Entered);
+                return false;
+            Room room = Entered;
+            room.Scores.Add((int[])scores.Clone());
+            room.EndTimes.Add((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            room.Closed = room.Scores.Count >= room.Rounds;
+            USJMsgTVValue value = new USJMsgTVValue();
+            TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT result = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
+            result.chPlayMode = (sbyte)room.Reserve[2];
+            result.chMaxRound = (sbyte)room.Rounds;
+            result.nRoomEndReson = (short)(room.Closed ? 1 : 0);
+            result.nBeneathCardLen = (short)round.iBeneathcardnum;
+            for (int i = 0; i < round.iBeneathcardnum; i++)
+                result.BeneathCard[i] = (short)round.beneathcards[i];
+            result.nRoundNum = (short)room.Scores.Count;
+            result.nPlayerNum = Record(room, result.astRoundRecord, result.astPlayerInfo);
+            TSmallRoundRecord hand = result.astRoundRecord[result.nRoundNum - 1];
+            hand.chCurRoundBanker = (sbyte)table.Banker;
+            hand.chNextRoundBanker = (sbyte)round.iWhoisbanker;
+            hand.chNextRoundBankerTrump = (sbyte)round.iBankerTrumpNum;
+            hand.chNextRoundNonBankerTrump = (sbyte)round.iOtherTrumpNum;
+            hand.nBeneathRatio = (short)round.iNMultyOfBeneathScore;
+            hand.nBeneathScore = (short)Score(table.Bottom);
+            hand.nScoreRatio = (short)round.iGameScore;
+            hand.iScoreToBean = round.iScoreToBean;
+            value.stNOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT = result;
+            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT, value);
+            return true;
         }
 
         // The friend room's game requests: dismissing the room and the find-friend table's state.

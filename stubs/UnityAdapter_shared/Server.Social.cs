@@ -482,7 +482,7 @@ namespace UnityAdapterShared
         static void SitDown(CReqUserSitDown message)
         {
             string number = Text(message.szDateStr);
-            Room room = Rooms.Find(r => r.Number != null && r.Number == number);
+            Room room = Rooms.Find(r => r.Number != null && r.Number == number && !r.Closed);
             T2UOnSitDownResult result = new T2UOnSitDownResult();
             if (room == null || (room.Players >= Room.Seats && (room.Seated == null || room.Seated[0] != Self.Uin))
                 || (room.Seated != null && room.Seated[0] != Self.Uin && !TakeSeat(room)))
@@ -508,7 +508,7 @@ namespace UnityAdapterShared
             {
                 number = number.Substring(0, message.nDateStrLen);
             }
-            Room room = Rooms.Find(r => r.Number == number);
+            Room room = Rooms.Find(r => r.Number == number && !r.Closed);
             CRspQueryDateByID reply = new CRspQueryDateByID();
             if (room == null)
             {
@@ -537,7 +537,7 @@ namespace UnityAdapterShared
         static void FriendRooms(ReqFriendTogetherList message)
         {
             Seed();
-            List<Room> rooms = Rooms.FindAll(r => r.Number != null && r.Owner != Self.Uin && Self.Friends.Exists(f => f.Uin == r.Owner));
+            List<Room> rooms = Rooms.FindAll(r => r.Number != null && !r.Closed && r.Owner != Self.Uin && Self.Friends.Exists(f => f.Uin == r.Owner));
             CRspFetchDateList list = new CRspFetchDateList();
             list.DateInfoEx = new PrivateRoomInfo[32];
             list.OtherDateInfoEx = new PrivateRoomOtherInfo[32];

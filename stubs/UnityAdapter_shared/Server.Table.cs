@@ -550,11 +550,11 @@ namespace UnityAdapterShared
                 money.m_score.CopyTo(round.MatchScore, 0);
             BreakthroughHandSettled(money.m_score[0], round);
             value.stNOTIFY_NEW_ROUND = round;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
+            if (!FriendHandSettled(money.m_score, round))
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
-            FriendHandSettled(money.m_score);
             NextHand();
         }
 

@@ -62,10 +62,11 @@ public class FriendRoomTests : System.IDisposable
 
     // Sitting down beside the room's owner and a player already there; with an invited friend the
     // room is full, the start button deals and the hand, trusted, plays to its settlement, which
-    // counts the room's first round. Back in the lobby, the room history lists this room alone
-    // (the other room was never entered) in place of the rooms, with the player's score; its row
-    // opens the room's record on its totals, the players ranked by their points, whose rules tab
-    // shows the rules in their place, and the record is shared (the day's reward).
+    // counts the room's first round, its score the player's in the room. Back in the lobby, the
+    // room history lists this room alone (the other room was never entered) in place of the
+    // rooms, with the player's score; its row opens the room's record on its totals, the players
+    // ranked by their points, whose rules tab shows the rules in their place, and the record is
+    // shared (the day's reward).
     [Fact]
     public void PlaysAHandThatTheRoomHistoryShows()
     {
@@ -85,6 +86,7 @@ public class FriendRoomTests : System.IDisposable
         Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
 
         System.Collections.Generic.Dictionary<uint, int> scores = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore;
+        Assert.Equal(scores[LocalStorage.Uin].ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "exitBtn\"");
         s.Run("wait 5");
