@@ -130,14 +130,19 @@ namespace UnityAdapterShared
                 if (room.Seated != null)
                     room.Table = table;
             }
-            T2UOnSitDownResult sit = new T2UOnSitDownResult();
-            Send(TSDKToUnity.NotifySitDownResult, sit);
             T2UMsgUserList list = new T2UMsgUserList();
             list.playerNum = Room.Seats;
             list.userItem = new T2UMsgUserEnter[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
                 list.userItem[seat] = SeatUser(seat);
-            Send(TSDKToUnity.NotifyUserList, list);
+            // a friend room's players sat down by its own request (SeatInFriendRoom) and stay
+            // seated between hands: there a ready is only the ready
+            if (!InFriendRoom)
+            {
+                T2UOnSitDownResult sit = new T2UOnSitDownResult();
+                Send(TSDKToUnity.NotifySitDownResult, sit);
+                Send(TSDKToUnity.NotifyUserList, list);
+            }
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 T2UMsgUserReady ready = new T2UMsgUserReady();

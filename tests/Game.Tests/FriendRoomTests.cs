@@ -111,6 +111,40 @@ public class FriendRoomTests : System.IDisposable
         Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", s.Run("wait 2") + s.Run("tree \"UI Root/Alert(Clone)\""));
     }
 
+    // The room played to its end: each hand (the next readied by the result window's jixuBtn, the
+    // start button gone) adds its score to the player's total on the seat, and after the last
+    // round the room's ranking shows that total.
+    [Fact]
+    public void PlaysTheRoomToItsEnd()
+    {
+        Host.Session s = Enter();
+        Invite(s);
+        Start(s);
+        int total = 0;
+        for (int round = 1; round <= LocalStorage.FriendPrivateRoomTableInfo.ReqRoundNum; round++)
+        {
+            if (round > 1)
+            {
+                s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
+                for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+            }
+            Assert.Null(s.Find(Function + "StartGameButton"));
+            s.Run("click \"UI Root/topleft/XiaLaButton\"");
+            s.Run("click \"" + Menu + "tuoguanBtn\"");
+            for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+            s.Run("wait 8");
+            total += LocalStorage.FriendRecordRankInfo.recordItemInfo[round - 1].playerScore[LocalStorage.Uin];
+            Assert.Equal(total.ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
+        }
+        s.Run("wait 10");
+        UnityEngine.Transform grid = s.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid").transform;
+        string row = s.Run("tree \"UI Root/RecordRankPanel/Content/Item/Item2\"");
+        Assert.Contains("name  [UILabel \"" + LocalStorage.NickString + "\"]", row);
+        for (int i = 0; i < grid.childCount; i++)
+            if (grid.GetChild(i).Find("PersonInfo/name").GetComponent<UILabel>().text == LocalStorage.NickString)
+                Assert.Equal(total.ToString(), grid.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text);
+    }
+
     // The invite dialog lists the online friends, the owner already in the room last; the first
     // friend invited comes and sits down at the free seat.
     [Fact]
