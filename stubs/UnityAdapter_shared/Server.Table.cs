@@ -527,10 +527,13 @@ namespace UnityAdapterShared
             }
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
-            Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
+            // a friend room plays for the room's scores: the beans stay
+            if (!InFriendRoom)
+                Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
             for (int seat = 1; seat < Room.Seats; seat++)
             {
-                SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
+                if (!InFriendRoom)
+                    SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
                 Counted(SeatPlayer(seat), money.m_score[seat] > 0);
             }
             Counted(Self, money.m_score[0] > 0);

@@ -62,11 +62,11 @@ public class FriendRoomTests : System.IDisposable
 
     // Sitting down beside the room's owner and a player already there; with an invited friend the
     // room is full, the start button deals and the hand, trusted, plays to its settlement, which
-    // counts the room's first round, its score the player's in the room. Back in the lobby, the
-    // room history lists this room alone (the other room was never entered) in place of the
-    // rooms, with the player's score; its row opens the room's record on its totals, the players
-    // ranked by their points, whose rules tab shows the rules in their place, and the record is
-    // shared (the day's reward).
+    // counts the room's first round, its score the player's in the room (the beans stay). Back in
+    // the lobby, the room history lists this room alone (the other room was never entered) in
+    // place of the rooms, with the player's score; its row opens the room's record on its totals,
+    // the players ranked by their points, whose rules tab shows the rules in their place, and the
+    // record is shared (the day's reward).
     [Fact]
     public void PlaysAHandThatTheRoomHistoryShows()
     {
@@ -76,12 +76,14 @@ public class FriendRoomTests : System.IDisposable
         Assert.Contains("Label(name)  [UILabel \"Player 2\"]", seats);
         Assert.Null(s.Find(Function + "StartGameButton"));
         Invite(s);
+        long? beans = LocalStorage.Coin;
         Start(s);
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "tuoguanBtn\"");
         for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
         s.Run("wait 8");
         Assert.True(s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+        Assert.Equal(beans, LocalStorage.Coin);
         Assert.Equal(1, LocalStorage.FriendRecordRankInfo.roundNum);
         Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
 
