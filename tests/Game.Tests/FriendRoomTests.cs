@@ -280,7 +280,7 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
         Assert.Contains("有未完成的游戏，是否重回？", s.Run("wait 1") + s.Run("tree \"UI Root/Alert(Clone)\""));
         s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
-        s.Run("wait 5");
+        Assert.DoesNotContain("Exception", s.Run("wait 5"));
         psd = PlaySceneData.Instance;
         Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
         Assert.Equal(cards, psd.m_MySelfCards.Length);
