@@ -161,11 +161,21 @@ namespace UnityAdapterShared
             info.dwCurOwner = room.Owner;
             info.iLeftSecond = 3600;
             info.chPlayMode = (sbyte)room.Reserve[2];
+            info.chIsCross = (sbyte)Option(room, 2);
+            info.chRandomStart = (sbyte)Option(room, 3);
+            info.nMaxScore = Option(room, 4);
             info.chMaxRound = (sbyte)room.Rounds;
             info.nRoundNum = (short)room.Scores.Count;
             info.nPlayerNum = Record(room, info.astRoundRecord, info.astPlayerInfo);
             value.stNOTIFY_SMALL_ROOM_INFO = info;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SMALL_ROOM_INFO, value);
+        }
+
+        // The room's option n as the create window packed it (the n-th short of its reserve, low
+        // byte first): 2 the five-trump crossing, 3 the lead (1 random), 4 the cap.
+        static short Option(Room room, int n)
+        {
+            return BitConverter.ToInt16(room.Reserve, 2 * n);
         }
 
         // The room's record of the hands played (the seats' players and scores) and the players
@@ -279,6 +289,9 @@ namespace UnityAdapterShared
             USJMsgTVValue value = new USJMsgTVValue();
             TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT result = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
             result.chPlayMode = (sbyte)room.Reserve[2];
+            result.chIsCross = (sbyte)Option(room, 2);
+            result.chRandomStart = (sbyte)Option(room, 3);
+            result.nMaxScore = Option(room, 4);
             result.chMaxRound = (sbyte)room.Rounds;
             result.nRoomEndReson = (short)(room.Closed ? 1 : 0);
             result.nBeneathCardLen = (short)round.iBeneathcardnum;

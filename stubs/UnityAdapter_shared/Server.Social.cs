@@ -592,6 +592,9 @@ namespace UnityAdapterShared
                 info.chMaxRound = (byte)room.Rounds;
                 info.chRoundNum = (byte)Math.Min(room.Scores.Count, 32);
                 info.chPlayMode = room.Reserve[2];
+                info.chIsCross = (byte)Option(room, 2);
+                info.chRandomStart = (byte)Option(room, 3);
+                info.nMaxScore = Option(room, 4);
                 info.astRspRoundRecord = new FriendPlayRecordRoundListInfo[32];
                 for (int round = 0; round < info.chRoundNum; round++)
                 {

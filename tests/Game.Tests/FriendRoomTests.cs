@@ -65,8 +65,8 @@ public class FriendRoomTests : System.IDisposable
     // counts the room's first round, its score the player's in the room (the beans stay). Back in
     // the lobby, the room history lists this room alone (the other room was never entered) in
     // place of the rooms, with the player's score; its row opens the room's record on its totals,
-    // the players ranked by their points, whose rules tab shows the rules in their place, and the
-    // record is shared (the day's reward).
+    // the players ranked by their points, whose rules tab shows the room's rules (its random lead)
+    // in their place, and the record is shared (the day's reward).
     [Fact]
     public void PlaysAHandThatTheRoomHistoryShows()
     {
@@ -107,6 +107,7 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/RecordRankPanel/Content/Tags/Tag_PlayMod\"");
         Assert.Null(s.Find("UI Root/RecordRankPanel/Content/Item/Item2"));
         Assert.Equal("升级", s.Find("UI Root/RecordRankPanel/Content/Item/Item3/BaseRule/Label").GetComponent<UILabel>().text);
+        Assert.Equal("随机先出", s.Find("UI Root/RecordRankPanel/Content/Item/Item3/GameRule/Label").GetComponent<UILabel>().text);
         s.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
