@@ -367,17 +367,20 @@ namespace UnityAdapterShared
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_VOTE_RESULT, value);
             if (!agree || !last)
                 return;
-            // all agreed: the room's end, dismissed (reason 3)
-            Rooms.Remove(room);
+            // all agreed: the room's end, dismissed (reason 2) with the rounds played, which its
+            // history keeps (with none played the client tells the room closed)
+            room.Closed = true;
             foreach (Player player in accounts.Values)
                 player.RoomInvites.RemoveAll(i => i.Number == room.Number);
             if (table != null)
                 table.Status = GAME_STATUS.GS_NOSTART;
             value = new USJMsgTVValue();
             TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT close = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
-            close.nRoomEndReson = 3;
+            close.nRoomEndReson = 2;
+            close.chPlayMode = (sbyte)room.Reserve[2];
             close.chMaxRound = (sbyte)room.Rounds;
             close.nRoundNum = (short)room.Scores.Count;
+            close.nPlayerNum = Record(room, close.astRoundRecord, close.astPlayerInfo);
             value.stNOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT = close;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT, value);
         }

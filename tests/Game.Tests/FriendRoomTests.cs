@@ -256,6 +256,37 @@ public class FriendRoomTests : System.IDisposable
         Assert.NotNull(s.Find("UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom"));
     }
 
+    // A room dismissed (all agree) after a round played ends with the room's ranking of that
+    // round, whose close returns to the lobby.
+    [Fact]
+    public void ADismissVoteAfterARoundShowsTheRoomsRanking()
+    {
+        Host.Session s = FriendsPlay();
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
+        s.Run("wait 4");
+        for (int i = 0; i < 3; i++) Invite(s);
+        Start(s);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "tuoguanBtn\"");
+        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+        s.Run("wait 8");
+        int score = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore[LocalStorage.Uin];
+        s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
+        for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
+        s.Run("wait 0.5");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        s.Run("wait 16");
+        Assert.Contains("num  [UILabel \"" + score + "\"]", s.Run("tree \"UI Root/RecordRankPanel/Content/Item/Item2\""));
+        s.Run("click \"UI Root/RecordRankPanel/Content/Close\"");
+        s.Run("wait 5");
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+    }
+
     // Leaving the room in the middle of a hand and entering it again: the seat kept with the hand
     // is reported as an unfinished game, and going back the table's state restores the hand in
     // progress (the cards in hand, the trick, the points taken).
