@@ -130,14 +130,19 @@ namespace UnityAdapterShared
                 if (room.Seated != null)
                     room.Table = table;
             }
-            T2UOnSitDownResult sit = new T2UOnSitDownResult();
-            Send(TSDKToUnity.NotifySitDownResult, sit);
             T2UMsgUserList list = new T2UMsgUserList();
             list.playerNum = Room.Seats;
             list.userItem = new T2UMsgUserEnter[Room.Seats];
             for (int seat = 0; seat < Room.Seats; seat++)
                 list.userItem[seat] = SeatUser(seat);
-            Send(TSDKToUnity.NotifyUserList, list);
+            // a friend room's players sat down by its own request (SeatInFriendRoom) and stay
+            // seated between hands: there a ready is only the ready
+            if (!InFriendRoom)
+            {
+                T2UOnSitDownResult sit = new T2UOnSitDownResult();
+                Send(TSDKToUnity.NotifySitDownResult, sit);
+                Send(TSDKToUnity.NotifyUserList, list);
+            }
             for (int seat = 0; seat < Room.Seats; seat++)
             {
                 T2UMsgUserReady ready = new T2UMsgUserReady();
@@ -522,10 +527,13 @@ namespace UnityAdapterShared
             }
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
-            Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
+            // a friend room plays for the room's scores: the beans stay
+            if (!InFriendRoom)
+                Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
             for (int seat = 1; seat < Room.Seats; seat++)
             {
-                SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
+                if (!InFriendRoom)
+                    SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
                 Counted(SeatPlayer(seat), money.m_score[seat] > 0);
             }
             Counted(Self, money.m_score[0] > 0);
@@ -550,11 +558,11 @@ namespace UnityAdapterShared
                 money.m_score.CopyTo(round.MatchScore, 0);
             BreakthroughHandSettled(money.m_score[0], round);
             value.stNOTIFY_NEW_ROUND = round;
-            Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
+            if (!FriendHandSettled(money.m_score, round))
+                Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_NEW_ROUND, value);
             table.Banker = banker;
             table.Trust = false;
             table.Status = GAME_STATUS.GS_NOSTART;
-            FriendHandSettled(money.m_score);
             NextHand();
         }
 

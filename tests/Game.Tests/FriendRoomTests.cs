@@ -62,10 +62,11 @@ public class FriendRoomTests : System.IDisposable
 
     // Sitting down beside the room's owner and a player already there; with an invited friend the
     // room is full, the start button deals and the hand, trusted, plays to its settlement, which
-    // counts the room's first round. Back in the lobby, the room history lists this room alone
-    // (the other room was never entered) in place of the rooms, with the player's score; its row
-    // opens the room's record on its totals, the players ranked by their points, whose rules tab
-    // shows the rules in their place, and the record is shared (the day's reward).
+    // counts the room's first round, its score the player's in the room (the beans stay). Back in
+    // the lobby, the room history lists this room alone (the other room was never entered) in
+    // place of the rooms, with the player's score; its row opens the room's record on its totals,
+    // the players ranked by their points, whose rules tab shows the room's rules (its random lead)
+    // in their place, and the record is shared (the day's reward).
     [Fact]
     public void PlaysAHandThatTheRoomHistoryShows()
     {
@@ -75,16 +76,19 @@ public class FriendRoomTests : System.IDisposable
         Assert.Contains("Label(name)  [UILabel \"Player 2\"]", seats);
         Assert.Null(s.Find(Function + "StartGameButton"));
         Invite(s);
+        long? beans = LocalStorage.Coin;
         Start(s);
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "tuoguanBtn\"");
         for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
         s.Run("wait 8");
         Assert.True(s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
+        Assert.Equal(beans, LocalStorage.Coin);
         Assert.Equal(1, LocalStorage.FriendRecordRankInfo.roundNum);
         Assert.Equal("2/8", s.Find(Function + "RecordBtn/num").GetComponent<UILabel>().text);
 
         System.Collections.Generic.Dictionary<uint, int> scores = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore;
+        Assert.Equal(scores[LocalStorage.Uin].ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "exitBtn\"");
         s.Run("wait 5");
@@ -103,10 +107,45 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/RecordRankPanel/Content/Tags/Tag_PlayMod\"");
         Assert.Null(s.Find("UI Root/RecordRankPanel/Content/Item/Item2"));
         Assert.Equal("升级", s.Find("UI Root/RecordRankPanel/Content/Item/Item3/BaseRule/Label").GetComponent<UILabel>().text);
+        Assert.Equal("随机先出", s.Find("UI Root/RecordRankPanel/Content/Item/Item3/GameRule/Label").GetComponent<UILabel>().text);
         s.Run("click \"UI Root/RecordRankPanel/Content/Btn_RankShare\"");
         s.Run("wait 1");
         s.Run("click \"UI Root/FriendRankSharePanel(Clone)/BackGround/Share Session\"");
         Assert.Contains("TitleAndInfo  [UILabel \"分享成功! 恭喜获得：200个欢乐豆。\"]", s.Run("wait 2") + s.Run("tree \"UI Root/Alert(Clone)\""));
+    }
+
+    // The room played to its end: each hand (the next readied by the result window's jixuBtn, the
+    // start button gone) adds its score to the player's total on the seat, and after the last
+    // round the room's ranking shows that total.
+    [Fact]
+    public void PlaysTheRoomToItsEnd()
+    {
+        Host.Session s = Enter();
+        Invite(s);
+        Start(s);
+        int total = 0;
+        for (int round = 1; round <= LocalStorage.FriendPrivateRoomTableInfo.ReqRoundNum; round++)
+        {
+            if (round > 1)
+            {
+                s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
+                for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+            }
+            Assert.Null(s.Find(Function + "StartGameButton"));
+            s.Run("click \"UI Root/topleft/XiaLaButton\"");
+            s.Run("click \"" + Menu + "tuoguanBtn\"");
+            for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+            s.Run("wait 8");
+            total += LocalStorage.FriendRecordRankInfo.recordItemInfo[round - 1].playerScore[LocalStorage.Uin];
+            Assert.Equal(total.ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
+        }
+        s.Run("wait 10");
+        UnityEngine.Transform grid = s.Find("UI Root/RecordRankPanel/Content/Item/Item2/Scroll View/Grid").transform;
+        string row = s.Run("tree \"UI Root/RecordRankPanel/Content/Item/Item2\"");
+        Assert.Contains("name  [UILabel \"" + LocalStorage.NickString + "\"]", row);
+        for (int i = 0; i < grid.childCount; i++)
+            if (grid.GetChild(i).Find("PersonInfo/name").GetComponent<UILabel>().text == LocalStorage.NickString)
+                Assert.Equal(total.ToString(), grid.GetChild(i).Find("AllLabel/num").GetComponent<UILabel>().text);
     }
 
     // The invite dialog lists the online friends, the owner already in the room last; the first
@@ -217,6 +256,37 @@ public class FriendRoomTests : System.IDisposable
         Assert.NotNull(s.Find("UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom"));
     }
 
+    // A room dismissed (all agree) after a round played ends with the room's ranking of that
+    // round, whose close returns to the lobby.
+    [Fact]
+    public void ADismissVoteAfterARoundShowsTheRoomsRanking()
+    {
+        Host.Session s = FriendsPlay();
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
+        s.Run("wait 4");
+        for (int i = 0; i < 3; i++) Invite(s);
+        Start(s);
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "tuoguanBtn\"");
+        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+        s.Run("wait 8");
+        int score = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore[LocalStorage.Uin];
+        s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
+        for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
+        s.Run("wait 0.5");
+        s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
+        s.Run("wait 16");
+        Assert.Contains("num  [UILabel \"" + score + "\"]", s.Run("tree \"UI Root/RecordRankPanel/Content/Item/Item2\""));
+        s.Run("click \"UI Root/RecordRankPanel/Content/Close\"");
+        s.Run("wait 5");
+        Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
+    }
+
     // Leaving the room in the middle of a hand and entering it again: the seat kept with the hand
     // is reported as an unfinished game, and going back the table's state restores the hand in
     // progress (the cards in hand, the trick, the points taken).
@@ -242,7 +312,7 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/FriendToPlayRoot/left/FriendToPlay/FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn\"");
         Assert.Contains("有未完成的游戏，是否重回？", s.Run("wait 1") + s.Run("tree \"UI Root/Alert(Clone)\""));
         s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
-        s.Run("wait 5");
+        Assert.DoesNotContain("Exception", s.Run("wait 5"));
         psd = PlaySceneData.Instance;
         Assert.Equal(GAME_STATUS.GS_GIVE, psd.GameStatus);
         Assert.Equal(cards, psd.m_MySelfCards.Length);
