@@ -19,7 +19,8 @@ namespace UnityAdapterShared
         {
             public uint[] Seated;       // friend room: the uin at each server seat, 0 when free
             public Room Table;          // friend room: its table, kept while the player is away
-            public bool Away;           // friend room: the player left it (or the client started anew)
+            public bool Away;           // friend room: the player left it (or the client started anew);
+                                        // a table: the player left its hand in progress
             public List<int[]> Scores = new List<int[]>(); // friend room: each hand's score by seat
             public List<uint> EndTimes = new List<uint>();
             public List<int> ScoreCards = new List<int>(); // a table: the point cards the non-banker side took

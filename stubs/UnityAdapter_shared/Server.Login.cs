@@ -256,12 +256,13 @@ namespace UnityAdapterShared
             Send(TSDKToUnity.RspServerDownloadOver, over);
         }
 
-        // Locked: the friend room the player left in the middle of a hand, keeping the seat.
+        // Locked: the friend room the player left in the middle of a hand, keeping the seat, or the
+        // lobby room whose hand the player left, still played on.
         [On(UnityToTSDK.ReqQueryLockStatus)]
         static void QueryLockStatus(U2TMsgQueryLockStatus message)
         {
             T2UResponseQuickgame status = new T2UResponseQuickgame();
-            Room room = Rooms.Find(r => r.Away && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Table != null && r.Table.Status != ZalnoMex.GAME_STATUS.GS_NOSTART);
+            Room room = Rooms.Find(r => (r.Away && Array.IndexOf(r.Seated, Self.Uin) >= 0 && r.Table != null && r.Table.Status != ZalnoMex.GAME_STATUS.GS_NOSTART) || LeftInGame(r));
             if (room != null)
             {
                 status.bIsLocked = true;
@@ -287,9 +288,11 @@ namespace UnityAdapterShared
                 Rooms.Add(room);
             }
             SendEntered(room);
+            BackAtTable(room);
         }
 
-        // The player is in the room: the entered reply, with the room's seats.
+        // The player is in the room: the entered reply, with the room's seats (in game when the
+        // player comes back to its hand in progress).
         static void SendEntered(Room room)
         {
             Entered = room;
@@ -300,6 +303,7 @@ namespace UnityAdapterShared
             enter.iRoomTableNum = 1;
             enter.iRoomPlayerNum = Room.Seats;
             enter.iPlayerID = (int)Self.Uin;
+            enter.isInGame = LeftInGame(room);
             Send(TSDKToUnity.RspEnterRoomSuccess, enter);
         }
 

@@ -8,8 +8,10 @@
 // settlement from them, whose beans (and each deal's ticket) move every seat's player's beans and
 // count the hand for each (a breakthrough table starts at the player's breakthrough level, and its
 // settlement tells the player's life stars and the run's result); trust (the player's turns played one by one, TrustPace seconds after each
-// comes, until trust is off), chat, leaving, and the table's
-// state (REPLAY_INFO) for a client that asks for it after a reconnect. A scene of the
+// comes, until trust is off), chat, leaving (a lobby room's classic hand in progress is played on
+// for the player under trust, the room locked to the player until it ends, and pushed to the player
+// coming back), and the table's state (REPLAY_INFO) for a client that asks for it after a
+// reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
 // a deal of three decks (4 x 39 and 6), score bids, the banker's trump (level 2), bottom cards and
 // friend card, tricks until the friend shows, and its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
@@ -17,6 +19,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using RenviNor;
 using ValviDor.Rules.Facade;
 using ZalnoMex;
@@ -46,6 +49,7 @@ namespace UnityAdapterShared
             public int OnTurn;
             public int[][] LastTrick = new int[4][];
             public float TrustDue = -1;     // seconds until the stand-in plays a trusted turn
+            public uint LeftBy;             // a lobby room: the player who left its hand in progress
         }
 
         // The pace of a trusted seat: its turn is played this long after it comes.
@@ -55,6 +59,8 @@ namespace UnityAdapterShared
         static void TableTick(float dt)
         {
             FroomTick(dt);
+            if (table != null && table.Away)
+                AwayTurn();
             if (table == null || table.TrustDue < 0 || (table.TrustDue -= dt) >= 0)
                 return;
             table.TrustDue = -1;
@@ -232,16 +238,7 @@ namespace UnityAdapterShared
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_DEAL_FINISH:
                     if (table.Status == GAME_STATUS.GS_ORDER && !table.Sf)
-                    {
-                        // No one called: the next seat to play calls with a card of the level, else a joker.
-                        List<int> hand = table.Hands[3];
-                        int card = hand.Find(c => (c & 0x0f) == TrumpPoint && (c >> 4) != 0);
-                        if (card == 0)
-                            card = hand.Find(c => (c >> 4) == 0);
-                        if (card == 0)
-                            card = hand[0];
-                        Order(3, card, 1);
-                    }
+                        NoCall();
                     break;
                 case SJ_MSG_REQUEST_TYPE.CMD_REQUEST_SET_BENEATH:
                     TCMD_REQUEST_SET_BENEATH beneathRequest = request.stValue.stREQUEST_SET_BENEATH;
@@ -287,6 +284,41 @@ namespace UnityAdapterShared
                     if (!FriendRoomRequest(request) && !PhaseRequest(request))
                         Console.WriteLine("UnityAdapter_shared: table request " + request.iType + " taken");
                     break;
+            }
+        }
+
+        // No one called: the next seat to play calls with a card of the level, else a joker.
+        static void NoCall()
+        {
+            List<int> hand = table.Hands[3];
+            int card = hand.Find(c => (c & 0x0f) == TrumpPoint && (c >> 4) != 0);
+            if (card == 0)
+                card = hand.Find(c => (c >> 4) == 0);
+            if (card == 0)
+                card = hand[0];
+            Order(3, card, 1);
+        }
+
+        // The player left the hand (the exit box's robot plays on): the server plays the player's
+        // part as a stand-in player's, the call left to the next seat, the bury of the last 8, no
+        // crossing and no doubling, the turns under trust; the hand over, the table is left.
+        static void AwayTurn()
+        {
+            if (table.Status == GAME_STATUS.GS_NOSTART)
+                table = null;
+            else if (table.Status == GAME_STATUS.GS_ORDER)
+                NoCall();
+            else if ((table.Status == GAME_STATUS.GS_ORDER_GETBENEATH || table.Status == GAME_STATUS.GS_ANTIBENEATH_GETBENEATH) && table.Holder == 0)
+                SetBeneath(table.Hands[0].GetRange(table.Hands[0].Count - 8, 8).ToArray());
+            else if (table.Status == GAME_STATUS.GS_CROSS && table.OnTurn == 0)
+            {
+                QuitCross(0, Enumerable.Range(1, Room.Seats - 1).Count(MayCross) + 1, Enumerable.Range(0, Room.Seats).Count(MayCross));
+                Double();
+            }
+            else if (table.Status == GAME_STATUS.GS_DOUBLE && table.OnTurn == 0)
+            {
+                DoubleResult(0, 1, 0);
+                Lead();
             }
         }
 
@@ -891,7 +923,8 @@ namespace UnityAdapterShared
             money.seatId = (short)seat;
             money.moneyChangeValue = change;
             money.moneyCurValue = SeatPlayer(seat).Beans += change;
-            Send(TSDKToUnity.NotifyChangeMoney, money);
+            if (!table.Away)
+                Send(TSDKToUnity.NotifyChangeMoney, money);
         }
 
         // Trust on: the stand-in plays for the player's turns as they come, this one too; off: the
@@ -932,7 +965,9 @@ namespace UnityAdapterShared
         }
 
         // The room is kept (the owner leaving before its first hand closes it, and its room cards
-        // come back); the player leaves its table and is in no room.
+        // come back); the player leaves its table and is in no room. A lobby room's hand in
+        // progress (not the find-friend mode's, nor a match's) is kept and played on for the
+        // player under trust, the player locked to the room until it ends.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
@@ -942,13 +977,55 @@ namespace UnityAdapterShared
                 Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + Entered.Rounds / 8;
             }
             LeaveFriendRoom();
-            table = null;
+            if (!InFriendRoom && Entered != null && table != null && !table.Sf && matchSession < 0 && table.Status != GAME_STATUS.GS_NOSTART)
+            {
+                Entered.Table = table;
+                Entered.LeftBy = Self.Uin;
+                table.Away = true;
+                Trust(true);
+            }
+            else
+                table = null;
             Entered = null;
+        }
+
+        // The player left the room's hand and it is still in progress.
+        static bool LeftInGame(Room room)
+        {
+            return room.LeftBy == Self.Uin && room.Table != null && room.Table.Status != GAME_STATUS.GS_NOSTART;
+        }
+
+        // Back in the room whose hand the player left: the table is the player's again, the player
+        // plays the player's own turns, and once the client's table is up (a second later) the
+        // seats and the hand as it stands are pushed, as to a client that is already seated.
+        static void BackAtTable(Room room)
+        {
+            if (!LeftInGame(room))
+                return;
+            room.LeftBy = 0;
+            table = room.Table;
+            table.Away = false;
+            table.Trust = false;
+            Later(1, () =>
+            {
+                if (table != room.Table)
+                    return;
+                T2UMsgUserList list = new T2UMsgUserList();
+                list.playerNum = Room.Seats;
+                list.userItem = new T2UMsgUserEnter[Room.Seats];
+                for (int seat = 0; seat < Room.Seats; seat++)
+                    list.userItem[seat] = SeatUser(seat);
+                Send(TSDKToUnity.NotifyUserList, list);
+                Replay();
+            });
         }
 
         // A game message from the server: a SoNotifyMsgTV in the body of a T2UMsgGameMsg.
         static void Push(SJ_MSG_NOTIFY_TYPE type, USJMsgTVValue value)
         {
+            // a player away from the table is sent nothing of it
+            if (table != null && table.Away)
+                return;
             SoNotifyMsgTV notify = new SoNotifyMsgTV();
             notify.iType = (int)type;
             notify.stValue = value;

@@ -516,6 +516,48 @@ public class TableTests
         SignedOut();
     }
 
+    // Leaving a lobby room's hand in progress by the menu's exit: the robot the exit box promises
+    // plays on, the quick game finds the player locked at the room and brings back the hand as it
+    // now stands (fewer cards, the start button hidden); left again, the hand ends in the lobby,
+    // its beans moved, and the next quick game sits at a new table (its deal takes the ticket).
+    [Fact]
+    public void AHandLeftIsPlayedOnRejoinedAndSettled()
+    {
+        Session s = Lobby();
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        s.Wait(2f);
+        s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+        s.Wait(20f);
+        Assert.True(PlaySceneData.Instance.IsInGame());
+        System.Action leave = () =>
+        {
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Wait(6f);
+            Assert.Equal("XuanChang", Application.loadedLevelName);
+        };
+        leave();
+        s.Wait(10f);
+        s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+        s.Wait(5f);
+        Assert.True(LocalStorage.IsInGame);
+        Assert.Equal(GAME_STATUS.GS_GIVE, PlaySceneData.Instance.GameStatus);
+        Assert.InRange(Hand(s).Length, 1, 24);
+        Assert.Null(s.Find("UI Root/QuickGameButton"));
+        leave();
+        Until(s, () => LocalStorage.Coin != 20000 - 2);
+        long? settled = LocalStorage.Coin;
+        s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+        s.Wait(5f);
+        Assert.False(LocalStorage.IsInGame);
+        // after a rejoin the client no longer starts a quick game's table by itself
+        s.Click("UI Root/QuickGameButton");
+        s.Wait(17f);
+        Assert.Equal(settled - 2, LocalStorage.Coin);
+        SignedOut();
+    }
+
     // The player signed in as a guest, in the lobby, its deals seeded.
     static Session Lobby(int seed = 4)
     {
