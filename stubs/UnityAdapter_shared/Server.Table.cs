@@ -527,18 +527,20 @@ namespace UnityAdapterShared
             }
             value.stNOTIFY_MONEY_SCORE = money;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_MONEY_SCORE, value);
-            // a friend room plays for the room's scores: the beans stay
-            if (!InFriendRoom)
+            bool match = matchSession >= 0;
+            // a friend room plays for the room's scores, a match with no base for its points: the
+            // beans stay
+            bool beans = !InFriendRoom && !(match && table.Difen == 0);
+            if (beans)
                 Self.Beans += Capped(table.Difen > 0 ? money.m_money[0] : money.m_score[0]);
             for (int seat = 1; seat < Room.Seats; seat++)
             {
-                if (!InFriendRoom)
+                if (beans)
                     SeatBeansMoved(seat, Capped(table.Difen > 0 ? money.m_money[seat] : money.m_score[seat]));
                 Counted(SeatPlayer(seat), money.m_score[seat] > 0);
             }
             Counted(Self, money.m_score[0] > 0);
             Relief();
-            bool match = matchSession >= 0;
             MatchHandSettled(money.m_score);
 
             value = new USJMsgTVValue();

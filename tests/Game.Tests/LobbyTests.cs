@@ -176,7 +176,8 @@ public class MatchTests
     // the points won, the promotion and its animation, then the wait for the next round, closed at
     // the next round's table, whose ranking holds the points the first hand moved; after the last
     // round's win window the victory with its prize. Back in
-    // the lobby, the row offers the sign-up again, the details show the best record, the Tst
+    // the lobby, the beans moved by the fee and the prize only (the hands' points are no beans),
+    // the row offers the sign-up again, the details show the best record, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
     // level and life stars. (One run: the second tap on a row's button would meet the message
@@ -227,6 +228,7 @@ public class MatchTests
         s.Click("UI Root/VictoryRoot/VictoryPanel/back_btn");
         s.Wait(5);
         Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.Equal("29900", Text(s, "UI Root/coinLabel"));
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
         Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
