@@ -353,6 +353,16 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
             GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");
             Component panel = prefab.GetComponent(details) ?? prefab.AddComponent(details);
+            // its tabs (their toggled contents in ToggledContents), the first shown; a change tells it
+            Array toggles = Array.CreateInstance(Script("UIToggle"), 4);
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                Component t = prefab.transform.Find("MatchDetailsSprite/Tab" + (i + 1)).GetComponent(Script("UIToggle"));
+                ((IList)Script("UIToggle").GetField("onChange").GetValue(t)).Add(Activator.CreateInstance(listener, panel, "Tab_OnValueChange"));
+                toggles.SetValue(t, i);
+            }
+            Script("UIToggle").GetField("startsActive").SetValue(toggles.GetValue(0), true);
+            details.GetField("TabButtons").SetValue(panel, toggles);
             // the best record's reward slots, in its tab
             GameObject[] slots = (GameObject[])details.GetField("recordRewardItem").GetValue(panel);
             for (int i = 0; i < slots.Length; i++) slots[i] = prefab.transform.Find("MatchDetailsSprite/Tab4Details/Content/recordRewardItem" + i).gameObject;
@@ -516,7 +526,8 @@ namespace Host
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).
         static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
-            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" } };
+            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
+            new[] { "Prefabs/MatchDetails", "5", "MatchDetailsSprite/Tab1", "MatchDetailsSprite/Tab1Details", "MatchDetailsSprite/Tab2", "MatchDetailsSprite/Tab2Details", "MatchDetailsSprite/Tab3", "MatchDetailsSprite/Tab3Details", "MatchDetailsSprite/Tab4", "MatchDetailsSprite/Tab4Details" } };
 
         static void WireWindows()
         {

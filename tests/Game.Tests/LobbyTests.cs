@@ -157,7 +157,8 @@ public class MatchTests
         return (s.Find(path) != null) == shown;
     }
 
-    // Rows of one name, as tree numbers them: the second match's row opens its own details.
+    // Rows of one name, as tree numbers them: the second match's row opens its own details, whose
+    // prizes show in their tab.
     [Fact]
     public void TheSecondRowOpensTheSecondMatch()
     {
@@ -165,6 +166,8 @@ public class MatchTests
         Assert.Contains("MatchListItem(Clone)#2  [", s.Run("tree \"UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid\""));
         s.Click(Row + "#2");
         const string Rows = "UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab3Details/RankingGrid/MatchRankingRow(Clone)";
+        Assert.Null(s.Find(Rows));
+        s.Click("UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab3");
         Assert.Equal("20000欢乐豆", Text(s, Rows + "/RewardLabel"));
         Assert.Equal("10000欢乐豆", Text(s, Rows + "#2/RewardLabel"));
     }
