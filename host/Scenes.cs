@@ -124,8 +124,9 @@ namespace Host
         }
 
         // The friend room's and the match's parts of the table, which the scene holds hidden until
-        // their scripts show them in such a room, and the multiple's details, until asked for.
-        static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
+        // their scripts show them in such a room (in a match, the challenge's ticket tip and the
+        // breakthrough's life stars only in theirs), and the multiple's details, until asked for.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section.

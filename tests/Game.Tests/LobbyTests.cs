@@ -174,8 +174,8 @@ public class MatchTests
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
     // before the row shows the new state is refused by the server. The joined match entered (the
-    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD, the VS overlay
-    // at the start of a hand; after the first hand (played under trust) the match's win window with
+    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD (no ticket tip
+    // nor life stars: the match plays for points), the VS overlay at the start of a hand; after the first hand (played under trust) the match's win window with
     // the points won, the promotion and its animation, then the wait for the next round, closed at
     // the next round's table, whose ranking holds the points the first hand moved; after the last
     // round's win window the victory with its prize. Back in
@@ -210,6 +210,8 @@ public class MatchTests
         Assert.Equal("1000", Text(s, "UI Root/competition/score"));
         s.Wait(5);
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
+        Assert.Null(s.Find("UI Root/competition/bottomTips"));
+        Assert.Null(s.Find("UI Root/competition/hearts"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Assert.True(Shows(s, "UI Root/MatchGameWin(Clone)"));
