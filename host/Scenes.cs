@@ -124,8 +124,9 @@ namespace Host
         }
 
         // The friend room's and the match's parts of the table, which the scene holds hidden until
-        // their scripts show them in such a room, and the multiple's details, until asked for.
-        static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
+        // their scripts show them in such a room (in a match, the challenge's ticket tip and the
+        // breakthrough's life stars only in theirs), and the multiple's details, until asked for.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section.
@@ -353,6 +354,16 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
             GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");
             Component panel = prefab.GetComponent(details) ?? prefab.AddComponent(details);
+            // its tabs (their toggled contents in ToggledContents), the first shown; a change tells it
+            Array toggles = Array.CreateInstance(Script("UIToggle"), 4);
+            for (int i = 0; i < toggles.Length; i++)
+            {
+                Component t = prefab.transform.Find("MatchDetailsSprite/Tab" + (i + 1)).GetComponent(Script("UIToggle"));
+                ((IList)Script("UIToggle").GetField("onChange").GetValue(t)).Add(Activator.CreateInstance(listener, panel, "Tab_OnValueChange"));
+                toggles.SetValue(t, i);
+            }
+            Script("UIToggle").GetField("startsActive").SetValue(toggles.GetValue(0), true);
+            details.GetField("TabButtons").SetValue(panel, toggles);
             // the best record's reward slots, in its tab
             GameObject[] slots = (GameObject[])details.GetField("recordRewardItem").GetValue(panel);
             for (int i = 0; i < slots.Length; i++) slots[i] = prefab.transform.Find("MatchDetailsSprite/Tab4Details/Content/recordRewardItem" + i).gameObject;
@@ -516,7 +527,8 @@ namespace Host
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).
         static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
-            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" } };
+            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
+            new[] { "Prefabs/MatchDetails", "5", "MatchDetailsSprite/Tab1", "MatchDetailsSprite/Tab1Details", "MatchDetailsSprite/Tab2", "MatchDetailsSprite/Tab2Details", "MatchDetailsSprite/Tab3", "MatchDetailsSprite/Tab3Details", "MatchDetailsSprite/Tab4", "MatchDetailsSprite/Tab4Details" } };
 
         static void WireWindows()
         {

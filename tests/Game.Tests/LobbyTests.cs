@@ -157,7 +157,8 @@ public class MatchTests
         return (s.Find(path) != null) == shown;
     }
 
-    // Rows of one name, as tree numbers them: the second match's row opens its own details.
+    // Rows of one name, as tree numbers them: the second match's row opens its own details, whose
+    // prizes show in their tab.
     [Fact]
     public void TheSecondRowOpensTheSecondMatch()
     {
@@ -165,18 +166,21 @@ public class MatchTests
         Assert.Contains("MatchListItem(Clone)#2  [", s.Run("tree \"UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid\""));
         s.Click(Row + "#2");
         const string Rows = "UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab3Details/RankingGrid/MatchRankingRow(Clone)";
+        Assert.Null(s.Find(Rows));
+        s.Click("UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab3");
         Assert.Equal("20000欢乐豆", Text(s, Rows + "/RewardLabel"));
         Assert.Equal("10000欢乐豆", Text(s, Rows + "#2/RewardLabel"));
     }
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
     // before the row shows the new state is refused by the server. The joined match entered (the
-    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD, the VS overlay
-    // at the start of a hand; after the first hand (played under trust) the match's win window with
+    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD (no ticket tip
+    // nor life stars: the match plays for points), the VS overlay at the start of a hand; after the first hand (played under trust) the match's win window with
     // the points won, the promotion and its animation, then the wait for the next round, closed at
     // the next round's table, whose ranking holds the points the first hand moved; after the last
     // round's win window the victory with its prize. Back in
-    // the lobby, the row offers the sign-up again, the details show the best record, the Tst
+    // the lobby, the beans moved by the fee and the prize only (the hands' points are no beans),
+    // the row offers the sign-up again, the details show the best record, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
     // level and life stars. (One run: the second tap on a row's button would meet the message
@@ -206,6 +210,8 @@ public class MatchTests
         Assert.Equal("1000", Text(s, "UI Root/competition/score"));
         s.Wait(5);
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
+        Assert.Null(s.Find("UI Root/competition/bottomTips"));
+        Assert.Null(s.Find("UI Root/competition/hearts"));
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
         Assert.True(Shows(s, "UI Root/MatchGameWin(Clone)"));
@@ -227,6 +233,7 @@ public class MatchTests
         s.Click("UI Root/VictoryRoot/VictoryPanel/back_btn");
         s.Wait(5);
         Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.Equal("29900", Text(s, "UI Root/coinLabel"));
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
         Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
