@@ -113,13 +113,15 @@ namespace UnityAdapterShared
         }
 
         // A download: the server's current file (StreamingAssets) goes over the client's copy where
-        // the client keeps it, when they differ, before the end is reported.
+        // the client keeps it, when they differ, before the end is reported. Without the network the
+        // download fails and its end (which tells no result) is still reported: the client keeps
+        // its copy.
         [On(UnityToTSDK.DownloadCfgIni)]
         static void DownloadConfig(U2TMsgDownloadConfig message)
         {
             string name = Text(message.szFileName);
             string server = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, name), client = new ConfigProvider.ConfigEntry { FileName = name }.FilePath;
-            if (!System.IO.File.Exists(client) || System.IO.File.ReadAllText(client) != System.IO.File.ReadAllText(server))
+            if (!Offline && (!System.IO.File.Exists(client) || System.IO.File.ReadAllText(client) != System.IO.File.ReadAllText(server)))
             {
                 System.IO.File.Copy(server, client, true);
             }

@@ -218,8 +218,8 @@ namespace UnityAdapterShared
         {
             int cmdId = Marshal.ReadInt32(data);
             MethodInfo method;
-            // the client's log lines stay with the SDK, on the device
-            if (Offline && cmdId != (int)RenviNor.UnityToTSDK.LogMessage)
+            // the client's log lines stay with the SDK, on the device; a config download ends
+            if (Offline && cmdId != (int)RenviNor.UnityToTSDK.LogMessage && cmdId != (int)RenviNor.UnityToTSDK.DownloadCfgIni)
             {
                 Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
                 OfflineTick(0f, cmdId);

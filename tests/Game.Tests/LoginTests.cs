@@ -44,6 +44,21 @@ public class LoginTests : IDisposable
         Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
     }
 
+    // The network lost as a guest signs in: the five config downloads fail, each still ends, and
+    // the lobby loads with the client's own copies (it stayed on the loading for good).
+    [Fact]
+    public void NetworkLostDuringTheConfigDownloadsStillReachesTheLobby()
+    {
+        Session s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("network off");
+        s.Run("wait 5");
+        s.Run("network on");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.NotNull(GameManager.GetConfigManager().GetConfig<CommonConfig>());
+    }
+
     // A QQ sign-in reaches the lobby under the platform's nick; the real-name check's flag shows on
     // the player's own profile.
     [Fact]
