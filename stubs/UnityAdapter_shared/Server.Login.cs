@@ -38,11 +38,20 @@ namespace UnityAdapterShared
         {
         }
 
+        // After the reset of a logout the SDK holds no session until the next sign-in: the game
+        // server's requests made meanwhile are lost, only the SDK's own (these) are taken.
+        static bool SignedOut;
+        static readonly HashSet<int> SdkOwn = new HashSet<int> { (int)UnityToTSDK.Initialize,
+            (int)UnityToTSDK.SetAppInfo, (int)UnityToTSDK.ReqSanGuoPlatform, (int)UnityToTSDK.LogMessage,
+            (int)UnityToTSDK.GamePathQuery, (int)UnityToTSDK.ReqFriendGenericNotifyRegister,
+            (int)UnityToTSDK.ReSet, (int)UnityToTSDK.SetLoginInfo };
+
         // The reset after a logout; with bPlatformLogout the SDK signs out of the platform too, so
         // the kept record is gone.
         [On(UnityToTSDK.ReSet)]
         static void Reset(U2TMsgReset message)
         {
+            SignedOut = true;
             if (message.bPlatformLogout)
             {
                 Apollo.IApollo.Instance.GetAccountService().Logout();
@@ -60,6 +69,7 @@ namespace UnityAdapterShared
                 Send(TSDKToUnity.RspGameLoginEnd, end);
                 return;
             }
+            SignedOut = false;
             if (!accounts.TryGetValue(openId, out Self))
             {
                 Self = new Player();

@@ -188,7 +188,7 @@ namespace UnityAdapterShared
             LeaveFriendRoom();
             table = null;
             Entered = null;
-            subscribed = signedInWithFriends = false;
+            subscribed = signedInWithFriends = SignedOut = false;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
@@ -223,6 +223,11 @@ namespace UnityAdapterShared
             {
                 Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
                 OfflineTick(0f, cmdId);
+                return 0;
+            }
+            if (SignedOut && !SdkOwn.Contains(cmdId))
+            {
+                Console.WriteLine("UnityAdapter_shared: signed out, U2T " + cmdId + " lost");
                 return 0;
             }
             if (!handlers.TryGetValue(cmdId, out method))

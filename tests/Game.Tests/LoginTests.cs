@@ -59,6 +59,24 @@ public class LoginTests : IDisposable
         Assert.NotNull(GameManager.GetConfigManager().GetConfig<CommonConfig>());
     }
 
+    // The guest notice's QQ button leaves the popup chain, signs the guest out and signs in with
+    // QQ; the chain's requests made as it ended go nowhere (a reply of the old session threw in
+    // the Login scene).
+    [Fact]
+    public void GuestNoticeSwitchesToQQ()
+    {
+        Session s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("wait 5");
+        s.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close");
+        s.Run("wait 2");
+        string switched = s.Run("click \"UI Root/GuestGuideInGame(Clone)/QQButton\"") + s.Run("wait 6");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.Equal(ApolloPlatform.QQ, LoginManager.CurrentPlatform);
+        Assert.DoesNotContain("Exception = ", switched);
+    }
+
     // A QQ sign-in reaches the lobby under the platform's nick; the real-name check's flag shows on
     // the player's own profile.
     [Fact]
