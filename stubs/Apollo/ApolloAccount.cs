@@ -96,7 +96,7 @@ namespace Apollo
             ApolloAccountInfo record = ReadRecord();
             // The same platform signs in the same account again, after a logout too; another platform
             // is another one.
-            string openId = (record != null && record.Platform == platform) ? record.OpenId : File.Exists(AccountPath(platform)) ? File.ReadAllText(AccountPath(platform)) : NewId();
+            string openId = (record != null && record.Platform == platform) ? record.OpenId : PlatformAccount(platform);
             record = new ApolloAccountInfo();
             record.Platform = platform;
             record.OpenId = openId;
@@ -182,6 +182,16 @@ namespace Apollo
         private static string AccountPath(ApolloPlatform platform)
         {
             return Path.Combine(Application.persistentDataPath, "ApolloAccount." + platform + ".txt");
+        }
+
+        // That account, made at its first use (a sign-in or a wake-up by the platform).
+        internal static string PlatformAccount(ApolloPlatform platform)
+        {
+            if (!File.Exists(AccountPath(platform)))
+            {
+                File.WriteAllText(AccountPath(platform), NewId());
+            }
+            return File.ReadAllText(AccountPath(platform));
         }
 
         private static ApolloAccountInfo ReadRecord()

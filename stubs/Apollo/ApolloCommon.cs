@@ -67,7 +67,8 @@ namespace Apollo
 
         // The link the platform starts the game with: "qq:" or "wechat:", then key=value pairs
         // joined by '&' (WeChat's messageExt is the message, the others the extension info). The
-        // account is the one kept for that platform, else another.
+        // account is the one signed in on that platform, else the platform's own on this device,
+        // which its sign-in gives.
         public static void Wakeup(string link)
         {
             wakeup = null;
@@ -92,7 +93,7 @@ namespace Apollo
             }
             ApolloAccountInfo record = new ApolloAccountInfo();
             IApollo.Instance.GetAccountService().GetRecord(ref record);
-            wakeup.OpenId = record.Platform == wakeup.Platform ? record.OpenId : ApolloAccountService.NewId();
+            wakeup.OpenId = record.Platform == wakeup.Platform ? record.OpenId : ApolloAccountService.PlatformAccount(wakeup.Platform);
         }
 
         // A wake-up not yet handed on goes to the notify as it is set, once.

@@ -92,14 +92,19 @@ public class LoginTests : IDisposable
         Assert.NotNull(s.Find("UI Root/PersonalInfoPanel/Box/realname_flag"));
     }
 
-    // A start by the QQ game center's wake-up link, after a QQ sign-in: the quick-login notify gets
-    // it, the lobby opens the match lobby on the tab it names and reports the game-center privilege.
+    // A start by the QQ game center's wake-up link, the first (signed in with QQ by its button: the
+    // link's account, not another) and after a QQ sign-in: the quick-login notify gets it, the lobby
+    // opens the match lobby on the tab it names and reports the game-center privilege.
     [Fact]
     public void AWakeUpLinkOpensTheMatchTabItNamesAndReportsThePrivilege()
     {
-        SignIn("onQQButtonClick");
-        LocalStorage.AcceptUserAgreement = 1;
         Session s = NewProcess.Start(null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/QQButton");
+        s.Run("wait 8");
+        Assert.Null(s.Find("UI Root/Alert(Clone)"));
+        Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
+        s = NewProcess.Start(null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
         s.Run("wait 8");
         Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
         Assert.Equal(1, Server.GameCenterPrivilege[Server.Self.Uin]);
