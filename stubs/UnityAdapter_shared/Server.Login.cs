@@ -38,11 +38,20 @@ namespace UnityAdapterShared
         {
         }
 
+        // After the reset of a logout the SDK holds no session until the next sign-in: the game
+        // server's requests made meanwhile are lost, only the SDK's own (these) are taken.
+        static bool SignedOut;
+        static readonly HashSet<int> SdkOwn = new HashSet<int> { (int)UnityToTSDK.Initialize,
+            (int)UnityToTSDK.SetAppInfo, (int)UnityToTSDK.ReqSanGuoPlatform, (int)UnityToTSDK.LogMessage,
+            (int)UnityToTSDK.GamePathQuery, (int)UnityToTSDK.ReqFriendGenericNotifyRegister,
+            (int)UnityToTSDK.ReSet, (int)UnityToTSDK.SetLoginInfo };
+
         // The reset after a logout; with bPlatformLogout the SDK signs out of the platform too, so
         // the kept record is gone.
         [On(UnityToTSDK.ReSet)]
         static void Reset(U2TMsgReset message)
         {
+            SignedOut = true;
             if (message.bPlatformLogout)
             {
                 Apollo.IApollo.Instance.GetAccountService().Logout();
@@ -60,6 +69,7 @@ namespace UnityAdapterShared
                 Send(TSDKToUnity.RspGameLoginEnd, end);
                 return;
             }
+            SignedOut = false;
             if (!accounts.TryGetValue(openId, out Self))
             {
                 Self = new Player();
@@ -113,13 +123,15 @@ namespace UnityAdapterShared
         }
 
         // A download: the server's current file (StreamingAssets) goes over the client's copy where
-        // the client keeps it, when they differ, before the end is reported.
+        // the client keeps it, when they differ, before the end is reported. Without the network the
+        // download fails and its end (which tells no result) is still reported: the client keeps
+        // its copy.
         [On(UnityToTSDK.DownloadCfgIni)]
         static void DownloadConfig(U2TMsgDownloadConfig message)
         {
             string name = Text(message.szFileName);
             string server = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, name), client = new ConfigProvider.ConfigEntry { FileName = name }.FilePath;
-            if (!System.IO.File.Exists(client) || System.IO.File.ReadAllText(client) != System.IO.File.ReadAllText(server))
+            if (!Offline && (!System.IO.File.Exists(client) || System.IO.File.ReadAllText(client) != System.IO.File.ReadAllText(server)))
             {
                 System.IO.File.Copy(server, client, true);
             }

@@ -188,7 +188,7 @@ namespace UnityAdapterShared
             LeaveFriendRoom();
             table = null;
             Entered = null;
-            subscribed = signedInWithFriends = false;
+            subscribed = signedInWithFriends = SignedOut = false;
         }
 
         // Delivers the replies queued before this frame; those they cause go out next frame.
@@ -218,11 +218,16 @@ namespace UnityAdapterShared
         {
             int cmdId = Marshal.ReadInt32(data);
             MethodInfo method;
-            // the client's log lines stay with the SDK, on the device
-            if (Offline && cmdId != (int)RenviNor.UnityToTSDK.LogMessage)
+            // the client's log lines stay with the SDK, on the device; a config download ends
+            if (Offline && cmdId != (int)RenviNor.UnityToTSDK.LogMessage && cmdId != (int)RenviNor.UnityToTSDK.DownloadCfgIni)
             {
                 Console.WriteLine("UnityAdapter_shared: no network, U2T " + cmdId + " lost");
                 OfflineTick(0f, cmdId);
+                return 0;
+            }
+            if (SignedOut && !SdkOwn.Contains(cmdId))
+            {
+                Console.WriteLine("UnityAdapter_shared: signed out, U2T " + cmdId + " lost");
                 return 0;
             }
             if (!handlers.TryGetValue(cmdId, out method))

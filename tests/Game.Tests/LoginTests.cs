@@ -44,6 +44,39 @@ public class LoginTests : IDisposable
         Assert.Equal("V" + Server.Self.Uin, LocalStorage.NickString);
     }
 
+    // The network lost as a guest signs in: the five config downloads fail, each still ends, and
+    // the lobby loads with the client's own copies (it stayed on the loading for good).
+    [Fact]
+    public void NetworkLostDuringTheConfigDownloadsStillReachesTheLobby()
+    {
+        Session s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("network off");
+        s.Run("wait 5");
+        s.Run("network on");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.NotNull(GameManager.GetConfigManager().GetConfig<CommonConfig>());
+    }
+
+    // The guest notice's QQ button leaves the popup chain, signs the guest out and signs in with
+    // QQ; the chain's requests made as it ended go nowhere (a reply of the old session threw in
+    // the Login scene).
+    [Fact]
+    public void GuestNoticeSwitchesToQQ()
+    {
+        Session s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/GuestButton");
+        s.Run("wait 5");
+        s.Click("UI Root/LuckyWheelNew(Clone)/Content/LuckyWheel/bg/close");
+        s.Run("wait 2");
+        string switched = s.Run("click \"UI Root/GuestGuideInGame(Clone)/QQButton\"") + s.Run("wait 6");
+        Assert.Equal("XuanChang", Application.loadedLevelName);
+        Assert.Equal(ApolloPlatform.QQ, LoginManager.CurrentPlatform);
+        Assert.DoesNotContain("Exception = ", switched);
+    }
+
     // A QQ sign-in reaches the lobby under the platform's nick; the real-name check's flag shows on
     // the player's own profile.
     [Fact]
@@ -59,14 +92,19 @@ public class LoginTests : IDisposable
         Assert.NotNull(s.Find("UI Root/PersonalInfoPanel/Box/realname_flag"));
     }
 
-    // A start by the QQ game center's wake-up link, after a QQ sign-in: the quick-login notify gets
-    // it, the lobby opens the match lobby on the tab it names and reports the game-center privilege.
+    // A start by the QQ game center's wake-up link, the first (signed in with QQ by its button: the
+    // link's account, not another) and after a QQ sign-in: the quick-login notify gets it, the lobby
+    // opens the match lobby on the tab it names and reports the game-center privilege.
     [Fact]
     public void AWakeUpLinkOpensTheMatchTabItNamesAndReportsThePrivilege()
     {
-        SignIn("onQQButtonClick");
-        LocalStorage.AcceptUserAgreement = 1;
         Session s = NewProcess.Start(null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
+        s.Click("LoginManager/LoginBariAndroid/QQButton");
+        s.Run("wait 8");
+        Assert.Null(s.Find("UI Root/Alert(Clone)"));
+        Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
+        s = NewProcess.Start(null, "qq:gamedata=jumpType_0_x_2&launchfrom=sq_gamecenter");
         s.Run("wait 8");
         Assert.Contains("TstClickArea  [UIToggle =on", s.Run("tree \"UI Root/MatchLobbyPanel/MatchTypeTab\""));
         Assert.Equal(1, Server.GameCenterPrivilege[Server.Self.Uin]);
