@@ -65,16 +65,19 @@ namespace Host
         }
 
         // The references the scene file holds that the scripts read in their Awake (set before it):
-        // the lobby's content is its Partitions.
+        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity.
         public static void Preset(string scene)
         {
             Type manager = Script("UIEventManager");
             GameObject root = Player.FindPath("UI Root");
             if ((scene != "XuanChang" && scene != "PCXuanChang") || manager == null || root == null) return;
             Component m = root.GetComponent(manager);
-            FieldInfo content = manager.GetField("partitionContent");
-            UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
-            content.SetValue(m, root.transform.Find("Partitions").gameObject);
+            foreach (string[] f in new[] { new[] { "partitionContent", "Partitions" }, new[] { "activities", "Activity" } })
+            {
+                FieldInfo content = manager.GetField(f[0]);
+                UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
+                content.SetValue(m, root.transform.Find(f[1]).gameObject);
+            }
         }
 
         public static void Wire(string scene)

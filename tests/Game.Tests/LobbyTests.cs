@@ -55,14 +55,15 @@ public class LobbyTests : IClassFixture<LobbyFixture>
     }
 
     // Back, by the root's button: from the room list's way to the matches (its challenge tab) to the
-    // room list, to the modes, then the box that asks to go back to the sign-in, whose confirm loads
-    // the Login scene.
+    // room list, to the modes (the activity icons, hidden with them, again), then the box that asks
+    // to go back to the sign-in, whose confirm loads the Login scene.
     [Fact]
     public void TheBackButtonStepsBackToTheSignIn()
     {
         Session s = LobbySession.Login();
         LobbySession.EndPopupChain(s);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        Assert.Null(s.Find("UI Root/Activity"));
         s.Click("UI Root/SelectScenePanel(Clone)/ToMatchBtn");
         s.Wait(2);
         Assert.True(s.Find("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea").GetComponent<UIToggle>().value);
@@ -72,6 +73,7 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         s.Click("UI Root");
         Assert.Null(s.Find("UI Root/SelectScenePanel(Clone)"));
         Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries/Classic"));
+        Assert.NotNull(s.Find("UI Root/Activity/Activities"));
         s.Click("UI Root");
         Assert.Contains("您确定要退出到登录选择界面么？", s.Run("tree \"UI Root/Alert(Clone)\""));
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
