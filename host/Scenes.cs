@@ -65,7 +65,8 @@ namespace Host
         }
 
         // The references the scene file holds that the scripts read in their Awake (set before it):
-        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity.
+        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity; the
+        // more options start closed, with the bubble of their entries in them.
         public static void Preset(string scene)
         {
             Type manager = Script("UIEventManager");
@@ -78,6 +79,9 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
                 content.SetValue(m, root.transform.Find(f[1]).gameObject);
             }
+            GameObject more = (GameObject)manager.GetField("moreOption").GetValue(m);
+            ((Component)manager.GetField("btnNavigationbar").GetValue(m)).transform.parent = more.transform;
+            more.SetActive(false);
         }
 
         public static void Wire(string scene)

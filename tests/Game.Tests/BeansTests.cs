@@ -36,7 +36,7 @@ public class BeanAskTests : IClassFixture<SocialFixture>
         Assert.Null(f.Session.Find("UI Root/RequestBeanSprite(Clone)"));
         UIManager.GetInstance().HideWindow(WindowID.WindowID_Shop);
 
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         f.Session.Run("wait 2");
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         f.Session.Run("wait 1");
@@ -66,7 +66,7 @@ public class BeanGiveAllTests : IClassFixture<SocialFixture>
         Server.Self.BeanAskers.AddRange(new uint[] { 20001, 20002 });
         Server.Self.Today.PresentsLeft = 5;
         long beans = Server.Self.Beans;
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         f.Session.Run("wait 2");
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         f.Session.Run("wait 1");

@@ -63,7 +63,7 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     public void MailboxClaimsARewardAndReadsOne()
     {
         const string Button = "UI Root/MailPanel(Clone)/MailListGrid/MailItemPrefab(Clone)/BtnType";
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
         Assert.Contains("BtnType  [UILabel \"领取\"", tree);
@@ -119,7 +119,7 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
         const string Row = "UI Root/GiveBeanPrefab(Clone)/GiveGrid/FriendPrefab(Clone)";
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         f.Session.Run("wait 2");
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
@@ -411,7 +411,7 @@ public class GameCircleTests
         Host.Session s = LobbySession.Login("Platform=Wechat\nOpenId=5F1C0B7A2E9D4C3B8A6F0E1D2C3B4A59\nPf=wechat_m\nPfKey=1\nAccess=2\nPay=3\n");
         try
         {
-            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
+            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/bottomBar/More\"") + s.Run("click \"UI Root/moreOption/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
         }
         finally { LobbySession.LogOut(); }
     }
@@ -430,7 +430,7 @@ public class SocialAccountsTests
         s.Run("wait 1");
         lists += string.Join(",", s.Find("UI Root/FriendRequests(Clone)/RequestGrid").GetComponentsInChildren<UILabel>().Select(l => l.text)) + ";";
         s.Click("UI Root/FriendRequests(Clone)/Mask");
-        s.Click("UI Root/moreOption/Mail");
+        LobbySession.OpenMail(s);
         s.Run("wait 2");
         s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
         s.Run("wait 1");
@@ -496,7 +496,7 @@ public class SocialAccountsTests
             s.Click("UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton");
             s.Run("wait 2");
             s.Click("UI Root/FriendRequests(Clone)/Mask");
-            s.Click("UI Root/moreOption/Mail");
+            LobbySession.OpenMail(s);
             s.Run("wait 2");
             s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
             s.Run("wait 1");

@@ -183,8 +183,8 @@ public class StoreTests : IClassFixture<StoreFixture>
     }
 
     // Customer service: the shop's button opens the page of the tab shown, the feedback window's
-    // entry its own; the lobby's more button shows the more options, whose service entry opens
-    // the lobby's page.
+    // entry its own; the lobby's more button shows the more options (closed at the start), whose
+    // service entry opens the lobby's page, and closes them with their entries.
     [Fact]
     public void CustomerServiceOpensFromTheShopFeedbackAndMoreOptions()
     {
@@ -199,13 +199,14 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Click("UI Root/fankuiPanel/CloseButton");
         f.Session.Click("UI Root/SetingPanel(Clone)/Bg/CloseButton");
 
-        // the more options show as the scene starts them: a first click closes them
-        if (f.Session.Find("UI Root/moreOption") != null) f.Session.Click("UI Root/bottomBar/More");
+        Assert.Null(f.Session.Find("UI Root/moreOption"));
         f.Session.Click("UI Root/bottomBar/More");
         Assert.NotNull(f.Session.Find("UI Root/moreOption/Mail"));
-        Assert.Null(f.Session.Find("UI Root/btnNavigationbar/BuluoContainer"));
-        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/btnNavigationbar/ServiceContainer\""));
+        Assert.Null(f.Session.Find("UI Root/moreOption/btnNavigationbar/BuluoContainer"));
+        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/moreOption/btnNavigationbar/ServiceContainer\""));
         f.Session.Run("wait 1");
+        f.Session.Click("UI Root/bottomBar/More");
+        Assert.Null(f.Session.Find("UI Root/moreOption/btnNavigationbar/ServiceContainer"));
     }
 }
 
@@ -243,6 +244,13 @@ public static class LobbySession
         }
         s.Run("wait 8");
         return s;
+    }
+
+    // The mailbox, from the more options (opened first when they are closed).
+    public static void OpenMail(Session s)
+    {
+        if (s.Find("UI Root/moreOption") == null) s.Click("UI Root/bottomBar/More");
+        s.Click("UI Root/moreOption/Mail");
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
