@@ -76,6 +76,12 @@ namespace Host
             if (Clicks(prefab.transform.Find("Box/ContentBackground/Friend/MyRequestsButton").gameObject) > 0) return;
             foreach (string[] b in ProfileButtons) OnClick(prefab.transform.Find("Box/ContentBackground/Friend/" + b[0]).gameObject, p, b[1]);
             OnClick(prefab.transform.Find("Box/CloseButton").gameObject, p, "Close");
+            // the own profile's part below (its honours, its card tracker's labels) is its Self
+            Component own = prefab.GetComponent(Script("StorePersonalInfoPlugin"));
+            Transform self = prefab.transform.Find("Box/propBg/Self");
+            UnityEngine.Object.DestroyImmediate(((Component)own.GetType().GetField("selfBelow").GetValue(own)).gameObject);
+            own.GetType().GetField("selfBelow").SetValue(own, self);
+            foreach (string label in new[] { "propName", "haveOrLast", "timeOrCount" }) ((Component)own.GetType().GetField(label).GetValue(own)).transform.parent = self;
         }
 
         static int Clicks(GameObject target)

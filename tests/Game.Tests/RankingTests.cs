@@ -9,11 +9,13 @@ public class RankingTests : IClassFixture<SocialFixture>
 
     // The lobby ranking, opened by its button, shows a row for each player of the server's
     // ranking (the player and its friends); the first row's head icon opens that player's profile,
-    // in place of the player's own profile shown and closed before.
+    // in place of the player's own profile (with its honours and card tracker) shown and closed
+    // before.
     [Fact]
     public void LobbyRankingShowsTheRowsAndOpensAProfile()
     {
         Assert.Contains("Number  [UILabel \"" + LocalStorage.Uin + "\"]", f.Click("UI Root/avatarFrame") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\""));
+        Assert.Equal("x0", f.Session.Find("UI Root/PersonalInfoPanel/Box/propBg/Self/Honor/Cup1/Count").GetComponent<UILabel>().text);
         f.Click("UI Root/PersonalInfoPanel/Box/CloseButton");
         Assert.Null(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_PersonalInfo));
         string rows = f.Click("UI Root/Partitions/RankingPanel/RankingBase/OpenRanking", 2) + f.Session.Run("tree \"" + Grid + "\"");
