@@ -523,7 +523,8 @@ namespace Host
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).
         static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
-            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" } };
+            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
+            new[] { "Prefabs/PersonalInfoPanel", "5", "Box/propBg/OtherContent/Interaction", "Box/propBg/OtherContent/OtherInteraction", "Box/propBg/OtherContent/Honor", "Box/propBg/OtherContent/OtherHonor" } };
 
         static void WireWindows()
         {

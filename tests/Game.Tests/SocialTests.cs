@@ -321,8 +321,8 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
     public SocialProfileTests(SocialFixture fixture) { f = fixture; }
 
     // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
-    // figures; its flower is sent (the profile closes) and, opened again, the profile shows the
-    // friend's charm, and today's, grown by the flower's.
+    // figures, its gifts or (the other tab) its honours; its flower is sent (the profile closes)
+    // and, opened again, the profile shows the friend's charm, and today's, grown by the flower's.
     [Fact]
     public void ProfileInTheLobbySendsAGift()
     {
@@ -333,6 +333,11 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"20002\"]", profile);
         Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        Assert.DoesNotContain("OtherHonor", profile);
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/propBg/OtherContent/Honor\"");
+        Assert.Null(f.Session.Find(Gift));
+        Assert.NotNull(f.Session.Find("UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherHonor/Cup1/Count"));
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/propBg/OtherContent/Interaction\"");
         int charm = int.Parse(f.Session.Find(Charm).GetComponent<UILabel>().text);
         int today = int.Parse(f.Session.Find(Today).GetComponent<UILabel>().text.Trim('(', ')').Split(' ')[1]);
         f.Session.Run("click \"" + Gift + "\"");
