@@ -135,7 +135,8 @@ namespace Host
         static readonly string[] TableHidden = { "Friend Function", "competition", "bottomRight/beishu/DetailTip" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
-        // phase) opens the chat section.
+        // phase) opens the chat section, whose tabs (the phrases' first, the faces') show their
+        // contents.
 
         static void WireTable()
         {
@@ -145,6 +146,17 @@ namespace Host
             foreach (string h in TableHidden) root.transform.Find(h).gameObject.SetActive(false);
             object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
+            foreach (string section in new[] { "chatPrefab", "chatFriendPrefab" })
+            {
+                Transform panel = ((GameObject)chat.GetField(section).GetValue(root.GetComponent(chat))).transform.Find("Background");
+                foreach (string[] tab in new[] { new[] { "Word Tab", "Word Content" }, new[] { "Expression Tab", "Expression Content" } })
+                {
+                    Component toggle = Put(panel.Find(tab[0]).gameObject, Script("UIToggle"));
+                    Script("UIToggle").GetField("group").SetValue(toggle, 6);
+                    Script("UIToggle").GetField("startsActive").SetValue(toggle, tab[0] == "Word Tab");
+                    Script("UIToggledObjects").GetField("activate").SetValue(Put(panel.Find(tab[0]).gameObject, Script("UIToggledObjects")), new List<GameObject> { panel.Find(tab[1]).gameObject });
+                }
+            }
         }
 
         // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the

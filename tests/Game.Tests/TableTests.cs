@@ -158,14 +158,20 @@ public class TableTests
         Assert.Fail("no follow with a choice of kinds came");
     }
 
-    // Chat: a stock phrase sent from the chat section comes back as a bubble; the menu's exit,
-    // confirmed, leaves the room for the lobby.
+    // Chat: the chat section's tabs show the stock phrases (first) or the faces; a stock phrase
+    // sent comes back as a bubble; the menu's exit, confirmed, leaves the room for the lobby.
     [Fact]
     public void ChatAndLeaveToTheLobby()
     {
+        const string Chat = "UI Root/chatPrefab(Clone)/Background/";
         Session s = Table();
         s.Click("UI Root/bottomRight/Chat Button");
-        s.Click("UI Root/chatPrefab(Clone)/Background/Word Content/Wordgrid/commonLanguagePrefab(Clone)");
+        Assert.Null(s.Find(Chat + "Expression Content"));
+        s.Click(Chat + "Expression Tab");
+        Assert.Null(s.Find(Chat + "Word Content"));
+        Assert.NotNull(s.Find(Chat + "Expression Content/expressionPrefab(Clone)"));
+        s.Click(Chat + "Word Tab");
+        s.Click(Chat + "Word Content/Wordgrid/commonLanguagePrefab(Clone)");
         s.Wait(1f);
         Assert.Equal(ChatConfig.CommonLanguages[0], s.Find("UI Root/Bubble Left(Clone)/Bubble/Word").GetComponent<UILabel>().text);
         s.Click("UI Root/QuickGameButton");
