@@ -35,7 +35,7 @@ namespace Host
             GameObject camera = Player.FindPath("UI Root").transform.Find("Camera").gameObject;
             if (camera.GetComponent<Camera>() == null) camera.AddComponent<Camera>();
             // the more options' game circle entry carries its script, whose click opens the circle
-            GameObject circle = Player.FindPath("UI Root").transform.Find("moreOption/btnNavigationbar/GameCircleContainer").gameObject;
+            GameObject circle = Player.FindPath("UI Root").transform.Find("moreOption/BtnGrid/GameCircleContainer").gameObject;
             if (circle.GetComponent(Script("GameCircle")) == null) OnClick(circle, circle.AddComponent(Script("GameCircle")), "GameCircleShow");
             GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
             Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));

@@ -66,7 +66,8 @@ namespace Host
 
         // The references the scene file holds that the scripts read in their Awake (set before it):
         // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity; the
-        // more options start closed, with the bubble of their entries in them.
+        // more options start closed; the bottom bar's navigation (hidden in the match lobby) is the
+        // one the lobby names, its bubble and entries in the more options (the entries in its grid).
         public static void Preset(string scene)
         {
             Type manager = Script("UIEventManager");
@@ -79,8 +80,15 @@ namespace Host
                 UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
                 content.SetValue(m, root.transform.Find(f[1]).gameObject);
             }
+            Component nav = root.transform.Find("bottomBar").GetComponent(Script("Lobby.BottomNavigationBar"));
+            FieldInfo bar = manager.GetField("btnNavigationbar");
+            UnityEngine.Object.DestroyImmediate(((Component)bar.GetValue(m)).gameObject);
+            bar.SetValue(m, nav);
             GameObject more = (GameObject)manager.GetField("moreOption").GetValue(m);
-            ((Component)manager.GetField("btnNavigationbar").GetValue(m)).transform.parent = more.transform;
+            Func<string, Transform> part = name => { object o = nav.GetType().GetField(name).GetValue(nav); return o is GameObject ? ((GameObject)o).transform : ((Component)o).transform; };
+            part("Background").parent = part("BtnGrid").parent = more.transform;
+            foreach (string entry in new[] { "BuluoContainer", "GameCircleContainer", "ExchangeContainer", "ServiceContainer" }) part(entry).parent = part("BtnGrid");
+            part("ExchangeRedPoint").parent = part("ExchangeContainer");
             more.SetActive(false);
         }
 

@@ -97,7 +97,7 @@ namespace Host
             object onClose = button.GetField("onClick").GetValue(offer.transform.Find("CloseButton").GetComponent(button));
             if (((System.Collections.IList)onClose).Count == 0) onClose.GetType().GetMethod("Add").Invoke(onClose, new[] { Activator.CreateInstance(listener, offer.GetComponent(Scenes.Script("RechargeActivity")), "Close") });
             Service(((GameObject)Resources.Load("Prefabs/fankuiPanel")).transform.Find("ServiceContainer").gameObject, "feedback");
-            Service(root.transform.Find("moreOption/btnNavigationbar/ServiceContainer").gameObject, "xuanchang");
+            Service(root.transform.Find("moreOption/BtnGrid/ServiceContainer").gameObject, "xuanchang");
             // the sign-up success popup's format text
             Component alert = ((GameObject)Resources.Load("Prefabs/Lobby/Match/OlympicSignupSuccessAlert")).GetComponent(Scenes.Script("Lobby.Match.OlympicSignupSuccessAlert"));
             for (int i = 0; i + 1 < SignupLabels.Length; i += 2)

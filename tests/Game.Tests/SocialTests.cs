@@ -416,7 +416,7 @@ public class GameCircleTests
         Host.Session s = LobbySession.Login("Platform=Wechat\nOpenId=5F1C0B7A2E9D4C3B8A6F0E1D2C3B4A59\nPf=wechat_m\nPfKey=1\nAccess=2\nPay=3\n");
         try
         {
-            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/bottomBar/More\"") + s.Run("click \"UI Root/moreOption/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
+            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/bottomBar/More\"") + s.Run("click \"UI Root/moreOption/BtnGrid/GameCircleContainer\"") + s.Run("wait 1"));
         }
         finally { LobbySession.LogOut(); }
     }

@@ -184,7 +184,8 @@ public class StoreTests : IClassFixture<StoreFixture>
 
     // Customer service: the shop's button opens the page of the tab shown, the feedback window's
     // entry its own; the lobby's more button shows the more options (closed at the start), whose
-    // service entry opens the lobby's page, and closes them with their entries.
+    // service entry opens the lobby's page, and closes them with their entries; the bottom bar
+    // hides in the match lobby and, back from it, shows the entries again.
     [Fact]
     public void CustomerServiceOpensFromTheShopFeedbackAndMoreOptions()
     {
@@ -202,11 +203,19 @@ public class StoreTests : IClassFixture<StoreFixture>
         Assert.Null(f.Session.Find("UI Root/moreOption"));
         f.Session.Click("UI Root/bottomBar/More");
         Assert.NotNull(f.Session.Find("UI Root/moreOption/Mail"));
-        Assert.Null(f.Session.Find("UI Root/moreOption/btnNavigationbar/BuluoContainer"));
-        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/moreOption/btnNavigationbar/ServiceContainer\""));
+        Assert.Null(f.Session.Find("UI Root/moreOption/BtnGrid/BuluoContainer"));
+        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/moreOption/BtnGrid/ServiceContainer\""));
         f.Session.Run("wait 1");
         f.Session.Click("UI Root/bottomBar/More");
-        Assert.Null(f.Session.Find("UI Root/moreOption/btnNavigationbar/ServiceContainer"));
+        Assert.Null(f.Session.Find("UI Root/moreOption/BtnGrid/ServiceContainer"));
+        f.Session.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        f.Session.Run("wait 2");
+        Assert.Null(f.Session.Find("UI Root/bottomBar"));
+        f.Session.Click("UI Root");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/bottomBar/More");
+        Assert.NotNull(f.Session.Find("UI Root/moreOption/BtnGrid/ServiceContainer"));
+        f.Session.Click("UI Root/bottomBar/More");
     }
 }
 
