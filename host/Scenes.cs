@@ -538,7 +538,7 @@ namespace Host
             new[] { "GSPersonalInfoPanelPlugin", "giftItemPrefab", "Prefabs/giftItemPrefab", "GiftItemUI" }, new[] { "FriendCreatRoomPanel", "RoomObj", "Prefabs/FriendRoom/RoomObj", "FriendCreatRoomItem" }, new[] { "GiveBean", "FriendPrefab", "Prefabs/FriendPrefab", "GiveBeanItem" },
             new[] { "InviteRewardPanel", "ItemPrefab", "Prefabs/CallBack/ItemPrefab", "InviteRewardItem" }, new[] { "MissionSystemGUI", "missionItemPrefab", "Prefabs/missionItemPrefab", "MissionItem" }, new[] { "ValviDor.Effect.Receive", "receiveItems", "Prefabs/receiveItems", "ReceiveItem" },
             new[] { "ValviDor.Effect.Receive", "receiveItems2", "Prefabs/receiveItems2", "ReceiveItem" }, new[] { "StoreNew", "goodItemPrefeb", "Prefabs/goodItemPrefeb", "ShopsItem" }, new[] { "TstRankPanel", "RankItem", "Prefabs/Match/RankItem", "TstRankItem" },
-            new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" } };
+            new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" }, new[] { "Mail2.MailPanel", "MailItemPrefab", "Prefabs/Lobby/Mail/MailItemPrefab", "Mail2.MailItemObject" } };
 
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).

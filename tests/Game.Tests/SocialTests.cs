@@ -57,8 +57,9 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialMailTests(SocialFixture fixture) { f = fixture; }
 
-    // The mailbox lists the system mail, the newest first: the reward mail's button claims it
-    // (the reward shows, the row goes, the diamonds go up), then the text mail's button opens it.
+    // The mailbox lists the system mail, the newest first (and no row but these): the reward
+    // mail's button claims it (the reward shows, the row goes, the diamonds go up), then the text
+    // mail's button opens it.
     [Fact]
     public void MailboxClaimsARewardAndReadsOne()
     {
@@ -67,6 +68,7 @@ public class SocialMailTests : IClassFixture<SocialFixture>
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
         Assert.Contains("BtnType  [UILabel \"领取\"", tree);
+        Assert.Equal(2, f.Session.Find("UI Root/MailPanel(Clone)").GetComponentsInChildren<Mail2.MailItemObject>().Length);
         long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
         f.Session.Run("click \"" + Button + "\"");
         f.Session.Run("wait 2");
