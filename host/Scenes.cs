@@ -65,16 +65,17 @@ namespace Host
         }
 
         // The references the scene file holds that the scripts read in their Awake (set before it):
-        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity; the
-        // more options start closed; the bottom bar's navigation (hidden in the match lobby) is the
-        // one the lobby names, its bubble and entries in the more options (the entries in its grid).
+        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity, the
+        // missions' red dot the Mission button's Dot; the more options start closed; the bottom
+        // bar's navigation (hidden in the match lobby) is the one the lobby names, its bubble and
+        // entries in the more options (the entries in its grid).
         public static void Preset(string scene)
         {
             Type manager = Script("UIEventManager");
             GameObject root = Player.FindPath("UI Root");
             if ((scene != "XuanChang" && scene != "PCXuanChang") || manager == null || root == null) return;
             Component m = root.GetComponent(manager);
-            foreach (string[] f in new[] { new[] { "partitionContent", "Partitions" }, new[] { "activities", "Activity" } })
+            foreach (string[] f in new[] { new[] { "partitionContent", "Partitions" }, new[] { "activities", "Activity" }, new[] { "MissionNotifyRedDot", "bottomBar/Mission/Dot" } })
             {
                 FieldInfo content = manager.GetField(f[0]);
                 UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));

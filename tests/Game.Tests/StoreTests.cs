@@ -384,7 +384,7 @@ public class MissionTests
     // The missions window (the lobby's missions button) and the activity centre's "three games"
     // follow the hands played: unfinished, the activity's award is refused; after three hands at a
     // classic table, the return bonus's first day is done and both awards are claimed by clicks,
-    // once (the activity entry's bubble tells of the award).
+    // once (the missions button's dot and the activity entry's bubble tell of the award).
     [Fact]
     public void MissionsFinishedByPlayAreClaimed()
     {
@@ -436,11 +436,13 @@ public class MissionTests
             beans = Server.Self.Beans;
             // the back button (the root's) leaves the room list for the lobby
             s.Click("UI Root");
+            Assert.NotNull(s.Find("UI Root/bottomBar/Mission/Dot"));
             s.Click("UI Root/bottomBar/Mission");
             s.Run("wait 2");
             s.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
             s.Run("wait 2");
             Assert.Equal(beans + 1000, Server.Self.Beans);
+            Assert.Null(s.Find("UI Root/bottomBar/Mission/Dot"));
             s.Click("UI Root/MissionSystemGUI(Clone)/Close");
             s.Click("UI Root/EntriesBase/Entries/Activity");
             s.Run("wait 2");
