@@ -178,6 +178,13 @@ namespace UnityAdapterShared
                 info.Charm = player.Charm;
                 info.CharmToday = player.CharmToday;
             }
+            int[] trophies;
+            if (matchTrophies.TryGetValue(message.uin, out trophies))
+            {
+                info.GoldPrizeNum = trophies[0];
+                info.SilverPrizeNum = trophies[1];
+                info.CopperPrizeNum = trophies[2];
+            }
             Send(TSDKToUnity.OnGetPersonalInfo, info);
         }
 

@@ -8,7 +8,8 @@
 // MatchAssignSeconds, while the last round's results show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
 // (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
 // player, a win promotes them to the next round, and the last round's win ends the match with its
-// result. The player's rank at the end goes into their records (the lobby's best records). Each
+// result. The player's rank at the end goes into their records (the lobby's best records) and, in
+// the top three, their trophies (the profile's counts). Each
 // hand at a breakthrough table moves the player's breakthrough record (level and life stars, which
 // the lobby's rows ask for, 419, and a new breakthrough table starts at) and tells its result. A
 // challenge match's table takes the ticket its HUD tells at each hand and caps a hand's beans.
@@ -54,6 +55,9 @@ namespace UnityAdapterShared
         // The players' best record in each match (by its scene): the best rank, how often it was
         // reached, when last, and its prize.
         static readonly Dictionary<uint, List<MatchRecordInfo>> matchRecords = new Dictionary<uint, List<MatchRecordInfo>>();
+        // The players' finishes first, second and third in the matches: the trophies their profiles
+        // count.
+        static readonly Dictionary<uint, int[]> matchTrophies = new Dictionary<uint, int[]>();
         // The players' record in the breakthrough matches: the level reached and the life stars left.
         static readonly Dictionary<uint, RspBreakthroughMatchInfo> breakthroughRecords = new Dictionary<uint, RspBreakthroughMatchInfo>();
 
@@ -146,6 +150,14 @@ namespace UnityAdapterShared
         // its place, the same rank counts once more.
         static void Record(uint scene, int rank, int prize)
         {
+            if (rank >= 1 && rank <= 3)
+            {
+                if (!matchTrophies.ContainsKey(Self.Uin))
+                {
+                    matchTrophies[Self.Uin] = new int[3];
+                }
+                matchTrophies[Self.Uin][rank - 1]++;
+            }
             if (!matchRecords.ContainsKey(Self.Uin))
             {
                 matchRecords[Self.Uin] = new List<MatchRecordInfo>();

@@ -178,7 +178,7 @@ public class MatchTests
     // the points won, the promotion and its animation, then the wait for the next round, closed at
     // the next round's table, whose ranking holds the points the first hand moved; after the last
     // round's win window the victory with its prize. Back in
-    // the lobby, the row offers the sign-up again, the details show the best record, the Tst
+    // the lobby, the own profile counts the gold trophy, the row offers the sign-up again, the details show the best record, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
     // level and life stars. (One run: the second tap on a row's button would meet the message
@@ -229,6 +229,10 @@ public class MatchTests
         s.Click("UI Root/VictoryRoot/VictoryPanel/back_btn");
         s.Wait(5);
         Assert.Equal("XuanChang", Application.loadedLevelName);
+        s.Click("UI Root/avatarFrame");
+        s.Wait(1);
+        Assert.Equal("x1", Text(s, "UI Root/PersonalInfoPanel/Box/propBg/Self/Honor/Cup1/Count"));
+        s.Click("UI Root/PersonalInfoPanel/Box/CloseButton");
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
         Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
