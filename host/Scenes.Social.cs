@@ -26,7 +26,8 @@ namespace Host
 
         // The mailbox's tabs and close button (child, MailPanel method).
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
-        // A mail row's button (the label its kind shows: read or claim), which its script handles.
+        // A mail row's button (the label its kind shows: read or claim), which its script handles;
+        // the prefab's label reads claim, as a friend's mail keeps it.
         const string MailRowButton = "BtnType";
 
         static void WireSocial()
@@ -35,7 +36,7 @@ namespace Host
             GameObject camera = Player.FindPath("UI Root").transform.Find("Camera").gameObject;
             if (camera.GetComponent<Camera>() == null) camera.AddComponent<Camera>();
             // the more options' game circle entry carries its script, whose click opens the circle
-            GameObject circle = Player.FindPath("UI Root").transform.Find("btnNavigationbar/GameCircleContainer").gameObject;
+            GameObject circle = Player.FindPath("UI Root").transform.Find("moreOption/BtnGrid/GameCircleContainer").gameObject;
             if (circle.GetComponent(Script("GameCircle")) == null) OnClick(circle, circle.AddComponent(Script("GameCircle")), "GameCircleShow");
             GameObject mail = (GameObject)Resources.Load("Prefabs/Lobby/Mail/MailPanel");
             Component mailPanel = mail.GetComponent(Script("Mail2.MailPanel"));
@@ -44,6 +45,7 @@ namespace Host
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
                 GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
                 OnClick(row.transform.Find(MailRowButton).gameObject, Put(row, Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
+                Script("UILabel").GetProperty("text").SetValue(row.transform.Find(MailRowButton).GetComponent(Script("UILabel")), "领取");
             }
             // the join window's keys show their digits, which a key's click adds to the number
             GameObject join = (GameObject)Resources.Load("Prefabs/FriendRoom/JoinRoomPanel");
@@ -76,6 +78,12 @@ namespace Host
             if (Clicks(prefab.transform.Find("Box/ContentBackground/Friend/MyRequestsButton").gameObject) > 0) return;
             foreach (string[] b in ProfileButtons) OnClick(prefab.transform.Find("Box/ContentBackground/Friend/" + b[0]).gameObject, p, b[1]);
             OnClick(prefab.transform.Find("Box/CloseButton").gameObject, p, "Close");
+            // the own profile's part below (its honours, its card tracker's labels) is its Self
+            Component own = prefab.GetComponent(Script("StorePersonalInfoPlugin"));
+            Transform self = prefab.transform.Find("Box/propBg/Self");
+            UnityEngine.Object.DestroyImmediate(((Component)own.GetType().GetField("selfBelow").GetValue(own)).gameObject);
+            own.GetType().GetField("selfBelow").SetValue(own, self);
+            foreach (string label in new[] { "propName", "haveOrLast", "timeOrCount" }) ((Component)own.GetType().GetField(label).GetValue(own)).transform.parent = self;
         }
 
         static int Clicks(GameObject target)

@@ -65,16 +65,32 @@ namespace Host
         }
 
         // The references the scene file holds that the scripts read in their Awake (set before it):
-        // the lobby's content is its Partitions.
+        // the lobby's content is its Partitions, its activity icons (hidden with it) its Activity, the
+        // missions' red dot the Mission button's Dot; the more options start closed; the bottom
+        // bar's navigation (hidden in the match lobby) is the one the lobby names, its bubble and
+        // entries in the more options (the entries in its grid).
         public static void Preset(string scene)
         {
             Type manager = Script("UIEventManager");
             GameObject root = Player.FindPath("UI Root");
             if ((scene != "XuanChang" && scene != "PCXuanChang") || manager == null || root == null) return;
             Component m = root.GetComponent(manager);
-            FieldInfo content = manager.GetField("partitionContent");
-            UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
-            content.SetValue(m, root.transform.Find("Partitions").gameObject);
+            foreach (string[] f in new[] { new[] { "partitionContent", "Partitions" }, new[] { "activities", "Activity" }, new[] { "MissionNotifyRedDot", "bottomBar/Mission/Dot" } })
+            {
+                FieldInfo content = manager.GetField(f[0]);
+                UnityEngine.Object.DestroyImmediate((GameObject)content.GetValue(m));
+                content.SetValue(m, root.transform.Find(f[1]).gameObject);
+            }
+            Component nav = root.transform.Find("bottomBar").GetComponent(Script("Lobby.BottomNavigationBar"));
+            FieldInfo bar = manager.GetField("btnNavigationbar");
+            UnityEngine.Object.DestroyImmediate(((Component)bar.GetValue(m)).gameObject);
+            bar.SetValue(m, nav);
+            GameObject more = (GameObject)manager.GetField("moreOption").GetValue(m);
+            Func<string, Transform> part = name => { object o = nav.GetType().GetField(name).GetValue(nav); return o is GameObject ? ((GameObject)o).transform : ((Component)o).transform; };
+            part("Background").parent = part("BtnGrid").parent = more.transform;
+            foreach (string entry in new[] { "BuluoContainer", "GameCircleContainer", "ExchangeContainer", "ServiceContainer" }) part(entry).parent = part("BtnGrid");
+            part("ExchangeRedPoint").parent = part("ExchangeContainer");
+            more.SetActive(false);
         }
 
         public static void Wire(string scene)
@@ -129,7 +145,8 @@ namespace Host
         static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
-        // phase) opens the chat section.
+        // phase) opens the chat section, whose tabs (the phrases' first, the faces') show their
+        // contents.
 
         static void WireTable()
         {
@@ -139,6 +156,17 @@ namespace Host
             foreach (string h in TableHidden) root.transform.Find(h).gameObject.SetActive(false);
             object onClick = button.GetField("onClick").GetValue(root.transform.Find("bottomRight/Chat Button").GetComponent(button));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, root.GetComponent(chat), "SwitchChatSection") });
+            foreach (string section in new[] { "chatPrefab", "chatFriendPrefab" })
+            {
+                Transform panel = ((GameObject)chat.GetField(section).GetValue(root.GetComponent(chat))).transform.Find("Background");
+                foreach (string[] tab in new[] { new[] { "Word Tab", "Word Content" }, new[] { "Expression Tab", "Expression Content" } })
+                {
+                    Component toggle = Put(panel.Find(tab[0]).gameObject, Script("UIToggle"));
+                    Script("UIToggle").GetField("group").SetValue(toggle, 6);
+                    Script("UIToggle").GetField("startsActive").SetValue(toggle, tab[0] == "Word Tab");
+                    Script("UIToggledObjects").GetField("activate").SetValue(Put(panel.Find(tab[0]).gameObject, Script("UIToggledObjects")), new List<GameObject> { panel.Find(tab[1]).gameObject });
+                }
+            }
         }
 
         // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the
@@ -522,13 +550,14 @@ namespace Host
             new[] { "GSPersonalInfoPanelPlugin", "giftItemPrefab", "Prefabs/giftItemPrefab", "GiftItemUI" }, new[] { "FriendCreatRoomPanel", "RoomObj", "Prefabs/FriendRoom/RoomObj", "FriendCreatRoomItem" }, new[] { "GiveBean", "FriendPrefab", "Prefabs/FriendPrefab", "GiveBeanItem" },
             new[] { "InviteRewardPanel", "ItemPrefab", "Prefabs/CallBack/ItemPrefab", "InviteRewardItem" }, new[] { "MissionSystemGUI", "missionItemPrefab", "Prefabs/missionItemPrefab", "MissionItem" }, new[] { "ValviDor.Effect.Receive", "receiveItems", "Prefabs/receiveItems", "ReceiveItem" },
             new[] { "ValviDor.Effect.Receive", "receiveItems2", "Prefabs/receiveItems2", "ReceiveItem" }, new[] { "StoreNew", "goodItemPrefeb", "Prefabs/goodItemPrefeb", "ShopsItem" }, new[] { "TstRankPanel", "RankItem", "Prefabs/Match/RankItem", "TstRankItem" },
-            new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" } };
+            new[] { "SetFriendPanel", "cardPrefab", "Prefabs/Game/cardPrefab", "ValviDor.MainGame.OutCardGameObject" }, new[] { "Mail2.MailPanel", "MailItemPrefab", "Prefabs/Lobby/Mail/MailItemPrefab", "Mail2.MailItemObject" } };
 
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).
         static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
             new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
-            new[] { "Prefabs/MatchDetails", "5", "MatchDetailsSprite/Tab1", "MatchDetailsSprite/Tab1Details", "MatchDetailsSprite/Tab2", "MatchDetailsSprite/Tab2Details", "MatchDetailsSprite/Tab3", "MatchDetailsSprite/Tab3Details", "MatchDetailsSprite/Tab4", "MatchDetailsSprite/Tab4Details" } };
+            new[] { "Prefabs/MatchDetails", "5", "MatchDetailsSprite/Tab1", "MatchDetailsSprite/Tab1Details", "MatchDetailsSprite/Tab2", "MatchDetailsSprite/Tab2Details", "MatchDetailsSprite/Tab3", "MatchDetailsSprite/Tab3Details", "MatchDetailsSprite/Tab4", "MatchDetailsSprite/Tab4Details" },
+            new[] { "Prefabs/PersonalInfoPanel", "6", "Box/propBg/OtherContent/Interaction", "Box/propBg/OtherContent/OtherInteraction", "Box/propBg/OtherContent/Honor", "Box/propBg/OtherContent/OtherHonor" } };
 
         static void WireWindows()
         {

@@ -55,14 +55,15 @@ public class LobbyTests : IClassFixture<LobbyFixture>
     }
 
     // Back, by the root's button: from the room list's way to the matches (its challenge tab) to the
-    // room list, to the modes, then the box that asks to go back to the sign-in, whose confirm loads
-    // the Login scene.
+    // room list, to the modes (the activity icons, hidden with them, again), then the box that asks
+    // to go back to the sign-in, whose confirm loads the Login scene.
     [Fact]
     public void TheBackButtonStepsBackToTheSignIn()
     {
         Session s = LobbySession.Login();
         LobbySession.EndPopupChain(s);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+        Assert.Null(s.Find("UI Root/Activity"));
         s.Click("UI Root/SelectScenePanel(Clone)/ToMatchBtn");
         s.Wait(2);
         Assert.True(s.Find("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea").GetComponent<UIToggle>().value);
@@ -72,6 +73,7 @@ public class LobbyTests : IClassFixture<LobbyFixture>
         s.Click("UI Root");
         Assert.Null(s.Find("UI Root/SelectScenePanel(Clone)"));
         Assert.NotNull(s.Find("UI Root/Partitions/EntriesGameObject/Entries/Classic"));
+        Assert.NotNull(s.Find("UI Root/Activity/Activities"));
         s.Click("UI Root");
         Assert.Contains("您确定要退出到登录选择界面么？", s.Run("tree \"UI Root/Alert(Clone)\""));
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
@@ -180,7 +182,8 @@ public class MatchTests
     // the next round's table, whose ranking holds the points the first hand moved; after the last
     // round's win window the victory with its prize. Back in
     // the lobby, the beans moved by the fee and the prize only (the hands' points are no beans),
-    // the row offers the sign-up again, the details show the best record, the Tst
+    // the own profile counts the gold trophy, the row offers the sign-up again, the details show
+    // the best record, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
     // level and life stars. (One run: the second tap on a row's button would meet the message
@@ -234,6 +237,10 @@ public class MatchTests
         s.Wait(5);
         Assert.Equal("XuanChang", Application.loadedLevelName);
         Assert.Equal("29900", Text(s, "UI Root/coinLabel"));
+        s.Click("UI Root/avatarFrame");
+        s.Wait(1);
+        Assert.Equal("x1", Text(s, "UI Root/PersonalInfoPanel/Box/propBg/Self/Honor/Cup1/Count"));
+        s.Click("UI Root/PersonalInfoPanel/Box/CloseButton");
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
         s.Wait(3);
         Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);

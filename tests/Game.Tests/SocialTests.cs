@@ -57,16 +57,18 @@ public class SocialMailTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialMailTests(SocialFixture fixture) { f = fixture; }
 
-    // The mailbox lists the system mail, the newest first: the reward mail's button claims it
-    // (the reward shows, the row goes, the diamonds go up), then the text mail's button opens it.
+    // The mailbox lists the system mail, the newest first (and no row but these): the reward
+    // mail's button claims it (the reward shows, the row goes, the diamonds go up), then the text
+    // mail's button opens it.
     [Fact]
     public void MailboxClaimsARewardAndReadsOne()
     {
         const string Button = "UI Root/MailPanel(Clone)/MailListGrid/MailItemPrefab(Clone)/BtnType";
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         string tree = f.Session.Run("wait 2") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
         Assert.Contains("BtnType  [UILabel \"领取\"", tree);
+        Assert.Equal(2, f.Session.Find("UI Root/MailPanel(Clone)").GetComponentsInChildren<Mail2.MailItemObject>().Length);
         long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
         f.Session.Run("click \"" + Button + "\"");
         f.Session.Run("wait 2");
@@ -112,18 +114,20 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialBeanTests(SocialFixture fixture) { f = fixture; }
 
-    // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
-    // for beans are listed, one is given beans (today's gifts counted first), the other is
-    // refused while the player has no beans (it stays listed) and then ignored.
+    // The friend mail tab lists the friends' gifts (each row's button a claim) and claims them
+    // all; the friends who asked for beans are listed, one is given beans (today's gifts counted
+    // first), the other is refused while the player has no beans (it stays listed) and then
+    // ignored.
     [Fact]
     public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
         const string Row = "UI Root/GiveBeanPrefab(Clone)/GiveGrid/FriendPrefab(Clone)";
-        f.Session.Run("click \"UI Root/moreOption/Mail\"");
+        LobbySession.OpenMail(f.Session);
         f.Session.Run("wait 2");
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
+        Assert.Contains("BtnType  [UILabel \"领取\"", tree);
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
         f.Session.Run("wait 2");
         Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/FriendMailChancesLeftLabel\""));
@@ -321,8 +325,8 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
     public SocialProfileTests(SocialFixture fixture) { f = fixture; }
 
     // A friend's profile in the lobby (opened as a ranking row opens it) shows the server's
-    // figures; its flower is sent (the profile closes) and, opened again, the profile shows the
-    // friend's charm, and today's, grown by the flower's.
+    // figures, its gifts or (the other tab) its honours; its flower is sent (the profile closes)
+    // and, opened again, the profile shows the friend's charm, and today's, grown by the flower's.
     [Fact]
     public void ProfileInTheLobbySendsAGift()
     {
@@ -333,6 +337,11 @@ public class SocialProfileTests : IClassFixture<SocialFixture>
         string profile = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/PersonalInfoPanel\"");
         Assert.Contains("Number  [UILabel \"20002\"]", profile);
         Assert.Contains("beanCost  [UILabel \"100\"]", profile);
+        Assert.DoesNotContain("OtherHonor", profile);
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/propBg/OtherContent/Honor\"");
+        Assert.Null(f.Session.Find(Gift));
+        Assert.NotNull(f.Session.Find("UI Root/PersonalInfoPanel/Box/propBg/OtherContent/OtherHonor/Cup1/Count"));
+        f.Session.Run("click \"UI Root/PersonalInfoPanel/Box/propBg/OtherContent/Interaction\"");
         int charm = int.Parse(f.Session.Find(Charm).GetComponent<UILabel>().text);
         int today = int.Parse(f.Session.Find(Today).GetComponent<UILabel>().text.Trim('(', ')').Split(' ')[1]);
         f.Session.Run("click \"" + Gift + "\"");
@@ -411,7 +420,7 @@ public class GameCircleTests
         Host.Session s = LobbySession.Login("Platform=Wechat\nOpenId=5F1C0B7A2E9D4C3B8A6F0E1D2C3B4A59\nPf=wechat_m\nPfKey=1\nAccess=2\nPay=3\n");
         try
         {
-            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/btnNavigationbar/GameCircleContainer\"") + s.Run("wait 1"));
+            Assert.Contains("open url https://game.weixin.qq.com/", s.Run("click \"UI Root/bottomBar/More\"") + s.Run("click \"UI Root/moreOption/BtnGrid/GameCircleContainer\"") + s.Run("wait 1"));
         }
         finally { LobbySession.LogOut(); }
     }
@@ -430,7 +439,7 @@ public class SocialAccountsTests
         s.Run("wait 1");
         lists += string.Join(",", s.Find("UI Root/FriendRequests(Clone)/RequestGrid").GetComponentsInChildren<UILabel>().Select(l => l.text)) + ";";
         s.Click("UI Root/FriendRequests(Clone)/Mask");
-        s.Click("UI Root/moreOption/Mail");
+        LobbySession.OpenMail(s);
         s.Run("wait 2");
         s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
         s.Run("wait 1");
@@ -496,7 +505,7 @@ public class SocialAccountsTests
             s.Click("UI Root/FriendRequests(Clone)/RequestGrid/FriendRequestItem(Clone)/Container/AcceptButton");
             s.Run("wait 2");
             s.Click("UI Root/FriendRequests(Clone)/Mask");
-            s.Click("UI Root/moreOption/Mail");
+            LobbySession.OpenMail(s);
             s.Run("wait 2");
             s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/SystemMailTab");
             s.Run("wait 1");

@@ -183,8 +183,9 @@ public class StoreTests : IClassFixture<StoreFixture>
     }
 
     // Customer service: the shop's button opens the page of the tab shown, the feedback window's
-    // entry its own; the lobby's more button shows the more options, whose service entry opens
-    // the lobby's page.
+    // entry its own; the lobby's more button shows the more options (closed at the start), whose
+    // service entry opens the lobby's page, and closes them with their entries; the bottom bar
+    // hides in the match lobby and, back from it, shows the entries again.
     [Fact]
     public void CustomerServiceOpensFromTheShopFeedbackAndMoreOptions()
     {
@@ -199,13 +200,22 @@ public class StoreTests : IClassFixture<StoreFixture>
         f.Session.Click("UI Root/fankuiPanel/CloseButton");
         f.Session.Click("UI Root/SetingPanel(Clone)/Bg/CloseButton");
 
-        // the more options show as the scene starts them: a first click closes them
-        if (f.Session.Find("UI Root/moreOption") != null) f.Session.Click("UI Root/bottomBar/More");
+        Assert.Null(f.Session.Find("UI Root/moreOption"));
         f.Session.Click("UI Root/bottomBar/More");
         Assert.NotNull(f.Session.Find("UI Root/moreOption/Mail"));
-        Assert.Null(f.Session.Find("UI Root/btnNavigationbar/BuluoContainer"));
-        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/btnNavigationbar/ServiceContainer\""));
+        Assert.Null(f.Session.Find("UI Root/moreOption/BtnGrid/BuluoContainer"));
+        Assert.Contains("open url http://service.localhost/lobby", f.Session.Run("click \"UI Root/moreOption/BtnGrid/ServiceContainer\""));
         f.Session.Run("wait 1");
+        f.Session.Click("UI Root/bottomBar/More");
+        Assert.Null(f.Session.Find("UI Root/moreOption/BtnGrid/ServiceContainer"));
+        f.Session.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        f.Session.Run("wait 2");
+        Assert.Null(f.Session.Find("UI Root/bottomBar"));
+        f.Session.Click("UI Root");
+        f.Session.Run("wait 2");
+        f.Session.Click("UI Root/bottomBar/More");
+        Assert.NotNull(f.Session.Find("UI Root/moreOption/BtnGrid/ServiceContainer"));
+        f.Session.Click("UI Root/bottomBar/More");
     }
 }
 
@@ -243,6 +253,13 @@ public static class LobbySession
         }
         s.Run("wait 8");
         return s;
+    }
+
+    // The mailbox, from the more options (opened first when they are closed).
+    public static void OpenMail(Session s)
+    {
+        if (s.Find("UI Root/moreOption") == null) s.Click("UI Root/bottomBar/More");
+        s.Click("UI Root/moreOption/Mail");
     }
 
     // Closes each popup of the chain in turn: the daily bonus's wheel, the guest notice, the login
@@ -367,7 +384,7 @@ public class MissionTests
     // The missions window (the lobby's missions button) and the activity centre's "three games"
     // follow the hands played: unfinished, the activity's award is refused; after three hands at a
     // classic table, the return bonus's first day is done and both awards are claimed by clicks,
-    // once (the activity entry's bubble tells of the award).
+    // once (the missions button's dot and the activity entry's bubble tell of the award).
     [Fact]
     public void MissionsFinishedByPlayAreClaimed()
     {
@@ -419,11 +436,13 @@ public class MissionTests
             beans = Server.Self.Beans;
             // the back button (the root's) leaves the room list for the lobby
             s.Click("UI Root");
+            Assert.NotNull(s.Find("UI Root/bottomBar/Mission/Dot"));
             s.Click("UI Root/bottomBar/Mission");
             s.Run("wait 2");
             s.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
             s.Run("wait 2");
             Assert.Equal(beans + 1000, Server.Self.Beans);
+            Assert.Null(s.Find("UI Root/bottomBar/Mission/Dot"));
             s.Click("UI Root/MissionSystemGUI(Clone)/Close");
             s.Click("UI Root/EntriesBase/Entries/Activity");
             s.Run("wait 2");
