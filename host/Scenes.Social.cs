@@ -26,8 +26,7 @@ namespace Host
 
         // The mailbox's tabs and close button (child, MailPanel method).
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
-        // A mail row's button (the label its kind shows: read or claim), which its script handles;
-        // the prefab's label reads claim, as a friend's mail keeps it.
+        // A mail row's button (the label its kind shows: read or claim), which its script handles.
         const string MailRowButton = "BtnType";
 
         static void WireSocial()
@@ -45,7 +44,6 @@ namespace Host
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
                 GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
                 OnClick(row.transform.Find(MailRowButton).gameObject, Put(row, Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
-                Script("UILabel").GetProperty("text").SetValue(row.transform.Find(MailRowButton).GetComponent(Script("UILabel")), "领取");
             }
             // the join window's keys show their digits, which a key's click adds to the number
             GameObject join = (GameObject)Resources.Load("Prefabs/FriendRoom/JoinRoomPanel");

@@ -114,10 +114,9 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
     readonly SocialFixture f;
     public SocialBeanTests(SocialFixture fixture) { f = fixture; }
 
-    // The friend mail tab lists the friends' gifts (each row's button a claim) and claims them
-    // all; the friends who asked for beans are listed, one is given beans (today's gifts counted
-    // first), the other is refused while the player has no beans (it stays listed) and then
-    // ignored.
+    // The friend mail tab lists the friends' gifts and claims them all; the friends who asked
+    // for beans are listed, one is given beans (today's gifts counted first), the other is
+    // refused while the player has no beans (it stays listed) and then ignored.
     [Fact]
     public void FriendMailClaimedAndBeanAskersGivenAndIgnored()
     {
@@ -127,7 +126,6 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/TopBar/FriendMailTab\"");
         string tree = f.Session.Run("wait 1") + f.Session.Run("tree \"UI Root/MailPanel(Clone)/MailListGrid\"");
         Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
-        Assert.Contains("BtnType  [UILabel \"领取\"", tree);
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
         f.Session.Run("wait 2");
         Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/FriendMailChancesLeftLabel\""));
