@@ -388,6 +388,9 @@ public class MissionTests
     [Fact]
     public void MissionsFinishedByPlayAreClaimed()
     {
+        // a seed whose hands keep the beans within the first room's range (too many beans stop
+        // the hands there)
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "4");
         Session s = LobbySession.Login();
         try
         {
