@@ -162,7 +162,7 @@ namespace Host
                 foreach (string[] tab in new[] { new[] { "Word Tab", "Word Content" }, new[] { "Expression Tab", "Expression Content" } })
                 {
                     Component toggle = Put(panel.Find(tab[0]).gameObject, Script("UIToggle"));
-                    Script("UIToggle").GetField("group").SetValue(toggle, 6);
+                    Script("UIToggle").GetField("group").SetValue(toggle, 7);
                     Script("UIToggle").GetField("startsActive").SetValue(toggle, tab[0] == "Word Tab");
                     Script("UIToggledObjects").GetField("activate").SetValue(Put(panel.Find(tab[0]).gameObject, Script("UIToggledObjects")), new List<GameObject> { panel.Find(tab[1]).gameObject });
                 }

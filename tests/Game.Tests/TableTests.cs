@@ -159,7 +159,8 @@ public class TableTests
     }
 
     // Chat: the chat section's tabs show the stock phrases (first) or the faces; a stock phrase
-    // sent comes back as a bubble; the menu's exit, confirmed, leaves the room for the lobby.
+    // sent comes back as a bubble; a seat's profile switches its own tabs, not the chat's; the
+    // menu's exit, confirmed, leaves the room for the lobby.
     [Fact]
     public void ChatAndLeaveToTheLobby()
     {
@@ -175,6 +176,12 @@ public class TableTests
         s.Wait(1f);
         Assert.Equal(ChatConfig.CommonLanguages[0], s.Find("UI Root/Bubble Left(Clone)/Bubble/Word").GetComponent<UILabel>().text);
         s.Click("UI Root/QuickGameButton");
+        Until(s, () => PlaySceneData.Instance.GameStatus == GAME_STATUS.GS_GIVE);
+        s.Click("UI Root/bottomRight/Chat Button");
+        s.Click("UI Root/youbian/Sprite");
+        s.Wait(1f);
+        s.Click("UI Root/PersonalInfoPanel/Box/propBg/OtherContent/Honor");
+        Assert.NotNull(s.Find(Chat + "Word Content"));
 
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
