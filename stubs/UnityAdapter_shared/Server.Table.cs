@@ -136,11 +136,7 @@ namespace UnityAdapterShared
                 if (room.Seated != null)
                     room.Table = table;
             }
-            T2UMsgUserList list = new T2UMsgUserList();
-            list.playerNum = Room.Seats;
-            list.userItem = new T2UMsgUserEnter[Room.Seats];
-            for (int seat = 0; seat < Room.Seats; seat++)
-                list.userItem[seat] = SeatUser(seat);
+            T2UMsgUserList list = UserList();
             // a friend room's players sat down by its own request (SeatInFriendRoom) and stay
             // seated between hands: there a ready is only the ready
             if (!InFriendRoom)
@@ -1012,14 +1008,20 @@ namespace UnityAdapterShared
             {
                 if (table != room.Table)
                     return;
-                T2UMsgUserList list = new T2UMsgUserList();
-                list.playerNum = Room.Seats;
-                list.userItem = new T2UMsgUserEnter[Room.Seats];
-                for (int seat = 0; seat < Room.Seats; seat++)
-                    list.userItem[seat] = SeatUser(seat);
-                Send(TSDKToUnity.NotifyUserList, list);
+                Send(TSDKToUnity.NotifyUserList, UserList());
                 Replay();
             });
+        }
+
+        // The table's four seats, as the user list tells them.
+        static T2UMsgUserList UserList()
+        {
+            T2UMsgUserList list = new T2UMsgUserList();
+            list.playerNum = Room.Seats;
+            list.userItem = new T2UMsgUserEnter[Room.Seats];
+            for (int seat = 0; seat < Room.Seats; seat++)
+                list.userItem[seat] = SeatUser(seat);
+            return list;
         }
 
         // A game message from the server: a SoNotifyMsgTV in the body of a T2UMsgGameMsg.

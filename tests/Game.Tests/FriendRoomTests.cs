@@ -52,12 +52,36 @@ public class FriendRoomTests : System.IDisposable
         return nick;
     }
 
-    // The start button deals once the room is full; the hand's tricks are waited for.
-    static void Start(Host.Session s)
+    // The start button deals once the room is full (or a result window's jixuBtn the next hand);
+    // the hand's tricks are waited for.
+    static void Start(Host.Session s, string button = Function + "StartGameButton")
     {
-        s.Run("click \"" + Function + "StartGameButton\"");
+        s.Run("click \"" + button + "\"");
         for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
         Assert.Equal(GAME_STATUS.GS_GIVE, PlaySceneData.Instance.GameStatus);
+    }
+
+    // The hand played under trust to its result window.
+    static void PlayTrusted(Host.Session s)
+    {
+        s.Run("click \"UI Root/topleft/XiaLaButton\"");
+        s.Run("click \"" + Menu + "tuoguanBtn\"");
+        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
+        s.Run("wait 8");
+    }
+
+    // The player's own new room, its seats filled by three invited friends, its first hand dealt.
+    static Host.Session OwnFullRoom()
+    {
+        Host.Session s = FriendsPlay();
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
+        s.Run("wait 2");
+        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
+        s.Run("wait 4");
+        for (int i = 0; i < 3; i++) Invite(s);
+        Start(s);
+        return s;
     }
 
     // Sitting down beside the room's owner and a player already there; with an invited friend the
@@ -78,10 +102,7 @@ public class FriendRoomTests : System.IDisposable
         Invite(s);
         long? beans = LocalStorage.Coin;
         Start(s);
-        s.Run("click \"UI Root/topleft/XiaLaButton\"");
-        s.Run("click \"" + Menu + "tuoguanBtn\"");
-        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
-        s.Run("wait 8");
+        PlayTrusted(s);
         Assert.True(s.Find("UI Root/GameWin(Clone)") != null || s.Find("UI Root/GameLose(Clone)") != null);
         Assert.Equal(beans, LocalStorage.Coin);
         Assert.Equal(1, LocalStorage.FriendRecordRankInfo.roundNum);
@@ -127,15 +148,9 @@ public class FriendRoomTests : System.IDisposable
         for (int round = 1; round <= LocalStorage.FriendPrivateRoomTableInfo.ReqRoundNum; round++)
         {
             if (round > 1)
-            {
-                s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
-                for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
-            }
+                Start(s, "UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn");
             Assert.Null(s.Find(Function + "StartGameButton"));
-            s.Run("click \"UI Root/topleft/XiaLaButton\"");
-            s.Run("click \"" + Menu + "tuoguanBtn\"");
-            for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
-            s.Run("wait 8");
+            PlayTrusted(s);
             total += LocalStorage.FriendRecordRankInfo.recordItemInfo[round - 1].playerScore[LocalStorage.Uin];
             Assert.Equal(total.ToString(), s.Find("UI Root/xiabian/Label(dou)").GetComponent<UILabel>().text);
         }
@@ -237,14 +252,7 @@ public class FriendRoomTests : System.IDisposable
     [Fact]
     public void ADismissVoteAllAgreeClosesTheRoom()
     {
-        Host.Session s = FriendsPlay();
-        s.Run("wait 2");
-        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
-        s.Run("wait 2");
-        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
-        s.Run("wait 4");
-        for (int i = 0; i < 3; i++) Invite(s);
-        Start(s);
+        Host.Session s = OwnFullRoom();
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
         s.Run("wait 0.5");
@@ -261,21 +269,10 @@ public class FriendRoomTests : System.IDisposable
     [Fact]
     public void ADismissVoteAfterARoundShowsTheRoomsRanking()
     {
-        Host.Session s = FriendsPlay();
-        s.Run("wait 2");
-        s.Run("click \"UI Root/FriendToPlayRoot/PlayWay/Entries/CreateRoom\"");
-        s.Run("wait 2");
-        s.Run("click \"UI Root/FriendCreatRoomPanel(Clone)/GamePanel/PlayModeOptions/Btn_Creat\"");
-        s.Run("wait 4");
-        for (int i = 0; i < 3; i++) Invite(s);
-        Start(s);
-        s.Run("click \"UI Root/topleft/XiaLaButton\"");
-        s.Run("click \"" + Menu + "tuoguanBtn\"");
-        for (int t = 0; t < 300 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_SETTLE; t++) s.Run("wait 1");
-        s.Run("wait 8");
+        Host.Session s = OwnFullRoom();
+        PlayTrusted(s);
         int score = LocalStorage.FriendRecordRankInfo.recordItemInfo[0].playerScore[LocalStorage.Uin];
-        s.Run("click \"UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn\"");
-        for (int t = 0; t < 120 && PlaySceneData.Instance.GameStatus != GAME_STATUS.GS_GIVE; t++) s.Run("wait 0.5");
+        Start(s, "UI Root/" + (s.Find("UI Root/GameWin(Clone)") != null ? "GameWin" : "GameLose") + "(Clone)/jixuBtn");
         s.Run("click \"UI Root/topleft/XiaLaButton\"");
         s.Run("click \"" + Menu + "DismissObject/DismissBtn\"");
         s.Run("wait 0.5");
