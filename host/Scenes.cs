@@ -147,7 +147,6 @@ namespace Host
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section, whose tabs (the phrases' first, the faces') show their
         // contents.
-
         static void WireTable()
         {
             GameObject root = Player.FindPath("UI Root");
