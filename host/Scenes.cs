@@ -554,7 +554,7 @@ namespace Host
         // Tabs that show their content through NGUI's toggled objects, one radio group a prefab
         // (prefab, group, then tab and content pairs).
         static readonly string[][] ToggledContents = { new[] { "Prefabs/FriendRoom/RecordRankPanel", "4", "Content/Tags/Tag_RecentRecord", "Content/Item/Item1", "Content/Tags/Tag_TotalScore", "Content/Item/Item2", "Content/Tags/Tag_PlayMod", "Content/Item/Item3" },
-            new[] { "Prefabs/FriendToPlayRoot", "1", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
+            new[] { "Prefabs/FriendToPlayRoot", "3", "left/FriendToPlay/FriendPrivateTab", "left/FriendToPlay/FriendPrivateContent", "left/FriendToPlay/FriendRankTab", "left/FriendToPlay/FriendRankContent" },
             new[] { "Prefabs/MatchDetails", "5", "MatchDetailsSprite/Tab1", "MatchDetailsSprite/Tab1Details", "MatchDetailsSprite/Tab2", "MatchDetailsSprite/Tab2Details", "MatchDetailsSprite/Tab3", "MatchDetailsSprite/Tab3Details", "MatchDetailsSprite/Tab4", "MatchDetailsSprite/Tab4Details" },
             new[] { "Prefabs/PersonalInfoPanel", "6", "Box/propBg/OtherContent/Interaction", "Box/propBg/OtherContent/OtherInteraction", "Box/propBg/OtherContent/Honor", "Box/propBg/OtherContent/OtherHonor" } };
 
