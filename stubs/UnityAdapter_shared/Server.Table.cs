@@ -8,9 +8,9 @@
 // settlement from them, whose beans (and each deal's ticket) move every seat's player's beans and
 // count the hand for each (a breakthrough table starts at the player's breakthrough level, and its
 // settlement tells the player's life stars and the run's result); trust (the player's turns played one by one, TrustPace seconds after each
-// comes, until trust is off), chat, leaving (a lobby room's classic hand in progress is played on
+// comes, until trust is off), chat, leaving (a lobby room's hand in progress is played on
 // for the player under trust, the room locked to the player until it ends, and pushed to the player
-// coming back), and the table's state (REPLAY_INFO) for a client that asks for it after a
+// coming back), and the table's state (REPLAY_INFO, REPLAY_INFO_SF) for a client that asks for it after a
 // reconnect. A scene of the
 // find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
 // a deal of three decks (4 x 39 and 6), score bids, the banker's trump (level 2), bottom cards and
@@ -301,13 +301,23 @@ namespace UnityAdapterShared
 
         // The player left the hand (the exit box's robot plays on): the server plays the player's
         // part as a stand-in player's, the call left to the next seat, the bury of the last 8, no
-        // crossing and no doubling, the turns under trust; the hand over, the table is left.
+        // crossing and no doubling (in the find-friend mode the bid passed, or as the banker the
+        // trump, bury and friend card of a stand-in banker), the turns under trust; the hand over,
+        // the table is left.
         static void AwayTurn()
         {
             if (table.Status == GAME_STATUS.GS_NOSTART)
                 table = null;
             else if (table.Status == GAME_STATUS.GS_ORDER)
                 NoCall();
+            else if (table.Status == GAME_STATUS.GS_ORDER_SCORE)
+                QuitOrderScore();
+            else if (table.Status == GAME_STATUS.GS_ORDER_TRUMP && table.Banker == 0)
+                StandInTrump();
+            else if (table.Status == GAME_STATUS.GS_SET_BENEATH && table.Banker == 0)
+                StandInBury();
+            else if (table.Status == GAME_STATUS.GS_SET_FRIEND && table.Banker == 0)
+                StandInFriend();
             else if ((table.Status == GAME_STATUS.GS_ORDER_GETBENEATH || table.Status == GAME_STATUS.GS_ANTIBENEATH_GETBENEATH) && table.Holder == 0)
                 SetBeneath(table.Hands[0].GetRange(table.Hands[0].Count - 8, 8).ToArray());
             else if (table.Status == GAME_STATUS.GS_CROSS && table.OnTurn == 0)
@@ -657,6 +667,7 @@ namespace UnityAdapterShared
             table.Friend = -1;
             table.FriendShown = false;
             table.Taken = new int[Room.Seats];
+            table.Status = GAME_STATUS.GS_ORDER_SCORE;
             USJMsgTVValue value = new USJMsgTVValue();
             if (table.Ticket > 0)
             {
@@ -717,13 +728,17 @@ namespace UnityAdapterShared
             trump.nOrderTrumpTotalSecond = 15;
             value.stNOTIFY_ORDER_TRUMP_START = trump;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START, value);
+            table.Status = GAME_STATUS.GS_ORDER_TRUMP;
             if (seat != 0)
-            {
-                // A stand-in banker names the shape of its first card of a shape as trump, with the
-                // level card 2.
-                int card = table.Hands[seat].Find(c => (c >> 4) != 0);
-                OrderTrump((short)(card & 0xf0 | 2));
-            }
+                StandInTrump();
+        }
+
+        // A stand-in banker names the shape of its first card of a shape as trump, with the level
+        // card 2.
+        static void StandInTrump()
+        {
+            int card = table.Hands[table.Banker].Find(c => (c >> 4) != 0);
+            OrderTrump((short)(card & 0xf0 | 2));
         }
 
         // The player passes; the next seat to play bids the lowest score.
@@ -758,13 +773,17 @@ namespace UnityAdapterShared
             value.stNOTIFY_SET_BENEATH_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START, value);
             table.Hands[table.Banker].AddRange(table.Bottom);
+            table.Status = GAME_STATUS.GS_SET_BENEATH;
             if (table.Banker != 0)
-            {
-                // A stand-in banker buries its last cards that are no point cards, by the rule the
-                // client keeps to for the player (a point of 5, 10, K or 15, the big joker).
-                List<int> cards = table.Hands[table.Banker].FindAll(c => (c & 0x0f) % 5 != 0 && (c & 0x0f) != 13);
-                SetBeneathSf(cards.GetRange(cards.Count - table.Bottom.Length, table.Bottom.Length).ToArray());
-            }
+                StandInBury();
+        }
+
+        // A stand-in banker buries its last cards that are no point cards, by the rule the client
+        // keeps to for the player (a point of 5, 10, K or 15, the big joker).
+        static void StandInBury()
+        {
+            List<int> cards = table.Hands[table.Banker].FindAll(c => (c & 0x0f) % 5 != 0 && (c & 0x0f) != 13);
+            SetBeneathSf(cards.GetRange(cards.Count - table.Bottom.Length, table.Bottom.Length).ToArray());
         }
 
         // The banker's 6 cards go to the bottom; the banker names the friend card next.
@@ -781,18 +800,26 @@ namespace UnityAdapterShared
             value.stNOTIFY_SET_BENEATH_SF = beneath;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_SF, value);
 
-            // The aces of the four shapes and the jokers may be named.
-            short[] choices = { 0x11, 0x21, 0x31, 0x41, 0x0e, 0x0f };
             value = new USJMsgTVValue();
             TCMD_NOTIFY_SET_FRIEND_START start = new TCMD_NOTIFY_SET_FRIEND_START();
             start.nBanker = (short)table.Banker;
             start.nSetFriendTotalSecond = 15;
-            start.nSetFriendCardLen = (short)choices.Length;
-            choices.CopyTo(start.SetFriendCardList, 0);
+            start.nSetFriendCardLen = (short)FriendChoices.Length;
+            FriendChoices.CopyTo(start.SetFriendCardList, 0);
             value.stNOTIFY_SET_FRIEND_START = start;
             Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START, value);
+            table.Status = GAME_STATUS.GS_SET_FRIEND;
             if (table.Banker != 0)
-                SetFriend(choices[Math.Max(0, Array.FindIndex(choices, c => !table.Hands[table.Banker].Contains(c)))]);
+                StandInFriend();
+        }
+
+        // The aces of the four shapes and the jokers may be named.
+        static readonly short[] FriendChoices = { 0x11, 0x21, 0x31, 0x41, 0x0e, 0x0f };
+
+        // A stand-in banker names the first of them it does not hold.
+        static void StandInFriend()
+        {
+            SetFriend(FriendChoices[Math.Max(0, Array.FindIndex(FriendChoices, c => !table.Hands[table.Banker].Contains(c)))]);
         }
 
         // The friend card is named; the first other seat to play it is the friend. Play starts.
@@ -968,8 +995,8 @@ namespace UnityAdapterShared
 
         // The room is kept (the owner leaving before its first hand closes it, and its room cards
         // come back); the player leaves its table and is in no room. A lobby room's hand in
-        // progress (not the find-friend mode's, nor a match's) is kept and played on for the
-        // player under trust, the player locked to the room until it ends.
+        // progress (of either mode, not a match's) is kept and played on for the player under
+        // trust, the player locked to the room until it ends.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
@@ -979,7 +1006,7 @@ namespace UnityAdapterShared
                 Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + Entered.Rounds / 8;
             }
             LeaveFriendRoom();
-            if (!InFriendRoom && Entered != null && table != null && !table.Sf && matchSession < 0 && table.Status != GAME_STATUS.GS_NOSTART)
+            if (!InFriendRoom && Entered != null && table != null && matchSession < 0 && table.Status != GAME_STATUS.GS_NOSTART)
             {
                 Entered.Table = table;
                 Entered.LeftBy = Self.Uin;
@@ -1018,7 +1045,10 @@ namespace UnityAdapterShared
                 for (int seat = 0; seat < Room.Seats; seat++)
                     list.userItem[seat] = SeatUser(seat);
                 Send(TSDKToUnity.NotifyUserList, list);
-                Replay();
+                if (table.Sf)
+                    ReplaySf();
+                else
+                    Replay();
             });
         }
 

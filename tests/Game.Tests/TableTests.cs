@@ -564,6 +564,41 @@ public class TableTests
         SignedOut();
     }
 
+    // The same in the find-friend mode, left at the bid: the robot passes and plays on, the mode's
+    // entry brings back the hand as it now stands (REPLAY_INFO_SF), left again it ends in the lobby.
+    [Fact]
+    public void AFindFriendHandLeftIsPlayedOnRejoinedAndSettled()
+    {
+        Session s = Lobby();
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
+        s.Wait(5f);
+        s.Click("UI Root/QuickGameButton");
+        s.Wait(13f);
+        Assert.NotNull(s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0"));
+        System.Action leave = () =>
+        {
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Wait(6f);
+            Assert.Equal("XuanChang", Application.loadedLevelName);
+        };
+        leave();
+        s.Wait(30f);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
+        s.Wait(5f);
+        Assert.True(LocalStorage.IsInGame);
+        Assert.Equal(GAME_STATUS.GS_GIVE_CARD_SF, PlaySceneData.Instance.GameStatus);
+        Assert.InRange(Hand(s).Length, 1, 32);
+        Assert.Null(s.Find("UI Root/QuickGameButton"));
+        leave();
+        Until(s, () => LocalStorage.Coin != 20000 - 2);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
+        s.Wait(5f);
+        Assert.False(LocalStorage.IsInGame);
+        SignedOut();
+    }
+
     // The player signed in as a guest, in the lobby, its deals seeded.
     static Session Lobby(int seed = 4)
     {
