@@ -299,7 +299,8 @@ namespace UnityAdapterShared
             return bestScores.TryGetValue(uin, out best) ? best : 0;
         }
 
-        // Entering a joined game's room opens the player's match session there, at a new table.
+        // Entering a joined game's room opens the player's match session there, at a new table (back
+        // in the room whose hand the player left, the player's session and that hand go on).
         [On(UnityToTSDK.EnterRoom)]
         static void EnterMatchRoom(U2TMsgEnterRoom message)
         {
@@ -312,9 +313,13 @@ namespace UnityAdapterShared
                 room.RoomId = message.shRoomID;
                 Rooms.Add(room);
             }
-            table = null;
-            OpenMatchSession();
+            if (!LeftInGame(room))
+            {
+                table = null;
+                OpenMatchSession();
+            }
             SendEntered(room);
+            BackAtTable(room);
         }
     }
 }

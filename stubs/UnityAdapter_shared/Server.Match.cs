@@ -6,8 +6,8 @@
 // waiting to be assigned leaves the last round's table and is seated at a new one with the three
 // stand-in players when they next ask for the match info (the next round's table waits
 // MatchAssignSeconds, while the last round's results show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
-// (MatchHandSettled, called by the table's settlement) ends the round: a loss eliminates the
-// player, a win promotes them to the next round, and the last round's win ends the match with its
+// (MatchHandSettled, called by the table's settlement) ends the round: a loss (or a hand the
+// player left, played on by the table) eliminates the player, a win promotes them to the next round, and the last round's win ends the match with its
 // result. The player's rank at the end goes into their records (the lobby's best records) and, in
 // the top three, their trophies (the profile's counts). Each
 // hand at a breakthrough table moves the player's breakthrough record (level and life stars, which
@@ -100,7 +100,8 @@ namespace UnityAdapterShared
             }
             for (int seat = 0; seat < Room.Seats; seat++)
                 matchPoints[seat] += scores[seat];
-            if (score < 0)
+            // a loss, or a hand the player left (the robot played it), eliminates the player
+            if (score < 0 || table.Away)
             {
                 matchStage = StageFail;
                 matchRoundStatus = RoundDieOut;
@@ -127,7 +128,8 @@ namespace UnityAdapterShared
                 result.szDesc = Bytes("1,40000001," + prize + ",欢乐豆", 128);
                 Self.Beans += prize;
             }
-            Send(TSDKToUnity.OnNotifyMatchMatchInfo, result);
+            if (!table.Away)
+                Send(TSDKToUnity.OnNotifyMatchMatchInfo, result);
             // The match is over for the player: out of it, nothing more to report.
             if (matchRoundStatus != RoundWaitAssign)
             {

@@ -995,8 +995,9 @@ namespace UnityAdapterShared
 
         // The room is kept (the owner leaving before its first hand closes it, and its room cards
         // come back); the player leaves its table and is in no room. A lobby room's hand in
-        // progress (of either mode, not a match's) is kept and played on for the player under
-        // trust, the player locked to the room until it ends.
+        // progress (of either mode, or a match's, whose round then ends the match for the player)
+        // is kept and played on for the player under trust, the player locked to the room until it
+        // ends.
         [On(UnityToTSDK.ReqLeaveRoom)]
         static void Leave(U2TMsgCommon message)
         {
@@ -1006,7 +1007,7 @@ namespace UnityAdapterShared
                 Self.Items[RoomCard] = (Self.Items.ContainsKey(RoomCard) ? Self.Items[RoomCard] : 0) + Entered.Rounds / 8;
             }
             LeaveFriendRoom();
-            if (!InFriendRoom && Entered != null && table != null && matchSession < 0 && table.Status != GAME_STATUS.GS_NOSTART)
+            if (!InFriendRoom && Entered != null && table != null && table.Status != GAME_STATUS.GS_NOSTART)
             {
                 Entered.Table = table;
                 Entered.LeftBy = Self.Uin;

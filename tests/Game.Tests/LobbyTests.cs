@@ -258,6 +258,43 @@ public class MatchTests
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
 
+    // A match hand left by the menu's exit (the box: the robot plays on, the player is out at the
+    // round's end): the row's button takes the player back to the hand as it stands; left again,
+    // the round ends the match for the player, and the row offers the sign-up again.
+    [Fact]
+    public void AMatchHandLeftIsPlayedOnRejoinedAndEndsTheMatch()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
+        Session s = MatchLobby();
+        s.Click(Row + "/MajorButton");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+        s.Wait(10);
+        Action leave = () =>
+        {
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+            Assert.Contains("本轮结束被淘汰", Text(s, "UI Root/Alert(Clone)/AlertBox/TitleAndInfo"));
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Wait(6);
+            Assert.Equal("XuanChang", Application.loadedLevelName);
+        };
+        leave();
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+        s.Wait(5);
+        Assert.True(LocalStorage.IsInGame);
+        Assert.Equal(ZalnoMex.GAME_STATUS.GS_GIVE, ValviDor.Model.PlaySceneData.Instance.GameStatus);
+        leave();
+        s.Wait(80);
+        s.Click("UI Root");
+        s.Wait(3);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/Match");
+        s.Wait(3);
+        Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
+    }
+
     // A speed row asks for its ticket, taken when the room signs the player up; the match shows
     // its rule and rank, the speed promotion after the first hand won, and the victory with the
     // prize (the seed deals a won match).
