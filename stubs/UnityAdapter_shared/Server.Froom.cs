@@ -410,7 +410,7 @@ namespace UnityAdapterShared
                 replay.iNonBankerTotalScore = table.Points;
                 replay.iPlayerCardsLen = Math.Min(table.Hands[0].Count, replay.PlayerCards.Length);
                 table.Hands[0].CopyTo(0, replay.PlayerCards, 0, replay.iPlayerCardsLen);
-                replay.iBeneathCardsLen = 8;
+                replay.iBeneathCardsLen = table.Bottom.Length;
                 table.Bottom.CopyTo(replay.BeneathCards, 0);
                 for (int seat = 0; seat < Room.Seats; seat++)
                 {
