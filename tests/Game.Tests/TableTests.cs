@@ -542,15 +542,7 @@ public class TableTests
         s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
         s.Wait(20f);
         Assert.True(PlaySceneData.Instance.IsInGame());
-        System.Action leave = () =>
-        {
-            s.Click("UI Root/topleft/XiaLaButton");
-            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
-            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-            s.Wait(6f);
-            Assert.Equal("XuanChang", Application.loadedLevelName);
-        };
-        leave();
+        Leave(s);
         s.Wait(10f);
         s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
         s.Wait(5f);
@@ -558,7 +550,7 @@ public class TableTests
         Assert.Equal(GAME_STATUS.GS_GIVE, PlaySceneData.Instance.GameStatus);
         Assert.InRange(Hand(s).Length, 1, 24);
         Assert.Null(s.Find("UI Root/QuickGameButton"));
-        leave();
+        Leave(s);
         Until(s, () => LocalStorage.Coin != 20000 - 2);
         long? settled = LocalStorage.Coin;
         s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
@@ -582,15 +574,7 @@ public class TableTests
         s.Click("UI Root/QuickGameButton");
         s.Wait(13f);
         Assert.NotNull(s.Find("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0"));
-        System.Action leave = () =>
-        {
-            s.Click("UI Root/topleft/XiaLaButton");
-            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
-            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-            s.Wait(6f);
-            Assert.Equal("XuanChang", Application.loadedLevelName);
-        };
-        leave();
+        Leave(s);
         s.Wait(30f);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
         s.Wait(5f);
@@ -598,12 +582,22 @@ public class TableTests
         Assert.Equal(GAME_STATUS.GS_GIVE_CARD_SF, PlaySceneData.Instance.GameStatus);
         Assert.InRange(Hand(s).Length, 1, 32);
         Assert.Null(s.Find("UI Root/QuickGameButton"));
-        leave();
+        Leave(s);
         Until(s, () => LocalStorage.Coin != 20000 - 2);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
         s.Wait(5f);
         Assert.False(LocalStorage.IsInGame);
         SignedOut();
+    }
+
+    // The menu's exit from a hand in progress, confirmed: back in the lobby.
+    static void Leave(Session s)
+    {
+        s.Click("UI Root/topleft/XiaLaButton");
+        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(6f);
+        Assert.Equal("XuanChang", Application.loadedLevelName);
     }
 
     // The player signed in as a guest, in the lobby, its deals seeded.
