@@ -1,18 +1,19 @@
 // Stand-in for the native SDK and the game server (not the real ones): the in-match requests of a
-// match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points)
-// and the round-status pushes. The server keeps the player's stage in the match of the room last
-// entered: signed up or not, playing once seated at a round's table, the session that a sign-up
-// (or entering a match room) opens, the round and its status, the player's points. A player
-// waiting to be assigned leaves the last round's table and is seated at a new one with the three
-// stand-in players when they next ask for the match info (the next round's table waits
-// MatchAssignSeconds, while the last round's results show). The sign-ups of a room's match are counted from its signed-up players. A settled hand
-// (MatchHandSettled, called by the table's settlement) ends the round: a loss (or a hand the
-// player left, played on by the table) eliminates the player, a win promotes them to the next round, and the last round's win ends the match with its
-// result. The player's rank at the end goes into their records (the lobby's best records) and, in
-// the top three, their trophies (the profile's counts). Each
-// hand at a breakthrough table moves the player's breakthrough record (level and life stars, which
-// the lobby's rows ask for, 419, and a new breakthrough table starts at) and tells its result. A
-// challenge match's table takes the ticket its HUD tells at each hand and caps a hand's beans.
+// match room (412 introduction, 413 record, 414 sign-up, 415 quit, 416 match info, 417 points) and
+// the round-status pushes. The server keeps the player's stage in the match of the room last
+// entered: signed up or not, playing once seated at a round's table, the session that a sign-up (or
+// entering a match room) opens, the round and its status, the player's points. A player waiting to
+// be assigned leaves the last round's table and is seated at a new one with the three stand-in
+// players when they next ask for the match info (the next round's table waits MatchAssignSeconds,
+// while the last round's results show). The sign-ups of a room's match are counted from its
+// signed-up players. A settled hand (MatchHandSettled, called by the table's settlement) ends the
+// round: a loss (or a hand the player left, played on by the table) eliminates the player, a win
+// promotes them to the next round, and the last round's win ends the match with its result. The
+// player's rank at the end goes into their records (the lobby's best records) and, in the top
+// three, their trophies (the profile's counts). Each hand at a breakthrough table moves the
+// player's breakthrough record (level and life stars, which the lobby's rows ask for, 419, and a
+// new breakthrough table starts at) and tells its result. A challenge match's table takes the
+// ticket its HUD tells at each hand and caps a hand's beans.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,21 +1,21 @@
-// Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the
-// player at server seat 0 and three stand-in players, at a new table of the room entered last for
-// each sit-down or change of table; ready and start, a random deal of two decks (4 x 25 and 8
-// bottom cards; GAME_SERVER_SEED seeds it), the trump call (the first hand's caller banks, later
-// the banker the settlement named), the bottom cards to the banker and back, the counter-bury
-// window (the stand-in players give it up), tricks in turn (the stand-in players play cards of
-// the led shape from their hands, else any), the points the non-banker side takes and the
-// settlement from them, whose beans (and each deal's ticket) move every seat's player's beans and
-// count the hand for each (a breakthrough table starts at the player's breakthrough level, and its
-// settlement tells the player's life stars and the run's result); trust (the player's turns played one by one, TrustPace seconds after each
-// comes, until trust is off), chat, leaving (a lobby room's hand in progress is played on
-// for the player under trust, the room locked to the player until it ends, and pushed to the player
-// coming back), and the table's state (REPLAY_INFO, REPLAY_INFO_SF) for a client that asks for it after a
-// reconnect. A scene of the
-// find-friend field (fieldType 4 in StreamingAssets/243.xml) plays that mode's sequence instead:
-// a deal of three decks (4 x 39 and 6), score bids, the banker's trump (level 2), bottom cards and
-// friend card, tricks until the friend shows, and its settlement. Game messages are the project's ZalnoMex classes, packed as the client unpacks
-// them.
+// Part of the SDK and game-server stand-in (not the real server): the table. Four seats, the player
+// at server seat 0 and three stand-in players, at a new table of the room entered last for each
+// sit-down or change of table; ready and start, a random deal of two decks (4 x 25 and 8 bottom
+// cards; GAME_SERVER_SEED seeds it), the trump call (the first hand's caller banks, later the
+// banker the settlement named), the bottom cards to the banker and back, the counter-bury window
+// (the stand-in players give it up), tricks in turn (the stand-in players play cards of the led
+// shape from their hands, else any), the points the non-banker side takes and the settlement from
+// them, whose beans (and each deal's ticket) move every seat's player's beans and count the hand
+// for each (a breakthrough table starts at the player's breakthrough level, and its settlement
+// tells the player's life stars and the run's result); trust (the player's turns played one by one,
+// TrustPace seconds after each comes, until trust is off), chat, leaving (a lobby room's hand in
+// progress is played on for the player under trust, the room locked to the player until it ends,
+// and pushed to the player coming back), and the table's state (REPLAY_INFO, REPLAY_INFO_SF) for a
+// client that asks for it after a reconnect. A scene of the find-friend field (fieldType 4 in
+// StreamingAssets/243.xml) plays that mode's sequence instead: a deal of three decks (4 x 39 and
+// 6), score bids, the banker's trump (level 2), bottom cards and friend card, tricks until the
+// friend shows, and its settlement. Game messages are the project's ZalnoMex classes, packed as the
+// client unpacks them.
 using System;
 using System.Collections.Generic;
 using System.IO;

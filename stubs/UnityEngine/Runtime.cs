@@ -75,9 +75,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isMobilePlatform { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static NetworkReachability internetReachability { get { return Player.NetworkReachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; } }
-        public static bool genuine { get { return true; } }
 
         static string mData, mStreaming;
         public static string persistentDataPath
@@ -179,7 +177,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static bool HasKey(string key) { return Store.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Store.Remove(key)) Save(); }
-        public static void DeleteAll() { Store.Clear(); Save(); }
         public static void Save()
         {
             StringBuilder b = new StringBuilder();

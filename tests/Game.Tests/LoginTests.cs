@@ -201,8 +201,8 @@ public class LoginTests : IDisposable
     }
 
     // A QQ player buys a scene skin with diamonds and puts it in use; the settings window shows one
-    // logout button, which signs out. The game's data is cleared (as on another device), so the
-    // lobby asks the server for the skin at the next sign-in: the skin is in use again.
+    // logout button, which signs out. The same QQ account then starts the game on another device (a
+    // new data folder), so the lobby asks the server for the skin at the sign-in: the skin is in use again.
     [Fact]
     public void SkinInUseComesBackFromTheServerAfterSignOutAndIn()
     {
@@ -231,8 +231,11 @@ public class LoginTests : IDisposable
         s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
         s.Run("wait 3");
         Assert.Equal("Login", Application.loadedLevelName);
-        PlayerPrefs.DeleteAll();
-
+        Directory.CreateDirectory(data + "-other");
+        File.Copy(Path.Combine(data, "ApolloAccount.QQ.txt"), Path.Combine(data + "-other", "ApolloAccount.QQ.txt"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", data + "-other");
+        s = NewProcess.Start();
+        s.Click("UI Root/UserAgreement(Clone)/AcceptButton");
         s.Click("LoginManager/LoginBariAndroid/QQButton");
         s.Run("wait 6");
         Assert.Contains("UIEventManager:SceneSkinController:szData:243020001", s.Output);

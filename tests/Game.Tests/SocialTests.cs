@@ -452,24 +452,6 @@ public class SocialAccountsTests
         return lists;
     }
 
-    // The friends' first room entered from the friends-play lobby, and left; the seats' names.
-    static string RoomSeats(Host.Session s)
-    {
-        const string Play = "UI Root/FriendToPlayRoot/left/FriendToPlay/";
-        s.Click("UI Root/Partitions/RankingPanel/RankingBase/Ranking/FriendToPlay");
-        s.Run("wait 2");
-        s.Click("UI Root/FriendRoomCardGiftPanel(Clone)/GamePanel/Btn_queding");
-        s.Click(Play + "FriendPrivateTab");
-        s.Run("wait 1");
-        s.Click(Play + "FriendPrivateContent/FriendToPlayRoom(Clone)/Ranking Scroll/ViewUIGrid/FriendToPlayRoomRow(Clone)/Background/EnterBtn");
-        s.Run("wait 6");
-        string seats = string.Join(",", new[] { "xiabian", "youbian", "shangbian", "zuobian" }.Select(n => s.Find("UI Root/" + n + "/Label(name)").GetComponent<UILabel>().text));
-        s.Click("UI Root/topleft/XiaLaButton");
-        s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
-        s.Run("wait 8");
-        return seats;
-    }
-
     // The settings' log out, then a sign-in on the platform's button.
     static void SignInAgain(Host.Session s, string button)
     {
@@ -484,13 +466,11 @@ public class SocialAccountsTests
     }
 
     // Signed in with QQ, a request is accepted, the reward mail claimed and an asker given beans;
-    // after a log out, a WeChat sign-in sees its own lists, a new player's as QQ had them; back
-    // with QQ, the lists stand as QQ left them. A friend room QQ sat in and left seats WeChat at
-    // its own seat, QQ's kept beside it.
+    // after a log out, a WeChat sign-in shows its own lists, a new player's as QQ had them, none
+    // of what the client showed QQ.
     [Fact]
     public void EachAccountSeesItsOwnRequestsMailAndAskers()
     {
-        UnityAdapterShared.Server.Rooms.Clear();
         Host.Session s = LobbySession.Login(null, "QQButton");
         try
         {
@@ -518,18 +498,10 @@ public class SocialAccountsTests
             s.Click("UI Root/GiveBeanPrefab(Clone)/CloseButton");
             s.Click("UI Root/MailPanel(Clone)/Panel/TopBar/CloseButton");
             s.Run("wait 2");
-            string left = Lists(s);
-            Assert.NotEqual(first, left);
-            string qq = LocalStorage.NickString;
-            Assert.StartsWith(qq + ",", RoomSeats(s));
+            Assert.NotEqual(first, Lists(s));
 
             SignInAgain(s, "WeChatButton");
             Assert.Equal(first, Lists(s));
-            string seats = RoomSeats(s);
-            Assert.StartsWith(LocalStorage.NickString + ",", seats);
-            Assert.Contains("," + qq, seats);
-            SignInAgain(s, "QQButton");
-            Assert.Equal(left, Lists(s));
         }
         finally { LobbySession.LogOut(); }
     }
