@@ -32,8 +32,8 @@ namespace Host
             new[] { "Prefabs/SQMembersPrivillage", "SQMemberPrivillage", "CloseButton", "Dismiss" },
         };
 
-        // The return bonus popup: the event's lifetime and its panel, whose labels hold the format
-        // text (label, text) that the panel fills with its values.
+        // The return bonus popup: its panel, whose labels hold the format text (label, text) that the
+        // panel fills with its values.
         static readonly string[][] ReturnBonusLabels = { new[] { "TopPrompt", "{0}，欢迎回来！你已离开{1}天" }, new[] { "LoginBonus", "{0}欢乐豆" }, new[] { "RequiredGamesPerDay", "每天完成{0}局对局" },
             new[] { "FirstDayBonus", "{0}欢乐豆" }, new[] { "SecondDayBonus", "{0}欢乐豆" }, new[] { "ThirdDayBonus", "{0}欢乐豆" } };
 
@@ -145,12 +145,11 @@ namespace Host
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(Assembly.Load("Game").GetType("EventDelegate"), Delegate.CreateDelegate(callback, action.Target, action.Method)) });
         }
 
-        // The popup for the return bonus in the chain: its panel on the event's lifetime, the labels
-        // of its elements, and its close button.
+        // The popup for the return bonus in the chain: its panel, the labels of its elements, and
+        // its close button.
         public static void ReturnBonus(GameObject prefab)
         {
             Type panel = Scenes.Script("ReturnBonus.Panel"), button = Scenes.Script("UIButton"), listener = Assembly.Load("Game").GetType("EventDelegate");
-            prefab.AddComponent(Scenes.Script("ReturnBonus.Lifetime"));
             Component p = prefab.GetComponent(panel);
             object elements = Activator.CreateInstance(panel.GetField("Elements").FieldType);
             panel.GetField("Elements").SetValue(p, elements);

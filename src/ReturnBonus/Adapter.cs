@@ -31,5 +31,14 @@ namespace ReturnBonus
 			msg.cmdId = (int)RenviNor.UnityToTSDK.ReqReturnBonusReadTaskStatus;
 			GameManager.GetTsdkManager().OnRenviNor(msg);
 		}
+
+		// Sends request and hands its reply (T, once) to onReply.
+		public void Read<T>(RenviNor.UnityToTSDK request, RenviNor.TSDKToUnity reply, Action<T> onReply)
+		{
+			GameManager.GetTsdkManager().RegisterMessageHandler<T>(reply, true, (len, message) => onReply(message));
+			RenviNor.U2TMsgCommon msg = new RenviNor.U2TMsgCommon();
+			msg.cmdId = (int)request;
+			GameManager.GetTsdkManager().OnRenviNor(msg);
+		}
 	}
 }

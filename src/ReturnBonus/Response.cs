@@ -12,5 +12,22 @@ namespace ReturnBonus
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
 			public int[] status;
 		}
+
+		/// <summary>Reply to ReqReturnBonusCheck: the days the player was away.</summary>
+		[StructLayout(LayoutKind.Sequential, Pack = 1)]
+		public struct Check
+		{
+			public int leaveDays;
+		}
+
+		/// <summary>Reply to ReqReturnBonusReadConfigValues: the four tasks' bonuses and the hands a
+		/// day the match tasks ask.</summary>
+		[StructLayout(LayoutKind.Sequential, Pack = 1)]
+		public struct ConfigValues
+		{
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+			public int[] bonusAmount;
+			public int requiredGamesPerDay;
+		}
 	}
 }

@@ -78,6 +78,8 @@ namespace UnityAdapterShared
                 // a guest is named as the client names it: V and the uin
                 Self.Nick = message.loginType == 3 ? "V" + Self.Uin : "Player" + Self.Uin % 10000;
                 Self.Beans = 20000;
+                // a returning player's: the record's last sign-in was the return bonus's days ago
+                Self.LoginDays.Add(DateTime.Today.AddDays(-ReturnBonusDaysAway));
                 accounts[openId] = Self;
             }
 

@@ -306,8 +306,9 @@ public class PopupChainTests
             Assert.Contains("Welcome back", shown);
             Assert.Contains("NoticePicBoard(Clone)  [Destroy, NoticePicBoard]", shown);
             Assert.Contains("Title_Text  [UILabel \"Daily games\"]", shown);
-            Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy, Lifetime", shown);
-            Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开0天\"", shown);
+            Assert.Contains("ReturnBonus.Panel(Clone)  [Panel, Destroy", shown);
+            Assert.Matches("TopPrompt  \\[UILabel \"[^\"{}]+，欢迎回来！你已离开7天\"", shown);
+            Assert.Contains("RequiredGamesPerDay  [UILabel \"每天完成3局对局\"]", shown);
             Assert.Contains("MammonPanle(Clone)  [MammonScript]", shown);
             Assert.Null(s.Find("PopupsController"));
             string icons = s.Run("tree \"UI Root/Activity/Activities/ActivitiesGrid\"");
@@ -433,7 +434,7 @@ public class MissionTests
             s.Run("wait 5");
             Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);
             LobbySession.EndPopupChain(s, until: "ReturnBonus");
-            Assert.Equal(new[] { 1, 1, 0, 0 }, s.Find("UI Root/ReturnBonus.Panel(Clone)").GetComponent<ReturnBonus.Lifetime>().Data.TaskStatus);
+            Assert.Equal(new[] { 1, 1, 0, 0 }, s.Find("ReturnBonus").GetComponent<ReturnBonus.Lifetime>().Data.TaskStatus);
             LobbySession.EndPopupChain(s);
 
             beans = Server.Self.Beans;
