@@ -391,9 +391,14 @@ namespace Host
             }
             Script("UIToggle").GetField("startsActive").SetValue(toggles.GetValue(0), true);
             details.GetField("TabButtons").SetValue(panel, toggles);
-            // the best record's reward slots, in its tab
+            // the best record's reward slots, cup, title and time, in its tab
             GameObject[] slots = (GameObject[])details.GetField("recordRewardItem").GetValue(panel);
             for (int i = 0; i < slots.Length; i++) slots[i] = prefab.transform.Find("MatchDetailsSprite/Tab4Details/Content/recordRewardItem" + i).gameObject;
+            foreach (string n in new[] { "recordCup", "recordTitle", "recordTime" })
+            {
+                UnityEngine.Object.DestroyImmediate((GameObject)details.GetField(n).GetValue(panel));
+                details.GetField(n).SetValue(panel, prefab.transform.Find("MatchDetailsSprite/Tab4Details/Content/" + n).gameObject);
+            }
             Component signup = (Component)details.GetField("DetailsPanelSignupButton").GetValue(panel);
             Elements(signup, signup.transform);
             onClick = button.GetField("onClick").GetValue(signup.GetType().GetField("ButtonAction").GetValue(signup));
@@ -411,7 +416,8 @@ namespace Host
         }
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,
-        // sprites) with blank children named after their fields, below the child of the group's name.
+        // sprites) with blank children named after their fields, below the child of the group's name,
+        // which is the group's Container.
         static void Elements(object o, Transform at)
         {
             foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -423,7 +429,7 @@ namespace Host
                 foreach (FieldInfo e in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     if (e.GetValue(group) != null && !e.FieldType.IsArray) continue;
-                    if (e.FieldType == typeof(GameObject)) e.SetValue(group, child.Find(e.Name).gameObject);
+                    if (e.FieldType == typeof(GameObject)) e.SetValue(group, e.Name == "Container" ? child.gameObject : child.Find(e.Name).gameObject);
                     else if (typeof(Component).IsAssignableFrom(e.FieldType)) e.SetValue(group, child.Find(e.Name).GetComponent(e.FieldType));
                     else if (e.FieldType.IsArray && e.GetValue(group) != null && typeof(Component).IsAssignableFrom(e.FieldType.GetElementType()))
                         for (int i = 0; i < ((Array)e.GetValue(group)).Length; i++) ((Array)e.GetValue(group)).SetValue(child.Find(e.Name + i).GetComponent(e.FieldType.GetElementType()), i);

@@ -183,11 +183,12 @@ public class MatchTests
     // round's win window the victory with its prize. Back in
     // the lobby, the beans moved by the fee and the prize only (the hands' points are no beans),
     // the own profile counts the gold trophy, the row offers the sign-up again, the details show
-    // the best record, the Tst
+    // the best record in its tab only, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
-    // level and life stars. (One run: the second tap on a row's button would meet the message
-    // box's caller trace through a reflection stub of the engine stand-in.)
+    // level and life stars, not the Olympic rows' labels. (One run: the second tap on a row's
+    // button would meet the message box's caller trace through a reflection stub of the engine
+    // stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -245,7 +246,9 @@ public class MatchTests
         s.Wait(3);
         Assert.Equal("list_signup", s.Find(Row + "/MajorButton/ButtonBackground").GetComponent<UISprite>().spriteName);
         s.Click(Row);
-        Assert.Equal("第一次夺冠", Text(s, "UI Root/MatchDetails(Clone)/recordTitle"));
+        Assert.DoesNotContain("recordTitle", s.Run("tree \"UI Root/MatchDetails(Clone)\""));
+        s.Click("UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab4");
+        Assert.Equal("第一次夺冠", Text(s, "UI Root/MatchDetails(Clone)/MatchDetailsSprite/Tab4Details/Content/recordTitle"));
         s.Click("UI Root/MatchLobbyPanel/TstRankButton");
         string rows = s.Run("tree \"UI Root/TSTRankPanel(Clone)/MatchDetailsSprite/Tab2Details_PC/ScrollView/Grid\"");
         Assert.Contains("Name  [UILabel \"" + LocalStorage.NickString + "\"]", rows);
@@ -256,6 +259,7 @@ public class MatchTests
         s.Wait(3);
         Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
+        Assert.Null(s.Find(Row + "/Elements/OlympicStyle"));
     }
 
     // A match hand left by the menu's exit (the box: the robot plays on, the player is out at the
