@@ -419,7 +419,7 @@ namespace Host
 
         // Fills a script's groups of elements (plain classes of the game holding objects, labels,
         // sprites) with blank children named after their fields, below the child of the group's name,
-        // which is the group's Container.
+        // which is the group's Container (or Whole).
         static void Elements(object o, Transform at)
         {
             foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -431,7 +431,7 @@ namespace Host
                 foreach (FieldInfo e in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     if (e.GetValue(group) != null && !e.FieldType.IsArray) continue;
-                    if (e.FieldType == typeof(GameObject)) e.SetValue(group, e.Name == "Container" ? child.gameObject : child.Find(e.Name).gameObject);
+                    if (e.FieldType == typeof(GameObject)) e.SetValue(group, e.Name == "Container" || e.Name == "Whole" ? child.gameObject : child.Find(e.Name).gameObject);
                     else if (typeof(Component).IsAssignableFrom(e.FieldType)) e.SetValue(group, child.Find(e.Name).GetComponent(e.FieldType));
                     else if (e.FieldType.IsArray && e.GetValue(group) != null && typeof(Component).IsAssignableFrom(e.FieldType.GetElementType()))
                         for (int i = 0; i < ((Array)e.GetValue(group)).Length; i++) ((Array)e.GetValue(group)).SetValue(child.Find(e.Name + i).GetComponent(e.FieldType.GetElementType()), i);
