@@ -258,6 +258,22 @@ public class MatchTests
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
 
+    // A match of the Olympic tab signed up and entered by its row: the table is named by the match.
+    [Fact]
+    public void AnOlympicMatchsTableIsNamedByTheMatch()
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
+        Session s = MatchLobby();
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/OlympicClickArea");
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+        s.Wait(3);
+        Assert.Equal("积分赛", Text(s, "UI Root/topleft/Time/SceneLabel"));
+    }
+
     // A match hand left by the menu's exit (the box: the robot plays on, the player is out at the
     // round's end): the row's button takes the player back to the hand as it stands; left again,
     // the round ends the match for the player, and the row offers the sign-up again.
