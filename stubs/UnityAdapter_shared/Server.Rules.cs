@@ -7,11 +7,12 @@
 // players pass; the player's five cards go to the partner, who gives five back), the doubling in
 // the 炒底, 510K and 连打 fields (the stand-in players do not double; each seat's score is
 // multiplied by its doubling and its opponents'), then the banker leads. The levels: 5, 10, K in
-// 510K; in 连打 a game starts at its range's first level (2, 5, 8, J by the level type, 1 to 4, as
-// the room list tells them) and its hands follow on their own until a side passes the range's last
-// (5, 8, J, A). In a bean room (difen) a hand's beans are its score in the room's base; each deal
-// takes the room's ticket, and a hand's beans stop at the room's cap (resultMaxBean), as the table
-// shows them.
+// 510K; in 炒底 a table starts at 2 in the first level type's rooms, else at random (2 to A), as
+// the table's tip tells; in 连打 a game starts at its range's first level (2, 5, 8, J by the level
+// type, 0 to 3, as the room list and the table's tip tell them) and its hands follow on their own
+// until a side passes the range's last (5, 8, J, A). In a bean room (difen) a hand's beans are its
+// score in the room's base; each deal takes the room's ticket, and a hand's beans stop at the
+// room's cap (resultMaxBean), as the table shows them.
 using System;
 using System.IO;
 using System.Linq;
@@ -28,6 +29,7 @@ namespace UnityAdapterShared
         {
             public int Field;               // the scene's field: 0 classic, 1 炒底, 2 510K, 3 连打, 4 find-friend
             public int LevelType;
+            public int Start;               // 炒底 above its first level type: the random level the table starts at
             public bool Chaodi;
             public bool FiveCross;
             public int Holder;              // the seat that took the bottom last
@@ -61,6 +63,8 @@ namespace UnityAdapterShared
             room.Difen = (int?)scene.Attribute("difen") ?? 0;
             room.Ticket = (int?)scene.Attribute("ticket") ?? 0;
             room.Cap = (int?)scene.Attribute("resultMaxBean") ?? 0;
+            if (room.Field == 1 && room.LevelType > 0)
+                room.Start = random.Next(2, 15);
             room.Levels = new int[] { StartLevel(room), StartLevel(room) };
         }
 
@@ -86,7 +90,7 @@ namespace UnityAdapterShared
 
         static int StartLevel(Room room)
         {
-            return room.Field == 2 ? Levels510K[0] : room.Field == 3 ? 2 + 3 * (room.LevelType - 1) : 2;
+            return room.Start > 0 ? room.Start : room.Field == 2 ? Levels510K[0] : room.Field == 3 ? 2 + 3 * room.LevelType : 2;
         }
 
         // The level a 连打 game must pass to end.

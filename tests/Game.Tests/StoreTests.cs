@@ -362,7 +362,7 @@ public class BrokeShopTests
             s.Run("wait 1");
 
             s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
-            s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room1");
+            s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room2");
             s.Run("wait 1");
             Assert.Contains("Price  [UILabel \"80 兑换\"]", s.Run("tree \"UI Root/brokeShop(Clone)\""));
             s.Click("UI Root/brokeShop(Clone)/douzi0/btnBuy");

@@ -619,16 +619,17 @@ public class TableTests
         LocalStorage.Uin = 0;
     }
 
-    // The first room of a lobby mode's room list, sat down at; the player does not call, so the
-    // next seat to play calls and banks.
-    static Session Room(string mode, int seed = 4)
+    // The first room of a lobby mode's room list, sat down at (unless sit is false); the player
+    // does not call, so the next seat to play calls and banks.
+    static Session Room(string mode, int seed = 4, bool sit = true)
     {
         Session s = Lobby(seed);
         s.Click("UI Root/Partitions/EntriesGameObject/Entries/" + mode);
         s.Wait(2f);
         s.Click("UI Root/SelectScenePanel(Clone)/RoomScrollView/Grid/Room0");
         s.Wait(5f);
-        s.Click("UI Root/QuickGameButton");
+        if (sit)
+            s.Click("UI Root/QuickGameButton");
         return s;
     }
 
@@ -735,13 +736,15 @@ public class TableTests
         SignedOut();
     }
 
-    // A 连打 room of level type 1 (2起 至少打过5 in the room list): the game starts at level 2, its
-    // hands follow on their own (a small result between them) until a side passes 5, and then the
-    // result window shows.
+    // A 连打 room of level type 0 (2起 至少打过5 in the room list, as the table's tip): the game
+    // starts at level 2, its hands follow on their own (a small result between them) until a side
+    // passes 5, and then the result window shows.
     [Fact]
     public void AContinuousGameGoesOnHandAfterHandUntilASidePassesItsRange()
     {
-        Session s = Room("Lianda");
+        Session s = Room("Lianda", sit: false);
+        Assert.StartsWith("主牌从2打起，任意一方打过5才能中断游戏", s.Find("UI Root/SceneTip/Background/Label").GetComponent<UILabel>().text);
+        s.Click("UI Root/QuickGameButton");
         PlaySceneData psd = PlaySceneData.Instance;
         Until(s, () => psd.GameStatus == GAME_STATUS.GS_ORDER, 30f);
         Assert.Equal(2, psd.bankerTrumpNumber);
