@@ -186,7 +186,7 @@ public class MatchTests
     // the best record in its tab only, the Tst
     // ranking lists the player with their
     // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
-    // level and life stars, not the Olympic rows' labels. (One run: the second tap on a row's
+    // level and life stars, not the Olympic rows' labels nor their button's fee. (One run: the second tap on a row's
     // button would meet the message box's caller trace through a reflection stub of the engine
     // stand-in.)
     [Fact]
@@ -260,6 +260,7 @@ public class MatchTests
         Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
         Assert.Null(s.Find(Row + "/Elements/OlympicStyle"));
+        Assert.Null(s.Find(Row + "/MajorButton/DescriptionFeeIcon"));
     }
 
     // A match of the Olympic tab signed up and entered by its row: the table is named by the match.
