@@ -175,18 +175,17 @@ public class MatchTests
     }
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
-    // before the row shows the new state is refused by the server. The joined match entered (the
-    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD (no ticket tip
-    // nor life stars: the match plays for points), the VS overlay at the start of a hand; after the first hand (played under trust) the match's win window with
-    // the points won, the promotion and its animation, then the wait for the next round, closed at
-    // the next round's table, whose ranking holds the points the first hand moved; after the last
-    // round's win window the victory with its prize. Back in
-    // the lobby, the beans moved by the fee and the prize only (the hands' points are no beans),
-    // the own profile counts the gold trophy, the row offers the sign-up again, the details show
-    // the best record in its tab only, the Tst
-    // ranking lists the player with their
-    // points, the Olympic tab's marquee tells its prizes, and the breakthrough rows the player's
-    // level and life stars, not the Olympic rows' labels nor their button's fee. (One run: the second tap on a row's
+    // before the row shows the new state is refused by the server. The joined match entered (the seed
+    // deals a won match): the lobby's popup chain gone with the lobby, the HUD (no ticket tip nor life
+    // stars: the match plays for points), the VS overlay at the start of a hand; after the first hand
+    // (played under trust) the match's win window with the points won, the promotion and its
+    // animation, then the wait for the next round, closed at the next round's table, whose ranking
+    // holds the points the first hand moved; after the last round's win window the victory with its
+    // prize. Back in the lobby, the beans moved by the fee and the prize only (the hands' points are
+    // no beans), the own profile counts the gold trophy, the row offers the sign-up again, the details
+    // show the best record in its tab only, the Tst ranking lists the player with their points, the
+    // Olympic tab's marquee tells its prizes, and the breakthrough rows the player's level and life
+    // stars, not the Olympic rows' labels nor their button's fee. (One run: the second tap on a row's
     // button would meet the message box's caller trace through a reflection stub of the engine
     // stand-in.)
     [Fact]
