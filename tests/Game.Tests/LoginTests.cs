@@ -201,8 +201,9 @@ public class LoginTests : IDisposable
     }
 
     // A QQ player buys a scene skin with diamonds and puts it in use; the settings window shows one
-    // logout button, which signs out. The same QQ account then starts the game on another device (a
-    // new data folder), so the lobby asks the server for the skin at the sign-in: the skin is in use again.
+    // logout button, which signs out. The same QQ account then starts the game on another device
+    // (a new data folder), so the lobby asks the server for the skin at the sign-in: the skin is in
+    // use again.
     [Fact]
     public void SkinInUseComesBackFromTheServerAfterSignOutAndIn()
     {
