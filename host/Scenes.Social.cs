@@ -28,6 +28,8 @@ namespace Host
         static readonly string[][] MailButtons = { new[] { "Panel/TopBar/FriendMailTab", "OnClick_FriendMailTab" }, new[] { "Panel/TopBar/SystemMailTab", "OnClick_SystemMailTab" }, new[] { "Panel/TopBar/CloseButton", "OnClick_CloseButton" } };
         // A mail row's button (the label its kind shows: read or claim), which its script handles.
         const string MailRowButton = "BtnType";
+        // The mailbox's tab tips (MailPanel field, the tab's controls).
+        static readonly string[][] MailTips = { new[] { "FriendMailChancesLeftLabel", "Panel/FriendMailControls" }, new[] { "SystemMailTips", "Panel/SystemMailControls" } };
 
         static void WireSocial()
         {
@@ -44,6 +46,8 @@ namespace Host
                 foreach (string[] b in MailButtons) OnClick(mail.transform.Find(b[0]).gameObject, mailPanel, b[1]);
                 GameObject row = (GameObject)mailPanel.GetType().GetField("MailItemPrefab").GetValue(mailPanel);
                 OnClick(row.transform.Find(MailRowButton).gameObject, Put(row, Script("Mail2.MailItemObject")), "OnClick_ReceiveButton");
+                // each tab's tip sits in its tab's controls, which the other tab hides
+                foreach (string[] tip in MailTips) ((Component)mailPanel.GetType().GetField(tip[0]).GetValue(mailPanel)).transform.SetParent(mail.transform.Find(tip[1]), false);
             }
             // the join window's keys show their digits, which a key's click adds to the number
             GameObject join = (GameObject)Resources.Load("Prefabs/FriendRoom/JoinRoomPanel");

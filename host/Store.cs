@@ -86,6 +86,9 @@ namespace Host
                 toggle.GetField("group").SetValue(own, 3);
                 object onChange = toggle.GetField("onChange").GetValue(own);
                 onChange.GetType().GetMethod("Add").Invoke(onChange, new[] { Activator.CreateInstance(listener, tileScript, "skinSelect") });
+                // the selected tile's sign and the skin tab's selected sprite show as their toggle is on
+                ActiveSprite(own, ((GameObject)tileType.GetField("selectSign").GetValue(tileScript)).GetComponent(Scenes.Script("UISprite")));
+                ActiveSprite((Component)store.GetField("sceneSkinTab").GetValue(s), (Component)store.GetField("sceneSkinTabSelected").GetValue(s));
             }
             foreach (string[] p in Prefabs) Wire(p, destroy);
             foreach (string[] p in ExchangePrefabs) Wire(p, null);
@@ -135,6 +138,14 @@ namespace Host
                 object onClick = button.GetField("onClick").GetValue(prefab.transform.Find(p[i]).gameObject.AddComponent(button));
                 onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, c, p[i + 1]) });
             }
+        }
+
+        // A toggle's active sprite (its Inspector field), in place of the placeholder the field had.
+        static void ActiveSprite(Component toggle, Component sprite)
+        {
+            FieldInfo field = toggle.GetType().GetField("activeSprite");
+            UnityEngine.Object.DestroyImmediate(((Component)field.GetValue(toggle)).gameObject);
+            field.SetValue(toggle, sprite);
         }
 
         // A button's click that runs an action (an Inspector call with arguments).

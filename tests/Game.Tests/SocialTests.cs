@@ -69,6 +69,7 @@ public class SocialMailTests : IClassFixture<SocialFixture>
         Assert.Contains("Name  [UILabel \"系统奖励\"]", tree);
         Assert.Contains("BtnType  [UILabel \"领取\"", tree);
         Assert.Equal(2, f.Session.Find("UI Root/MailPanel(Clone)").GetComponentsInChildren<Mail2.MailItemObject>().Length);
+        Assert.DoesNotContain("好友赠送", f.Session.Run("tree \"UI Root/MailPanel(Clone)\""));
         long diamonds = long.Parse(f.Session.Find("UI Root/diamondLabel").GetComponent<UILabel>().text);
         f.Session.Run("click \"" + Button + "\"");
         f.Session.Run("wait 2");
@@ -128,7 +129,7 @@ public class SocialBeanTests : IClassFixture<SocialFixture>
         Assert.Contains("Description  [UILabel \"送你1000欢乐豆\"]", tree);
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/GetAllFriendMailBtn\"");
         f.Session.Run("wait 2");
-        Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/FriendMailChancesLeftLabel\""));
+        Assert.Contains("今天还可以领取2次好友赠送的欢乐豆！", f.Session.Run("tree \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/FriendMailChancesLeftLabel\""));
         Assert.NotNull(UIManager.GetInstance().GetShowWindow(WindowID.WindowID_Receive));
 
         f.Session.Run("click \"UI Root/MailPanel(Clone)/Panel/FriendMailControls/Grid/AskBean\"");

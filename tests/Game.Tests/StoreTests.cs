@@ -174,6 +174,7 @@ public class StoreTests : IClassFixture<StoreFixture>
 
         Assert.Equal("243020001&1", Server.Self.Skin);
         Assert.Equal(243020001u, LocalStorage.currentUsingSceneSkin);
+        Assert.Equal(0f, f.Session.Find(Tiles + "/selectSign").GetComponent<UISprite>().alpha);
         f.Session.Click(Tiles);
         f.Session.Click("UI Root/StoreNew(Clone)/sceneSkinPanel/btn_skinState");
         f.Session.Run("wait 2");
