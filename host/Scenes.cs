@@ -143,8 +143,9 @@ namespace Host
 
         // The friend room's and the match's parts of the table, which the scene holds hidden until
         // their scripts show them in such a room (in a match, the challenge's ticket tip and the
-        // breakthrough's life stars only in theirs), and the multiple's details, until asked for.
-        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip" };
+        // breakthrough's life stars only in theirs), the find-friend's friend marks, and the
+        // multiple's details, until asked for.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip", "Zhuang0/pengjia", "Zhuang1/pengjia", "Zhuang2/pengjia", "Zhuang3/pengjia" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section, whose tabs (the phrases' first, the faces') show their
@@ -379,6 +380,10 @@ namespace Host
             if (((IList)onClick).Count > 0) return;
             Component r = Put(item, row);
             Elements(r, item.transform);
+            // the life stars sit in their group, hidden until a breakthrough row's level shows it
+            Transform lifes = item.transform.Find("Elements/ChallengeStyle/Lifes");
+            for (int i = 0; i < 3; i++) lifes.parent.Find("HeartNumber" + i).parent = lifes;
+            lifes.gameObject.SetActive(false);
             Elements(Put(item.transform.Find("MajorButton").gameObject, major), item.transform.Find("MajorButton"));
             onClick.GetType().GetMethod("Add").Invoke(onClick, new[] { Activator.CreateInstance(listener, r, "ShowDetails") });
             GameObject prefab = (GameObject)Resources.Load("Prefabs/MatchDetails");

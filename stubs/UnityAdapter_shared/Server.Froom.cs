@@ -379,6 +379,9 @@ namespace UnityAdapterShared
             TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT close = new TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT();
             close.nRoomEndReson = 2;
             close.chPlayMode = (sbyte)room.Reserve[2];
+            close.chIsCross = (sbyte)Option(room, 2);
+            close.chRandomStart = (sbyte)Option(room, 3);
+            close.nMaxScore = Option(room, 4);
             close.chMaxRound = (sbyte)room.Rounds;
             close.nRoundNum = (short)room.Scores.Count;
             close.nPlayerNum = Record(room, close.astRoundRecord, close.astPlayerInfo);

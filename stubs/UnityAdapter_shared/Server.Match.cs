@@ -83,6 +83,8 @@ namespace UnityAdapterShared
             info.iRoundType = matchRound < MatchRounds ? 1 : 2;
             info.iTotalPeople = Room.Seats;
             info.iPromotionRank = Room.Seats / 2;
+            // a hand lost in the first round (the points fall below the start) puts the player out
+            info.iDieOutPoint = MatchStartPoint;
             // An eliminated player ranks just below the promotion places.
             info.iRank = matchStage == StageFail ? info.iPromotionRank + 1 : 1;
             info.iPointRadix = 100;

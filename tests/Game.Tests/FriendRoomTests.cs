@@ -265,7 +265,7 @@ public class FriendRoomTests : System.IDisposable
     }
 
     // A room dismissed (all agree) after a round played ends with the room's ranking of that
-    // round, whose close returns to the lobby.
+    // round and its rules (its random lead), whose close returns to the lobby.
     [Fact]
     public void ADismissVoteAfterARoundShowsTheRoomsRanking()
     {
@@ -279,6 +279,7 @@ public class FriendRoomTests : System.IDisposable
         s.Run("click \"UI Root/Alert(Clone)/AlertBox/ConfirmButton\"");
         s.Run("wait 16");
         Assert.Contains("num  [UILabel \"" + score + "\"]", s.Run("tree \"UI Root/RecordRankPanel/Content/Item/Item2\""));
+        Assert.Equal("随机先出", LocalStorage.FriendRecordRankInfo.playMethod.mainCardRule);
         s.Run("click \"UI Root/RecordRankPanel/Content/Close\"");
         s.Run("wait 5");
         Assert.Equal("XuanChang", UnityEngine.Application.loadedLevelName);

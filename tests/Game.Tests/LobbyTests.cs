@@ -175,19 +175,20 @@ public class MatchTests
     }
 
     // The details window's sign-up signs up through the row (the fee is taken); signing up again
-    // before the row shows the new state is refused by the server. The joined match entered (the seed
-    // deals a won match): the lobby's popup chain gone with the lobby, the HUD (no ticket tip nor life
-    // stars: the match plays for points), the VS overlay at the start of a hand; after the first hand
-    // (played under trust) the match's win window with the points won, the promotion and its
-    // animation, then the wait for the next round, closed at the next round's table, whose ranking
-    // holds the points the first hand moved; after the last round's win window the victory with its
-    // prize. Back in the lobby, the beans moved by the fee and the prize only (the hands' points are
-    // no beans), the own profile counts the gold trophy, the row offers the sign-up again, the details
-    // show the best record in its tab only, the Tst ranking lists the player with their points, the
-    // Olympic tab's marquee tells its prizes, and the breakthrough rows the player's level and life
-    // stars, not the Olympic rows' labels nor their button's fee. (One run: the second tap on a row's
-    // button would meet the message box's caller trace through a reflection stub of the engine
-    // stand-in.)
+    // before the row shows the new state is refused by the server. The joined match entered (the
+    // seed deals a won match): the lobby's popup chain gone with the lobby, the HUD (its rule tells
+    // the elimination points; no ticket tip nor life stars: the match plays for points; no friend
+    // marks), the VS overlay at the start of a hand; after the first hand (played under trust) the
+    // match's win window with the points won, the promotion and its animation, then the wait for
+    // the next round, closed at the next round's table, whose ranking holds the points the first
+    // hand moved; after the last round's win window the victory with its prize. Back in the lobby,
+    // the beans moved by the fee and the prize only (the hands' points are no beans), the own
+    // profile counts the gold trophy, the row offers the sign-up again, the details show the best
+    // record in its tab only, the Tst ranking lists the player with their points, the Olympic tab's
+    // marquee tells its prizes, and the breakthrough rows the player's level and life stars, not
+    // the Olympic rows' labels nor their button's fee (the challenge rows no life stars). (One run:
+    // the second tap on a row's button would meet the message box's caller trace through a
+    // reflection stub of the engine stand-in.)
     [Fact]
     public void SignUpEnterAMatchAndItsRankingFromTheLobby()
     {
@@ -211,7 +212,9 @@ public class MatchTests
         Assert.Equal("NewMainGame", Application.loadedLevelName);
         Assert.Null(s.Find("UI Root/GuestGuideInGame(Clone)"));
         Assert.Equal("1000", Text(s, "UI Root/competition/score"));
+        Assert.Contains("淘汰分为[c][f8ea5b]1000[-]", Text(s, "UI Root/competition/topTips"));
         s.Wait(5);
+        Assert.Null(s.Find("UI Root/Zhuang0/pengjia"));
         Assert.NotNull(s.Find("UI Root/competition/vs(Clone)"));
         Assert.Null(s.Find("UI Root/competition/bottomTips"));
         Assert.Null(s.Find("UI Root/competition/hearts"));
@@ -257,9 +260,10 @@ public class MatchTests
         s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
         s.Wait(3);
         Assert.Equal("当前级数: 2", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
-        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
+        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/Lifes/HeartNumber2").GetComponent<UISprite>().spriteName);
         Assert.Null(s.Find(Row + "/Elements/OlympicStyle"));
         Assert.Null(s.Find(Row + "/MajorButton/DescriptionFeeIcon"));
+        Assert.Null(s.Find(Row + "#3/Elements/ChallengeStyle/Lifes"));
     }
 
     // A match of the Olympic tab signed up and entered by its row: the table is named by the match.
@@ -401,7 +405,7 @@ public class MatchTests
         s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
         s.Wait(3);
         Assert.Equal("当前级数: 4", Text(s, Row + "/Elements/ChallengeStyle/MatchTime"));
-        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber1").GetComponent<UISprite>().spriteName);
-        Assert.Equal("energy2", s.Find(Row + "/Elements/ChallengeStyle/HeartNumber2").GetComponent<UISprite>().spriteName);
+        Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/Lifes/HeartNumber1").GetComponent<UISprite>().spriteName);
+        Assert.Equal("energy2", s.Find(Row + "/Elements/ChallengeStyle/Lifes/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
 }
