@@ -143,8 +143,12 @@ namespace Host
 
         // The friend room's and the match's parts of the table, which the scene holds hidden until
         // their scripts show them in such a room (in a match, the challenge's ticket tip and the
-        // breakthrough's life stars only in theirs), and the multiple's details, until asked for.
-        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip" };
+        // breakthrough's life stars only in theirs), the multiple's details, until asked for, the
+        // seats' banker, friend and bid marks, the pairs' label and the result's multiple, until
+        // the hand shows them.
+        static readonly string[] TableHidden = { "Friend Function", "competition", "competition/bottomTips", "competition/hearts", "bottomRight/beishu/DetailTip", "DuiziLabel", "BeishuSprite",
+            "Zhuang0/zhuangjia", "Zhuang0/pengjia", "Zhuang0/zhuangjiajiaofen", "Zhuang1/zhuangjia", "Zhuang1/pengjia", "Zhuang1/zhuangjiajiaofen",
+            "Zhuang2/zhuangjia", "Zhuang2/pengjia", "Zhuang2/zhuangjiajiaofen", "Zhuang3/zhuangjia", "Zhuang3/pengjia", "Zhuang3/zhuangjiajiaofen" };
 
         // The table's Inspector wiring: the chat button (the one the table enables by the game's
         // phase) opens the chat section, whose tabs (the phrases' first, the faces') show their
@@ -585,6 +589,10 @@ namespace Host
                     Script("UIToggledObjects").GetField("activate").SetValue(Put(prefab.Find(t[i]).gameObject, Script("UIToggledObjects")), new List<GameObject> { prefab.Find(t[i + 1]).gameObject });
                 }
             }
+            // the find-friend result's detail tips, which their buttons show
+            foreach (string w in new[] { "Prefabs/Prefabs_effects/SfGameWin", "Prefabs/Prefabs_effects/SfGameLose" })
+                foreach (string detail in new[] { "MultipleNum/DetailTip0", "PointLevel/DetailTip1", "PointLevel/DetailTip2" })
+                    ((GameObject)Resources.Load(w)).transform.Find("SfResultItem/PlayerResultItem1/" + detail).gameObject.SetActive(false);
             // the tractor's animation, which the code loads as a GameObject (a load of its own)
             Put((GameObject)Resources.Load("Prefabs/Game/tuolaji", typeof(GameObject)), Script("AnimationDestory"));
             // the top tip (ValviDor.Prompt.Top) holds UTips, and its fade's end calls DestroyMyself

@@ -96,6 +96,7 @@ public class RoomItem : UnityEngine.MonoBehaviour
         else
         {
             _cornerTag.GetComponent<UISprite>().enabled = false;
+            _ctagLabel.text = string.Empty;
         }
 
         // A configured left label wins over the no-shuffle text. With neither present, both corner

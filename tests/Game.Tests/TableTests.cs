@@ -40,9 +40,9 @@ public class TableTests
     }
 
     // A hand from the host's NewMainGame scene (no friend room's or match's parts, nor the
-    // multiple's details, shown): ready, the deal of 25, the call, the bottom cards face up and
-    // raised in the hand, the 30 s automatic bury of 8, the first lead by a tap, tricks under
-    // trust, the settlement with the score.
+    // multiple's details or a friend's mark, shown): ready, the deal of 25, the call, the bottom
+    // cards face up and raised in the hand, the 30 s automatic bury of 8, the first lead by a tap,
+    // tricks under trust, the settlement with the score.
     [Fact]
     public void AHandIsPlayedFromTheQuickGameButtonToItsSettlement()
     {
@@ -69,6 +69,7 @@ public class TableTests
         s.Wait(13f);
         Assert.Equal(25 + 8, Hand(s).Length);
         Assert.Equal(1, psd.whoIsBanker);
+        Assert.Null(s.Find("UI Root/Zhuang1/pengjia"));
         Assert.Equal(33, psd.m_MySelfCards.Length);
         UpCardGameObject[] bottom = System.Array.FindAll(Hand(s), c => c.Card.isBackCard);
         Assert.Equal(8, bottom.Length);
@@ -479,7 +480,7 @@ public class TableTests
     // takes the 6 bottom cards, the client buries 6 at the 30 s timeout, the player names the
     // friend card and plays under trust; the mode's result window shows the points the other side
     // took, and the banker's side, whose points are at least the rest of the 300, wins the bid (as
-    // 100), with the bid's multiple and its beans, which the balance gains.
+    // 100), with the bid's multiple (its details closed) and its beans, which the balance gains.
     [Fact]
     public void AFindFriendHandFromTheLobbyToItsResultWindow()
     {
@@ -524,6 +525,7 @@ public class TableTests
         Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), result.transform.Find("tiaofuSprite/ScoreLabel").GetComponent<UILabel>().text);
         // The bid's multiple 4 (its own 1) and the beans that follow from it, in the player's row.
         Transform row = result.transform.Find("SfResultItem/PlayerResultItem1");
+        Assert.False(row.Find("MultipleNum/DetailTip0").gameObject.activeSelf);
         Assert.Equal(new[] { "4", "1", "40" }, new[] { row.Find("MultipleNum/DetailTip0/titile/lastMultiple/num"), row.Find("MultipleNum/DetailTip0/item1/Lab_MineMultiple"), row.Find("Lab_Dou") }.Select(l => l.GetComponent<UILabel>().text));
         Assert.Equal(20000 - 2 + 40, LocalStorage.Coin);
         SignedOut();
