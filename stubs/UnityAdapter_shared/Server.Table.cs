@@ -844,7 +844,8 @@ namespace UnityAdapterShared
 
         // A play in the find-friend mode; the friend shows with the friend card (what it took leaves
         // the non-banker side's points), and a trick the non-banker side takes adds its points to
-        // the taker's.
+        // the taker's, once the friend has shown to the side's total (seat -1, as the client adds
+        // it).
         static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
         {
             USJMsgTVValue value = new USJMsgTVValue();
@@ -874,7 +875,7 @@ namespace UnityAdapterShared
             {
                 value = new USJMsgTVValue();
                 TCMD_NOTIFY_ADD_SCORE_SF score = new TCMD_NOTIFY_ADD_SCORE_SF();
-                score.nSeatID = (short)next;
+                score.nSeatID = (short)(table.FriendShown ? -1 : next);
                 int n = 0;
                 for (int i = 0; i < Room.Seats; i++)
                 {
@@ -888,7 +889,8 @@ namespace UnityAdapterShared
                     }
                 }
                 score.nCardLen = (short)n;
-                score.nTotalScore = (short)(table.Taken[next] += score.nAddScore);
+                table.Taken[next] += score.nAddScore;
+                score.nTotalScore = (short)(table.FriendShown ? table.Points : table.Taken[next]);
                 value.stNOTIFY_ADD_SCORE_SF = score;
                 Push(SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF, value);
             }

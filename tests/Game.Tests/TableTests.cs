@@ -516,6 +516,9 @@ public class TableTests
         Assert.Equal(GAME_STATUS.GS_GIVE_CARD_SF, psd.GameStatus);
         s.Click("UI Root/topleft/XiaLaButton");
         s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+        Until(s, () => psd.GameStatus == GAME_STATUS.GS_SETTLE_SF);
+        // the score box has counted the non-banker side's tricks after the friend showed
+        Assert.Equal(psd.m_sfResultData.nNonBankerScore.ToString(), s.Find("UI Root/FindFriendDuiJuBox/Label_this_score").GetComponent<UILabel>().text);
         Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null || s.Find("UI Root/SfGameLose(Clone)") != null);
         GameObject result = s.Find("UI Root/SfGameWin(Clone)") ?? s.Find("UI Root/SfGameLose(Clone)");
         // the deal's tip has gone with its fade
