@@ -844,8 +844,8 @@ namespace UnityAdapterShared
 
         // A play in the find-friend mode; the friend shows with the friend card (what it took leaves
         // the non-banker side's points), and a trick the non-banker side takes adds its points to
-        // the taker's, once the friend has shown to the side's total (seat -1, as the client adds
-        // it).
+        // the taker's or, once the friend has shown, to the side's total (seat -1, as the client
+        // adds it).
         static void PlaySf(int seat, int[] cards, int next, bool finished, bool addScore)
         {
             USJMsgTVValue value = new USJMsgTVValue();
