@@ -14,9 +14,18 @@ public class MissionModel
     public int CurrentProgress;
     public AwardType RewardItem;
     public int RewardAmount;
-    public TaskLinkStatus Status;
+    TaskLinkStatus status;
 
     public event Action NotityStatusChanged;
+
+    /// <summary>
+    /// Each assignment redraws the views (the callers set the progress first).
+    /// </summary>
+    public TaskLinkStatus Status
+    {
+        get { return status; }
+        set { status = value; UpdateStatus(); }
+    }
 
     /// <summary>
     /// Whether the config gave the mission its texts.

@@ -77,6 +77,7 @@ namespace UnityAdapterShared
                 Self.Uin = 10000000 + Hash(openId) % 90000000;
                 // a guest is named as the client names it: V and the uin
                 Self.Nick = message.loginType == 3 ? "V" + Self.Uin : "Player" + Self.Uin % 10000;
+                Self.Guest = message.loginType == 3;
                 Self.Beans = 20000;
                 // a returning player's: the record's last sign-in was the return bonus's days ago
                 Self.LoginDays.Add(DateTime.Today.AddDays(-ReturnBonusDaysAway));

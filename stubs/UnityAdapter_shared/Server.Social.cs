@@ -43,7 +43,8 @@ namespace UnityAdapterShared
 
         // A player's own records: the friends, the requests and bean asks waiting for the player's
         // answer, the invitations, the mail, the friends who have not played for long (a recall
-        // takes one off), the receive-requests switch; Seed fills them at the first social request.
+        // takes one off), the receive-requests switch; Seed fills them at the first social request
+        // (a guest, who has no relation chain, gets the system mail only).
         public partial class Player
         {
             public List<Player> Friends = new List<Player>();
@@ -54,6 +55,7 @@ namespace UnityAdapterShared
             public List<uint> LapsedFriends = new List<uint>();
             public bool ReceiveFriendRequests = true;
             public bool Seeded;
+            public bool Guest;
         }
 
         public const int PresentBeans = 1000;
@@ -111,17 +113,20 @@ namespace UnityAdapterShared
                 return;
             }
             Self.Seeded = true;
-            Befriend(Self, StandIn(20001, "小明"));
-            Befriend(Self, StandIn(20002, "小红"));
-            Befriend(Self, StandIn(20003, "小刚"));
-            Self.FriendRequests.Add(new FriendRequest { From = StandIn(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
-            Self.FriendRequests.Add(new FriendRequest { From = StandIn(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
-            Self.RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
-            Self.BeanAskers.Add(20001);
-            Self.BeanAskers.Add(20002);
-            Self.LapsedFriends.Add(20002);
-            Self.Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
-            Self.Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
+            if (!Self.Guest)
+            {
+                Befriend(Self, StandIn(20001, "小明"));
+                Befriend(Self, StandIn(20002, "小红"));
+                Befriend(Self, StandIn(20003, "小刚"));
+                Self.FriendRequests.Add(new FriendRequest { From = StandIn(30001, "阿强"), At = DateTime.UtcNow.AddHours(-2) });
+                Self.FriendRequests.Add(new FriendRequest { From = StandIn(30002, "阿珍"), At = DateTime.UtcNow.AddHours(-1) });
+                Self.RoomInvites.Add(new RoomInvite { From = 20001, Number = "100001" });
+                Self.BeanAskers.Add(20001);
+                Self.BeanAskers.Add(20002);
+                Self.LapsedFriends.Add(20002);
+                Self.Mails.Add(new Mail { Id = 1, Friend = true, From = 20001, SentAt = DateTime.Now.AddHours(-3), Reward = "0,1000" });
+                Self.Mails.Add(new Mail { Id = 2, Friend = true, From = 20002, SentAt = DateTime.Now.AddHours(-2), Reward = "1,5", Text = "玫瑰" });
+            }
             Self.Mails.Add(new Mail { Id = 3, Title = "系统消息", Text = "欢迎来到好友同玩！", SentAt = DateTime.Now.AddDays(-1), Action = 1, Reward = "" });
             Self.Mails.Add(new Mail { Id = 4, Title = "系统奖励", Text = "送您20钻石。", SentAt = DateTime.Now.AddMinutes(-30), Action = 2, Reward = DiamondItem + ",20" });
         }

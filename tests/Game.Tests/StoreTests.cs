@@ -447,6 +447,7 @@ public class MissionTests
             s.Click("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo");
             s.Run("wait 2");
             Assert.Equal(beans + 1000, Server.Self.Beans);
+            Assert.Equal("已领取", s.Find("UI Root/MissionSystemGUI(Clone)/grid/00/MissionCommonButtonGo/BtnLabel").GetComponent<UILabel>().text);
             Assert.Null(s.Find("UI Root/bottomBar/Mission/Dot"));
             s.Click("UI Root/MissionSystemGUI(Clone)/Close");
             s.Click("UI Root/EntriesBase/Entries/Activity");
