@@ -175,8 +175,9 @@ namespace Host
         }
 
         // The tutorial's Inspector wiring: the tip boxes that end a round hand their click to the
-        // controller, the tips, guides and boxes start hidden, the reward popup's script.
-        static readonly string[] TutorialHidden = { "zany/mask", "zany/tipBox0", "zany/tipBox20", "zany/tipBox50", "zany/tipBox60", "zany/click5", "zany/click30", "zany/click90", "zany/guideSprite70", "zany/tipWireframe40", "handGuide/guideSprite", "PlayCardBtn/Finger", "Tip Box 01", "Tip Box 11", "Tip Box 31", "Tip Box 61", "Tip Label 11", "Tip Label 21", "Tip Label 31", "Tip Label 41", "Tip Label 51", "Tip Label 61" };
+        // controller, the tips, guides and boxes start hidden, and the screen's mask, which the
+        // bury shows; the reward popup's script.
+        static readonly string[] TutorialHidden = { "FullScreenMasker", "zany/mask", "zany/tipBox0", "zany/tipBox20", "zany/tipBox50", "zany/tipBox60", "zany/click5", "zany/click30", "zany/click90", "zany/guideSprite70", "zany/tipWireframe40", "handGuide/guideSprite", "PlayCardBtn/Finger", "Tip Box 01", "Tip Box 11", "Tip Box 31", "Tip Box 61", "Tip Label 11", "Tip Label 21", "Tip Label 31", "Tip Label 41", "Tip Label 51", "Tip Label 61" };
 
         static void WireTutorial()
         {

@@ -75,6 +75,7 @@ public class TutorialTests : IClassFixture<TutorialFixture>
         Session g = LobbySession.Login();
         Assert.Contains("Label  [UILabel \"立即开始\"]", LobbySession.EndPopupChain(g, "Button_Pos"));
         TutorialPlaySceneData psd = GameObject.FindObjectOfType<TutorialPlaySceneData>();
+        Assert.Null(g.Find("UI Root/FullScreenMasker"));   // the bury's mask, not the deal's
         ToFirstTrick(g);
         Assert.Equal(new[] { 40, 39, 38, 55, 54, 71, 70, 68 }, psd.GetBeneathCards());
         int[] left = new int[Rounds.Length];
