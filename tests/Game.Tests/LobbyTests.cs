@@ -150,6 +150,15 @@ public class MatchTests
         return s;
     }
 
+    // The first row's button signs up (the fee confirmed), then enters the match.
+    static void SignUpAndEnter(Session s)
+    {
+        s.Click(Row + "/MajorButton");
+        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+        s.Wait(3);
+        s.Click(Row + "/MajorButton");
+    }
+
     static string Text(Session s, string path) { return s.Find(path).GetComponent<UILabel>().text; }
 
     // Plays on, a second at a time (up to 400), until the path shows (or, not shown, is gone).
@@ -274,10 +283,7 @@ public class MatchTests
         Session s = MatchLobby();
         s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/OlympicClickArea");
         s.Wait(3);
-        s.Click(Row + "/MajorButton");
-        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-        s.Wait(3);
-        s.Click(Row + "/MajorButton");
+        SignUpAndEnter(s);
         s.Wait(3);
         Assert.Equal("积分赛", Text(s, "UI Root/topleft/Time/SceneLabel"));
     }
@@ -290,10 +296,7 @@ public class MatchTests
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_SEED", "1");
         Session s = MatchLobby();
-        s.Click(Row + "/MajorButton");
-        s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
-        s.Wait(3);
-        s.Click(Row + "/MajorButton");
+        SignUpAndEnter(s);
         s.Wait(10);
         Action leave = () =>
         {
