@@ -615,28 +615,28 @@ public class ActivitiesUI : MonoBehaviour
             {
                 actObj = GameManager.GetResManager().LoadResource("Prefabs/ActUI/ActivitiesBtn") as GameObject;
             }
-            // Reuses the savings card icon field, so afterwards that field points at the mascot
-            // button; MammonObj keeps the reference HiddenMammonEffect uses.
-            m_wealthManagementCardIcon = NGUITools.AddChild(this.gameObject, actObj);
-            MammonObj = m_wealthManagementCardIcon;
+            // The mascot button has its own object; MammonObj keeps the reference
+            // HiddenMammonEffect uses.
+            GameObject mammonIcon = NGUITools.AddChild(this.gameObject, actObj);
+            MammonObj = mammonIcon;
             ArrangeActivityIcon();
-            m_wealthManagementCardIcon.name = m_btnName + (++m_btnIndex);
+            mammonIcon.name = m_btnName + (++m_btnIndex);
             Logger.Log("ShowMammonActivityIcon() m_btnIndex = {0}", m_btnIndex);
-            UIButton btn = m_wealthManagementCardIcon.GetComponent<UIButton>();
+            UIButton btn = mammonIcon.GetComponent<UIButton>();
             btn.onClick.Add(new EventDelegate(
                    () =>
                    {
                        MammonScript.Show();
                    }
                ));
-            ImageProvider.Instance.SetRemoteImage(m_wealthManagementCardIcon.GetComponent<UITexture>(),
+            ImageProvider.Instance.SetRemoteImage(mammonIcon.GetComponent<UITexture>(),
                MammonScript.MammonData.PaiHangbangICON, false);
-            m_wealthManagementCardIcon.GetComponent<UITexture>().MakePixelPerfect();
+            mammonIcon.GetComponent<UITexture>().MakePixelPerfect();
 
             // 发财树奖励位获得奖励 并且没有领取奖励时状态标示
             if (MammonScript.MammonData.status == (long)MammonBtnStatus.G1 || MammonScript.MammonData.CanGetAwardState == (long)AwardState.State_CanSharegift)
             {
-                 m_wealthManagementCardIcon.transform.Find("icon_effect").gameObject.SetActive(true);
+                 mammonIcon.transform.Find("icon_effect").gameObject.SetActive(true);
             }
         }
         catch (Exception e)

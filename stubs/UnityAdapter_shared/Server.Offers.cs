@@ -123,8 +123,7 @@ namespace UnityAdapterShared
         }
 
         // The mascot's period: running from yesterday to tomorrow, popped up at the first login of
-        // the day; its lobby icon is the savings card's (ActivitiesUI), so it shows there only once
-        // the savings card is taken or over.
+        // the day; its lobby icon (ActivitiesUI) shows only once the savings card is taken or over.
         [Cgi("/HLSJ_GodOfWealthActivity", UnityToTSDK.Activity_Mammon, TSDKToUnity.RspActivity_Mammon)]
         static string Mascot(string url, string body)
         {
