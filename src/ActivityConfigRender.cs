@@ -171,9 +171,9 @@ public class ActivityConfigRender
         RenviNor.U2TMsgGroupCustomizeConfig cmd = new RenviNor.U2TMsgGroupCustomizeConfig();
         cmd.cmdId = RenviNor.TSDKCmd.QY_CMD_GROUP_CUSTOMIZE_CONFIG;
         cmd.confVersion = GameManager.GetTsdkManager().VERSION();
-        // At most 50 configs are listed, while the configs array always has 50 slots. For example,
-        // 60 cached configs means 50 are sent.
-        cmd.iConfigNum = Mathf.Min(_customizeConfig.nRspGroupConfigNum, 50);
+        // At most 50 configs are listed, and no more than the cached contents array holds, while
+        // the configs array always has 50 slots.
+        cmd.iConfigNum = Mathf.Min(Mathf.Min(_customizeConfig.nRspGroupConfigNum, 50), _customizeConfig.customizeConfigContents.Length);
         cmd.configs = new RenviNor.GroupConfigInfo[50];
         for (int i = 0; i < cmd.iConfigNum; i++)
         {
