@@ -1003,15 +1003,15 @@ public class ActivityPageHandler : MonoBehaviour {
     private void OnBottomBtnClicked() {
         if (m_bottomBtnAction == BottomBtnAction.GetAward) {
             // The claim window is checked against server time, not the device clock.
-            // DateTime.Parse throws when the begin or end string is "0", "-1" or otherwise
-            // unparsable.
+            // A begin or end string that does not parse, such as "0" or "-1", skips its check.
             DateTime curTime = LocalStorage.ToServerTime(System.DateTime.Now);
-            if (curTime < System.DateTime.Parse(m_activityData.config.beginValidTime)){
+            DateTime beginTime, endTime;
+            if (System.DateTime.TryParse(m_activityData.config.beginValidTime, out beginTime) && curTime < beginTime){
                 Logger.Log("SetConfig continue beginTime:" + m_activityData.config.beginValidTime);
                 UIManager.GetInstance().ShowMessageBox("活动已过期",()=>{}, false, false);
                 return;
             }
-            if (curTime > System.DateTime.Parse(m_activityData.config.endValidTime)){
+            if (System.DateTime.TryParse(m_activityData.config.endValidTime, out endTime) && curTime > endTime){
                 Logger.Log("SetConfig continue endTime:" + m_activityData.config.endValidTime);
                 UIManager.GetInstance().ShowMessageBox("活动已过期",()=>{}, false, false);
                 return;
