@@ -18,10 +18,11 @@ public class Bannermanager : MonoBehaviour
         _commonConfig = GameManager.GetConfigManager().GetConfig<CommonConfig>();
         if (_commonConfig == null || _commonConfig.PCConfig == null || _commonConfig.PCConfig.BannerItems == null)
         {
+            _bannerCount = 0;
             return;
         }
-        // Banner and dot counts follow the configured items; if any config level is missing the
-        // default of 2 stays.
+        // Banner and dot counts follow the configured items; if any config level is missing no
+        // banners are created.
         _bannerCount = _commonConfig.PCConfig.BannerItems.Length;
     }
 
@@ -123,6 +124,10 @@ public class Bannermanager : MonoBehaviour
     /// </summary>
     public void startAtuoPlay()
     {
+        if (_bannerCount <= 1)
+        {
+            return;
+        }
         // Auto-play bounces between the ends. With 3 banners the index runs 0, 1, 2, 1, 0, 1 and
         // so on.
         if (_leftRun)
