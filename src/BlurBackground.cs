@@ -140,6 +140,7 @@ public class BlurBackground : MonoBehaviour
 		float widthMod = 1.0f / (1.0f * (1 << downsample));
 		
 		blurMaterial.SetVector ("_Parameter", new Vector4 (blurSize * widthMod, -blurSize * widthMod, 0.0f, 0.0f));
+		RenderTexture source = cameraRenderTexture;
 		
 		// Each pass widens the offset by i: with blurSize 3 and downsample 1 the passes use 1.5,
 		// then 2.5.
@@ -153,8 +154,9 @@ public class BlurBackground : MonoBehaviour
 			RenderTexture rtV = RenderTexture.GetTemporary (cameraRenderTexture.width, cameraRenderTexture.height, 24);
 			rtV.filterMode = FilterMode.Bilinear;
 			Graphics.Blit (cameraRenderTexture, rtV, blurMaterial, 1);
-			// The incoming texture is released on each pass and replaced by the newly blitted one.
-			RenderTexture.ReleaseTemporary (cameraRenderTexture);
+			// Each intermediate texture is released once replaced by the newly blitted one; the source is kept.
+			if (cameraRenderTexture != source)
+				RenderTexture.ReleaseTemporary (cameraRenderTexture);
 			cameraRenderTexture = rtV;
 			
 			// horizontal,水平方向模糊
@@ -163,6 +165,11 @@ public class BlurBackground : MonoBehaviour
 			Graphics.Blit (cameraRenderTexture, rtH, blurMaterial, 2);
 			RenderTexture.ReleaseTemporary (cameraRenderTexture);
 			cameraRenderTexture = rtH;
+			if (i == blurIterations - 1)
+			{
+				Graphics.Blit (cameraRenderTexture, source);
+				RenderTexture.ReleaseTemporary (cameraRenderTexture);
+			}
 			
 		}
 		
@@ -184,13 +191,13 @@ public class BlurBackground : MonoBehaviour
 	
 
 	/// <summary>
-	/// Only the member texture is destroyed here.
+	/// Only the member texture is released here.
 	/// </summary>
 	void OnDestroy()
 	{
 		if (m_renderTexture != null)
 		{
-			Destroy(m_renderTexture);
+			RenderTexture.ReleaseTemporary(m_renderTexture);
 			m_renderTexture = null;
 		}
 	}

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public sealed partial class Graphics
     {
+        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 }
