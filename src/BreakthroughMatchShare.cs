@@ -238,6 +238,7 @@ public class BreakthroughMatchShare : UIBaseWindow
                     }
                 }
             }
+            itemGroupArr = System.Array.FindAll(itemGroupArr, w => w != null);
             #region set anchor
             // Chains the layout: the description sits to the left of the first item, and each
             // later item sits 80 px right of the previous item's label.
@@ -265,8 +266,7 @@ public class BreakthroughMatchShare : UIBaseWindow
                 {
                     size[0] = itemGroupArr[i].width;
                     size[1] = itemGroupArr[i].height;
-                    // This dereferences the previous slot, so a null slot from an unknown item ID
-                    // throws here.
+                    // This anchors to the previous slot's label.
                     itemGroupArr[i].SetAnchor(itemGroupArr[i - 1].transform.Find("Label").gameObject);
                     itemGroupArr[i].leftAnchor.relative = 1;
                     itemGroupArr[i].leftAnchor.absolute = 80;

@@ -323,8 +323,8 @@ namespace ValviDor.Victory
                     describe.text = string.Format("恭喜升到[FADA1E]{0}[-]，获得", Helper.NumberToCard(PlaySceneData.Instance.OurLevel));
                 }
                 Dictionary<int, CfgAvailableItem> allAvailableItem = MyBag.Data.AllAvailableItems();
-                // Slots stay null for ids missing from the bag config, and the anchoring loop
-                // below then throws on them.
+                // Slots stay null for ids missing from the bag config; they are dropped before the
+                // anchoring loop below.
                 UIWidget[] itemLabArr = new UIWidget[reward.iItemNum];
                 for (int i = 0; i < reward.iItemNum; i++)
                 {
@@ -364,6 +364,7 @@ namespace ValviDor.Victory
                         }
                     }
                 }
+                itemLabArr = System.Array.FindAll(itemLabArr, w => w != null);
 
                 //设置字体间距
                 int[] itemWHArr = new int[2];
