@@ -459,7 +459,7 @@ public static class CreatePrivateRoom{
 
     /// <summary>
     /// Mirrors Callback_Quickgame_Response for enter-failed replies, with two differences. When
-    /// IsQuickGame is set, other requestSign values call Enter with 0 instead of opening the
+    /// IsQuickGame is set, other requestSign values call Enter with 2 instead of opening the
     /// window. When unlocked, -1 opens the create-room window instead of creating a room.
     /// </summary>
     public static void Callback_LockRoom(T2UOnEnterRoomFailedResult msg, uint unSceneId, int requestSign)
@@ -495,9 +495,9 @@ public static class CreatePrivateRoom{
                 }
                 else
                 {
-                    // No Reserve is passed, so this Enter call registers its handlers and then
-                    // returns at the null-Reserve check without sending anything.
-                    Enter((uint)msg.sceneId, 0, msg.shLockSvrID, msg.shLockRoomID);
+                    // Re-enters the locked room directly, since no Reserve is available to create
+                    // a new one.
+                    Enter((uint)msg.sceneId, 2, msg.shLockSvrID, msg.shLockRoomID);
                 }
             }
             else
@@ -539,7 +539,7 @@ public static class CreatePrivateRoom{
 
                                 //requestSign 为其他值的时候
                                 //不是从线上赛进入，直接回到游戏
-                                Enter((uint)msg.sceneId, 0, msg.shLockSvrID, msg.shLockRoomID);
+                                Enter((uint)msg.sceneId, 2, msg.shLockSvrID, msg.shLockRoomID);
                             }
 
                         }
