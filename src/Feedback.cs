@@ -311,8 +311,8 @@ public class Feedback : UIBaseWindow
         string strTitle = string.Empty + Application.platform + "[" + "3.9.33" + "]";
         content = "DeviceID::" + SystemInfo.deviceUniqueIdentifier.ToString() + "::" + content;
         // The object is left unclosed here because the sign field and closing brace are added
-        // below; values are not JSON-escaped, so quotes in the nickname or content would break it.
-        string strContent = "{" + string.Format("\"buid\":\"10001\",\"t\":\"{0}\",\"r\":\"9876543\",\"entityId\":{1},\"commentId\":\"{2}{3}\",\"parentCommentId\":\"\",\"orderId\":0,\"gid\":\"{4}\",\"type\":1001,\"author\":\"{5}\",\"createTime\":{6},\"title\":\"{7}\",\"content\":\"{8}\",\"GameVersion\":\"{9}\",\"DeviceName\":\"{10}\",\"APNTypeStr\":\"{11}\",\"Platform\":\"{12}\",\"uin\":\"{13}\",\"LandType\":\"{14}\",\"SystemVersion\":\"{15}\"", nCurTime, gameId, LocalStorage.Uin, nCurTime, 243, LocalStorage.NickString, nCurTime, strTitle, content, "3.9.33", Application.platform.ToString(), apn, Application.platform.ToString(), LocalStorage.Uin, ptype, SystemInfo.operatingSystem.ToString()) ;
+        // below; free-text values are JSON-escaped before being placed in the string.
+        string strContent = "{" + string.Format("\"buid\":\"10001\",\"t\":\"{0}\",\"r\":\"9876543\",\"entityId\":{1},\"commentId\":\"{2}{3}\",\"parentCommentId\":\"\",\"orderId\":0,\"gid\":\"{4}\",\"type\":1001,\"author\":\"{5}\",\"createTime\":{6},\"title\":\"{7}\",\"content\":\"{8}\",\"GameVersion\":\"{9}\",\"DeviceName\":\"{10}\",\"APNTypeStr\":\"{11}\",\"Platform\":\"{12}\",\"uin\":\"{13}\",\"LandType\":\"{14}\",\"SystemVersion\":\"{15}\"", nCurTime, gameId, LocalStorage.Uin, nCurTime, 243, JsonEscape(LocalStorage.NickString), nCurTime, strTitle, JsonEscape(content), "3.9.33", Application.platform.ToString(), apn, Application.platform.ToString(), LocalStorage.Uin, ptype, SystemInfo.operatingSystem.ToString()) ;
 
         // The signed text repeats the buid and r literals from the JSON, so these must change
         // together.
@@ -328,6 +328,28 @@ public class Feedback : UIBaseWindow
         reqAService.bodyLength = reqAService.body.Length - 1;
 
         GameManager.GetTsdkManager().OnRenviNor(reqAService);
+    }
+
+    private static string JsonEscape(object value)
+    {
+        string s = value == null ? string.Empty : value.ToString();
+        StringBuilder sb = new StringBuilder(s.Length);
+        foreach (char c in s)
+        {
+            switch (c)
+            {
+                case '"': sb.Append("\\\""); break;
+                case '\\': sb.Append("\\\\"); break;
+                case '\n': sb.Append("\\n"); break;
+                case '\r': sb.Append("\\r"); break;
+                case '\t': sb.Append("\\t"); break;
+                default:
+                    if (c < 0x20) sb.Append("\\u" + ((int)c).ToString("x4"));
+                    else sb.Append(c);
+                    break;
+            }
+        }
+        return sb.ToString();
     }
 
     private string GetNetWorkType()
