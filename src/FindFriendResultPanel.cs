@@ -9,6 +9,7 @@ public class FindFriendResultPanel : UIBaseWindow
 
     UnityEngine.GameObject _bankerObj;
     UnityEngine.GameObject _friendObj;
+    float _friendBaseX;
 
     UnityEngine.GameObject _btnDetail1;
     UnityEngine.GameObject _tipDetail1;
@@ -115,6 +116,7 @@ public class FindFriendResultPanel : UIBaseWindow
 
         _bankerObj = base.transform.Find("SfResultItem/Banker").gameObject;
         _friendObj = base.transform.Find("SfResultItem/Friend").gameObject;
+        _friendBaseX = _friendObj.transform.localPosition.x;
 
         _btnDetail1 = base.transform.Find(string.Format("{0}/MultipleNum/Btn_MultipleDetail",_resultItemsName[0])).gameObject;
         _tipDetail1 = base.transform.Find(string.Format("{0}/MultipleNum/DetailTip0",_resultItemsName[0])).gameObject;
@@ -423,7 +425,7 @@ public class FindFriendResultPanel : UIBaseWindow
 
                 if(_psd.GetLocalSeatFrom(_psd.m_nFriendSeatID) == idx)
                 {
-                    _friendObj.transform.localPosition = new Vector3(_friendObj.transform.localPosition.x, itemPos[i].y, 0);
+                    _friendObj.transform.localPosition = new Vector3(_friendBaseX, itemPos[i].y, 0);
                 }
 
                 // When the banker is also the friend, both markers fall on the same row. The
@@ -431,7 +433,7 @@ public class FindFriendResultPanel : UIBaseWindow
                 // after the plain friend placement above, which it overrides.
                 if(_psd.whoIsBanker == idx && _psd.whoIsBanker == _psd.GetLocalSeatFrom(_psd.m_nFriendSeatID))
                 {
-                    _friendObj.transform.localPosition = new Vector3(_friendObj.transform.localPosition.x - 26, itemPos[i].y, 0);
+                    _friendObj.transform.localPosition = new Vector3(_friendBaseX - 26, itemPos[i].y, 0);
                 }
 
                 _btnDetail[i].SetActive(false);

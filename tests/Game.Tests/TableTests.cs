@@ -534,6 +534,41 @@ public class TableTests
         SignedOut();
     }
 
+    // The find-friend result window is the same object hand after hand (two won hands): a hand
+    // whose friend card no other seat plays (seed 13: the player, banker, holds all three big
+    // jokers, the sixth choice) shows the friend marker beside the banker's, 26 to the left; the
+    // next hand's friend, another seat, has its marker at its own place again.
+    [Fact]
+    public void TheFindFriendResultWindowPlacesTheFriendMarkerAnewEachHand()
+    {
+        Session s = Lobby(13);
+        s.Click("UI Root/Partitions/EntriesGameObject/Entries/FindFriend");
+        s.Wait(5f);
+        PlaySceneData psd = PlaySceneData.Instance;
+        s.Click("UI Root/QuickGameButton");
+        float[] x = new float[2];
+        for (int hand = 0; hand < 2; hand++)
+        {
+            Until(s, () => Hand(s).Length == 39, 30f);
+            s.Wait(1f);
+            s.Click("UI Root/FindFriendJiaoFen/FindFriendJiaoFenGroup/jiaofenBtn0");
+            s.Wait(1f);
+            s.Click("UI Root/FindFriendDingZhuGroup/btn0");
+            Until(s, () => psd.GameStatus == GAME_STATUS.GS_SET_FRIEND, 35f);
+            s.Click("UI Root/SetFriendPanel(Clone)/Grid/cardPrefab(Clone)" + (hand == 0 ? "#6" : ""));
+            s.Click("UI Root/SetFriendPanel(Clone)/surebtn");
+            s.Wait(1f);
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/tuoguanBtn");
+            Until(s, () => s.Find("UI Root/SfGameWin(Clone)") != null);
+            Assert.Equal(hand == 0, psd.GetLocalSeatFrom(psd.m_nFriendSeatID) == psd.whoIsBanker);
+            x[hand] = s.Find("UI Root/SfGameWin(Clone)/SfResultItem/Friend").transform.localPosition.x;
+            s.Click("UI Root/SfGameWin(Clone)/jixuBtn");
+        }
+        Assert.Equal(x[0] + 26, x[1]);
+        SignedOut();
+    }
+
     // Leaving a lobby room's hand in progress by the menu's exit: the robot the exit box promises
     // plays on, the quick game finds the player locked at the room and brings back the hand as it
     // now stands (fewer cards, the start button hidden); left again, the hand ends in the lobby,
