@@ -366,11 +366,12 @@ public class FriednScoreRanking: MonoBehaviour
             //加载头像.
             int chRoundNum = homesinfo.chRoundNum;
 
-            // Avatars and owner come from the last round; chRoundNum of 0 would index -1 and
-            // throw.
-            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = homesinfo.astRspRoundRecord[chRoundNum - 1];
+            // Avatars and owner come from the last round; with no rounds the avatars are skipped.
+            RenviNor.FriendPlayRecordRoundListInfo friendPlayRecordsInfo = chRoundNum > 0
+                ? homesinfo.astRspRoundRecord[chRoundNum - 1]
+                : default(RenviNor.FriendPlayRecordRoundListInfo);
 
-            for (int j = 0; j < 4; j++)
+            for (int j = 0; chRoundNum > 0 && j < 4; j++)
             {
                 uint uid = friendPlayRecordsInfo.Uin[j];
 
