@@ -102,7 +102,7 @@ public class FriendCreatRoomPanel : UIBaseWindow
         {
             Logger.Log("FriendCreatRoomPanel:InitPlayMode:LocalDate:" + PlayerPrefsHelper.GetString(_localDataKey, string.Empty));
             numStr = PlayerPrefsHelper.GetString(_localDataKey, string.Empty).Split(',');
-            for (int i = 0; i < numStr.Length; i++)
+            for (int i = 0; i < numStr.Length && i < numInt.Length; i++)
             {
                 numInt[i] = int.Parse(numStr[i]);
             }
@@ -137,7 +137,7 @@ public class FriendCreatRoomPanel : UIBaseWindow
         GameObject grid2 = GameObject.Find("GamePanel/PlayModeOptions/scrollview"); 
 
         int rows = 0;
-        string[] allOptions = item_Title[0].OptionLimit.Split(',');
+        string[] allOptions = item_Title.Length > 0 ? item_Title[0].OptionLimit.Split(',') : new string[0];
         //遍历Option list
         for (int i = 0; i < item_Options.Length; i++)
         {
@@ -369,7 +369,7 @@ public class FriendCreatRoomPanel : UIBaseWindow
     public void RefreshFriendFreeDate()
     {
         // Until free-play data has arrived, isFree keeps its previous value.
-        if (freeGamelist == null)
+        if (freeGamelist == null || item_Title.Length == 0)
             return;
         int _typeId = int.Parse(item_Title[title_index].RoomTypeID);
         isFree = false;

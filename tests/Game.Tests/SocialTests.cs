@@ -291,6 +291,18 @@ public class SocialRoomTests : IClassFixture<SocialFixture>
         f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponent<FriendCreatRoomPanel>().HideWindow(null);
         f.Session.Run("wait 1");
     }
+
+    // Choices saved under an older config with one option more still open the panel with the
+    // options of the current one.
+    [Fact]
+    public void ChoicesSavedWithMoreOptionsOpenThePanel()
+    {
+        PlayerPrefsHelper.SetString("_FriendCreateRoomOptions", "0,0,0,0,0,-1");
+        OpenCreatePanel(f.Session);
+        Assert.Equal(4, f.Session.Find(Panel + "/scrollview").transform.childCount);
+        f.Session.Find("UI Root/FriendCreatRoomPanel(Clone)").GetComponent<FriendCreatRoomPanel>().HideWindow(null);
+        f.Session.Run("wait 1");
+    }
 }
 
 [Collection("Session")]
