@@ -120,7 +120,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                 List.Clear();
             }
 
-            for (int i = 0; i < Msg.nDateListTotal; i++)
+            for (int i = 0; i < Msg.nDateNumThisTime; i++)
             {
                 RenviNor.PrivateRoomInfo checkItem = Msg.DateInfoEx[i];
                 RenviNor.PrivateRoomOtherInfo otherInfo = Msg.OtherDateInfoEx[i];
@@ -548,6 +548,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                 },
                 () =>
                 {
+                    EnterRoomLoading.Kill();
                     UIManager.GetInstance().ShowMessageBox("连接失败，请检查您的网络。", delegate () { });
                 },
                 10
@@ -622,6 +623,7 @@ public class FriendPrivateRoom : MonoBehaviour {
         }
         else
         {
+            EnterRoomLoading.Kill();
             UIManager.GetInstance().ShowMessageBox("该房间已经关闭，再找找其他房间吧！", delegate ()
             {
                 return;
@@ -971,9 +973,9 @@ public class FriendPrivateRoom : MonoBehaviour {
                     jx++;
                 }
             }
-            // Stops at pair totalLen/2 - 3. Example: a totalLen of 10 stops at pair 2, after one
-            // option.
-            if (i == (config.totalLen / 2) - 3)
+            // Stops at pair totalLen/2 - 3, but never before playMethod at pair 1. Example: a
+            // totalLen of 10 stops at pair 2, after one option.
+            if (i >= 1 && i >= (config.totalLen / 2) - 3)
             {
                 break;
             }
