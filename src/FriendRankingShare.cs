@@ -50,6 +50,10 @@ public class FriendRankingShare : UIBaseWindow
 
     private Vector3 shareBGStartPos;
 
+    private int shareBGBaseHeight;
+    private Vector3 shareBGBaseColliderSize;
+    private Vector3 shareBGBasePos;
+
     private Vector3 shareScrViewStartPos;
     private Vector3 itemGridStartPos;
     private Vector4 shareScrViewRegion;
@@ -137,6 +141,10 @@ public class FriendRankingShare : UIBaseWindow
         shareBG = shareScrollView.transform.Find("BG/BG").gameObject;
         shareBGSp = transform.Find("BackGround").gameObject;
 
+        shareBGBaseHeight = shareBG.GetComponent<UITexture>().height;
+        shareBGBaseColliderSize = shareBG.transform.parent.GetComponent<BoxCollider>().size;
+        shareBGBasePos = shareBG.transform.parent.localPosition;
+
 
         itemPrefabYellow = GameManager.GetResManager().LoadResource<GameObject>("Prefabs/FriendRoom/SharePlayerInfoItemYellow");
         itemPrefabGreen = GameManager.GetResManager().LoadResource<GameObject>("Prefabs/FriendRoom/SharePlayerInfoItemGreen");
@@ -174,6 +182,7 @@ public class FriendRankingShare : UIBaseWindow
         }
         else
         {
+            snsButton.isEnabled = true;
             snsButton.onClick.Clear();
             snsButton.onClick.Add(new EventDelegate(() =>
             {
@@ -343,6 +352,10 @@ public class FriendRankingShare : UIBaseWindow
     /// </summary>
     public void SetUIByItemNum()
     {
+        shareBG.GetComponent<UITexture>().height = shareBGBaseHeight;
+        shareBG.transform.parent.GetComponent<BoxCollider>().size = shareBGBaseColliderSize;
+        shareBG.transform.parent.localPosition = shareBGBasePos;
+
         if (itemNum > NORMAL_SHOW_PLAYER_NUM)
         {
             int addHeight = (int)itemGrid.transform.GetComponent<UIGrid>().cellHeight * (itemNum - NORMAL_SHOW_PLAYER_NUM);
