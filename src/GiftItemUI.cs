@@ -49,14 +49,15 @@ public class GiftItemUI : MonoBehaviour
         chamCount.text = Helper.GetDeltaString(iteminfo.giftLevelList[realLevel].charm);
         beanCost.text = iteminfo.giftLevelList[realLevel].price.ToString();
 
-        // The discount pop is hidden only when the price is full; it is never shown again here, so
-        // a reused row keeps whatever state it had.
+        // The discount pop is hidden when the price is full and shown otherwise, so a reused row
+        // always matches its current gift.
         if (iteminfo.giftLevelList[realLevel].price == iteminfo.giftLevelList[realLevel].originalprice)
         {
             pop.SetActive(false);
         }
         else
         {
+            pop.SetActive(true);
             // The discount on a 10-point scale: price 80 on 100 gives 8, and 7 on 9 gives 7.777….
             float discount = (float)iteminfo.giftLevelList[realLevel].price / (float)iteminfo.giftLevelList[realLevel].originalprice * 10;
             // Long decimals are cut to one place, e.g. 7.777… shows as 7.8; short values like 8 or
