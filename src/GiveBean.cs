@@ -510,6 +510,7 @@ public class GiveBean  : UIBaseWindow
     public void OnGetFetchRelationChainFaild()
     {
         Logger.Log("GiveBean OnGetFetchRelationChainFaild");
+        Loading = false;
     }
 
     private void OnGetFetchRelationChainSuccess(int iLen, RenviNor.T2UMsgResponseFetchRelationChain info)
@@ -597,9 +598,13 @@ public class GiveBean  : UIBaseWindow
                     // 刷新另一边的数据
                     ResetBean();
                 }
+                else
+                {
+                    Loading = false;
+                }
             }, () =>
             {
-
+                Loading = false;
             }, 8);
 
         RenviNor.U2TMsgQueryPresentList msgQueryPresentList = new RenviNor.U2TMsgQueryPresentList();
