@@ -157,7 +157,7 @@ public class HttpDownloadHelper
                 }
                 return;
             }
-            else if (existLen > totalSize)
+            else if (existLen > totalSize && totalSize != 0)
             {
                 fs.Close();
                 fs = new FileStream(fileFullName, FileMode.Create);
@@ -234,7 +234,10 @@ public class HttpDownloadHelper
             {
                 fs.Close();
             }
-            waitHandle.Unregister(autoResetEvent);
+            if (waitHandle != null)
+            {
+                waitHandle.Unregister(autoResetEvent);
+            }
             Logger.Log("HttpDownloadHelper E:" + e.ToString());
             errorDesp = "（0xFDFA）";
             if (DownloadFailedEvent != null)
