@@ -120,10 +120,9 @@ public class JoinRoomPanel : UIBaseWindow
 
         inputText.value = string.Empty;
 
-        // A new handler is added to the same button on every call, and this method is called again
-        // after each failure, so repeated failures leave several handlers that each send the
-        // query.
-        inputObj.transform.Find("SureBtn").GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+        // The button's handler is replaced on every call, so repeated failures still leave a
+        // single handler that sends the query.
+        EventDelegate.Set(inputObj.transform.Find("SureBtn").GetComponent<UIButton>().onClick, new EventDelegate(() =>
             {
                 ReqQueryDateInfoByID(inputText.value, () => { ShowInputUI(); });
             }));
@@ -216,9 +215,9 @@ public class JoinRoomPanel : UIBaseWindow
             {
                 ShowSureJoinUI(message);
                 UIButton confirmBtn = sureJoinObj.transform.Find("ConfirmBtn").GetComponent<UIButton>();
-                // This also adds a new handler on every successful lookup. Each handler keeps its
-                // own message, so older rooms can be joined again on one click.
-                confirmBtn.onClick.Add(new EventDelegate(() => 
+                // This replaces the handler on every successful lookup, so only the latest
+                // room's message is used on a click.
+                EventDelegate.Set(confirmBtn.onClick, new EventDelegate(() => 
                     {
                         if (!EnterFriendPrivateRoom.CheckVersion(message.dwSceneID))
                         {
@@ -307,11 +306,11 @@ public class JoinRoomPanel : UIBaseWindow
               
                 var options = friendCreatOp.friendCreateRoomType[i].OptionLimit.Split(',');
 
-                for (int j = 0; friendCreatOp.friendCreateRoomOptions != null && j < friendCreatOp.friendCreateRoomOptions.Length; j++)
+                for (int j = 0; friendCreatOp.friendCreateRoomOptions != null && j < friendCreatOp.friendCreateRoomOptions.Length && optionsIndex < options.Length; j++)
                 {
                     // optionsIndex only advances when an option is consumed and is never reset, so
-                    // options are read in order across every matched room type. If OptionLimit has
-                    // fewer entries than are consumed, or an entry is not a number, this throws.
+                    // options are read in order across every matched room type. Reading stops once
+                    // OptionLimit runs out of entries; if an entry is not a number, this throws.
                     int x = int.Parse(options[optionsIndex]);
 
                     // Only option groups 0 to 2 fill labels 1 to 3; label 0 holds the room type

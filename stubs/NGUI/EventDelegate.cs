@@ -134,6 +134,15 @@ public partial class EventDelegate
 		return null;
 	}
 
+	static public void Set (List<EventDelegate> list, EventDelegate del)
+	{
+		if (list != null)
+		{
+			list.Clear();
+			list.Add(del);
+		}
+	}
+
 	static public EventDelegate Add (List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
 	static public EventDelegate Add (List<EventDelegate> list, Callback callback, bool oneShot)
