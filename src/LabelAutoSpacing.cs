@@ -46,7 +46,8 @@ public class LabelAutoSpacing : MonoBehaviour
             float line_height = total_height / lines;
             float line_spacing = line_height - Label.fontSize;
 
-            Label.spacingY = (int)Math.Max(line_spacing, (float)MinimumSpacing);
+            if (lines > 0)
+                Label.spacingY = (int)Math.Max(line_spacing, (float)MinimumSpacing);
         }
 
         // Runs even when no label was found, so callers are always notified.

@@ -27,10 +27,11 @@ namespace UpdateNotice {
                 var linesrequired=(int)Math.Ceiling(Label.printedSize.y/(Label.fontSize+Label.spacingY));
                 // Splits the panel height evenly across the lines. Example: panel 300, 10 lines
                 // gives 30 per line; with font size 24 that sets spacingY to 6. A label with no
-                // printed lines makes this divide by zero.
+                // printed lines keeps its spacing.
                 var height=scrolled/linesrequired;
                 var spacing=height-Label.fontSize;
-                Label.spacingY=(int)spacing;
+                if(linesrequired>0)
+                    Label.spacingY=(int)spacing;
                 AdjustCollider(Label);
             }
         }
