@@ -411,4 +411,18 @@ public class MatchTests
         Assert.Equal("energy", s.Find(Row + "/Elements/ChallengeStyle/Lifes/HeartNumber1").GetComponent<UISprite>().spriteName);
         Assert.Equal("energy2", s.Find(Row + "/Elements/ChallengeStyle/Lifes/HeartNumber2").GetComponent<UISprite>().spriteName);
     }
+
+    // A speed match of the config without ticket options shows free entry; its button enters.
+    [Fact]
+    public void ASpeedMatchWithoutTicketsEntersFree()
+    {
+        Session s = MatchLobby();
+        GameManager.GetConfigManager().GetConfig<Config.Match.Root>().SpeedMatch[0].TicketInfo = null;
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/ChallengeClickArea");
+        s.Wait(3);
+        Assert.Equal("免费进入", Text(s, Row + "#5/MajorButton/TextCenter/Label"));
+        s.Click(Row + "#5/MajorButton");
+        s.Wait(5);
+        Assert.Equal("NewMainGame", Application.loadedLevelName);
+    }
 }

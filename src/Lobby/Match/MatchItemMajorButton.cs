@@ -580,6 +580,12 @@ namespace Lobby.Match
 			}
 			else
 			{
+				// With no ticket options the row shows free entry, so the click enters at once.
+				if (parent.item.TicketInfo == null || parent.item.TicketInfo.Length == 0)
+				{
+					this.SignupOnSuccess(MatchItemMajorButton.Tip_Text_Type.OTHER);
+					return;
+				}
 				MyBag.Item item = null;
 				if (this.speedCurrentTicket.TickedNum <= 0)
 				{
