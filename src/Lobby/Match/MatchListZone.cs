@@ -82,10 +82,11 @@ namespace Lobby.Match
 
 		public void RemoveAllItems()
 		{
-			IEnumerable<MatchItemObject> move_list = Grid.GetComponentsInChildren<MatchItemObject>() ;
+			IEnumerable<MatchItemObject> move_list = Grid.GetComponentsInChildren<MatchItemObject>(true) ;
 			foreach(MatchItemObject item in move_list) {
 				DestroyImmediate(item.gameObject) ;
 			}
+			_itemList.Clear();
 		}
 		public void Render(IEnumerable<MatchItem> matches)
 		{
