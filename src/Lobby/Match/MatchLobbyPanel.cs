@@ -70,6 +70,10 @@ namespace Lobby.Match
 		private void ChechTabIsShow()
 		{
             var matchConfig = GameManager.GetConfigManager().GetConfig<Config.Match.Root>();
+            if (matchConfig == null)
+            {
+                return;
+            }
 			this.Background.width = 692;
 
 			bool TstButtonIsShow = false;
