@@ -57,7 +57,12 @@ namespace Lobby.Match
                 if (item != null && (int)item.Type == 0)
                 {
                     var volatiled = Olympic.VolatileProvider.Get(item.SeriesId.Value);
-                    // The volatile is not checked for null before Status is read.
+                    // A volatile that is not loaded yet shows the failure prompt.
+                    if (volatiled == null)
+                    {
+                        OnFailure(Error.NOT_SPECIFIED);
+                        return;
+                    }
                     switch (volatiled.Status)
                     {
                         case Olympic.Status.Running:
