@@ -87,6 +87,10 @@ namespace Lobby.Match
                         // asynchronous fetch returns.
                         if (this != null)
                         {
+                            foreach (var row in ItemGrid.GetComponentsInChildren<TstItemObject>(true))
+                            {
+                                NGUITools.Destroy(row.gameObject);
+                            }
                             this.RenderMatches();
                         }
                     });
