@@ -111,15 +111,17 @@ namespace Lobby {
 				string message = $"[834509]您报名的[-][E0731B]{item.Name}[-][834509]即将在[-][E0731B]{timeStr}[-][834509]后开赛哦！[-]";
 				if (v.Status == global::Olympic.Status.OpenForEnter && v.Joined) {
 					message += $"[834509]是否立刻进入比赛房间？[-]";
+					IEnumerator forceEnter = null;
 					if (isLast) {
 						// Waits half of the time remaining before start. For example, with 10
 						// seconds left, the player is entered after 5 seconds even if the dialog
 						// has not been answered.
 						int remainder = (int)(v.StartTime - DateTime.Now).TotalSeconds;
-						StartCoroutine(OnForceEnterJustBeforeStarting(item, v, remainder / 2));
+						forceEnter = OnForceEnterJustBeforeStarting(item, v, remainder / 2);
+						StartCoroutine(forceEnter);
 					}
 					#pragma warning disable 618
-					UIManager.GetInstance().ShowMessageBox(message, () => { }, () => DoEnter(item, v), false, "quedingbutton", true);
+					UIManager.GetInstance().ShowMessageBox(message, () => { }, () => { if (forceEnter != null) StopCoroutine(forceEnter); DoEnter(item, v); }, false, "quedingbutton", true);
 					#pragma warning restore 618
 				} else {
 					#pragma warning disable 618
