@@ -28,6 +28,13 @@ public class LoginManager : MonoBehaviour
     private bool? s_GuestLoginWarning = null;
 
     /// <summary>
+    /// Instance that asked for the latest WeChat token refresh in AutoLoginWithRecord. The refresh
+    /// handler is added once and reads this target.
+    /// </summary>
+    private static LoginManager s_refreshAtkTarget = null;
+    private static bool s_refreshAtkSubscribed = false;
+
+    /// <summary>
     /// 获取账户信息
     /// </summary>
     /// <returns></returns>
@@ -795,22 +802,29 @@ public class LoginManager : MonoBehaviour
         if (loginInfo.Platform == Apollo.ApolloPlatform.Wechat && result == Apollo.ApolloResult.TokenInvalid)
         {
             Logger.Log("AutoLoginWithRecord::RefreshAccessToken");
+            s_refreshAtkTarget = this;
             accountService.RefreshAccessToken();
-            accountService.RefreshAtkEvent += (res, accountList) =>
+            if (!s_refreshAtkSubscribed)
             {
-                Logger.Log("RefreshAtkEvent:" + res);
-                if (res == Apollo.ApolloResult.Success)
+                s_refreshAtkSubscribed = true;
+                accountService.RefreshAtkEvent += (res, accountList) =>
                 {
-                    AutoLoginWithRecord();
-                }
+                    Logger.Log("RefreshAtkEvent:" + res);
+                    LoginManager target = s_refreshAtkTarget;
+                    s_refreshAtkTarget = null;
+                    if (res == Apollo.ApolloResult.Success && target != null)
+                    {
+                        target.AutoLoginWithRecord();
+                    }
 
-                if (GameManager.GetTsdkManager() != null)
-                {
-                    Apollo.ApolloAccountInfo accountInfo = new Apollo.ApolloAccountInfo();
-                    Apollo.ApolloResult result1 = accountService.GetRecord(ref accountInfo);
-                    GameManager.GetTsdkManager().OnRefreshLoginEvent(result1, accountInfo);
-                }
-            };
+                    if (GameManager.GetTsdkManager() != null)
+                    {
+                        Apollo.ApolloAccountInfo accountInfo = new Apollo.ApolloAccountInfo();
+                        Apollo.ApolloResult result1 = accountService.GetRecord(ref accountInfo);
+                        GameManager.GetTsdkManager().OnRefreshLoginEvent(result1, accountInfo);
+                    }
+                };
+            }
             return false;
         }
         else if (result == Apollo.ApolloResult.Success && LocalStorage.Uin == 0 &&
