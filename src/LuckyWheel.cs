@@ -169,11 +169,16 @@ public class LuckyWheel : UIBaseWindow
                 this.iExRewardReason = msgBody.iExRewardReason;
                 this.iExRewardNum = msgBody.iExRewardNum;
                 this.iExLoginRewardNum = msgBody.iExLoginRewardNum;
-                // A lucky index of -1 leaves rewardIndex at -2, so the slowdown never starts. The
-                // same is true when iRet is non-zero or the request times out.
+                // A lucky index of -1 leaves rewardIndex at -2, so the slowdown never starts and
+                // the spin is stopped instead. The same is done when iRet is non-zero or the
+                // request times out.
                 if (this.iLuckyRewardIndex != -1)
                 {
                     this.rewardIndex = this.iLuckyRewardIndex;
+                }
+                else
+                {
+                    this.StopLuckyWheelSpin();
                 }
                 MyBag.Data.Refresh();
                 Logger.Log("RequestLuckyWheelResult.iLuckyRewardIndex={0},iLoginRewardIndex={1},iExRewardReason={2},iExRewardNum={3},iExLoginRewardNum={4}", this.iLuckyRewardIndex, this.iLoginRewardIndex, this.iExRewardReason, this.iExRewardNum, this.iExLoginRewardNum);
@@ -190,12 +195,14 @@ public class LuckyWheel : UIBaseWindow
                 {
                     LuckyWheelData.LoadLuckyWheelFail();
                 }
+                this.StopLuckyWheelSpin();
                 Logger.Log("RequestLuckyWheelResult Fail ! iRet={0}", msgBody.iRet);
             }
 
         }, delegate
         {
             LuckyWheelData.LoadLuckyWheelFail();
+            this.StopLuckyWheelSpin();
         }, 8);
 
         RenviNor.U2TMsgLuckyWheelResult msg = default(RenviNor.U2TMsgLuckyWheelResult);
@@ -867,6 +874,16 @@ public class LuckyWheel : UIBaseWindow
     private void StartRotateAnimation()
     {
         this.readyAni.SetActive(false);
+    }
+
+    private void StopLuckyWheelSpin()
+    {
+        this.rotateSwitch = false;
+        this.rotatePointer.localEulerAngles = Vector3.zero;
+        this.tempRotateAngles = 11;
+        this.loopAni.SetActive(false);
+        this.readyAni.SetActive(true);
+        this.BtnGo.isEnabled = true;
     }
 
     /// <summary>
