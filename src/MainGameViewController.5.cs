@@ -105,7 +105,11 @@ public partial class MainGameViewController : MonoBehaviour
             int index = 0;
             while (index < this.totalTuolajiList.Count)
             {
-                Destroy(this.m_transform.FindChild(string.Format("TuolajiUI+{0}", index)));
+                Transform tuolaji = this.myCardObj.transform.FindChild(string.Format("TuolajiUI+{0}", index));
+                if (tuolaji != null)
+                {
+                    Destroy(tuolaji.gameObject);
+                }
                 index++;
             }
         }
@@ -127,7 +131,11 @@ public partial class MainGameViewController : MonoBehaviour
             int index = 0;
             while (index < this.totalTuolajiList.Count)
             {
-                Destroy(this.m_transform.FindChild(string.Format("TuolajiUI+{0}", index)));
+                Transform tuolaji = this.myCardObj.transform.FindChild(string.Format("TuolajiUI+{0}", index));
+                if (tuolaji != null)
+                {
+                    Destroy(tuolaji.gameObject);
+                }
                 index++;
             }
         }
@@ -519,6 +527,10 @@ public partial class MainGameViewController : MonoBehaviour
 
     private void ShowKillTips(Vector3 _pos, string _text)
     {
+        if (this.o_killTips != null)
+        {
+            Destroy(this.o_killTips);
+        }
         this.o_killTips = NGUITools.AddChild(base.gameObject, GameManager.GetResManager().LoadResource("Prefabs/Prefabs_effects/KillTipPanel") as GameObject);
         if (this.o_killTips != null)
         {
