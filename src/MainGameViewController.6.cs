@@ -14,9 +14,8 @@ public partial class MainGameViewController : MonoBehaviour
         {
             int whoIsOrderer = psd.whoIsOrderer;
             // Seat 4 is not a player seat. In the ordering phase nothing is drawn for it. Outside
-            // that phase, the else branch below places the card by the banker instead, but this
-            // early return means that case is never reached.
-            if (whoIsOrderer >= 4)
+            // that phase, the else branch below places the card by the banker instead.
+            if (whoIsOrderer > 4 || (whoIsOrderer == 4 && gameStatus == ZalnoMex.GAME_STATUS.GS_ORDER))
             {
                 return;
             }
@@ -722,7 +721,7 @@ public partial class MainGameViewController : MonoBehaviour
         int num = (int) objs[0];
         // Rejects a button whose value is past the current score list. A value equal to the length
         // would give slot 0 at the line below, but a larger value would give a negative slot.
-        if (num >= psd.m_nOrderScoreLen)
+        if (num > psd.m_nOrderScoreLen)
         {
             Logger.Log("ScoreBtnClick 超出数值的长度 param = {0}", num);
             return;
