@@ -181,9 +181,9 @@ public partial class MainGameViewController : MonoBehaviour
             if (info.iPlayerRoundStatus == 9)
             {
                 Prompt.Show("小伙伴豆子不足，耐心等会儿哦！", Prompt.PromptPosition.CENTER, false, 2.0f);
-                // This starts a second repeating invoke of this same method with no delay.
-                // Together with the one started in OnBalance, the queue can be drained at more
-                // than one call per second.
+                // This restarts the repeating invoke of this same method with no delay, replacing
+                // the running one, so the queue is still drained at one call per second.
+                CancelInvoke("RemoveGameResultAndCheckMatchStatus");
                 InvokeRepeating("RemoveGameResultAndCheckMatchStatus", 0, 1);
                 
             }
