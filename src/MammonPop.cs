@@ -201,6 +201,7 @@ public class MammonPop : MonoBehaviour
 		if (mammonArguments == string.Empty && fail != null)
 		{
 			fail();
+			return;
 		}
 		Logger.Log("ShowState  RequestCgi  begin ##############################");
 		// Both the parse-failure path and the request-failure path end in the same fail callback.
