@@ -82,11 +82,12 @@ public class MatchDetailsPanel : UIBaseWindow
     #region
     /// <summary>
     /// Remembers the ranking grid's start position, which later resets go back to. The rule scroll
-    /// position is never captured here.
+    /// position is captured here as well.
     /// </summary>
     void Initialize()
     {
         _ruleScrollView = transform.Find("MatchDetailsSprite/Tab2Details/ScrollView").GetComponent<UIScrollView>();
+        _ruleScrollPos = _ruleScrollView.transform.localPosition;
         _matchRankingGrid = transform.Find("MatchDetailsSprite/Tab3Details/RankingGrid").gameObject;
         _rankingGridPos = _matchRankingGrid.transform.localPosition;
     }
