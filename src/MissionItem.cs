@@ -78,6 +78,15 @@ public class MissionItem : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        if (Mission != null)
+        {
+            Mission.NotityStatusChanged -= UpdateItem;
+            Mission.NotityStatusChanged += UpdateItem;
+        }
+    }
+
     /// <summary>
     /// Stops model updates from reaching a disabled item.
     /// </summary>
