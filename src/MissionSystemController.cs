@@ -97,7 +97,7 @@ public class MissionSystemController
         if (UI == null)
         {
             Logger.Log("ShowView Filed! Can't find MissionSystemGUI.");
-            yield return null;
+            yield break;
         }
 	     
 
@@ -226,7 +226,10 @@ public class MissionSystemController
 
         // On a failed result the list stays cleared and no status query is sent.
         if (all.result != 0)
+        {
+            isTimeOut = true;
             return;
+        }
         // Stamped only on success. PassOneDayGetAllMission measures the daily refresh from this
         // time.
         LocalStorage.LastGetMissionTime = System.DateTime.Now;
@@ -292,13 +295,13 @@ public class MissionSystemController
 
         if (totalCount > 0)
         {
-            // With zero missions no query goes out. The completed flag stays false, so ShowView
-            // waits until isTimeOut is set.
+            // With zero missions no query goes out, so the completed flag is set below and
+            // ShowView shows an empty list.
             GameManager.GetTsdkManager().QueryMissionStatus(totalCount, idList);
         }
         else
         {
-            isMissionsAndStatusCompleted = false;
+            isMissionsAndStatusCompleted = true;
         }
     }
 
