@@ -96,13 +96,13 @@ public class NoticeBoard : MonoBehaviour {
 		}
 		
 		if(last > -1){
-			// Count the line's leading indent, with a space as 1 and a tab as 4.
+			// Count the line's leading indent characters, with a space or a tab as 1.
 			for (int i = last+2; i < lastLineEnd; i++) {
 				if(content[i].Equals(' ')){
 					lastBlank++;
 				}
 				else if(content[i].Equals('\t')){
-					lastBlank +=4;
+					lastBlank++;
 				}
 				else{
 					break;
