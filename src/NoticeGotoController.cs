@@ -556,7 +556,10 @@ public class NoticeGotoController
         if (collection.ContainsKey(objName))
         {
             string value = collection[objName];
-            ret = (Func)Enum.Parse(typeof(Func), value);
+            try { ret = (Func)Enum.Parse(typeof(Func), value); }
+            catch (ArgumentException) { ret = Func.eDefault; }
+            catch (OverflowException) { ret = Func.eDefault; }
+            if (!Enum.IsDefined(typeof(Func), ret)) { ret = Func.eDefault; }
         }
         return ret;
     }
