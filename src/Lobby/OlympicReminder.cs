@@ -63,7 +63,7 @@ namespace Lobby {
 					if (mcs != null) {
 						for (int i = 0; i < mcs.OlympicMatch.Length; ++i) {
 							Config.Match.MatchItem item = mcs.OlympicMatch[i];
-							global::Olympic.Volatile vo = global::Olympic.VolatileProvider.Get(item.SeriesId.Value);
+							global::Olympic.Volatile vo = item.SeriesId == null ? null : global::Olympic.VolatileProvider.Get(item.SeriesId.Value);
 							if (!(vo == null) && vo.Joined) {
                                 // Matches that have already started are skipped, so no alert fires
                                 // after the start time.

@@ -100,7 +100,7 @@ namespace Olympic
                         var series = message.astSeriesList [i];
 
                         RenviNor.CTGameInfo curGame = series.stCurGame;
-                        var matchConfig = matchConfigRoot.OlympicMatch.FirstOrDefault(t => t.SeriesId.Value == series.iId);
+                        var matchConfig = matchConfigRoot.OlympicMatch == null ? null : matchConfigRoot.OlympicMatch.FirstOrDefault(t => t.SeriesId != null && t.SeriesId.Value == series.iId);
                         // Series the server sends but the local match config lacks are skipped.
                         if (matchConfig == null) continue;
 

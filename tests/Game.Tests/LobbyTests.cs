@@ -425,4 +425,15 @@ public class MatchTests
         s.Wait(5);
         Assert.Equal("NewMainGame", Application.loadedLevelName);
     }
+
+    // An Olympic match of the config without a series id: the Olympic tab lists the other one.
+    [Fact]
+    public void AnOlympicMatchWithoutASeriesIdLeavesTheOtherListed()
+    {
+        Session s = MatchLobby();
+        GameManager.GetConfigManager().GetConfig<Config.Match.Root>().OlympicMatch[0].SeriesId = null;
+        s.Click("UI Root/MatchLobbyPanel/MatchTypeTab/TabBackground/Grid/OlympicClickArea");
+        s.Wait(3);
+        Assert.Contains("Name  [UILabel \"周末积分赛\"]", s.Run("tree \"UI Root/MatchLobbyPanel/MatchLobbyListScrollObj/Grid\""));
+    }
 }

@@ -163,7 +163,7 @@ namespace Lobby.Match
 			if ( match.Type == Lobby.Match.MatchType.Olympic  || match.Type == MatchType.Tst) {
                 // Volatile data is looked up in the Olympic provider first and then in Tst,
                 // whatever this match's own type is.
-                Volatile volatile_data = Olympic.VolatileProvider.Get( match.SeriesId.Value ) ?? Tst.VolatileProvider.Get( match.SeriesId.Value );
+                Volatile volatile_data = match.SeriesId == null ? null : Olympic.VolatileProvider.Get( match.SeriesId.Value ) ?? Tst.VolatileProvider.Get( match.SeriesId.Value );
                 
 				if ( volatile_data != null ) {
 					// When m is null a new row is created and appended to the pool. Skipped
