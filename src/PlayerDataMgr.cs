@@ -168,9 +168,9 @@ public class PlayerDataMgr
         }
         for (int i = firstPos; i < firstPos + userList.playerNum; ++i)
         {
-            // Wraps around four entries so the walk can start at the local player and still cover
-            // those listed before it.
-            int userIndex = i % 4;
+            // Wraps around the listed entries so the walk can start at the local player and still
+            // cover those listed before it.
+            int userIndex = i % userList.playerNum;
             if (loginUin == userList.userItem[userIndex].playerUin)
             {
                 //自己

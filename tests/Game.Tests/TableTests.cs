@@ -13,30 +13,44 @@ using ZalnoMex;
 public class TableTests
 {
     // The user list maps server seats to local seats: the player's own seat is local 1, the next
-    // seats to play follow as 2, 3 and 0 counting down from the server's order.
+    // seats to play follow as 2, 3 and 0 counting down from the server's order. A list shorter
+    // than the table (three players) wraps around its own entries: the player, listed second,
+    // still finds the one listed first at its seat.
     [Fact]
     public void UserListMapsServerSeatsToLocalSeats()
     {
         LocalStorage.Uin = 5000;
-        T2UMsgUserList list = new T2UMsgUserList();
-        list.playerNum = 4;
-        list.userItem = new T2UMsgUserEnter[4];
-        for (short seat = 0; seat < 4; seat++)
-        {
-            list.userItem[seat].playerUin = 4998u + (uint)seat;
-            list.userItem[seat].seatId = seat;
-            list.userItem[seat].Nick = new byte[64];
-            list.userItem[seat].HeadUrl = new byte[256];
-            list.userItem[seat].szOpenId = new byte[64];
-        }
-        PlayerDataMgr.Instance.AddUserListPlayer(list);
+        PlayerDataMgr.Instance.AddUserListPlayer(UserList(4, 4998));
 
         Assert.Equal(new[] { 3, 0, 1, 2 }, new[] { 0, 1, 2, 3 }.Select(PlayerDataMgr.Instance.GetLocalSeatFrom));
         Assert.Equal(5000u, PlayerDataMgr.Instance.M_PlayerData[1].playerUin);
         Assert.Equal(4999u, PlayerDataMgr.Instance.M_PlayerData[0].playerUin);
         Assert.Equal(2, PlayerDataMgr.Instance.GetServerSeatFrom(1));
         PlayerDataMgr.Instance.Destory();
+
+        PlayerDataMgr.Instance.AddUserListPlayer(UserList(3, 4999));
+        Assert.Equal(new uint[] { 4999, 5000, 5001 }, new[] { 0, 1, 2 }.Select(seat => PlayerDataMgr.Instance.M_PlayerData[PlayerDataMgr.Instance.GetLocalSeatFrom(seat)].playerUin));
+        PlayerDataMgr.Instance.Destory();
         LocalStorage.Uin = 0;
+    }
+
+    static T2UMsgUserList UserList(int playerNum, uint firstUin)
+    {
+        T2UMsgUserList list = new T2UMsgUserList();
+        list.playerNum = playerNum;
+        list.userItem = new T2UMsgUserEnter[4];
+        for (short seat = 0; seat < 4; seat++)
+        {
+            if (seat < playerNum)
+            {
+                list.userItem[seat].playerUin = firstUin + (uint)seat;
+                list.userItem[seat].seatId = seat;
+            }
+            list.userItem[seat].Nick = new byte[64];
+            list.userItem[seat].HeadUrl = new byte[256];
+            list.userItem[seat].szOpenId = new byte[64];
+        }
+        return list;
     }
 
     // A hand from the host's NewMainGame scene (no friend room's or match's parts, nor the
