@@ -5,12 +5,12 @@ using System.IO;
 using System.Text;
 
 /// <summary>
-/// Two stores: the UserData dictionary, saved as a text file under streamingAssetsPath, and Unity
+/// Two stores: the UserData dictionary, saved as a text file under persistentDataPath, and Unity
 /// PlayerPrefs. Per-user keys get the Uin prefix from KeyAddUserInfo.
 /// </summary>
 public class PlayerPrefsHelper
 {
-    private static string ConfigPath = Application.streamingAssetsPath + "/PlayerPrefsData/";
+    private static string ConfigPath = Application.persistentDataPath + "/PlayerPrefsData/";
     private static string ConfigInfoName = "XL"; 
     private static Dictionary<string, string> UserData = new Dictionary<string, string>();
 
