@@ -98,9 +98,9 @@ public class Prompt : MonoBehaviour
 
     void Update()
     {
-        // Runs on every live Prompt, so with several prompts alive the shared countdown ticks more
-        // than once per second.
-        if (waitTime >= 0 && null != waitTimeLable)
+        // Runs on every live Prompt, but only the box holding the countdown label ticks the shared
+        // countdown.
+        if (waitTime >= 0 && null != waitTimeLable && waitTimeLable.transform.IsChildOf(transform))
         {
             delayTime -= Time.deltaTime;
 
@@ -227,6 +227,7 @@ public class Prompt : MonoBehaviour
         {
             //重新切回到前台，根据切后台的时间间隔重新设置倒计时
             int t = _timePaused - (int)(DateTime.UtcNow - _timePausedDT).TotalSeconds;
+            _timePaused = 0;
             // If the time ran out in the background, waitTime stays 0 and the box is destroyed
             // below.
             if (t > 0)
@@ -248,6 +249,10 @@ public class Prompt : MonoBehaviour
             }
             else
             {
+                if (PromptList.ContainsKey(_pos) && PromptList[_pos] == gameObject)
+                {
+                    PromptList.Remove(_pos);
+                }
                 Destroy(gameObject);
             }
         }

@@ -242,6 +242,7 @@ namespace UnityEngine
         }
         public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
         public int childCount { get { return children.Count; } }
+        public bool IsChildOf(Transform parent) { for (Transform t = this; t != null; t = t.mParent) if (t == parent) return true; return false; }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
