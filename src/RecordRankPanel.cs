@@ -356,7 +356,7 @@ public class RecordRankPanel : UIBaseWindow
                 }
                 string[] optionLimit = friendCreatOp.friendCreateRoomType[i].OptionLimit.Split(new char[]{ ','});
 
-                for (int j = 0; friendCreatOp.friendCreateRoomOptions != null && j < friendCreatOp.friendCreateRoomOptions.Length; j++)
+                for (int j = 0; friendCreatOp.friendCreateRoomOptions != null && configor < optionLimit.Length && j < friendCreatOp.friendCreateRoomOptions.Length; j++)
                 {
                     // optionLimit[configor] is parsed on every inner pass, not only when an option
                     // is matched. configor must stay within the comma list, and every entry must

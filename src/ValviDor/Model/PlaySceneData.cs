@@ -3535,7 +3535,7 @@ namespace ValviDor.Model
                     }
 
                     string[] limit = friendCreatOp.friendCreateRoomType[i].OptionLimit.Split(',');
-                    for (int k = 0; friendCreatOp.friendCreateRoomOptions != null && k < friendCreatOp.friendCreateRoomOptions.Length; k++)
+                    for (int k = 0; friendCreatOp.friendCreateRoomOptions != null && arrayIdx < limit.Length && k < friendCreatOp.friendCreateRoomOptions.Length; k++)
                     {
                         int index = int.Parse(limit[arrayIdx]);
 
@@ -3604,7 +3604,7 @@ namespace ValviDor.Model
                     }
 
                     string[] limit = friendCreatOp.friendCreateRoomType[i].OptionLimit.Split(',');
-                    for (int k = 0; friendCreatOp.friendCreateRoomOptions != null && k < friendCreatOp.friendCreateRoomOptions.Length; k++)
+                    for (int k = 0; friendCreatOp.friendCreateRoomOptions != null && arrayIdx < limit.Length && k < friendCreatOp.friendCreateRoomOptions.Length; k++)
                     {
                         int index = int.Parse(limit[arrayIdx]);
 
