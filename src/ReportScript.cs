@@ -219,7 +219,7 @@ public class ReportScript : UIBaseWindow
         {
             nBePortNum = 3;
         }
-        string cgiUrl = string.Format("uin={0}&accounttype={1}&gameid={2}&clienttype={3}&openid={4}&stamp={5}&tlogname=ReportFlow&sceneid={6}&reason1={7}&roundid={8}&nick={9}&beportnum={10}", LocalStorage.Uin, accounttype, 243, clienttype, account.OpenId, nStamp, LocalStorage.SceneId, nReason, nRoundID, LocalStorage.NickString, nBePortNum);
+        string cgiUrl = string.Format("uin={0}&accounttype={1}&gameid={2}&clienttype={3}&openid={4}&stamp={5}&tlogname=ReportFlow&sceneid={6}&reason1={7}&roundid={8}&nick={9}&beportnum={10}", LocalStorage.Uin, accounttype, 243, clienttype, account.OpenId, nStamp, LocalStorage.SceneId, nReason, nRoundID, Uri.EscapeDataString(LocalStorage.NickString ?? string.Empty), nBePortNum);
         int nIndex = 0;
 
         string strMultOuInfo = string.Empty;
@@ -238,7 +238,7 @@ public class ReportScript : UIBaseWindow
                 {
                     // Indexed fields zrnick0, zropenid0, zruin0, then 1, and so on for each
                     // reported player.
-                    strMultOuInfo += string.Format("&zrnick{0}={1}&zropenid{2}={3}&zruin{4}={5}", nIndex, playerData[i].nickString, nIndex, playerData[i].openIdString, nIndex, playerData[i].playerUin);
+                    strMultOuInfo += string.Format("&zrnick{0}={1}&zropenid{2}={3}&zruin{4}={5}", nIndex, Uri.EscapeDataString(playerData[i].nickString ?? string.Empty), nIndex, playerData[i].openIdString, nIndex, playerData[i].playerUin);
                     nIndex += 1;
                     continue;
                 }
@@ -249,7 +249,7 @@ public class ReportScript : UIBaseWindow
             }
             if ((nBePortNum == 3) && (playerData[i].playerUin != LocalStorage.Uin))
             {
-                strMultOuInfo += string.Format("&zrnick{0}={1}&zropenid{2}={3}&zruin{4}={5}", nIndex, playerData[i].nickString, nIndex, playerData[i].openIdString, nIndex, playerData[i].playerUin);
+                strMultOuInfo += string.Format("&zrnick{0}={1}&zropenid{2}={3}&zruin{4}={5}", nIndex, Uri.EscapeDataString(playerData[i].nickString ?? string.Empty), nIndex, playerData[i].openIdString, nIndex, playerData[i].playerUin);
                 nIndex += 1;
             }
         }
