@@ -235,9 +235,8 @@ public static class RequestBean
 		{
 			if (!(RequestBean.friends[j] == null) && u2TMsgAskForBean.FriendNumber < 30)
 			{
-				// The tick state is read from isVisible here, while OnClickAvatar reads
-				// isActiveAndEnabled.
-				if (RequestBean.friends[j].transform.Find("touxiangSprite/RightSprite").GetComponent<UISprite>().isVisible)
+				// The tick state is read from isActiveAndEnabled here, as in OnClickAvatar.
+				if (RequestBean.friends[j].transform.Find("touxiangSprite/RightSprite").GetComponent<UISprite>().isActiveAndEnabled)
 				{
 					// QQ accounts use the QQ game-friend call with a game-center jump link; every
 					// other platform goes through WeChat.
