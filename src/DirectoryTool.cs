@@ -65,7 +65,9 @@ using UnityEngine;
 
         public static string LocalPathToStreamingAssetsPath(string localPath)
         {
-            return "jar:file://" + Application.dataPath + "!/assets/" + localPath;
+            if (Application.platform == RuntimePlatform.Android)
+                return "jar:file://" + Application.dataPath + "!/assets/" + localPath;
+            return "file://" + Application.streamingAssetsPath + "/" + localPath;
         }
 
 

@@ -33,8 +33,8 @@ public class ResourceManager
     public T LoadResource<T>(string sourceName)
     {
         var param = new CoroutineParam();
-        param.param = Resources.Load(sourceName);
-       // The cast fails when the asset at that path is not a T.
+        param.param = Resources.Load(sourceName, typeof(T));
+       // Returns null when no asset of type T is at that path.
        return (T)param.param;
     }
 
@@ -166,7 +166,10 @@ public class ResourceManager
     {
         string urlTemp = url;
 
-        urlTemp = "jar:file://" + Application.dataPath + "!/assets/" + urlTemp;
+        if (Application.platform == RuntimePlatform.Android)
+            urlTemp = "jar:file://" + Application.dataPath + "!/assets/" + urlTemp;
+        else
+            urlTemp = "file://" + Application.streamingAssetsPath + "/" + urlTemp;
 
         return urlTemp;
     }

@@ -219,11 +219,13 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null) return null;
-            string key = path + "|" + systemTypeInstance.FullName;
             Object o;
+            // The asset at a path is found by a load of any type that it is.
+            if (loaded.TryGetValue(path, out o) && o != null && systemTypeInstance.IsInstanceOfType(o)) return o;
+            string key = path + "|" + systemTypeInstance.FullName;
             if (loaded.TryGetValue(key, out o) && o != null) return o;
             o = Make(path, systemTypeInstance);
-            if (o != null) loaded[key] = o;
+            if (o != null) { loaded[key] = o; if (!loaded.ContainsKey(path)) loaded[path] = o; }
             return o;
         }
 
