@@ -298,9 +298,9 @@ namespace SingleGame
                 cardgo.Card.bHover = true;
 				index_touch_start = cardgo.Card.index;
 				index_touch_end = index_touch_start;
-                // Spreading a suit is only triggered in GameStart with spacing on, and only when
+                // Spreading a suit is only triggered in GiveCard with spacing on, and only when
                 // the pressed card is not yet selected.
-                if (GameData.GameStatus == StateEnum.GameStart && SettingPanel.isCardMarginOpen
+                if (GameData.GameStatus == StateEnum.GiveCard && SettingPanel.isCardMarginOpen
                     && !cardgo.Card.bSelect)
                 {
                     onTouchedDownCard(cardgo.Card.m_Kind);

@@ -10,9 +10,9 @@ namespace Game.Tests
     [Collection("Session")]
     public class SingleGameTests : System.IDisposable
     {
-        // The offline game's flag outlives its scene; the next session starts as a new run of the
-        // program, where it is off.
-        public void Dispose() { LocalStorage.IsSingleGame = false; }
+        // The offline game's flag and the card-spacing setting outlive their scene; the next
+        // session starts as a new run of the program, where they are off.
+        public void Dispose() { LocalStorage.IsSingleGame = false; SettingPanel.isCardMarginOpen = false; }
 
         const string Root = "UI Root/";
 
@@ -140,6 +140,25 @@ namespace Game.Tests
             s.Click(Root + "btn_PlayCard");
             Assert.Equal(new[] { 0x24 }, Me().MySelfCards);
             Assert.Equal(0, GameData.WhoIsOnTurn);
+        }
+
+        [Fact]
+        public void ATapOnACardSpreadsItsSuitWhileFollowingWithCardSpacingOn()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            SettingPanel.isCardMarginOpen = true;
+            // Seat 2 leads a spade; the player holds 3 spades, 7 hearts, 7 clubs and 3 diamonds.
+            int[] hand = { 0x13, 0x14, 0x16, 0x23, 0x24, 0x25, 0x26, 0x27, 0x28, 0x29, 0x33, 0x34, 0x35, 0x36, 0x37, 0x38, 0x39, 0x43, 0x44, 0x45 };
+            SeatTwoCallsDiamonds(new[] { 0x17 }, hand, new[] { 0x15 }, new[] { 0x18 });
+            Me().ChangeState(StateEnum.StartGiveCard);
+            SingleGameManager.Instance.GetPlayerManager().GetPlayer(2).ChangeState(StateEnum.GiveCard);
+
+            Tap(s, 0x13, false);
+            Transform shown = Cards(s).transform.Find("Card/MyCard");
+            System.Func<int, int> x = code => Enumerable.Range(0, shown.childCount).Select(i => shown.GetChild(i).GetComponent<ValviDor.MainGame.UpCardGameObject>())
+                .First(c => c.gameObject.activeSelf && UpCardTools.CardToByte(c.Card) == code).Card.changeX;
+            Assert.True(System.Math.Abs(x(0x14) - x(0x13)) > System.Math.Abs(x(0x24) - x(0x23)));
         }
 
         [Fact]
