@@ -39,8 +39,8 @@ namespace SingleGame
                 bankerTrump = 13;
             }
             
-            // Must run before either branch reads _solutions; when following, the hint call can
-            // fail and leave _solutions as it was.
+            // Must run before either branch reads _solutions; when following, a failing hint call
+            // is logged and rethrown.
             SolutionsByOutCards(bankerTrump);
             //自己出牌
             if (GameData.WhoIsFirst == _owner.SeatId)
@@ -75,8 +75,7 @@ namespace SingleGame
             //跟牌
             else
             {
-                // Following always takes the first hint; if the hint call threw, this reads a
-                // stale or null _solutions.
+                // Following always takes the first hint; a failing hint call never reaches here.
                 return _solutions.Solution[0];
             }
         }
@@ -95,7 +94,7 @@ namespace SingleGame
             }
             else
             {
-                // An exception is only logged, so _solutions keeps its previous value.
+                // An exception is logged and rethrown, so no earlier _solutions is used.
                 try
                 {
                     //选择出牌方式之一：游戏过程中跟牌，打提示
@@ -105,6 +104,7 @@ namespace SingleGame
                 catch (System.Exception e)
                 {
                     Logger.Log("OutCardAI ComputerOutCard Exception:" + e.Message);
+                    throw;
                 }
             }
         }
