@@ -27,8 +27,8 @@ namespace SingleGame
         }  
 
         /// <summary>
-        /// The registry is static, so a second instance reuses the first one's entries and
-        /// AddManager returns the old objects.
+        /// The registry is static, so a second instance reuses the first one's live entries and
+        /// AddManager replaces the destroyed ones.
         /// </summary>
         private void Awake()
         {
@@ -66,12 +66,12 @@ namespace SingleGame
         {
             object obj = null;
             _managers.TryGetValue(typeName, out obj);
-            if (obj != null)
+            if ((obj as Component) != null)
             {
                 return (T) obj;
             }
             Component comp = gameObject.AddComponent<T>();
-            _managers.Add(typeName, comp);
+            _managers[typeName] = comp;
             return null;
         }
 
