@@ -335,8 +335,15 @@ namespace SingleGame
         /// <param name="key"></param>
         public void RemoveTimeCallBack(int key)
         {
-            // A timer added this frame is not in the dictionary yet, so removing it before the
-            // next update does nothing.
+            // A timer added this frame is not in the dictionary yet, so it is dropped from the
+            // pending add list instead.
+            int pending = _addCallBack.FindIndex(cb => cb.Key == key);
+            if (pending >= 0)
+            {
+                _addCallBack.RemoveAt(pending);
+                _freeTimeKey.Add(key);
+                return;
+            }
             if (_timeCallBack.ContainsKey(key))
             {
                 _delCallBack.Add(key);
