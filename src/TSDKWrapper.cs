@@ -245,7 +245,7 @@ public class TSDKWrapper : MonoBehaviour
         int nSize = Marshal.SizeOf(cmd);
         System.IntPtr pBuffer = Marshal.AllocHGlobal(nSize);
         Marshal.StructureToPtr(cmd, pBuffer, false);
-        InitCallBackFunc(DispatchRenviNorWrapper, pBuffer);
+        InitCallBackFunc(renviNorCallBack, pBuffer);
         int iResult = OnRenviNor(nSize, pBuffer);
         Marshal.FreeHGlobal(pBuffer);
         initialized = true;
@@ -267,6 +267,9 @@ public class TSDKWrapper : MonoBehaviour
         OnRenviNor(cmdSetAppInfo);
     }
 
+    private static readonly OnRenviNorCallBackDelegate renviNorCallBack = DispatchRenviNorWrapper;
+
+    [Apollo.MonoPInvokeCallback(typeof(OnRenviNorCallBackDelegate))]
     private static void DispatchRenviNorWrapper(int lLen, int cCmdId, System.IntPtr pDataBuf)
     {
         GameManager.GetTsdkManager().DispatchRenviNor(lLen, cCmdId, pDataBuf);
