@@ -22,6 +22,10 @@ public class TstRankItem : MonoBehaviour
         ""
     };
 
+    private bool _defaultsSaved;
+    private Color _scoreColor, _nameColor, _rankNumColor;
+    private string _starSprite;
+
     public void Init(RenviNor.TstRankInfo info, bool isSelf = false)
     {
         Score.text = info.iBestScore.ToString();
@@ -39,12 +43,27 @@ public class TstRankItem : MonoBehaviour
             RankNum.text = info.iRank > 0 ? info.iRank.ToString() : "未上榜";
         }
 		//人为标记星星和名字变色
+		if (!_defaultsSaved)
+		{
+			_scoreColor = Score.color;
+			_nameColor = Name.color;
+			_rankNumColor = RankNum.color;
+			_starSprite = star.spriteName;
+			_defaultsSaved = true;
+		}
 		if(LocalStorage.Uin == info.dwUin)
 		{
 			Score.GetComponent<UILabel>().color = new Color32(235,93,43,255);
 			Name.GetComponent<UILabel>().color = new Color32(235,93,43,255);
 			RankNum.GetComponent<UILabel>().color = new Color32(235,93,43,255);
 			star.GetComponent<UISprite>().spriteName = "star1";
+		}
+		else
+		{
+			Score.color = _scoreColor;
+			Name.color = _nameColor;
+			RankNum.color = _rankNumColor;
+			star.spriteName = _starSprite;
 		}
         // The local player's row uses local nickname and score instead of the entry's data.
         if (info.dwUin == LocalStorage.Uin || isSelf)
