@@ -63,7 +63,7 @@ public class TstRankPanel : UIBaseWindow
     private IEnumerator InitRankData()
     {
         // Rows are reused across openings and only added when needed; surplus rows from a longer
-        // earlier list are left as they were.
+        // earlier list are hidden.
         for (int i = 0; i < LocalStorage.TstRankInfo.nGlobalRankNum; i++)
         {
             var rankInfo = LocalStorage.TstRankInfo.astGlobalRank[i];
@@ -72,6 +72,11 @@ public class TstRankPanel : UIBaseWindow
                 AddItem(false);
             }
             _serverItemList[i].Init(rankInfo);
+            _serverItemList[i].gameObject.SetActive(true);
+        }
+        for (int i = LocalStorage.TstRankInfo.nGlobalRankNum; i < _serverItemList.Count; i++)
+        {
+            _serverItemList[i].gameObject.SetActive(false);
         }
 
         _serverRankGrid.Reposition();
@@ -86,9 +91,8 @@ public class TstRankPanel : UIBaseWindow
 
     private void ShowEmpty()
     {
-        // Checks created rows, not the current rank count, so once rows exist the empty notice
-        // stays hidden.
-        _emptyLabel.transform.parent.gameObject.SetActive(_serverItemList.Count == 0);
+        // Checks the current rank count, so the empty notice shows whenever there are no entries.
+        _emptyLabel.transform.parent.gameObject.SetActive(LocalStorage.TstRankInfo.nGlobalRankNum <= 0);
         _emptyLabel.text = @"暂无排行榜数据";
     }
 
