@@ -20,7 +20,11 @@ public class UIBtnListener : MonoBehaviour
     {
         // Reuses an existing listener so a GameObject holds one; SetClickListener replaces the
         // previous handler rather than adding one.
-        UIBtnListener listener = go.GetComponent<UIBtnListener>() ?? go.AddComponent<UIBtnListener>();
+        UIBtnListener listener = go.GetComponent<UIBtnListener>();
+        if (listener == null)
+        {
+            listener = go.AddComponent<UIBtnListener>();
+        }
         return listener;
     }
 
