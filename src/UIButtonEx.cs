@@ -36,9 +36,11 @@ public class UIButtonEx : UIButton
     /// </summary>
     public void ButtonSpriteColor()
     {
-        // Each case keeps labelColor only when the sprite name's second part matches that scheme;
+        // Each case sets labelColor when the sprite name's second part matches that scheme;
         // normal reads nothing from the name.
-        switch (labelColor)
+        if (sn != null && sn.Length > 1)
+        foreach (buttonLabelColor c in System.Enum.GetValues(typeof(buttonLabelColor)))
+        switch (c)
         {
             case buttonLabelColor.normal:
                 break;
