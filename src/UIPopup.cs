@@ -94,12 +94,12 @@ public sealed class UIPopup : MonoBehaviour, IClosable
 	static void EnsureViewOnTop(UIPanel panel)
 	{
 		// newly open popups must be higher ranked the under ones
+		int order = Order.AcquireValue();
 		foreach (UIPanel p in panel.GetComponentsInChildren<UIPanel>(true))
 		{
-			// Every child panel gets the same fixed order, so a later popup ties with an earlier
-			// one rather than outranking it. Order.AcquireValue would give each call its own
-			// increasing value, but it is never called here.
-			p.sortingOrder = POPUP_SORTORDER;
+			// Every child panel gets this call's order, which is higher than that of any earlier
+			// popup, so a later popup outranks an earlier one.
+			p.sortingOrder = order;
 		}
         
 		// NGUI
