@@ -27,8 +27,7 @@ public static class UpdateCritieria
             {
                 foreach (PatchConfig _config in cfg.patches)
                 {
-                    // Compares against Ver0.Current, while the other checks here use a fixed
-                    // version literal.
+                    // Compares against Ver0.Current, as the other checks here do.
                     if (Ver0.Current == new Ver0(_config.VER))
                     {
                         result = true;
@@ -179,7 +178,7 @@ public static class UpdateCritieria
 
                 try
                 {
-                    Ver0 CurrentVersion = new Ver0("3.9.33");
+                    Ver0 CurrentVersion = Ver0.Current;
                     IEnumerator item = null;
 
                     item = cfg.compelledUpdateList.GetEnumerator();
@@ -282,7 +281,7 @@ public static class UpdateCritieria
     {
         try
         {
-            Ver0 CurrentVersion = new Ver0("3.9.33");
+            Ver0 CurrentVersion = Ver0.Current;
 
             info.isValid = true;
             if (isCompelled)
