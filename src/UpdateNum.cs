@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Counts the label from its current value to a target over timeMax seconds, showing digits with
@@ -17,7 +18,7 @@ public class UpdateNum : MonoBehaviour {
     }
     public void Init(long count)
     {
-        crtCount.text = string.Format("{0:n}", count);
+        crtCount.text = string.Format(CultureInfo.InvariantCulture, "{0:n}", count);
         // "{0:n}" adds two decimals; cutting at the first '.' keeps the integer part, for example
         // "1,234,567.00" becomes "1,234,567".
         crtCount.text = crtCount.text.Substring(0, crtCount.text.IndexOf('.'));
@@ -34,7 +35,7 @@ public class UpdateNum : MonoBehaviour {
         if (!_isJump)
         {
             _countCrt = count;
-            crtCount.text = string.Format("{0:n}", _countCrt);
+            crtCount.text = string.Format(CultureInfo.InvariantCulture, "{0:n}", _countCrt);
             crtCount.text = crtCount.text.Substring(0, crtCount.text.IndexOf('.'));
         }
     }
@@ -45,13 +46,13 @@ public class UpdateNum : MonoBehaviour {
             // t rises from 0 to 1 as the deadline nears; Mathf.Lerp clamps it, so the count never
             // overshoots.
             _countCrt = (long)Mathf.Lerp(_countFrom, _countTo, 1 - ((_timeTo - Time.time) / timeMax));
-            crtCount.text = string.Format("{0:n}", _countCrt);
+            crtCount.text = string.Format(CultureInfo.InvariantCulture, "{0:n}", _countCrt);
             crtCount.text = crtCount.text.Substring(0, crtCount.text.IndexOf('.'));
             // Once time passes the deadline, the exact target is shown and the animation stops.
             if(Time.time>_timeTo)
             {
                 _isJump = false;
-                crtCount.text = string.Format("{0:n}", _countTo);
+                crtCount.text = string.Format(CultureInfo.InvariantCulture, "{0:n}", _countTo);
                 crtCount.text = crtCount.text.Substring(0, crtCount.text.IndexOf('.'));
             }
         }
