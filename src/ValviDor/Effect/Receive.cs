@@ -201,6 +201,8 @@ namespace ValviDor.Effect
 
             // An item name containing 'X' would break the name and count apart at the wrong place.
             var splitStr = description.Split('X');
+            if (splitStr.Length < 2)
+                splitStr = new[] { description, string.Empty };
 
             // Configured items with both parts non-empty load by file name and url; everything
             // else takes the local icon path.
