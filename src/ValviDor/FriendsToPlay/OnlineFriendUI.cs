@@ -27,7 +27,6 @@ namespace ValviDor.FriendsToPlay
             // Builds the private-room tab at once, so privateRoomUI exists before QuickJoinRoom or
             // OnReFlashFriendList reach for it.
             OnAnimationEnd();
-            EventCenter.AddEventHandler(EventID.Event_QuickEnterFriendRoom, OnQuickEnterFriendRoom);
         }
         private void OnAnimationEnd(object[] arg1 = null)
         {
@@ -461,6 +460,11 @@ namespace ValviDor.FriendsToPlay
                 GameManager.GetTsdkManager().GetFriendFreeDateInfo();
                 GameManager.GetTsdkManager().GetRoomCardGiftInfo(ENUM_ROOMCARD_TICKET_GIVE_TPYE.GIVE_ROOMCARD);
             }
+            if (privateRoomUI == null)
+            {
+                OnAnimationEnd();
+            }
+            EventCenter.AddEventHandler(EventID.Event_QuickEnterFriendRoom, OnQuickEnterFriendRoom);
 
         }
         void OnDisable()
@@ -470,11 +474,12 @@ namespace ValviDor.FriendsToPlay
                 GameManager.GetTsdkManager().UnRegisterMessageHandler(RenviNor.TSDKToUnity.RspFriendFreeDateInfo);
             }
 
-            // Both tabs are destroyed here, so the next enable rebuilds them through Awake-free
-            // tap calls or stays null until tapped.
+            // Both tabs are destroyed here; the next enable rebuilds the private tab, and the rank
+            // tab stays null until tapped.
             UnityEngine.Object.DestroyObject(scoreRankUI);
             UnityEngine.Object.DestroyObject(privateRoomUI);
-            // Must match the AddEventHandler in Awake; otherwise a destroyed UI would still
+            privateRoomUI = null;
+            // Must match the AddEventHandler in OnEnable; otherwise a destroyed UI would still
             // receive quick-join events.
             EventCenter.RemoveEventHandler(EventID.Event_QuickEnterFriendRoom, OnQuickEnterFriendRoom);
         }
