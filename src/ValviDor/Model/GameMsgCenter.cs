@@ -610,160 +610,163 @@ namespace ValviDor.Model
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_CLIENT_MSG:
                             TCMD_NOTIFY_CLIENT_MSG clientFriendMsg = recv.stValue.stNOTIFY_CLIENT_MSG;
                             // From this case on, messages are passed to PlaySceneData.Instance
-                            // without the null check used above.
-                            PlaySceneData.Instance.NotifyFriendNoExit(clientFriendMsg);
+                            // only when a play scene exists.
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyFriendNoExit(clientFriendMsg);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_CARDS_RECORD:
                             Logger.Log("receive CMD_NOTIFY_CARDS_RECORD beyond");
                             TCMD_NOTIFY_CARDS_RECORD cardsRecord = recv.stValue.stNOTIFY_CARDS_RECORD;
 
-                            PlaySceneData.Instance.NotifyRemeberCardInfo(cardsRecord);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyRemeberCardInfo(cardsRecord);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_CROSS_START:
                             TCMD_NOTIFY_CROSS_START crossStart = recv.stValue.stNOTIFY_CROSS_START;
-                            PlaySceneData.Instance.NotifyCrossStart(crossStart);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyCrossStart(crossStart);
                             Logger.Log("receive CMD_NOTIFY_CROSS_START");
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_CROSS:
                             TCMD_NOTIFY_QUIT_CROSS quitCross = recv.stValue.stNOTIFY_QUIT_CROSS;
-                            PlaySceneData.Instance.NotifyQuitCross(quitCross);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyQuitCross(quitCross);
                             Logger.Log("receive CMD_NOTIFY_QUIT_CROSS");
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_CROSS:
                             TCMD_NOTIFY_SET_CROSS setCross = recv.stValue.stNOTIFY_SET_CROSS;
-                            PlaySceneData.Instance.NotifySetCross(setCross);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySetCross(setCross);
                             Logger.Log("receive CMD_NOTIFY_SET_CROSS");
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_DOUBLE_SECTION_START:
                             TCMD_NOTIFY_DOUBLE_SECTION_START doubleStart = recv.stValue.stNOTIFY_DOUBLE_SECTION_START;
-                            PlaySceneData.Instance.NotifyMutipleStart(doubleStart);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyMutipleStart(doubleStart);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_DOUBLE_RESULT:
                             TCMD_NOTIFY_DOUBLE_RESULT doubleResult = recv.stValue.stNOTIFY_DOUBLE_RESULT;
-                            PlaySceneData.Instance.NotifyMulitiple(doubleResult);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyMulitiple(doubleResult);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT:
                             TCMD_NOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT privateSettleResult = recv.stValue.stNOTIFY_PRIVATE_ROOM_SMALL_SETTLE_RESULT;
-                            PlaySceneData.Instance.NotifyPrivateRoomSettleResult(privateSettleResult);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyPrivateRoomSettleResult(privateSettleResult);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REQUEST_END_GAME:
                             TCMD_NOTIFY_REQUEST_END_GAME endGame = recv.stValue.stNOTIFY_REQUEST_END_GAME;
-                            PlaySceneData.Instance.NotifyEndGame(endGame);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyEndGame(endGame);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_VOTE_RESULT:
                             TCMD_NOTIFY_VOTE_RESULT voteResult = recv.stValue.stNOTIFY_VOTE_RESULT;
-                            PlaySceneData.Instance.NotifyVoteResult(voteResult);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyVoteResult(voteResult);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_KICK_PLAYER:
                             TCMD_NOTIFY_KICK_PLAYER kickPlayer = recv.stValue.stNOTIFY_KICK_PLAYER;
-                            PlaySceneData.Instance.NotifyKickPlayer(kickPlayer);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyKickPlayer(kickPlayer);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ROOM_CLOSE:
                             TCMD_NOTIFY_ROOM_CLOSE closePlayerRoom = recv.stValue.stNOTIFY_ROOM_CLOSE;
-                            PlaySceneData.Instance.NotifyRoomClose(closePlayerRoom);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyRoomClose(closePlayerRoom);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ROOM_OWNER_CHANGE:
                             TCMD_NOTIFY_ROOM_OWNER_CHANGE ownerChange = recv.stValue.stNOTIFY_ROOM_OWNER_CHANGE;
-                            PlaySceneData.Instance.NotifyRoomOwnerChange(ownerChange);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyRoomOwnerChange(ownerChange);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SMALL_ROOM_INFO:
                             TCMD_NOTIFY_SMALL_ROOM_INFO smallRoomInfo = recv.stValue.stNOTIFY_SMALL_ROOM_INFO;
-                            PlaySceneData.Instance.NotifyPrivateRoomInfo(smallRoomInfo);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyPrivateRoomInfo(smallRoomInfo);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ENTER_PLAYER_SCORE:
                             TCMD_NOTIFY_ENTER_PLAYER_SCORE enterPlayerScore = recv.stValue.stNOTIFY_ENTER_PLAYER_SCORE;
-                            PlaySceneData.Instance.NotifyEnterPlayerScore(enterPlayerScore);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyEnterPlayerScore(enterPlayerScore);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_CONFIG:
                             TCMD_NOTIFY_SETTLE_CONFIG csCfg = recv.stValue.stNOTIFY_SETTLE_CONFIG;
-                            PlaySceneData.Instance.NotifySettleConfig(csCfg);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySettleConfig(csCfg);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_CHUANG_GUAN_LACK_BEAN:
                             TCMD_NOTIFY_CHUANG_GUAN_LACK_BEAN cg_lack_bean = recv.stValue.stNOTIFY_CHUANG_GUAN_LACK_BEAN;
-                            PlaySceneData.Instance.NotifyChuangGuanLackBean(cg_lack_bean);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyChuangGuanLackBean(cg_lack_bean);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_CHUANG_GUAN_RE_ARRANGE:
                             TCMD_NOTIFY_CHUANG_GUAN_RE_ARRANGE cg_recover = recv.stValue.stNOTIFY_CHUANG_GUAN_RE_ARRANGE;
-                            PlaySceneData.Instance.NotifyChuangGuanReArrange(cg_recover);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyChuangGuanReArrange(cg_recover);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SEND_CARDS_SF:
                             TCMD_NOTIFY_SEND_CARDS_SF first_send_cards_sf = recv.stValue.stNOTIFY_SEND_CARDS_SF;
-                            PlaySceneData.Instance.NotifySendCards(first_send_cards_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySendCards(first_send_cards_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_REPLAY_INFO_SF:
                             TCMD_NOTIFY_REPLAY_INFO_SF replay_info_sf = recv.stValue.stNOTIFY_REPLAY_INFO_SF;
-                            PlaySceneData.Instance.NotifyReplayInfoSF(replay_info_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyReplayInfoSF(replay_info_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_START:
                             TCMD_NOTIFY_ORDER_SCORE_START order_score_start = recv.stValue.stNOTIFY_ORDER_SCORE_START;
-                            PlaySceneData.Instance.NotifyOrderScoreStart(order_score_start);
-                            // As with the first deal, the report follows the scene's handling of
-                            // the bid start.
-                            PlaySceneData.Instance.ReportClientInfo();
+                            if (PlaySceneData.Instance != null)
+                            {
+                                PlaySceneData.Instance.NotifyOrderScoreStart(order_score_start);
+                                // As with the first deal, the report follows the scene's handling of
+                                // the bid start.
+                                PlaySceneData.Instance.ReportClientInfo();
+                            }
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE:
                             TCMD_NOTIFY_ORDER_SCORE order_score = recv.stValue.stNOTIFY_ORDER_SCORE;
-                            PlaySceneData.Instance.NotifyOrderScore(order_score);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyOrderScore(order_score);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_QUIT_ORDER_SCORE:
                             TCMD_NOTIFY_QUIT_ORDER_SCORE quit_order_score = recv.stValue.stNOTIFY_QUIT_ORDER_SCORE;
-                            PlaySceneData.Instance.NotifyQuitOrderScore(quit_order_score);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyQuitOrderScore(quit_order_score);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP_START:
                             TCMD_NOTIFY_ORDER_TRUMP_START order_trump_start = recv.stValue.stNOTIFY_ORDER_TRUMP_START;
-                            PlaySceneData.Instance.NotifyOrderTrumpStart(order_trump_start);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyOrderTrumpStart(order_trump_start);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_TRUMP:
                             TCMD_NOTIFY_ORDER_TRUMP order_trump = recv.stValue.stNOTIFY_ORDER_TRUMP;
-                            PlaySceneData.Instance.NotifyOrderTrump(order_trump);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyOrderTrump(order_trump);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_START:
                             TCMD_NOTIFY_SET_BENEATH_START set_beneath_start = recv.stValue.stNOTIFY_SET_BENEATH_START;
-                            PlaySceneData.Instance.NotifySetBeneathStart(set_beneath_start);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySetBeneathStart(set_beneath_start);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_BENEATH_SF:
                             TCMD_NOTIFY_SET_BENEATH_SF notify_set_beneath = recv.stValue.stNOTIFY_SET_BENEATH_SF;
-                            PlaySceneData.Instance.NotifySetBeneath(notify_set_beneath);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySetBeneath(notify_set_beneath);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND_START:
                             TCMD_NOTIFY_SET_FRIEND_START set_friend_start = recv.stValue.stNOTIFY_SET_FRIEND_START;
-                            PlaySceneData.Instance.NotifySetFriendStart(set_friend_start);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySetFriendStart(set_friend_start);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SET_FRIEND:
                             TCMD_NOTIFY_SET_FRIEND notify_set_friend = recv.stValue.stNOTIFY_SET_FRIEND;
-                            PlaySceneData.Instance.NotifySetFriend(notify_set_friend);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySetFriend(notify_set_friend);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF_START:
                             TCMD_NOTIFY_GIVE_CARD_SF_START notify_give_card_start = recv.stValue.stNOTIFY_GIVE_CARD_SF_START;
-                            PlaySceneData.Instance.NotifyGiveCardSfStart(notify_give_card_start);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyGiveCardSfStart(notify_give_card_start);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_GIVE_CARD_SF:
                             TCMD_NOTIFY_GIVE_CARD_SF notify_give_card_sf = recv.stValue.stNOTIFY_GIVE_CARD_SF;
-                            PlaySceneData.Instance.NotifyGiveCardSf(notify_give_card_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyGiveCardSf(notify_give_card_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ADD_SCORE_SF:
                             TCMD_NOTIFY_ADD_SCORE_SF notify_add_score = recv.stValue.stNOTIFY_ADD_SCORE_SF;
-                            PlaySceneData.Instance.NotifyAddScoreSF(notify_add_score);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyAddScoreSF(notify_add_score);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_FRIEND_APPEAR_SF:
                             TCMD_NOTIFY_FRIEND_APPEAR_SF notify_firend_appear_sf = recv.stValue.stNOTIFY_FRIEND_APPEAR_SF;
-                            PlaySceneData.Instance.NotifyFriendAppearSF(notify_firend_appear_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyFriendAppearSF(notify_firend_appear_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_RESULT_SF:
                             TCMD_NOTIFY_SETTLE_RESULT_SF notify_settle_sf = recv.stValue.stNOTIFY_SETTLE_RESULT_SF;
-                            PlaySceneData.Instance.NotifySettleResuleSF(notify_settle_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySettleResuleSF(notify_settle_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_TRUST_SF:
                             TCMD_NOTIFY_TRUST_SF notify_trust_sf = recv.stValue.stNOTIFY_TRUST_SF;
-                            PlaySceneData.Instance.NotifyTrustSF(notify_trust_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyTrustSF(notify_trust_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_SETTLE_CONFIG_SF:
                             TCMD_NOTIFY_SETTLE_CONFIG_SF notify_settle_config_sf = recv.stValue.stNOTIFY_SETTLE_CONFIG_SF;
-                            PlaySceneData.Instance.NotifySettleConfigSf(notify_settle_config_sf);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifySettleConfigSf(notify_settle_config_sf);
                             break;
                         case SJ_MSG_NOTIFY_TYPE.CMD_NOTIFY_ORDER_SCORE_REWARD_SF:
                             TCMD_NOTIFY_ORDER_SCORE_REWARD_SF notify_order_score_reward = recv.stValue.stNOTIFY_ORDER_SCORE_REWARD_SF;
-                            PlaySceneData.Instance.NotifyOrderScoreReward(notify_order_score_reward);
+                            if (PlaySceneData.Instance != null) PlaySceneData.Instance.NotifyOrderScoreReward(notify_order_score_reward);
                             break;
                     }
                 });
