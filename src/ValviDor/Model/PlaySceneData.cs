@@ -1683,7 +1683,7 @@ namespace ValviDor.Model
             m_CardsType = info.astM_CurCardType;
             m_OrderShape = info.iTrumpshape;
             m_OrderCardNum = info.iNOrderCardNum;
-            m_OrderValue = info.iTrump & 0x0f;
+            m_OrderValue = (info.iTrumpshape == 0x00) ? info.iTrump : (info.iTrump & 0x0f);
 
             Beneath_BeneathCardsNum = info.iM_beneathcardslen;
 
@@ -1698,7 +1698,7 @@ namespace ValviDor.Model
             // CurrRoundCards.
             if (whoisOnTurn != whoIsFirst)
             {
-                WhoIsGiveThisCards = whoisonturn + 1;
+                WhoIsGiveThisCards = (whoisonturn + 1) % 4;
                 int whosgivetthiscards = GetServerSeatFrom(WhoIsGiveThisCards);
                 Logger.Log("WhoIsGiveThisCards=" + WhoIsGiveThisCards + ", whoisOnTurn=" + whoisOnTurn);
                 RealGiveCardsNum = CurrRoundCards[whosgivetthiscards].nCardsLength;
