@@ -14,8 +14,8 @@ namespace ValviDor.Promotion {
     /// </summary>
     public class PromotionUI : MonoBehaviour {
         /// <summary>
-        /// Kept from SetPromotionUiData; the speed-match panels are built from this stored update,
-        /// not from the one just dequeued.
+        /// Kept from SetPromotionUiData; ShowSpeedPromotionPanel builds its panel from this stored
+        /// update.
         /// </summary>
         public RenviNor.RspMatchInfo matchInfo2;
 
@@ -178,7 +178,7 @@ namespace ValviDor.Promotion {
 						//晋级动画
 						if (LocalStorage.RoomType == ROOM_TYPE.SPEED_MATCH)
 						{
-							SpeedPromotionManager speedProManager = new SpeedPromotionManager(matchInfo2);
+							SpeedPromotionManager speedProManager = new SpeedPromotionManager(matchInfo);
 						}
 						else
 						{
