@@ -40,11 +40,11 @@ namespace ValviDor.SpeedPromotion {
 		}
 
         /// <summary>
-        /// Looks for PromotionRoot, not the SpeedPromotionRoot panel this class creates.
+        /// Looks for the SpeedPromotionRoot panel this class creates.
         /// </summary>
         public void Remove()
         {
-            GameObject obj = GameObject.Find("PromotionRoot");
+            GameObject obj = GameObject.Find("SpeedPromotionRoot");
             if (obj != null) {
                 Object.Destroy(obj);
                 obj = null;
