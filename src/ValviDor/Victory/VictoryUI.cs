@@ -19,8 +19,8 @@ namespace ValviDor.Victory
         bool hasShowSharePanel;
         /// <summary>
         /// Field set only by SetBreakthroughMatchReward; SetDesc uses its own local of the same
-        /// name, so ShowBreakthroughMatchLevelUI needs the breakthrough reward path to have run
-        /// first with a positive item count.
+        /// name, so it stays null unless the breakthrough reward path ran first with a positive
+        /// item count.
         /// </summary>
         GameObject itemGroupGrid;
 
@@ -423,9 +423,12 @@ namespace ValviDor.Victory
                 Logger.Log("MATCH [VictoryUI] ShowBreathMatchLevelUI, OurLevel={0},Result={1}", PlaySceneData.Instance.OurLevel, PlaySceneData.Instance.m_MyBreakthroughMatchResult);
                 // Toggling off then on re-enables the group, which restarts its children's
                 // OnEnable handling.
-                itemGroupGrid.gameObject.SetActive(false);
+                if (itemGroupGrid != null)
+                {
+                    itemGroupGrid.gameObject.SetActive(false);
 
-                itemGroupGrid.gameObject.SetActive(true);
+                    itemGroupGrid.gameObject.SetActive(true);
+                }
                 Transform levelPos = transform.Find("VictoryPanel/LevelPanelPos");
                 Transform matchPassSprite = transform.Find("VictoryPanel/BreakthroughMatchPass");
                 if (levelPos != null)
