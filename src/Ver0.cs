@@ -165,7 +165,17 @@ public sealed class Ver0 : IComparable, IFormattable
 
     public override int GetHashCode()
     {
-        return ToString().GetHashCode();
+        unchecked
+        {
+            int h = (X * 31 + Y) * 31 + Z;
+            for ( int i = 0; i < _suffix.Length; ++i )
+            {
+                int n;
+                h = h * 31 + (int.TryParse(_suffix[i], out n) ? n : _suffix[i].GetHashCode());
+            }
+
+            return h;
+        }
     }
 
     public override string ToString()
