@@ -459,7 +459,7 @@ namespace ZalnoMex
             for (int i = 0; i < iM_cardlenth; ++i)
             {
                 {
-                    iRet = destBuf.sprintf("{0:d}",m_cards[i]);
+                    iRet = destBuf.sprintf(" {0:d}",m_cards[i]);
                     if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
                     {
                         return iRet;
