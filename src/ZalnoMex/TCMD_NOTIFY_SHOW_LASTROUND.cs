@@ -328,7 +328,7 @@ namespace ZalnoMex
 
 		for (int i=0; i<116; i++)
 		{
-                iPrint = destBuf.sprintf("{0:d}", this.Cards[i]);
+                iPrint = destBuf.sprintf(" {0:d}", this.Cards[i]);
 			if (TdrError.ErrorType.TDR_NO_ERROR != iPrint) 
 				return iPrint;
 		}
