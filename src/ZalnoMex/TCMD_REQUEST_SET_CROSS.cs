@@ -414,14 +414,14 @@ namespace ZalnoMex
             }
             for (int i=0; i< iCardsNum; i++)
             {
-                ret = destBuf.sprintf("{0:d}", Cards[i]);
+                ret = destBuf.sprintf(" {0:d}", Cards[i]);
                 if (ret != TdrError.ErrorType.TDR_NO_ERROR)
                 {
                     return ret;
                 }
             }
-            // Ends the card row with the separator, since the elements printed above are not
-            // separated.
+            // Ends the card row with the separator; the elements printed above are separated by
+            // spaces.
             ret = destBuf.sprintf("{0}", separator);
             if (ret != TdrError.ErrorType.TDR_NO_ERROR)
             {
