@@ -405,7 +405,7 @@ namespace ZalnoMex
 			if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 				return ret;
 			for (int i1 = 0; i1 < iGivedCardNum; ++i1) {
-				ret = destBuf.sprintf ("{0:d}", this.GivedCards [i1]);
+				ret = destBuf.sprintf (" {0:d}", this.GivedCards [i1]);
 				if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 					return ret;
 			}
@@ -424,7 +424,7 @@ namespace ZalnoMex
 			if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 				return ret;
 			for (int i1 = 0; i1 < iReceivedCardNum; ++i1) {
-				ret = destBuf.sprintf ("{0:d}", this.ReceivedCards [i1]);
+				ret = destBuf.sprintf (" {0:d}", this.ReceivedCards [i1]);
 				if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 					return ret;
 			}
