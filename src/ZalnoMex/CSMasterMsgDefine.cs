@@ -71,19 +71,19 @@ namespace ZalnoMex
             {
                 return ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
-        iRet = destBuf.writeInt16 ((Int16)nOrderScoreDouble);
+        iRet = destBuf.writeInt16 (nOrderScoreDouble);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt16 ((Int16)nOrderScoreQuad);
+iRet = destBuf.writeInt16 (nOrderScoreQuad);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
 // The count is written before it is range-checked, so when the checks below fail the count is
 // already in destBuf. Only the returned error tells the caller not to use the bytes.
-iRet = destBuf.writeInt16 ((Int16)nOrderScoreLen);
+iRet = destBuf.writeInt16 (nOrderScoreLen);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
@@ -110,28 +110,28 @@ iRet = destBuf.writeInt16 ((Int16)nOrderScoreLen);
     // bytes = 20 bytes.
     for (int i_nOrderScoreList = 0; i_nOrderScoreList < nOrderScoreLen; i_nOrderScoreList++)
     {
-        iRet = destBuf.writeInt16 ((Int16)OrderScoreList[i_nOrderScoreList]);
+        iRet = destBuf.writeInt16 (OrderScoreList[i_nOrderScoreList]);
         if (ErrorType.TDR_NO_ERROR != iRet)
         {
             return iRet;
         }
     }
-iRet = destBuf.writeInt16 ((Int16)nStartSeatID);
+iRet = destBuf.writeInt16 (nStartSeatID);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt16 ((Int16)nCurSeatID);
+iRet = destBuf.writeInt16 (nCurSeatID);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt16 ((Int16)nLastOrderScore);
+iRet = destBuf.writeInt16 (nLastOrderScore);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt16 ((Int16)nRatio);
+iRet = destBuf.writeInt16 (nRatio);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
@@ -226,7 +226,7 @@ iRet = destBuf.writeInt16 ((Int16)nRatio);
     // before this call.
     if (OrderScoreList.Length < nOrderScoreLen)
     {
-        OrderScoreList = new Int16[(int)nOrderScoreLen];
+        OrderScoreList = new Int16[nOrderScoreLen];
     }
 
     for (int i_nOrderScoreList = 0; i_nOrderScoreList < nOrderScoreLen; i_nOrderScoreList++)
@@ -521,7 +521,7 @@ iRet = destBuf.writeInt16 ((Int16)nRatio);
                 return ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
         // As in the bid record, the count is written before its range is checked.
-        iRet = destBuf.writeInt16 ((Int16)nSetFriendCardLen);
+        iRet = destBuf.writeInt16 (nSetFriendCardLen);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
@@ -545,7 +545,7 @@ iRet = destBuf.writeInt16 ((Int16)nRatio);
     // Example: 2 cards pack to 2 + 2*2 = 6 bytes; 0 cards pack to just the 2-byte count.
     for (int i_nSetFriendCardList = 0; i_nSetFriendCardList < nSetFriendCardLen; i_nSetFriendCardList++)
     {
-        iRet = destBuf.writeInt16 ((Int16)SetFriendCardList[i_nSetFriendCardList]);
+        iRet = destBuf.writeInt16 (SetFriendCardList[i_nSetFriendCardList]);
         if (ErrorType.TDR_NO_ERROR != iRet)
         {
             return iRet;
@@ -615,7 +615,7 @@ iRet = destBuf.writeInt16 ((Int16)nRatio);
     // messages.
     if (SetFriendCardList.Length < nSetFriendCardLen)
     {
-        SetFriendCardList = new Int16[(int)nSetFriendCardLen];
+        SetFriendCardList = new Int16[nSetFriendCardLen];
     }
 
     for (int i_nSetFriendCardList = 0; i_nSetFriendCardList < nSetFriendCardLen; i_nSetFriendCardList++)
@@ -807,17 +807,17 @@ iRet = destBuf.writeInt16 ((Int16)nRatio);
             {
                 return ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
-        iRet = destBuf.writeInt32 ((Int32)iTicket);
+        iRet = destBuf.writeInt32 (iTicket);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt32 ((Int32)iScoreToMoney);
+iRet = destBuf.writeInt32 (iScoreToMoney);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;
     }
-iRet = destBuf.writeInt32 ((Int32)iMaxWinLose);
+iRet = destBuf.writeInt32 (iMaxWinLose);
     if (ErrorType.TDR_NO_ERROR != iRet)
     {
 	return iRet;

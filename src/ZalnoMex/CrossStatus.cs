@@ -30,10 +30,10 @@ namespace ZalnoMex
 		public TdrError.ErrorType construct ()
 		{
 			TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
-			nStage = (short)0;
-			nTimer = (short)0;
+			nStage = 0;
+			nTimer = 0;
 			// A new instance starts with seat -1 rather than 0, while stage and timer start at 0.
-			nSeatID = (short)-1;
+			nSeatID = -1;
 			return ret;
 		}
 
@@ -82,7 +82,7 @@ namespace ZalnoMex
 		public uint getMaxNetSize ()
 		{
 			// Three 16-bit fields: 3 * 2 = 6 bytes, with no variable part.
-			return (uint)6;
+			return 6;
 		}
 
 		public TdrError.ErrorType unpack (ref byte[] buffer, int size, ref int usedSize, uint cutVer)

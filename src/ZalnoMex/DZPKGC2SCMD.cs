@@ -27,10 +27,10 @@ namespace ZalnoMex
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			chCCmdID = 37;
-			iWhoeschair = (int)0;
-			iNum = (int)0;
-			iCharcard = (int)0;
-			nTLVNum = (short)0;
+			iWhoeschair = 0;
+			iNum = 0;
+			iCharcard = 0;
+			nTLVNum = 0;
 			for (int i=0; i<16; ++i)
 			{
 				iRet = astTLVInfo[i].construct();
@@ -69,7 +69,7 @@ namespace ZalnoMex
 			// 5 becomes 1.
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			// With BASEVERSION and CURRVERSION both 1, the normalized cutVer is always 1, so this
@@ -145,7 +145,7 @@ namespace ZalnoMex
 		/// </summary>
 		public uint getMaxNetSize()
 		{
-			return (uint)166735;
+			return 166735;
 		}
 	
 	
@@ -168,7 +168,7 @@ namespace ZalnoMex
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			if (BASEVERSION > cutVer)
@@ -259,7 +259,7 @@ namespace ZalnoMex
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			if (BASEVERSION > cutVer)
@@ -467,15 +467,15 @@ namespace ZalnoMex
 		public tsf4g_tdr_csharp.TdrError.ErrorType construct()
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
-			iWhoeschair = (int)0;
-			iNum = (int)0;
-			iCharcard = (int)0;
-			chIsbanker = (sbyte)0;
-			iValue = (int)0;
-			chBIsAntiBeneath = (sbyte)0;
-			iNAntiRatio = (int)0;
-			chBIsDouble = (sbyte)0;
-			nTLVNum = (short)0;
+			iWhoeschair = 0;
+			iNum = 0;
+			iCharcard = 0;
+			chIsbanker = 0;
+			iValue = 0;
+			chBIsAntiBeneath = 0;
+			iNAntiRatio = 0;
+			chBIsDouble = 0;
+			nTLVNum = 0;
 			for (int i=0; i<16; ++i)
 			{
 				iRet = astTLVInfo[i].construct();
@@ -511,7 +511,7 @@ namespace ZalnoMex
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			if (BASEVERSION > cutVer)
@@ -607,7 +607,7 @@ namespace ZalnoMex
 		{
 			// 10 bytes above the request's limit, matching the fixed parts: 25 bytes here against
 			// 15 there.
-			return (uint)166745;
+			return 166745;
 		}
 	
 	
@@ -629,7 +629,7 @@ namespace ZalnoMex
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			if (BASEVERSION > cutVer)
@@ -743,7 +743,7 @@ namespace ZalnoMex
 			tsf4g_tdr_csharp.TdrError.ErrorType iRet = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			if ((0 == cutVer) || (CURRVERSION < cutVer))
 			{
-				cutVer = (uint)CURRVERSION;
+				cutVer = CURRVERSION;
 			}
 			
 			if (BASEVERSION > cutVer)

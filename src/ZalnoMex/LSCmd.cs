@@ -640,7 +640,7 @@ namespace ZalnoMex
             ErrorType tDR_NO_ERROR = ErrorType.TDR_NO_ERROR;
             // The array header is printed once, the 12 values follow it, and a single separator
             // ends the line before nTLVNum is printed.
-            tDR_NO_ERROR = TdrBufUtil.printArray(ref destBuf, indent, separator, "[nReserved]", (long)12);
+            tDR_NO_ERROR = TdrBufUtil.printArray(ref destBuf, indent, separator, "[nReserved]", 12);
             if (tDR_NO_ERROR != ErrorType.TDR_NO_ERROR)
             {
                 return tDR_NO_ERROR;

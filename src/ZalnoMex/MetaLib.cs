@@ -186,7 +186,7 @@ namespace ZalnoMex
         /// </summary>
         public UInt32 getMaxNetSize()
         {
-            return (UInt32)57;
+            return 57;
         }
         /// <summary>
         /// Unlike pack, usedSize is set even when unpack fails. It then reports how far reading got
@@ -465,7 +465,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;
@@ -488,7 +488,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;
@@ -540,7 +540,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;
@@ -561,7 +561,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;
@@ -582,7 +582,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;
@@ -802,7 +802,7 @@ namespace ZalnoMex
         /// </summary>
         public UInt32 getMaxNetSize()
         {
-            return (UInt32)1860;
+            return 1860;
         }
         public tsf4g_tdr_csharp.TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
         {
@@ -922,7 +922,7 @@ namespace ZalnoMex
             // longer array is kept, and entries past chRoundNum keep their previous contents.
             if (this.astRoundRecord.Length < this.chRoundNum)
             {
-                astRoundRecord = new TStoreRoundRecord[(int)this.chRoundNum];
+                astRoundRecord = new TStoreRoundRecord[chRoundNum];
                 for (int i = 0; i < this.chRoundNum; i++)
                 {
                     astRoundRecord[i] = new TStoreRoundRecord();
@@ -1155,7 +1155,7 @@ namespace ZalnoMex
                 }
             }
 
-            ret = destBuf.sprintf("{0}", (char)separator);
+            ret = destBuf.sprintf("{0}", separator);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
             {
                 return ret;

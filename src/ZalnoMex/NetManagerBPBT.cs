@@ -67,7 +67,7 @@ namespace ZalnoMex
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = this.pack(ref destBuf, cutVer);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR == iRet) {
                 buffer = destBuf.getBeginPtr();
-                usedSize = (int)destBuf.getUsedSize();
+                usedSize = destBuf.getUsedSize();
             }
             return iRet;
         }
@@ -148,7 +148,7 @@ namespace ZalnoMex
         public uint getMaxNetSize()
         {
             uint iMacroSize = 0;
-            iMacroSize += (uint) 166730;
+            iMacroSize += 166730;
             return iMacroSize;
         }
 
@@ -163,7 +163,7 @@ namespace ZalnoMex
             }
             tsf4g_tdr_csharp.TdrReadBuf srcBuf = new tsf4g_tdr_csharp.TdrReadBuf(ref buffer, size);
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
-            usedSize = (int)srcBuf.getUsedSize();
+            usedSize = srcBuf.getUsedSize();
             return iRet;
         }
 
@@ -245,7 +245,7 @@ namespace ZalnoMex
             }
             tsf4g_tdr_csharp.TdrReadBuf srcBuf = new tsf4g_tdr_csharp.TdrReadBuf(ref buffer, size);
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = load(ref srcBuf, cutVer);
-            usedSize = (int)srcBuf.getUsedSize();
+            usedSize = srcBuf.getUsedSize();
             return iRet;
         }
 
@@ -478,7 +478,7 @@ namespace ZalnoMex
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = this.pack(ref destBuf, cutVer);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR == iRet) {
                 buffer = destBuf.getBeginPtr();
-                usedSize = (int)destBuf.getUsedSize();
+                usedSize = destBuf.getUsedSize();
             }
             return iRet;
         }
@@ -578,7 +578,7 @@ namespace ZalnoMex
         public uint getMaxNetSize()
         {
             uint iMacroSize = 0;
-            iMacroSize += (uint) 166796;
+            iMacroSize += 166796;
             return iMacroSize;
         }
 
@@ -589,7 +589,7 @@ namespace ZalnoMex
             }
             tsf4g_tdr_csharp.TdrReadBuf srcBuf = new tsf4g_tdr_csharp.TdrReadBuf(ref buffer, size);
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = unpack(ref srcBuf, cutVer);
-            usedSize = (int)srcBuf.getUsedSize();
+            usedSize = srcBuf.getUsedSize();
             return iRet;
         }
 
@@ -689,7 +689,7 @@ namespace ZalnoMex
             }
             tsf4g_tdr_csharp.TdrReadBuf srcBuf = new tsf4g_tdr_csharp.TdrReadBuf(ref buffer, size);
             tsf4g_tdr_csharp.TdrError.ErrorType iRet = load(ref srcBuf, cutVer);
-            usedSize = (int)srcBuf.getUsedSize();
+            usedSize = srcBuf.getUsedSize();
             return iRet;
         }
 

@@ -29,7 +29,7 @@ public class SJReqMsgTV : tsf4g_csharp_interface, IPackable, IUnpackable
 		iEno = 0;
 		long selectorValue;
 
-		selectorValue = (long)(iType);
+		selectorValue = iType;
 		ret = stValue.construct( selectorValue);
 		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 		{
@@ -108,7 +108,7 @@ public class SJReqMsgTV : tsf4g_csharp_interface, IPackable, IUnpackable
 		long selectorValue;
 		// iType must already be set to match the payload being sent. The unpacking side reads
 		// iType first and uses it to decide how to read the remaining bytes.
-		selectorValue = (long)(iType);
+		selectorValue = iType;
 		ret = stValue.pack(selectorValue, ref destBuf, cutVer);
 		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 		{
@@ -186,7 +186,7 @@ public class SJReqMsgTV : tsf4g_csharp_interface, IPackable, IUnpackable
 		long selectorValue;
 		// The widening cast keeps the sign. A negative or unknown iType selects no payload, and
 		// the unpack still succeeds after reading only the header.
-		selectorValue = (long)(iType);
+		selectorValue = iType;
 		ret = stValue.unpack(selectorValue, ref srcBuf, cutVer);
 		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 		{
@@ -256,7 +256,7 @@ public class SJReqMsgTV : tsf4g_csharp_interface, IPackable, IUnpackable
 		}
 		// 解析结构体成员信息
 		long selectorValue;
-		selectorValue = (long)(iType);
+		selectorValue = iType;
 		ret = stValue.load(selectorValue, ref srcBuf, cutVer);
 		if (ret != TdrError.ErrorType.TDR_NO_ERROR)
 		{
@@ -313,7 +313,7 @@ public class SJReqMsgTV : tsf4g_csharp_interface, IPackable, IUnpackable
 			return ret;
 		}
 		long selectorValue;
-		selectorValue = (long)(iType);
+		selectorValue = iType;
 		// A negative indent is passed through unchanged to the payload. Otherwise the payload is
 		// nested one level deeper; for example, indent 2 prints the payload at 3.
 		if (0 > indent)

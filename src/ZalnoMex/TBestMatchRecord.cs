@@ -209,7 +209,7 @@ namespace ZalnoMex
 			// iItemNum may hold data from an earlier decode.
 			if (astRewardItem.Length < iItemNum)
 			{
-				astRewardItem = new TRewardItem[(Int32)iItemNum];
+				astRewardItem = new TRewardItem[iItemNum];
 				for (int i0=0; i0<iItemNum; ++i0)
 				{
 					astRewardItem[i0] = new TRewardItem();

@@ -110,7 +110,7 @@ namespace ZalnoMex
 
 		public uint getMaxNetSize()
 		{
-			return (uint)166736;
+			return 166736;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

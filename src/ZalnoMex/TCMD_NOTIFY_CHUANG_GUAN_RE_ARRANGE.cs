@@ -34,7 +34,7 @@ namespace ZalnoMex
 			TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 
 			iArrangeSecond = 0; 
-			nTLVNum = (Int16)0; 
+			nTLVNum = 0; 
 			for (int i0=0; i0< 16; ++i0)
 			{
 				ret = astTLVInfo[i0].construct();
@@ -167,7 +167,7 @@ namespace ZalnoMex
 			// bound loops by nTLVNum.
 			if (astTLVInfo.Length < nTLVNum)
 			{
-				astTLVInfo = new TSOTLVUNIT[(Int32)nTLVNum];
+				astTLVInfo = new TSOTLVUNIT[nTLVNum];
 				for (int i0=0; i0<nTLVNum; ++i0)
 				{
 					astTLVInfo[i0] = new TSOTLVUNIT();

@@ -72,13 +72,13 @@ namespace ZalnoMex
         public tsf4g_tdr_csharp.TdrError.ErrorType construct()
         {
             tsf4g_tdr_csharp.TdrError.ErrorType ret = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
-            this.iChair = unchecked((int)-1);
+            this.iChair = unchecked(-1);
 
-            this.nEventID = unchecked((short)0);
+            this.nEventID = unchecked(0);
 
-            this.nValueNum = unchecked((short)0);
+            this.nValueNum = unchecked(0);
 
-            this.nTLVNum = unchecked((short)0);
+            this.nTLVNum = unchecked(0);
 
             for (int i = 0; i < 16; ++ i)
             {
@@ -135,13 +135,13 @@ namespace ZalnoMex
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            ret = destBuf.writeInt32( (Int32)(this.iChair));
+            ret = destBuf.writeInt32(this.iChair);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret)
             {
                 return ret;
             }
 
-            ret = destBuf.writeInt16( (Int16)(this.nEventID));
+            ret = destBuf.writeInt16(this.nEventID);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret)
             {
                 return ret;
@@ -149,18 +149,18 @@ namespace ZalnoMex
 
             // The count is written before it is range-checked. If the check then fails, its bytes
             // are already in destBuf when the error returns.
-            ret = destBuf.writeInt16( (Int16)(this.nValueNum));
+            ret = destBuf.writeInt16(this.nValueNum);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret)
             {
                 return ret;
             }
             // Valid counts are 0 to 10. With 0, only the count itself goes on the wire and no
             // values follow.
-            if ((int)0 > this.nValueNum)
+            if (0 > this.nValueNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
             }
-            if ((int)10 < this.nValueNum)
+            if (10 < this.nValueNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
             }
@@ -170,24 +170,24 @@ namespace ZalnoMex
             }
             for ( int i2=0; i2 < this.nValueNum; ++ i2)
             {
-                ret = destBuf.writeInt16( (Int16)(this.Value[i2]));
+                ret = destBuf.writeInt16(this.Value[i2]);
                 if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret)
                 {
                     return ret;
                 }
             }
 
-            ret = destBuf.writeInt16( (Int16)(this.nTLVNum));
+            ret = destBuf.writeInt16(this.nTLVNum);
             if (tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR != ret)
             {
                 return ret;
             }
             // Valid TLV counts are 0 to 16. Only the first nTLVNum units of astTLVInfo are packed.
-            if ((int)0 > this.nTLVNum)
+            if (0 > this.nTLVNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
             }
-            if ((int)16 < this.nTLVNum)
+            if (16 < this.nTLVNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
             }
@@ -213,7 +213,7 @@ namespace ZalnoMex
         /// </summary>
         public uint getMaxNetSize()
         {
-            return (uint)166750;
+            return 166750;
         }
 
 
@@ -265,11 +265,11 @@ namespace ZalnoMex
             {
                 return ret;
             }
-            if ((int)0 > this.nValueNum)
+            if (0 > this.nValueNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
             }
-            if ((int)10 < this.nValueNum)
+            if (10 < this.nValueNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
             }
@@ -293,11 +293,11 @@ namespace ZalnoMex
             {
                 return ret;
             }
-            if ((int)0 > this.nTLVNum)
+            if (0 > this.nTLVNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
             }
-            if ((int)16 < this.nTLVNum)
+            if (16 < this.nTLVNum)
             {
                 return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
             }

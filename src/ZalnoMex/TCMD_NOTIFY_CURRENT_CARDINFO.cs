@@ -15,44 +15,44 @@ namespace ZalnoMex
 		public TCMD_NOTIFY_CURRENT_CARDINFO()
 		{
 			{
-				this.szBOtherPlayerReady = new sbyte[((int)(4))];
+				this.szBOtherPlayerReady = new sbyte[4];
 			}
 			{
-				this.m_playercards = new int[((int)(45))];
+				this.m_playercards = new int[45];
 			}
 			{
-				this.m_beneathcards = new int[((int)(8))];
+				this.m_beneathcards = new int[8];
 			}
 			{
-				this.m_scorecards = new int[((int)(36))];
+				this.m_scorecards = new int[36];
 			}
 			{
-				this.astLastRoundCards = new CardInfo[((int)(4))];
-				for (int i0=0; i0<((int)(4)); i0++)
+				this.astLastRoundCards = new CardInfo[4];
+				for (int i0=0; i0< 4; i0++)
 				{
 					this.astLastRoundCards[i0] = new CardInfo();
 				}
 			}
 			{
-				this.astCurRoundCards = new CardInfo[((int)(4))];
-				for (int i0=0; i0<((int)(4)); i0++)
+				this.astCurRoundCards = new CardInfo[4];
+				for (int i0=0; i0< 4; i0++)
 				{
 					this.astCurRoundCards[i0] = new CardInfo();
 				}
 			}
 			{
-				this.astM_CurCardType = new OneType[((int)(10))];
-				for (int i0=0; i0<((int)(10)); i0++)
+				this.astM_CurCardType = new OneType[10];
+				for (int i0=0; i0< 10; i0++)
 				{
 					this.astM_CurCardType[i0] = new OneType();
 				}
 			}
 			{
-				this.szBShowQA = new sbyte[((int)(4))];
+				this.szBShowQA = new sbyte[4];
 			}
 			{
-				this.astTLVInfo = new TSOTLVUNIT[((int)(16))];
-				for (int i0=0; i0<((int)(16)); i0++)
+				this.astTLVInfo = new TSOTLVUNIT[16];
+				for (int i0=0; i0< 16; i0++)
 				{
 					this.astTLVInfo[i0] = new TSOTLVUNIT();
 				}
@@ -68,12 +68,12 @@ namespace ZalnoMex
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType ret = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			
-			this.dwGame_status = ((uint)(0));
-			this.iNTimeLeft = ((int)(0));
-			this.iM_playercardslenth = ((int)(0));
-			this.iM_beneathcardslen = ((int)(0));
-			this.iScorecardslen = ((int)(0));
-			for (int i0=0; i0<((int)(4)); i0++)
+			this.dwGame_status = 0;
+			this.iNTimeLeft = 0;
+			this.iM_playercardslenth = 0;
+			this.iM_beneathcardslen = 0;
+			this.iScorecardslen = 0;
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astLastRoundCards[i0].construct();
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -81,7 +81,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astCurRoundCards[i0].construct();
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -89,8 +89,8 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			this.iNNumofType = ((int)(0));
-			for (int i0=0; i0<((int)(10)); i0++)
+			this.iNNumofType = 0;
+			for (int i0=0; i0< 10; i0++)
 			{
 				ret = this.astM_CurCardType[i0].construct();
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -98,21 +98,21 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			this.iTrumpNumber = ((int)(0));
-			this.iOtherTrumpNum = ((int)(0));
-			this.iTrumpshape = ((int)(0));
-			this.iOrdervalue = ((int)(0));
-			this.iNOrderCardNum = ((int)(0));
-			this.iNAntiRatio = ((int)(0));
-			this.iNOnturnStatus = ((int)(0));
-			this.chBHasAnti = ((sbyte)(0));
-			this.chBIsAntiBeneath = ((sbyte)(0));
-			this.iWhoisorder = ((int)(0));
-			this.iWhoisonturn = ((int)(0));
-			this.iWhoisbanker = ((int)(0));
-			this.iWhoisfirst = ((int)(0));
-			this.nTLVNum = ((short)(0));
-			for (int i0=0; i0<((int)(16)); i0++)
+			this.iTrumpNumber = 0;
+			this.iOtherTrumpNum = 0;
+			this.iTrumpshape = 0;
+			this.iOrdervalue = 0;
+			this.iNOrderCardNum = 0;
+			this.iNAntiRatio = 0;
+			this.iNOnturnStatus = 0;
+			this.chBHasAnti = 0;
+			this.chBIsAntiBeneath = 0;
+			this.iWhoisorder = 0;
+			this.iWhoisonturn = 0;
+			this.iWhoisbanker = 0;
+			this.iWhoisfirst = 0;
+			this.nTLVNum = 0;
+			for (int i0=0; i0< 16; i0++)
 			{
 				ret = this.astTLVInfo[i0].construct();
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -173,7 +173,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = destBuf.writeInt8(this.szBOtherPlayerReady[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -208,7 +208,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i0=0; i0<((int)(this.iM_playercardslenth)); i0++)
+			for (int i0=0; i0< this.iM_playercardslenth; i0++)
 			{
 				ret = destBuf.writeInt32(this.m_playercards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -233,7 +233,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i0=0; i0<((int)(this.iM_beneathcardslen)); i0++)
+			for (int i0=0; i0< this.iM_beneathcardslen; i0++)
 			{
 				ret = destBuf.writeInt32(this.m_beneathcards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -258,7 +258,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i0=0; i0<((int)(this.iScorecardslen)); i0++)
+			for (int i0=0; i0< this.iScorecardslen; i0++)
 			{
 				ret = destBuf.writeInt32(this.m_scorecards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -268,7 +268,7 @@ namespace ZalnoMex
 			}
 			// Both round arrays always send 4 entries each, in index order, with no count field in
 			// front.
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astLastRoundCards[i0].pack(ref destBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -276,7 +276,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astCurRoundCards[i0].pack(ref destBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -291,7 +291,7 @@ namespace ZalnoMex
 			}
 			// All 10 entries are always written. iNNumofType goes out as a plain value and does
 			// not limit how many entries follow.
-			for (int i0=0; i0<((int)(10)); i0++)
+			for (int i0=0; i0< 10; i0++)
 			{
 				ret = this.astM_CurCardType[i0].pack(ref destBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -334,7 +334,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = destBuf.writeInt8(this.szBShowQA[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -392,7 +392,7 @@ namespace ZalnoMex
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
 			// Only the first nTLVNum units are written. The rest of astTLVInfo stays off the wire.
-			for (int i0=0; i0<((int)(this.nTLVNum)); i0++)
+			for (int i0=0; i0< this.nTLVNum; i0++)
 			{
 				ret = this.astTLVInfo[i0].pack(ref destBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -408,7 +408,7 @@ namespace ZalnoMex
 		/// </summary>
 		public uint getMaxNetSize()
 		{
-			return ((uint)(167632));
+			return 167632;
 		}
 		
 		public tsf4g_tdr_csharp.TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
@@ -449,7 +449,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = srcBuf.readInt8(ref this.szBOtherPlayerReady[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -482,9 +482,9 @@ namespace ZalnoMex
 			// so slots at and beyond the new count keep the values they held before this call.
 			if (this.m_playercards.Length < this.iM_playercardslenth)
 			{
-				this.m_playercards = new int[((int)(this.iM_playercardslenth))];
+				this.m_playercards = new int[this.iM_playercardslenth];
 			}
-			for (int i0=0; i0<((int)(this.iM_playercardslenth)); i0++)
+			for (int i0=0; i0< this.iM_playercardslenth; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_playercards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -507,9 +507,9 @@ namespace ZalnoMex
 			}
 			if (this.m_beneathcards.Length < this.iM_beneathcardslen)
 			{
-				this.m_beneathcards = new int[((int)(this.iM_beneathcardslen))];
+				this.m_beneathcards = new int[this.iM_beneathcardslen];
 			}
-			for (int i0=0; i0<((int)(this.iM_beneathcardslen)); i0++)
+			for (int i0=0; i0< this.iM_beneathcardslen; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_beneathcards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -532,9 +532,9 @@ namespace ZalnoMex
 			}
 			if (this.m_scorecards.Length < this.iScorecardslen)
 			{
-				this.m_scorecards = new int[((int)(this.iScorecardslen))];
+				this.m_scorecards = new int[this.iScorecardslen];
 			}
-			for (int i0=0; i0<((int)(this.iScorecardslen)); i0++)
+			for (int i0=0; i0< this.iScorecardslen; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_scorecards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -542,7 +542,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astLastRoundCards[i0].unpack(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -550,7 +550,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astCurRoundCards[i0].unpack(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -563,7 +563,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(10)); i0++)
+			for (int i0=0; i0< 10; i0++)
 			{
 				ret = this.astM_CurCardType[i0].unpack(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -606,7 +606,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = srcBuf.readInt8(ref this.szBShowQA[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -661,13 +661,13 @@ namespace ZalnoMex
 			// the unpack loop below never meets a null slot.
 			if (this.astTLVInfo.Length < this.nTLVNum)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[((int)(this.nTLVNum))];
-				for (int i0=0; i0<((int)(this.nTLVNum)); i0++)
+				this.astTLVInfo = new TSOTLVUNIT[this.nTLVNum];
+				for (int i0=0; i0< this.nTLVNum; i0++)
 				{
 					this.astTLVInfo[i0] = new TSOTLVUNIT();
 				}
 			}
-			for (int i0=0; i0<((int)(this.nTLVNum)); i0++)
+			for (int i0=0; i0< this.nTLVNum; i0++)
 			{
 				ret = this.astTLVInfo[i0].unpack(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -723,7 +723,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = srcBuf.readInt8(ref this.szBOtherPlayerReady[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -743,11 +743,11 @@ namespace ZalnoMex
 			}
 			if (this.m_playercards.Length < 45)
 			{
-				this.m_playercards = new int[((int)(45))];
+				this.m_playercards = new int[45];
 			}
 			// Always 45 reads, even if iM_playercardslenth is 3. This section therefore takes 4 +
 			// 45 * 4 = 184 bytes, against 4 + 3 * 4 = 16 bytes for the same hand through unpack.
-			for (int i0=0; i0<((int)(45)); i0++)
+			for (int i0=0; i0< 45; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_playercards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -762,11 +762,11 @@ namespace ZalnoMex
 			}
 			if (this.m_beneathcards.Length < 8)
 			{
-				this.m_beneathcards = new int[((int)(8))];
+				this.m_beneathcards = new int[8];
 			}
 			// Always 8 slots, so the bottom-card section takes 4 + 8 * 4 = 36 bytes whatever
 			// iM_beneathcardslen holds.
-			for (int i0=0; i0<((int)(8)); i0++)
+			for (int i0=0; i0< 8; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_beneathcards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -781,11 +781,11 @@ namespace ZalnoMex
 			}
 			if (this.m_scorecards.Length < 36)
 			{
-				this.m_scorecards = new int[((int)(36))];
+				this.m_scorecards = new int[36];
 			}
 			// Always 36 slots, so the scoring-card section takes 4 + 36 * 4 = 148 bytes whatever
 			// iScorecardslen holds.
-			for (int i0=0; i0<((int)(36)); i0++)
+			for (int i0=0; i0< 36; i0++)
 			{
 				ret = srcBuf.readInt32(ref this.m_scorecards[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -793,7 +793,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astLastRoundCards[i0].load(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -801,7 +801,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = this.astCurRoundCards[i0].load(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -814,7 +814,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(10)); i0++)
+			for (int i0=0; i0< 10; i0++)
 			{
 				ret = this.astM_CurCardType[i0].load(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -857,7 +857,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = srcBuf.readInt8(ref this.szBShowQA[i0]);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -904,15 +904,15 @@ namespace ZalnoMex
 			// load call below has an object to write into.
 			if (this.astTLVInfo.Length < 16)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[((int)(16))];
-				for (int i0=0; i0<((int)(16)); i0++)
+				this.astTLVInfo = new TSOTLVUNIT[16];
+				for (int i0=0; i0< 16; i0++)
 				{
 					this.astTLVInfo[i0] = new TSOTLVUNIT();
 				}
 			}
 			// All 16 TLV units are loaded, not only the first nTLVNum, so the later units are
 			// filled from the buffer as well.
-			for (int i0=0; i0<((int)(16)); i0++)
+			for (int i0=0; i0< 16; i0++)
 			{
 				ret = this.astTLVInfo[i0].load(ref srcBuf, cutVer);
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -952,7 +952,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				// Each byte flag prints as two hex digits. A negative sbyte shows its
 				// two's-complement byte; for example, -1 prints as 0xff.
@@ -992,7 +992,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(this.iM_playercardslenth)); i0++)
+			for (int i0=0; i0< this.iM_playercardslenth; i0++)
 			{
 				ret = destBuf.sprintf("{0:d}", new object[]{this.m_playercards[i0]});
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -1023,7 +1023,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(this.iM_beneathcardslen)); i0++)
+			for (int i0=0; i0< this.iM_beneathcardslen; i0++)
 			{
 				ret = destBuf.sprintf("{0:d}", new object[]{this.m_beneathcards[i0]});
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -1054,7 +1054,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(this.iScorecardslen)); i0++)
+			for (int i0=0; i0< this.iScorecardslen; i0++)
 			{
 				ret = destBuf.sprintf("{0:d}", new object[]{this.m_scorecards[i0]});
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -1067,7 +1067,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				// Null slots are skipped without printing their index.
 				if (this.astLastRoundCards[i0] == null)
@@ -1094,7 +1094,7 @@ namespace ZalnoMex
 					return ret;
 				}
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				if (this.astCurRoundCards[i0] == null)
 				{
@@ -1123,7 +1123,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(10)); i0++)
+			for (int i0=0; i0< 10; i0++)
 			{
 				if (this.astM_CurCardType[i0] == null)
 				{
@@ -1187,7 +1187,7 @@ namespace ZalnoMex
 			{
 				return ret;
 			}
-			for (int i0=0; i0<((int)(4)); i0++)
+			for (int i0=0; i0< 4; i0++)
 			{
 				ret = destBuf.sprintf("0x{0:x2}", new object[]{this.szBShowQA[i0]});
 				if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -1244,7 +1244,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			for (int i0=0; i0<((int)(this.nTLVNum)); i0++)
+			for (int i0=0; i0< this.nTLVNum; i0++)
 			{
 				if (this.astTLVInfo[i0] == null)
 				{

@@ -129,7 +129,7 @@ namespace ZalnoMex
 
 		public uint getMaxNetSize()
 		{
-			return (uint)166746;
+			return 166746;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

@@ -143,7 +143,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				errorType = this.astTLVInfo[i].pack(ref destBuf, cutVer);
 				if (errorType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -191,15 +191,15 @@ namespace ZalnoMex
 				return errorType;
 			}
 			// The declared text length must fit in what is left of the input.
-			if ((ulong)num > (ulong)((long)srcBuf.getLeftSize()))
+			if (num > (ulong)((long)srcBuf.getLeftSize()))
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
 			// szBufMsg grows to exactly the declared length, up to 98 bytes. It never shrinks, so
 			// bytes past the NUL may be left from an earlier message.
-			if ((ulong)num > (ulong)((long)this.szBufMsg.GetLength(0)))
+			if (num > (ulong)((long)this.szBufMsg.GetLength(0)))
 			{
-				if ((ulong)num <= (ulong)TCMD_NOTIFY_EXIT.LENGTH_szBufMsg)
+				if (num <= (ulong)TCMD_NOTIFY_EXIT.LENGTH_szBufMsg)
 				{
 					this.szBufMsg = new byte[(int)num];
 				}
@@ -229,7 +229,7 @@ namespace ZalnoMex
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
 			int num2 = tsf4g_tdr_csharp.TdrTypeUtil.cstrlen(this.szBufMsg) + 1;
-			if ((ulong)num != (ulong)((long)num2))
+			if (num != (ulong)((long)num2))
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
 			}
@@ -256,13 +256,13 @@ namespace ZalnoMex
 			// are neither read nor cleared.
 			if (this.astTLVInfo.Length < this.nTLVNum)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[(int)this.nTLVNum];
-				for (int i = 0; i < (int)this.nTLVNum; i++)
+				this.astTLVInfo = new TSOTLVUNIT[nTLVNum];
+				for (int i = 0; i < nTLVNum; i++)
 				{
 					this.astTLVInfo[i] = new TSOTLVUNIT();
 				}
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				errorType = this.astTLVInfo[i].unpack(ref srcBuf, cutVer);
 				if (errorType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -384,7 +384,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				if (this.astTLVInfo[i] != null)
 				{

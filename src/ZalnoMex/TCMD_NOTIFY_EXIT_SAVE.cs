@@ -113,7 +113,7 @@ public class TCMD_NOTIFY_EXIT_SAVE : tsf4g_csharp_interface, IPackable, IUnpacka
         // 166723.
         uint maxNetSize = 1;
         maxNetSize+=(2+10420*16);
-        return (uint)maxNetSize;
+        return maxNetSize;
     }
 
     public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

@@ -31,8 +31,8 @@ namespace ZalnoMex
         public short nTLVNum;
         public TSOTLVUNIT[] astTLVInfo;
 
-        public static readonly uint BASEVERSION = (uint)(1);
-        public static readonly uint CURRVERSION = (uint)(1);
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
 
         /// <summary>
         /// Resets the scalar fields and each of the 16 TLV units, but m_cards keeps its contents.
@@ -41,11 +41,11 @@ namespace ZalnoMex
         public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            iM_cardlenth = (int)(0);
-            iNBankerTrumpNum = (int)(0);
-            iNOtherTrumpNum = (int)(0);
-            iNWhoIsBanker = (int)(0);
-            nTLVNum = (short)(0);
+            iM_cardlenth = 0;
+            iNBankerTrumpNum = 0;
+            iNOtherTrumpNum = 0;
+            iNWhoIsBanker = 0;
+            nTLVNum = 0;
             for (int i=0;i<16;++i)
             {
                 iRet = astTLVInfo[i].construct();
@@ -193,7 +193,7 @@ namespace ZalnoMex
         /// </summary>
         public uint getMaxNetSize()
         {
-            return (uint)166894;
+            return 166894;
         }
 
         /// <summary>

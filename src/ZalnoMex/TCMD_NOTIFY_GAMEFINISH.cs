@@ -28,8 +28,8 @@ namespace ZalnoMex
         public short nTLVNum;
         public TSOTLVUNIT[] astTLVInfo;
 
-        public static readonly uint BASEVERSION = (uint)(1);
-        public static readonly uint CURRVERSION = (uint)(1);
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
 
         /// <summary>
         /// Resets the reason, the count and each of the 16 TLV units, but nReserved keeps whatever
@@ -38,8 +38,8 @@ namespace ZalnoMex
         public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            iNReason = (int)(0);
-            nTLVNum = (short)(0);
+            iNReason = 0;
+            nTLVNum = 0;
             for (int i=0;i<16;++i)
             {
                 iRet = astTLVInfo[i].construct();
@@ -152,7 +152,7 @@ namespace ZalnoMex
         /// </summary>
         public uint getMaxNetSize()
         {
-            return (uint)166774;
+            return 166774;
         }
 
         /// <summary>

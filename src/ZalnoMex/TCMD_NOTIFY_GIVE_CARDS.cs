@@ -218,7 +218,7 @@ namespace ZalnoMex
 		public uint getMaxNetSize()
 		{
 
-			return (uint)167273;
+			return 167273;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
@@ -361,7 +361,7 @@ namespace ZalnoMex
 			// throw. Existing larger arrays are reused as they are.
 			if (astTLVInfo.Length < nTLVNum)
 			{
-				astTLVInfo = new TSOTLVUNIT[(int)nTLVNum];
+				astTLVInfo = new TSOTLVUNIT[nTLVNum];
 				for (int i=0; i<nTLVNum; ++i)
 				{
 					astTLVInfo[i] = new TSOTLVUNIT();

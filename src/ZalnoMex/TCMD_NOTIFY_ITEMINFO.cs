@@ -182,7 +182,7 @@ namespace ZalnoMex
 		public  uint getMaxNetSize()
 		{
 			// This is 346 fixed bytes plus 166720 for up to 16 TLV units.
-			return ((uint)167066);
+			return 167066;
 		}  
 		
 		

@@ -40,7 +40,7 @@ namespace ZalnoMex
         {
             TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
             // The explicit short cast is needed because -1 is an int literal.
-            nSeatID = (short)-1;
+            nSeatID = -1;
             nMeetAgainTime = 0;
             nTLVNum = 0;
             for (int i = 0; i < 16; i++)

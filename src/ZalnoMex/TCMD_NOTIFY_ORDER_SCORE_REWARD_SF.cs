@@ -28,8 +28,8 @@ namespace ZalnoMex
 			}
 		}
 		
-		public static readonly uint BASEVERSION =  (uint)1 ;
-		public static readonly uint CURRVERSION =  (uint)1 ;
+		public static readonly uint BASEVERSION = 1;
+		public static readonly uint CURRVERSION = 1;
 
 		/// <summary>
 		/// Resets scalars and every TLV slot; the AfterDoner entries are left as they are.
@@ -155,7 +155,7 @@ namespace ZalnoMex
 		/// </summary>
 		public uint getMaxNetSize()
 		{
-			return (uint)166750;
+			return 166750;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
@@ -231,7 +231,7 @@ namespace ZalnoMex
 			// slots at or past nTLVNum keep whatever they held before.
 			if( astTLVInfo.Length < this.nTLVNum )
 			{
-				astTLVInfo = new TSOTLVUNIT[(int)this.nTLVNum];
+				astTLVInfo = new TSOTLVUNIT[nTLVNum];
 				for( int i=0; i<this.nTLVNum; ++i )
 				{
 					astTLVInfo[i] = new TSOTLVUNIT();

@@ -25,9 +25,9 @@ namespace ZalnoMex
         public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            nBanker = (short)0;
-            nOrderTrumpTotalSecond = (short)0;
-            nTLVNum = (short)0;
+            nBanker = 0;
+            nOrderTrumpTotalSecond = 0;
+            nTLVNum = 0;
             for (int i = 0; i < 16; ++ i)
             {
                 iRet = astTLVInfo[i].construct();
@@ -112,7 +112,7 @@ namespace ZalnoMex
 
         public uint getMaxNetSize()
         {
-            return (uint)166726;
+            return 166726;
         }
 
 
@@ -190,7 +190,7 @@ namespace ZalnoMex
                 return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 
             TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
-            TdrError.ErrorType iRet = load(ref srcBuf, (uint)cutVer);
+            TdrError.ErrorType iRet = load(ref srcBuf, cutVer);
             usedSize = srcBuf.getUsedSize();
             return iRet;
         }
@@ -239,7 +239,7 @@ namespace ZalnoMex
 
             for(int i = 0 ; i < 16; ++ i)
             {
-                iRet = astTLVInfo[i].load(ref srcBuf,(uint)cutVer);
+                iRet = astTLVInfo[i].load(ref srcBuf, cutVer);
                 if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
                     return iRet;
             }

@@ -186,7 +186,7 @@ namespace ZalnoMex
 		/// </summary>
 		public  uint getMaxNetSize()
 		{
-			return ((uint)167466);
+			return 167466;
 		}  
 		
 		

@@ -36,9 +36,9 @@ namespace ZalnoMex
       // Defaults: seat -1, counts 0, no TLV units in use. Each unit is then reset, and the first
       // unit error is returned.
       iSeatID = -1;
-      nQuitPlayerNum = (Int16) 0;
-      nMatchPlayerNum = (Int16) 0;
-      nTLVNum = (Int16) 0;
+      nQuitPlayerNum = 0;
+      nMatchPlayerNum = 0;
+      nTLVNum = 0;
       for (int i = 0; i < 16; i++)
       {
          iRet = astTLVInfo[i].construct();
@@ -105,7 +105,7 @@ if(( iRet = astTLVInfo[i0].pack(ref destBuf, cutVer)) != TdrError.ErrorType.TDR_
     public UInt32 getMaxNetSize()
     {
        // Upper bound used for buffer sizing. It must be raised if fields or the TLV limit grow.
-       return (UInt32)166730;
+       return 166730;
     }
  
     public TdrError.ErrorType unpack(ref byte[] buffer,int size, ref int usedSize, UInt32 cutVer)

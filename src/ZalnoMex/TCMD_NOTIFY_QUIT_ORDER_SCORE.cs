@@ -25,14 +25,14 @@ namespace ZalnoMex
         public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            nCurSeatID = (short)0;
-            nNextSeatID = (short)0;
-            nBanker = (short)0;
-            nScore = (short)0;
+            nCurSeatID = 0;
+            nNextSeatID = 0;
+            nBanker = 0;
+            nScore = 0;
             // The multiplier defaults to 1 rather than 0, so a freshly constructed message scales
             // a score by one.
-            iRatio = (int)1;
-            nTLVNum = (short)0;
+            iRatio = 1;
+            nTLVNum = 0;
             for (int i = 0; i < 16; ++ i)
             {
                 iRet = astTLVInfo[i].construct();
@@ -133,7 +133,7 @@ namespace ZalnoMex
 
         public uint getMaxNetSize()
         {
-            return (uint)166734;
+            return 166734;
         }
 
 
@@ -223,7 +223,7 @@ namespace ZalnoMex
                 return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
 
             TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
-            TdrError.ErrorType iRet = load(ref srcBuf, (uint)cutVer);
+            TdrError.ErrorType iRet = load(ref srcBuf, cutVer);
             usedSize = srcBuf.getUsedSize();
             return iRet;
         }
@@ -284,7 +284,7 @@ namespace ZalnoMex
 
             for(int i = 0 ; i < 16; ++ i)
             {
-                iRet = astTLVInfo[i].load(ref srcBuf,(uint)cutVer);
+                iRet = astTLVInfo[i].load(ref srcBuf, cutVer);
                 if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
                     return iRet;
             }

@@ -75,26 +75,26 @@ public class TCMD_NOTIFY_REPLAY_INFO_SF : tsf4g_csharp_interface, tsf4g_tdr_csha
 		public tsf4g_tdr_csharp.TdrError.ErrorType construct()
 		{
 			tsf4g_tdr_csharp.TdrError.ErrorType ret = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
-			dwGame_status = (UInt32)0;
-			iTotalSecond = (Int32)0;
-			iLeftSecond = (Int32)0;
-			nTrustTotalSecond = (Int16)0;
-			chIsTestRoom = (SByte)0;
-			iTicketCost = (Int32)0;
-			iBanker = (Int32)0;
-			iFriend = (Int32)0;
-			iSetFriendCard = (Int32)0;
-			iOnTurn = (Int32)0;
-			iFirstTurn = (Int32)0;
-			iMaxPlayer = (Int32)0;
-			iTrumpCard = (Int32)0;
-			iOrderScore = (Int32)0;
-			iOrderRatio = (Int32)0;
-			nOrderScoreDouble = (Int16)0;
-			nOrderScoreQuad = (Int16)0;
-			iNonBankerTotalScore = (Int32)0;
-			iPlayerCardsLen = (Int32)0;
-			iBeneathCardsLen = (Int32)0;
+			dwGame_status = 0;
+			iTotalSecond = 0;
+			iLeftSecond = 0;
+			nTrustTotalSecond = 0;
+			chIsTestRoom = 0;
+			iTicketCost = 0;
+			iBanker = 0;
+			iFriend = 0;
+			iSetFriendCard = 0;
+			iOnTurn = 0;
+			iFirstTurn = 0;
+			iMaxPlayer = 0;
+			iTrumpCard = 0;
+			iOrderScore = 0;
+			iOrderRatio = 0;
+			nOrderScoreDouble = 0;
+			nOrderScoreQuad = 0;
+			iNonBankerTotalScore = 0;
+			iPlayerCardsLen = 0;
+			iBeneathCardsLen = 0;
 			for (int i = 0; i < 4; i++)
 			{
 				ret = astLastRoundCards[i].construct();
@@ -111,7 +111,7 @@ public class TCMD_NOTIFY_REPLAY_INFO_SF : tsf4g_csharp_interface, tsf4g_tdr_csha
 					return ret;
 				}
 			}
-			nTLVNum = (Int16)0;
+			nTLVNum = 0;
 			for (int i = 0; i < 16; i++)
 			{
 				ret = astTLVInfo[i].construct();
@@ -416,7 +416,7 @@ public class TCMD_NOTIFY_REPLAY_INFO_SF : tsf4g_csharp_interface, tsf4g_tdr_csha
 		/// </summary>
 		public UInt32 getMaxNetSize()
 		{
-			return (UInt32)167389;
+			return 167389;
 		}
 
 

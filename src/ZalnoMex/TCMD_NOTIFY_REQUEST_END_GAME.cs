@@ -112,7 +112,7 @@ namespace ZalnoMex
 
 		public uint getMaxNetSize()
 		{
-			return (uint)166726;
+			return 166726;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

@@ -105,7 +105,7 @@ namespace ZalnoMex
 
 		public uint getMaxNetSize()
 		{
-			return (uint)166724;
+			return 166724;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

@@ -50,17 +50,17 @@ namespace ZalnoMex
 		public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            chBIsLimitLevel = (sbyte)0;
-            iNSeeScoreTime = (int)0;
-            iNMinLever = (int)0;
-            chBIsLimitSec = (sbyte)0;
-            iNgivecardtime = (int)0;
-            chBIsTestRoom = (sbyte)0;
-            iNMaxChip = (int)0;
-            iNChargeMode = (int)0;
-            iNHallOrIE = (int)0;
-            iNTicketCost = (int)0;
-            nTLVNum = (short)0;
+            chBIsLimitLevel = 0;
+            iNSeeScoreTime = 0;
+            iNMinLever = 0;
+            chBIsLimitSec = 0;
+            iNgivecardtime = 0;
+            chBIsTestRoom = 0;
+            iNMaxChip = 0;
+            iNChargeMode = 0;
+            iNHallOrIE = 0;
+            iNTicketCost = 0;
+            nTLVNum = 0;
 
             for (int i=0; i<16; i++)
             {

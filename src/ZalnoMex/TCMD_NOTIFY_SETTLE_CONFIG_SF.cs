@@ -121,22 +121,22 @@ namespace ZalnoMex
 			{
 				return result;
 			}
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
 			// Catches an array that unpack shrank below nTLVNum, which the loop would otherwise
 			// index past.
-			if (this.astTLVInfo.Length < (int)this.nTLVNum)
+			if (this.astTLVInfo.Length < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
 			// Only the first nTLVNum entries are packed; later slots are not sent.
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				result = this.astTLVInfo[i].pack(ref destBuf, cutVer);
 				if (result != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -207,25 +207,25 @@ namespace ZalnoMex
 			}
 			// A negative or oversized count from the wire is rejected before any slot is touched,
 			// so a bad count cannot force a large allocation.
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
 			// Replaces the array with exactly nTLVNum fresh slots when it is too short; a later
 			// smaller message keeps the existing slots.
-			if (this.astTLVInfo.Length < (int)this.nTLVNum)
+			if (this.astTLVInfo.Length < nTLVNum)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[(int)this.nTLVNum];
-				for (int i = 0; i < (int)this.nTLVNum; i++)
+				this.astTLVInfo = new TSOTLVUNIT[nTLVNum];
+				for (int i = 0; i < nTLVNum; i++)
 				{
 					this.astTLVInfo[i] = new TSOTLVUNIT();
 				}
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				result = this.astTLVInfo[i].unpack(ref srcBuf, cutVer);
 				if (result != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -373,15 +373,15 @@ namespace ZalnoMex
 				return result;
 			}
 			// The count is range-checked again here so printing never indexes past the 16 slots.
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				// Null slots are skipped, leaving gaps in the printed indices.
 				if (this.astTLVInfo[i] != null)

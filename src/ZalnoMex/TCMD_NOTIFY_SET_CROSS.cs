@@ -42,7 +42,7 @@ public class TCMD_NOTIFY_SET_CROSS : tsf4g_csharp_interface, IPackable, IUnpacka
        iRatio = 1;
        iStage = 0;
        iCardsNum = 0;
-       nTLVNum = (Int16) 0;
+       nTLVNum = 0;
        for (int i = 0; i < 16; i++)
         {
            iRet = astTLVInfo[i].construct();
@@ -121,7 +121,7 @@ if((iRet = astTLVInfo[i0].pack(ref destBuf, cutVer)) != TdrError.ErrorType.TDR_N
     {
        // This is 108 more than TCMD_NOTIFY_QUIT_CROSS (166838 - 166730). The figure tracks the
        // extra Int32 fields and up to 25 cards, and must be updated with the layout.
-       return (UInt32)166838;
+       return 166838;
     }
  
     public TdrError.ErrorType unpack(ref byte[] buffer,int size, ref int usedSize, UInt32 cutVer)

@@ -58,9 +58,9 @@ namespace ZalnoMex
             iWhoIsOrderer = 0;
             iBankerChair = 0;
             iTimeOfSetBeneath = 0;
-            chTrump = (sbyte)0;
-            chTrumpCount = (sbyte)0;
-            chAntiRatio = (sbyte)0;
+            chTrump = 0;
+            chTrumpCount = 0;
+            chAntiRatio = 0;
             iBeneathCardsNum = 0;
             nTLVNum = 0;
             for (int i = 0; i < 16; i++)
@@ -551,7 +551,7 @@ namespace ZalnoMex
                 return TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
             }
 
-            iRet = TdrBufUtil.printArray(ref destBuf, indent, separator, "[BeneathCards]", (System.Int64)iBeneathCardsNum);
+            iRet = TdrBufUtil.printArray(ref destBuf, indent, separator, "[BeneathCards]", iBeneathCardsNum);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -626,7 +626,7 @@ namespace ZalnoMex
                 return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
             }
 
-            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, (int)size);
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
             TdrError.ErrorType iRet = getSizeInfo(srcBuf, ref sizeInfo);
             return iRet;
         }

@@ -36,8 +36,8 @@ namespace ZalnoMex
 		public TdrError.ErrorType construct()
         {
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-            iCount = (int)0;
-            nTLVNum = (short)0;
+            iCount = 0;
+            nTLVNum = 0;
 
             for (int i=0; i<16; i++)
             {

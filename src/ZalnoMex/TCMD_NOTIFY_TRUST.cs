@@ -119,7 +119,7 @@ public class TCMD_NOTIFY_TRUST : tsf4g_csharp_interface, IPackable, IUnpackable
         // total is 5 + 2 + 166720 = 166727.
         uint maxNetSize = 5;
         maxNetSize+=(2+10420*16);
-        return (uint)maxNetSize;
+        return maxNetSize;
     }
 
     public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

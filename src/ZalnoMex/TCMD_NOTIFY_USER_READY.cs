@@ -112,7 +112,7 @@ namespace ZalnoMex
 
 		public uint getMaxNetSize()
 		{
-			return (uint)166730;
+			return 166730;
 		}
 
 		public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)

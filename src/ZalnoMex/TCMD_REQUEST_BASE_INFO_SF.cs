@@ -118,7 +118,7 @@ namespace ZalnoMex
 		/// </summary>
 		public uint getMaxNetSize()
 		{
-			return (uint)166750;
+			return 166750;
 		}
 		public TdrError.ErrorType unpack( ref  byte[] buffer, int size, ref int usedSize, uint cutVer )
 		{

@@ -297,7 +297,7 @@ namespace ZalnoMex
             TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
 
             // The reserved block is always printed in full, 12 values followed by one separator.
-            iRet = TdrBufUtil.printArray(ref destBuf, indent, separator, "[nReserved]", (System.Int64)12);
+            iRet = TdrBufUtil.printArray(ref destBuf, indent, separator, "[nReserved]", 12);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -371,7 +371,7 @@ namespace ZalnoMex
                 return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
             }
 
-            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, (int)size);
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
             TdrError.ErrorType iRet = getSizeInfo(srcBuf, ref sizeInfo);
             return iRet;
         }

@@ -102,7 +102,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				errorType = this.astTLVInfo[i].pack(ref destBuf, cutVer);
 				if (errorType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -166,13 +166,13 @@ namespace ZalnoMex
 			// are neither read nor cleared.
 			if (this.astTLVInfo.Length < this.nTLVNum)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[(int)this.nTLVNum];
-				for (int i = 0; i < (int)this.nTLVNum; i++)
+				this.astTLVInfo = new TSOTLVUNIT[nTLVNum];
+				for (int i = 0; i < nTLVNum; i++)
 				{
 					this.astTLVInfo[i] = new TSOTLVUNIT();
 				}
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				errorType = this.astTLVInfo[i].unpack(ref srcBuf, cutVer);
 				if (errorType != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -279,7 +279,7 @@ namespace ZalnoMex
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				if (this.astTLVInfo[i] != null)
 				{

@@ -97,23 +97,23 @@ namespace ZalnoMex
 			{
 				return result;
 			}
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
 			// Guards against an array shrunk by unpack to fewer than nTLVNum slots, which pack
 			// would otherwise index past.
-			if (this.astTLVInfo.Length < (int)this.nTLVNum)
+			if (this.astTLVInfo.Length < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_VAR_ARRAY_CONFLICT;
 			}
 			// Only the first nTLVNum slots go on the wire; later slots are ignored even if they
 			// hold data.
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				result = this.astTLVInfo[i].pack(ref destBuf, cutVer);
 				if (result != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -164,25 +164,25 @@ namespace ZalnoMex
 			{
 				return result;
 			}
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
 			// Grows the array to exactly nTLVNum when a count exceeds the current length; it is
 			// never shrunk, so a later smaller count reuses existing slots.
-			if (this.astTLVInfo.Length < (int)this.nTLVNum)
+			if (this.astTLVInfo.Length < nTLVNum)
 			{
-				this.astTLVInfo = new TSOTLVUNIT[(int)this.nTLVNum];
-				for (int i = 0; i < (int)this.nTLVNum; i++)
+				this.astTLVInfo = new TSOTLVUNIT[nTLVNum];
+				for (int i = 0; i < nTLVNum; i++)
 				{
 					this.astTLVInfo[i] = new TSOTLVUNIT();
 				}
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				result = this.astTLVInfo[i].unpack(ref srcBuf, cutVer);
 				if (result != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR)
@@ -297,15 +297,15 @@ namespace ZalnoMex
 			}
 			// The range checks repeat here so a bad count cannot index past 16 slots while
 			// printing.
-			if (0 > (int)this.nTLVNum)
+			if (0 > nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_MINUS_REFER_VALUE;
 			}
-			if (16 < (int)this.nTLVNum)
+			if (16 < nTLVNum)
 			{
 				return tsf4g_tdr_csharp.TdrError.ErrorType.TDR_ERR_REFER_SURPASS_COUNT;
 			}
-			for (int i = 0; i < (int)this.nTLVNum; i++)
+			for (int i = 0; i < nTLVNum; i++)
 			{
 				// Null slots are skipped silently, so the printed list can have gaps in its
 				// indices.

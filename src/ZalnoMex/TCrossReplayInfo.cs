@@ -39,13 +39,13 @@ namespace ZalnoMex
 		{
 			TdrError.ErrorType ret = TdrError.ErrorType.TDR_NO_ERROR;
 			// The ratio defaults to 1, while every other scalar defaults to 0.
-			this.iRatio = (int)1;
-			this.nGiveCardSecond = (short)0;
-			this.nReceiveCardSecond = (short)0;
-            this.nSkipReason = (short)0;
-            this.nPlayerStatus = (short)0;
-            this.nQuitPlayerNum = (short)0;
-            this.nMatchPlayerNum = (short)0;
+			this.iRatio = 1;
+			this.nGiveCardSecond = 0;
+			this.nReceiveCardSecond = 0;
+            this.nSkipReason = 0;
+            this.nPlayerStatus = 0;
+            this.nQuitPlayerNum = 0;
+            this.nMatchPlayerNum = 0;
 			// The nested statuses are reset too, so seat IDs become -1. The first failing
 			// construct stops the reset partway.
 			ret = stACCrossStatus.construct ();
@@ -54,8 +54,8 @@ namespace ZalnoMex
 			ret = stBDCrossStatus.construct ();
 			if (ret != 0)
 				return ret;
-			this.iGivedCardNum = (int)0;
-			this.iReceivedCardNum = (int)0;
+			this.iGivedCardNum = 0;
+			this.iReceivedCardNum = 0;
 			return ret;
 		}
 
@@ -157,7 +157,7 @@ namespace ZalnoMex
 		{
 			// Worst case: 4 (ratio) + 6*2 (shorts) = 16; plus 2*6 (statuses) = 28; plus 4 + 5*4
 			// (given) = 52; plus 4 + 5*4 (received) = 76 bytes.
-			return (uint)76;
+			return 76;
 		}
 
 		public TdrError.ErrorType unpack (ref byte[] buffer, int size, ref int usedSize, uint cutVer)

@@ -73,7 +73,7 @@ public class TSOTLVUNIT : tsf4g_csharp_interface, tsf4g_tdr_csharp.IPackable, ts
 		{
 			return iRet;
 		}
-		int TLVParameType_len = (int)(destBuf.getUsedSize() - SelectorRefStartUsedSize);
+		int TLVParameType_len = destBuf.getUsedSize() - SelectorRefStartUsedSize;
 
 		// The length is stored unsigned, so values up to 65535 fit. A longer value would wrap.
 		iRet = destBuf.writeUInt16((ushort)(TLVParameType_len), SelectorLenRefPos);

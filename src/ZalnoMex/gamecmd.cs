@@ -23,8 +23,8 @@ namespace ZalnoMex {
         /// </summary>
         public tsf4g_tdr_csharp.TdrError.ErrorType construct() {
             tsf4g_tdr_csharp.TdrError.ErrorType ret = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
-            iMsgID = (Int32)(0);
-            nTLVNum = (short)(0);
+            iMsgID = 0;
+            nTLVNum = 0;
             for (int i = 0; i < 16; i++)
             {
                 ret = astTLVInfo[i].construct();
@@ -88,7 +88,7 @@ namespace ZalnoMex {
                 return ret;
             }
 
-            ret = destBuf.writeUInt8((byte)0);
+            ret = destBuf.writeUInt8(0);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR) {
                 return ret;
             }
@@ -231,7 +231,7 @@ namespace ZalnoMex {
             // Only a too-short array is replaced, and then with exactly nTLVNum slots. A longer
             // array is reused, so slots past nTLVNum keep whatever they held before.
             if (astTLVInfo.Length < nTLVNum) {
-                astTLVInfo = new TSOTLVUNIT[(int)nTLVNum];
+                astTLVInfo = new TSOTLVUNIT[nTLVNum];
                 for (int j = 0; j < nTLVNum; j++) {
                     astTLVInfo[j] = new TSOTLVUNIT() ;
                 }
@@ -421,7 +421,7 @@ namespace ZalnoMex {
         /// </summary>
         public tsf4g_tdr_csharp.TdrError.ErrorType construct() {
             tsf4g_tdr_csharp.TdrError.ErrorType ret = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
-            nTLVNum = (short)(0);
+            nTLVNum = 0;
             for (int i = 0; i < 16; i++)
             {
                 ret = astTLVInfo[i].construct();
@@ -479,7 +479,7 @@ namespace ZalnoMex {
                 return ret;
             }
 
-            ret = destBuf.writeUInt8((byte)0);
+            ret = destBuf.writeUInt8(0);
             if (ret != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR) {
                 return ret;
             }
@@ -602,7 +602,7 @@ namespace ZalnoMex {
 
             // A longer array is reused, so slots past nTLVNum keep earlier contents.
             if (astTLVInfo.Length < nTLVNum) {
-                astTLVInfo = new TSOTLVUNIT[(int)nTLVNum];
+                astTLVInfo = new TSOTLVUNIT[nTLVNum];
                 for (int j = 0; j < nTLVNum; j++) {
                     astTLVInfo[j] = new TSOTLVUNIT() ;
                 }

@@ -34,8 +34,8 @@ namespace ZalnoMex
 		tsf4g_tdr_csharp.TdrError.ErrorType tErrorSc = tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR;
 			iNAntichair = 0;
 			iNtimelong = 0;
-			chBCanAnti = (sbyte)0;
-			chBIsAnti = (sbyte)0;
+			chBCanAnti = 0;
+			chBIsAnti = 0;
 			nTLVNum = 0;
 			// construct stops at the first entry that fails to reset, so the entries after it keep
 			// their old contents.

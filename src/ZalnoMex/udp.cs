@@ -28,12 +28,12 @@ namespace ZalnoMex
 		public TdrError.ErrorType construct()
 		{
 			TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
-			iType = (int)(0);
-			iEno = (int)(0);
+			iType = 0;
+			iEno = 0;
 			{
 		        // iType is set to 0 first, so stValue is reset for selector 0 and not for the
 		        // previous type.
-		        long selectorTemp = (long)iType;
+		        long selectorTemp = iType;
 		        iRet = stValue.construct(selectorTemp);
 		        if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
 		        {
@@ -133,7 +133,7 @@ namespace ZalnoMex
 		{
 			// This is a fixed upper bound for the whole record, including the largest stValue
 			// case. A buffer of this size cannot overflow.
-			uint maxSize = (uint)(833698);
+			uint maxSize = 833698;
 			return maxSize;
 		}
 		
@@ -454,7 +454,7 @@ namespace ZalnoMex
 		public uint getMaxNetSize()
 		{
 			// One int16 is 2 bytes.
-			uint maxSize = (uint)(2);
+			uint maxSize = 2;
 			return maxSize;
 		}
 		
@@ -708,7 +708,7 @@ namespace ZalnoMex
 		public uint getMaxNetSize()
 		{
 			// 4 entries of 4 bytes each: 4 * 4 = 16.
-			uint maxSize = (uint)(16);
+			uint maxSize = 16;
 			return maxSize;
 		}
 		
@@ -1015,7 +1015,7 @@ namespace ZalnoMex
 		public uint getMaxNetSize()
 		{
 			// Worst case is the count plus 25 cards: 4 + 25 * 4 = 104 bytes.
-			uint maxSize = (uint)(104);
+			uint maxSize = 104;
 			return maxSize;
 		}
 		
