@@ -39,7 +39,7 @@ public partial class UIPlayAnimation : MonoBehaviour
 		Direction dir = forward ? playDirection : ((Direction)pd);
 		if (dir == Direction.Toggle) dir = Direction.Forward;
 
-		if ((int)disableWhenFinished != 0 && (int)dir == (int)disableWhenFinished) go.SetActive(false);
+		if (disableWhenFinished != 0 && (int)dir == (int)disableWhenFinished) go.SetActive(false);
 
 		if (current == null)
 		{

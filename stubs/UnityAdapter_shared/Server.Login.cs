@@ -231,7 +231,7 @@ namespace UnityAdapterShared
         {
             string newest = Environment.GetEnvironmentVariable("GAME_SERVER_VERSION");
             T2UDownloadContentInfo info = new T2UDownloadContentInfo();
-            info.eUpdateType = (int)VersionUpdateType.VERSION_UPDATE_NOT_FORCE;
+            info.eUpdateType = VersionUpdateType.VERSION_UPDATE_NOT_FORCE;
             if (!string.IsNullOrEmpty(newest) && new Version(newest) > new Version(ClientVersion))
             {
                 info.eUpdateType = (int)UpdateVersionInfo.VersionType.eUpDate_PromotFul;

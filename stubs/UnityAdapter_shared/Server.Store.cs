@@ -170,7 +170,7 @@ namespace UnityAdapterShared
         [On(UnityToTSDK.ReqManipulatePlayerConfig)]
         static void PlayerConfig(U2TManipulatePlayerConfig message)
         {
-            if (message.iCmd == (int)Cmd_Player.CmdSetSkin)
+            if (message.iCmd == Cmd_Player.CmdSetSkin)
             {
                 Self.Skin = Encoding.UTF8.GetString(message.szData, 0, message.nDataLen);
                 return;
