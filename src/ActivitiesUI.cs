@@ -170,7 +170,7 @@ public class ActivitiesUI : MonoBehaviour
         // m_btnIndex is still advanced.
         btn1.name = "ActBtnLucky";
         btn1.transform.FindChild("icon_effect").gameObject.SetActive(false);
-        Transform lunpanTransform = (Transform)btn1.transform.FindChild("lunpan_icon");
+        Transform lunpanTransform = btn1.transform.FindChild("lunpan_icon");
         lunpanTransform.gameObject.SetActive(true);
 
         string imageName = luckwheelInfo.imageName;

@@ -305,7 +305,7 @@ public class ActivityCenter : MonoBehaviour {
 			HideWebView(webView);
 			_webView = null;
 			
-			GameManager.GetTsdkManager().QueryPlayerMoney(LocalStorage.Uin, (int)1);
+			GameManager.GetTsdkManager().QueryPlayerMoney(LocalStorage.Uin, 1);
 		}
 	}
 	

@@ -536,7 +536,7 @@ public class ActivityHandler : UIBaseWindow
         if (panelScrollView.verticalScrollBar && selectId + 1 > MaxButtonCount)
         {
             // With selectId 6 of 10 entries the bar is set to 7 / 10 = 0.7.
-            panelScrollView.verticalScrollBar.value = (float)(selectId + 1) / (float)list.Count;
+            panelScrollView.verticalScrollBar.value = (selectId + 1) / (float)list.Count;
         }
     }
 

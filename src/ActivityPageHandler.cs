@@ -332,7 +332,7 @@ public class ActivityPageHandler : MonoBehaviour {
                 // A zero total leaves the slider at its prefab value and avoids dividing by zero.
                 if (tfSlider != null && data.taskData.children[i].total != 0) {
                     UISlider slider = tfSlider.gameObject.GetComponent<UISlider>();
-                    slider.value = (float)data.taskData.children[i].process / (float)data.taskData.children[i].total;
+                    slider.value = data.taskData.children[i].process / (float)data.taskData.children[i].total;
                 }
             }
             if (data.taskData.children.Count > 0) {
@@ -614,7 +614,7 @@ public class ActivityPageHandler : MonoBehaviour {
         // subStep is the fraction of the way from the last reached threshold to the next one.
         // Example with totals 10, 30, 60 and process 18: nextIndex is 1, lastTotal is 10,
         // nextTotal is 30, subStep is 0.4, step is 1/3, so the slider reads (1 + 0.4) / 3 ≈ 0.47.
-        float subStep = ((float)taskProcess - (float)lastTotal) / ((float)nextTotal - (float)lastTotal);
+        float subStep = (taskProcess - (float)lastTotal) / (nextTotal - (float)lastTotal);
 
         slider.value = (nextIndex + subStep) * step;
     }

@@ -340,13 +340,13 @@ public class BigBalancePanel : UIBaseWindow
 			{
 				// The division by 2 is applied after the float multiply, so an odd rival sum keeps
 				// its half instead of truncating.
-				multipleNum = (float)_psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[i]
-				* (float)(_psd.lastMultipleNumList[0] + _psd.lastMultipleNumList[2]) / 2;
+				multipleNum = _psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[i]
+				* (_psd.lastMultipleNumList[0] + _psd.lastMultipleNumList[2]) / 2;
 			}
 			else 
 			{
-				multipleNum = (float)_psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[i]
-				* (float)(_psd.lastMultipleNumList[1] + _psd.lastMultipleNumList[3]) / 2;
+				multipleNum = _psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[i]
+				* (_psd.lastMultipleNumList[1] + _psd.lastMultipleNumList[3]) / 2;
 			}
 			UILabel muitleNumber = _mPlayers[i].transform.Find("Lab_MultipleNum").GetComponent<UILabel>();
 			
@@ -524,8 +524,8 @@ public class BigBalancePanel : UIBaseWindow
 				_labMultipleNum_Public.text = _psd.lastPublicMultiple + "";
 				_labMultipleNum_Mine.text = _psd.lastMultipleNumList[1] + "";
 				_labMultipleNum_Rival.text = "(" + _psd.lastMultipleNumList[0] + "+" + _psd.lastMultipleNumList[2] + ")/2";
-				float multiple = (float)_psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[1] *
-					(float)(_psd.lastMultipleNumList[0] + _psd.lastMultipleNumList[2]) / 2;
+				float multiple = _psd.lastPublicMultiple * (float)_psd.lastMultipleNumList[1] *
+					(_psd.lastMultipleNumList[0] + _psd.lastMultipleNumList[2]) / 2;
 				_labMultipleNum_Total.text = multiple.ToString();
 			}
 			else

@@ -69,7 +69,7 @@ public static class CGIManager
     {
         //响应
         GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UMsgMailInfo>(
-            (RenviNor.TSDKToUnity)responseCmd, (XCGIId, XCGIRetInfo) =>
+            responseCmd, (XCGIId, XCGIRetInfo) =>
         {
             onSuccess(XCGIRetInfo);
         }
@@ -90,7 +90,7 @@ public static class CGIManager
         {
             // Type value 0 selects NormalDomain; every other type except NONE selects
             // ExchangeDomain.
-            cgiDomain = (int)type == 0 ? cgiDomains.NormalDomain : cgiDomains.ExchangeDomain;
+            cgiDomain = type == 0 ? cgiDomains.NormalDomain : cgiDomains.ExchangeDomain;
         }
         return cgiDomain;
     }

@@ -104,7 +104,7 @@ public class Chat : MonoBehaviour
 		var messageChat = new U2TMsgChat();
 		messageChat.cmdId = 205;
 		messageChat.playerId = playerData.playerId;
-		messageChat.tableId = (short)playerData.tableId;
+		messageChat.tableId = playerData.tableId;
 		messageChat.type = 1;
 		messageChat.talkId = 0;
 		// The text starts at byte 11, and the length counts that 11-byte offset plus the
@@ -288,7 +288,7 @@ public class Chat : MonoBehaviour
 		var messageChat = new U2TMsgChat();
 		messageChat.cmdId = 205;
 		messageChat.playerId = playerData.playerId;
-		messageChat.tableId = (short)playerData.tableId;
+		messageChat.tableId = playerData.tableId;
 		messageChat.type = (short)type;
 		messageChat.talkId = (short)talkId;
 		messageChat.talktextLen = 0;

@@ -396,7 +396,7 @@ public static class CreatePrivateRoom{
 
                                 //不是从线上赛进入，直接回到游戏
 
-                                Enter((uint)msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
+                                Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
                             }
                             else
                             {
@@ -436,7 +436,7 @@ public static class CreatePrivateRoom{
         {
             if (requestSign == -1)
             {
-                Enter((uint)msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
+                Enter(msg.dwSceneID, 2, msg.nSvrID, msg.nRoomID);
             }
            
             LocalStorage.CanShowQuickStatrtButton = false;

@@ -200,7 +200,7 @@ public static class EnterFriendPrivateRoom {
             if (olympicMatch != null) {
                 SceneName = olympicMatch.Name;
             } else {
-                SceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName((uint)(msg.dwSceneID));
+                SceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName(msg.dwSceneID);
                 if (SceneName == null) {
                     Logger.Log("QuickEnterGame ReEnter: SceneName not found in config!");
                 }
@@ -236,7 +236,7 @@ public static class EnterFriendPrivateRoom {
                                     var go = NGUITools.AddChild<Lobby.Match.OlympicEnter>(uiRoot.gameObject);
                                     // This uses the scene, server and room from the first reply,
                                     // captured in msg, not from the confirming reply y.
-                                    go.InvokeReEnter((int)msg.dwSceneID, (int)msg.nSvrID, msg.nRoomID, olympicMatch, () => {
+                                    go.InvokeReEnter((int)msg.dwSceneID, msg.nSvrID, msg.nRoomID, olympicMatch, () => {
                                         EnterRoomLoading.Kill();
                                     });
                                 } else {
@@ -319,7 +319,7 @@ public static class EnterFriendPrivateRoom {
                 FriendRoomTabInfo.ReserveLen = message.nReserveLen;
                 // Reserve is sized to exactly nReserveLen. A zero length gives an empty array and
                 // skips the copy.
-                FriendRoomTabInfo.Reserve = new byte[(int)(message.nReserveLen)];
+                FriendRoomTabInfo.Reserve = new byte[message.nReserveLen];
                 FriendRoomTabInfo.PlayerNum = message.iPlayerNum;
                 // The arrays are assigned before the copies, and the copies fill those same arrays
                 // through LocalStorage.
@@ -341,7 +341,7 @@ public static class EnterFriendPrivateRoom {
         // other reply, including a failed lookup, is shown as a closed room.
         if (message.nResultID == 0 && message.iPlayerNum != 0 && message.iPlayerNum != 4) {
 
-            LocalStorage.FriendRoomInfo.uRoomNo = (ulong)(message.dwRoomID);
+            LocalStorage.FriendRoomInfo.uRoomNo = message.dwRoomID;
             RenviNor.U2TMsgQuickEnterGame msg;
             msg.cmdId = 9;
             msg.unSceneID = message.dwSceneID;
@@ -509,7 +509,7 @@ public static class EnterFriendPrivateRoom {
         Logger.Log("dwSceneID:" + msg.dwSceneID + " bIsLocked: " + msg.bIsLocked + " SvrId: " + msg.nSvrID + " RoomId: " + msg.nRoomID + " nOnline: " + msg.nOnline + " iResultID: " + msg.iResultID);
         if (msg.iResultID == 0) {
             if (msg.bIsLocked && unSceneId != msg.dwSceneID) {
-                string SceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName((uint)(msg.dwSceneID));
+                string SceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName(msg.dwSceneID);
                 if (SceneName == null) {
                     Logger.Log("Bad Scene Configuration!!!!!!!No SceneName Found");
                 }

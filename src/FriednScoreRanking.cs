@@ -304,7 +304,7 @@ public class FriednScoreRanking: MonoBehaviour
         }
 
         GameObject rankingScrollPrefab = (GameObject)GameManager.GetResManager().LoadResource("Prefabs/Ranking Scroll_friend");
-        rankingScroll = ((GameObject)NGUITools.AddChild(gameObject, rankingScrollPrefab)).transform;
+        rankingScroll = NGUITools.AddChild(gameObject, rankingScrollPrefab).transform;
         rankingScroll.name = "Ranking Scroll";
         uiGrid = rankingScroll.transform.Find("ViewUIGrid");
 
@@ -410,7 +410,7 @@ public class FriednScoreRanking: MonoBehaviour
 
                 // Guests, unset account types and players without an album URL get the bundled
                 // default avatar.
-                if (TempAccountType == TSDKPlatform.Guest || (int)TempAccountType == 0 || avatarUrl.Equals(String.Empty))
+                if (TempAccountType == TSDKPlatform.Guest || TempAccountType == 0 || avatarUrl.Equals(String.Empty))
                 {
                     ImageProvider.Instance.SetLocalImage(facesImgs.GetComponent<UITexture>(), "default_avatar2.png");
                 }

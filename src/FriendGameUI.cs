@@ -788,7 +788,7 @@ public class FriendGameUI : UnityEngine.MonoBehaviour
         }
 
         mgc.avatarButtons[id].onClick.Clear();
-        mgc.avatarButtons[id].onClick.Add(new EventDelegate((EventDelegate.Callback)delegate
+        mgc.avatarButtons[id].onClick.Add(new EventDelegate(delegate
         {
             // The seat is read when the avatar is clicked, from the id captured for this update.
             int localSeatID = id;

@@ -529,7 +529,7 @@ public class FriendPrivateRoom : MonoBehaviour {
             if(!loadingScript)
             {
                 object loadingEffect = GameManager.GetResManager().LoadResource("Prefabs/Prefabs_effects/EnterRoomLoading");
-                var loadingEffectObj = (GameObject)NGUITools.AddChild(root.transform.gameObject, loadingEffect as GameObject);
+                var loadingEffectObj = NGUITools.AddChild(root.transform.gameObject, loadingEffect as GameObject);
 
                 UISprite mask = loadingEffectObj.transform.Find("Mask").gameObject.GetComponent<UISprite>();
                 mask.SetAnchor(root.gameObject, 0, 0, 0, 0);
@@ -1032,7 +1032,7 @@ public class FriendPrivateRoom : MonoBehaviour {
             }
             else
             {
-                sceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName((uint)msg.dwSceneID);
+                sceneName = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().GetSceneName(msg.dwSceneID);
                 if (sceneName == null)
                 {
                     Logger.Log("QuickEnterGame ReEnter: SceneName not found in config!");
@@ -1068,7 +1068,7 @@ public class FriendPrivateRoom : MonoBehaviour {
                                 Lobby.Match.OlympicEnter olympicEnter = uiRoot.gameObject.AddChild<Lobby.Match.OlympicEnter>();
                                 // This re-entry path shows its own loading effect, so only the
                                 // callback kills it.
-                                olympicEnter.InvokeReEnter((int)msg.dwSceneID, (int)msg.nSvrID, (int)msg.nRoomID, olympicMatch, () => { EnterRoomLoading.Kill(); }); //服上面进会调用EnterRoomLoading
+                                olympicEnter.InvokeReEnter((int)msg.dwSceneID, msg.nSvrID, msg.nRoomID, olympicMatch, () => { EnterRoomLoading.Kill(); }); //服上面进会调用EnterRoomLoading
                             }
                             else
                             {

@@ -139,7 +139,7 @@ public class GSPersonalInfoPanelPlugin : MonoBehaviour
         if (inGame)
         {
             var uiRoot = UIManager.GetInstance().uiroot;
-            uiRoot.GetComponent<GiftSystem>().SendGift(itemId, (short)PlayerDataMgr.Instance.PlayerMe.tableId, PlayerDataMgr.Instance.PlayerMe.nickString, targetUin);
+            uiRoot.GetComponent<GiftSystem>().SendGift(itemId, PlayerDataMgr.Instance.PlayerMe.tableId, PlayerDataMgr.Instance.PlayerMe.nickString, targetUin);
         }
         else
         {

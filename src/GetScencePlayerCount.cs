@@ -137,8 +137,8 @@ public class GetScencePlayerCount : MonoBehaviour
     void RefreshOnlineNumber()
     {
         U2TMsgOnlineNumber Msg;
-        Msg.cmdId = (byte)34;
-        Msg.shGameID = (short)243;
+        Msg.cmdId = 34;
+        Msg.shGameID = 243;
         GameManager.GetTsdkManager().OnRenviNor(Msg);
     }
 

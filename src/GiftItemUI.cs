@@ -59,7 +59,7 @@ public class GiftItemUI : MonoBehaviour
         {
             pop.SetActive(true);
             // The discount on a 10-point scale: price 80 on 100 gives 8, and 7 on 9 gives 7.777….
-            float discount = (float)iteminfo.giftLevelList[realLevel].price / (float)iteminfo.giftLevelList[realLevel].originalprice * 10;
+            float discount = iteminfo.giftLevelList[realLevel].price / (float)iteminfo.giftLevelList[realLevel].originalprice * 10;
             // Long decimals are cut to one place, e.g. 7.777… shows as 7.8; short values like 8 or
             // 8.5 are shown as they are.
             if (discount.ToString().Length > 3)

@@ -23,7 +23,7 @@ public class Help : MonoBehaviour {
     {
         UIRoot root = UIManager.GetInstance().uiroot;
         GameObject prefab = GameManager.GetResManager().LoadResource("Prefabs/bangzhuPanel") as GameObject;
-        GameObject parent = NGUITools.AddChild(root.gameObject, prefab) as GameObject;
+        GameObject parent = NGUITools.AddChild(root.gameObject, prefab);
 
         // Throws when the prefab could not be instantiated, so callers never receive null.
         if (parent == null) { throw new System.InvalidOperationException(); }

@@ -195,7 +195,7 @@ public class InviteRewardPanel : UIBaseWindow
     {
         var allItems = MyBag.Data.AllAvailableItems();
         // An unknown item id leaves the previous icon and count on screen.
-        var cfgItem = !allItems.ContainsKey(rewardItem.iID) ? null : allItems[(int)rewardItem.iID];
+        var cfgItem = !allItems.ContainsKey(rewardItem.iID) ? null : allItems[rewardItem.iID];
 
         if (cfgItem != null)
         {

@@ -92,7 +92,7 @@ public class JoinRoomPanel : UIBaseWindow
 
         // This assumes the config is an IOSPrivateConfig. Any other type makes the cast return
         // null and the field access throws.
-        friendCreatOp = (GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>() as IOSPrivateConfig).friendCreateOption;
+        friendCreatOp = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>().friendCreateOption;
     }
 
     public override void InitWindowData()
@@ -363,7 +363,7 @@ public class JoinRoomPanel : UIBaseWindow
         Logger.Log("RegisterMessage()");
         FriendRoomInfoT friendRoomT = new FriendRoomInfoT();
         friendRoomT.Uin = message.dwCreateUin;
-        friendRoomT.SceneId = (UInt32)message.dwSceneID;
+        friendRoomT.SceneId = message.dwSceneID;
         friendRoomT.RoomId = TSDKWrapper.GetString(message.szDateStr, message.nDateStrLen, 0);
         friendRoomT.RoomIdLength = message.nDateStrLen;
         friendRoomT.RoomKey = message.szDateID;
@@ -391,7 +391,7 @@ public class JoinRoomPanel : UIBaseWindow
         {
             // At most 32 password bytes are copied, also limited by the received array and
             // nPasswdLen. Any bytes not copied stay zero.
-            int passwdCopyLen = Math.Min((int)message.nPasswdLen, Math.Min(message.szRoomPasswd.Length, LocalStorage.FriendPrivateRoomTableInfo.TablePassword.Length));
+            int passwdCopyLen = Math.Min(message.nPasswdLen, Math.Min(message.szRoomPasswd.Length, LocalStorage.FriendPrivateRoomTableInfo.TablePassword.Length));
             Array.Copy(message.szRoomPasswd, LocalStorage.FriendPrivateRoomTableInfo.TablePassword, passwdCopyLen);
         }
         if (message.nReserveLen > 0)
@@ -448,7 +448,7 @@ public class JoinRoomPanel : UIBaseWindow
         GameManager.GetTsdkManager().RegisterMessageHandler<T2UAppointmentKey>(RenviNor.TSDKToUnity.NotifyAppointmentKey, true, (int x, T2UAppointmentKey y) =>
 {
     FriendRoomInfoT newFriendRoomT = new FriendRoomInfoT();
-    newFriendRoomT.SceneId = (UInt32)message.dwSceneID;
+    newFriendRoomT.SceneId = message.dwSceneID;
     newFriendRoomT.RoomId = TSDKWrapper.GetString(y.roomId, 0);
     newFriendRoomT.RoomIdLength = y.roomIdLength;
     newFriendRoomT.RoomKey = y.roomKey;

@@ -47,7 +47,7 @@ public class LabelAutoSpacing : MonoBehaviour
             float line_spacing = line_height - Label.fontSize;
 
             if (lines > 0)
-                Label.spacingY = (int)Math.Max(line_spacing, (float)MinimumSpacing);
+                Label.spacingY = (int)Math.Max(line_spacing, MinimumSpacing);
         }
 
         // Runs even when no label was found, so callers are always notified.

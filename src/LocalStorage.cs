@@ -354,7 +354,7 @@ public static class LocalStorage
 
             // The setter reads value.Value, so the assigned value must not be null. Only
             // nNotifyMsgLen bytes of ResultStr are decoded as UTF-8.
-            SysReliefMsg = Encoding.UTF8.GetString(value.Value.ResultStr, 0, (int)value.Value.nNotifyMsgLen);
+            SysReliefMsg = Encoding.UTF8.GetString(value.Value.ResultStr, 0, value.Value.nNotifyMsgLen);
             {
                 var msg = value.Value;
                 SysReliefNoticeType = msg.msgType;

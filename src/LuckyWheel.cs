@@ -234,7 +234,7 @@ public class LuckyWheel : UIBaseWindow
         msg.nickName = TSDKWrapper.GetBytes(LocalStorage.NickString, 64);
         msg.nickNameLen = msg.nickName.Length;
 	    msg.ruleID = LuckyWheelData.ruleID;
-        GameManager.GetTsdkManager().OnRenviNor((object)msg);
+        GameManager.GetTsdkManager().OnRenviNor(msg);
         Logger.Log("******RequestLuckyWheelResult!******");
     }
 
@@ -274,7 +274,7 @@ public class LuckyWheel : UIBaseWindow
 
         // Number of 0.015 s steps in the smoothing time. With smoothTime 1 to 3 this is about 67
         // to 200 steps.
-        this.remainRepeatTime = (float)((1f / this.deltaTime) * this.smoothTime);
+        this.remainRepeatTime = (1f / this.deltaTime) * this.smoothTime;
         // Update overwrites this with 0 once the server result is applied, and then recomputes it
         // from the pointer position.
         this.remainAddAngle = this.CalculateAnimRotateAngle();

@@ -238,11 +238,11 @@ public partial class MainGameViewController : MonoBehaviour
         float num3 = 0f;
         if (pf_name == "buchaodi")
         {
-            num3 = (float)OutCardGameObject.cardWidth * 0.5f;
+            num3 = OutCardGameObject.cardWidth * 0.5f;
         }
         else
         {
-            num3 = (float)OutCardGameObject.cardWidth * 1.4f + 15f;
+            num3 = OutCardGameObject.cardWidth * 1.4f + 15f;
         }
         if (_antiChair == 1)
         {
@@ -260,11 +260,11 @@ public partial class MainGameViewController : MonoBehaviour
         {
             // Seat 3 shifts by a different amount depending on whether the effect is the no-swap
             // or the swap one. The no-swap effect moves right and the swap effect moves left.
-            num += (int)((!(pf_name == "buchaodi")) ? ((float)OutCardGameObject.cardWidth * -0.35f - 15f) : ((float)OutCardGameObject.cardWidth * 0.7f - 15f));
+            num += (int)((!(pf_name == "buchaodi")) ? (OutCardGameObject.cardWidth * -0.35f - 15f) : (OutCardGameObject.cardWidth * 0.7f - 15f));
         }
         gameObject = (GameManager.GetResManager().LoadResource("Prefabs/Prefabs_effects/" + pf_name) as GameObject);
         GameObject item = NGUITools.AddChild(uiroot.transform.gameObject, gameObject);
-        item.transform.localPosition = new Vector3((float)num, (float)num2, 0f);
+        item.transform.localPosition = new Vector3(num, num2, 0f);
         chaodilist.Add(item);
         // Unloads assets no longer referenced now that the effect prefab is instantiated. This
         // runs on every swap effect.
@@ -495,11 +495,11 @@ public partial class MainGameViewController : MonoBehaviour
         byte songByte = playerDataMgr.M_PlayerData[talkWho].genderbyte;
         // A byte of 77 ('M') means male and 70 ('F') means female. Any other value falls back to
         // male.
-        if (songByte.Equals((byte)77))
+        if (songByte.Equals(77))
         {
             result = TSoundKindType.kSoundKind_Male;
         }
-        else if (songByte.Equals((byte)70))
+        else if (songByte.Equals(70))
         {
             result = TSoundKindType.kSoundKind_Female;
         }

@@ -153,7 +153,7 @@ public partial class MainGameViewController : MonoBehaviour
 		// Clears the trump markings read by GetLineString and GetJokerString.
 		for(int j = 0; j < remberCardBase.Length; j++)
 		{
-			remberCardBase[j] = (byte)0;
+			remberCardBase[j] = 0;
 		}
 		InitSeatBackgroundCard();
 		// Restores full opacity on all 108 suit-panel slots so that dimmed played cards from an
@@ -399,7 +399,7 @@ public partial class MainGameViewController : MonoBehaviour
         }
 		// A normal room pairs two slots per rank, so index/2 gives the rank. For example, index 2
 		// in a row gives 14 - 1 = 13, which is K. A find-friend room uses one slot per rank.
-		int num = psd.IsFindFriendRoom ? 14 - cardNum : 14 - ((int)(cardNum/2));
+		int num = psd.IsFindFriendRoom ? 14 - cardNum : 14 - cardNum / 2;
 		string returnString;
 		switch(num)
 		{
@@ -662,14 +662,14 @@ public partial class MainGameViewController : MonoBehaviour
 		{
 			for(int i = startIndex; i < 4+startIndex; i++)
 			{
-				remberCardBase[i] = (byte)1;
+				remberCardBase[i] = 1;
 			}
 		}
 		else
 		{
 			for(int i = startIndex; i < 26+startIndex; i++)
 			{
-				remberCardBase[i] = (byte)1;
+				remberCardBase[i] = 1;
 			}
 		}
 		SetRemeberCardAlwaysTrumpStatus(trumpNum);
@@ -685,8 +685,8 @@ public partial class MainGameViewController : MonoBehaviour
 		{
 			// Two slots per rank in each suit block. For example, trumpNum 2 marks slots 2 and 3
 			// of every suit, and the loop covers all four 26-slot blocks.
-			remberCardBase[2*trumpNum - 2 + 26*i] = (byte)1;
-			remberCardBase[2*trumpNum - 1 + 26*i] = (byte)1;
+			remberCardBase[2*trumpNum - 2 + 26*i] = 1;
+			remberCardBase[2*trumpNum - 1 + 26*i] = 1;
 		}
 	}
 	
@@ -769,7 +769,7 @@ public partial class MainGameViewController : MonoBehaviour
 			string oneCardString;
 			// Small jokers show red unless they are greyed. Big jokers show black unless they are
 			// greyed.
-			if(remberCardBase[i] == (byte)2)
+			if(remberCardBase[i] == 2)
 			{
 				oneCardString = "[DCDCDC]JOKER [-]";
 			}
@@ -782,7 +782,7 @@ public partial class MainGameViewController : MonoBehaviour
 		for(int i = startIndex + 2; i < startIndex + 4; i++)
 		{
 			string oneCardString;
-			if(remberCardBase[i] == (byte)2)
+			if(remberCardBase[i] == 2)
 			{
 				oneCardString = "[DCDCDC]JOKER [-]";
 			}

@@ -524,7 +524,7 @@ public partial class MainGameViewController : MonoBehaviour
                         // margin is kept.
                         if (cardnum > 1)			//计算出牌的方向--》margin  
                             margin = my_CardScreenL / (cardnum - 1);
-                        margin = Mathf.Min(margin, (float)UpCard.MAX_MARGIN_H_GAVE_CARD);
+                        margin = Mathf.Min(margin, UpCard.MAX_MARGIN_H_GAVE_CARD);
                         if (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_GIVE && SettingPanel.isCardMarginOpen)
                         {
                             // With margin setting on during play, x comes from cardXArray, which

@@ -926,7 +926,7 @@ public partial class MainGameViewController : MonoBehaviour {
         {
             // The owner leaving at status 0, in round 1 or earlier, gets the notice that the room
             // closes without using a card.
-            if ((int)psd.GameStatus == 0 && LocalStorage.FriendPrivateRoomTableInfo.RoundNum <= 1
+            if (psd.GameStatus == 0 && LocalStorage.FriendPrivateRoomTableInfo.RoundNum <= 1
                 && PlayerDataMgr.Instance.MySeatId == LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId)
             {
                 UIManager.GetInstance().ShowMessageBox("开局前退出将关闭房间，不消耗房卡!", delegate { }, delegate
@@ -984,7 +984,7 @@ public partial class MainGameViewController : MonoBehaviour {
                 string tip = string.Format("再玩{0}局就可以领取{1}欢乐豆哦！您确定要退出吗？", remainRounds, reward);
                 // A prompt shows only when 1 or 2 rounds remain and the mission status is 0. For
                 // example, a total of 10 with 8 done leaves 2, so the prompt shows.
-                if (remainRounds <= 2 && remainRounds > 0 && (int)mission.Status == 0)
+                if (remainRounds <= 2 && remainRounds > 0 && mission.Status == 0)
                 {
                     UIManager.GetInstance().ShowMessageBox(tip, delegate { }, delegate
                     {

@@ -18,7 +18,7 @@ public partial class MainGameViewController : MonoBehaviour
         // above 100 would overfill the bar.
         for (int i = 0; i <= this.psd.PlayerExceedPercent; i++)
         {
-            exceedSection.Find("Progress Bar").GetComponent<UIProgressBar>().value = (float)i / 100f;
+            exceedSection.Find("Progress Bar").GetComponent<UIProgressBar>().value = i / 100f;
             exceedSection.Find("Progress Bar/Thumb/Progress").GetComponent<UILabel>().text = i.ToString();
             yield return new WaitForSeconds(0.02f);
         }
@@ -228,7 +228,7 @@ public partial class MainGameViewController : MonoBehaviour
 				});
                 // The total shown for the local seat (1) is public multiple × own multiple × the
                 // average of seats 0 and 2. For example, 2 × 3 × (2+4)/2 = 18.
-                float num = (float)this.psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[1] * ((float)this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
+                float num = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[1] * (this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
                 lab_MultipleNum_Total.text = num.ToString();
             }
             else
@@ -280,18 +280,18 @@ public partial class MainGameViewController : MonoBehaviour
             // 0 and 2, and seats 0 and 2 use seats 1 and 3.
             if (i == 1 || i == 3)
             {
-                num2 = (float)this.psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * ((float)this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
+                num2 = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
             }
             else
             {
-                num2 = (float)this.psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * ((float)this.psd.lastMultipleNumList[1] + (float)this.psd.lastMultipleNumList[3]) / 2f;
+                num2 = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[1] + (float)this.psd.lastMultipleNumList[3]) / 2f;
             }
             UILabel component3 = this.m_players[i].transform.Find("Lab_MultipleNum").GetComponent<UILabel>();
             component3.text = num2 + string.Empty;
             UILabel component4 = this.m_players[i].transform.Find("Lab_Name").GetComponent<UILabel>();
             component4.text = m_PlayerData[i].nickString + string.Empty;
             // Olympic rooms show the match score in place of the bean or point result.
-            float num3 = (!this.psd.isOlympicRoom) ? this.psd.GetResultScoreOrMoneyByLocalSeatID(i) : ((float)this.psd.MatchScore[i]);
+            float num3 = (!this.psd.isOlympicRoom) ? this.psd.GetResultScoreOrMoneyByLocalSeatID(i) : this.psd.MatchScore[i];
             string text = string.Empty;
             // Amounts of 100000 or more in either sign are shown in units of 万 (ten thousand) with
             // one decimal place. For example, 123456 becomes "12.3万" and -150000 becomes "-15.0万".
@@ -696,9 +696,9 @@ public partial class MainGameViewController : MonoBehaviour
         this.speakTime += Time.deltaTime;
         // The fill grows with the time spoken against maxMessageLength in seconds. When the limit
         // is reached the mic closes and timeOver is set for the button handler.
-        if (this.speakTime < (float)this.maxMessageLength)
+        if (this.speakTime < maxMessageLength)
         {
-            this.spriteFilled.fillAmount = this.speakTime / (float)this.maxMessageLength;
+            this.spriteFilled.fillAmount = this.speakTime / maxMessageLength;
             int micLevel = GameManager.GetCloudVoiceManager().GetMicLevel();
             // The mic level is scaled down by 10000 and clamped to 1–4 to pick one of the sound_1
             // to sound_4 sprites.

@@ -289,7 +289,7 @@ public partial class MainGameViewController : MonoBehaviour
 			// Total multiple = public × own × average of the two opponents. With public 2, own 2
 			// and opponents 1 and 4, this is 2 × 2 × (1 + 4) / 2 = 10. Float is used so an odd
 			// opponent sum keeps its half.
-			float num = (float)psd.publicMultiple * (float)psd.MultipleNumList[1] * ((float)psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
+			float num = psd.publicMultiple * (float)psd.MultipleNumList[1] * (psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
 			lab_TotalMultiple.text = num.ToString();
 			if (tip_MultipleDetail.gameObject.activeSelf)
 			{
@@ -370,7 +370,7 @@ public partial class MainGameViewController : MonoBehaviour
 			lab_TotalMultiple.text = psd.MultipleNow.ToString();
 			lab_MineMultiple.text = psd.MultipleNumList[1].ToString();
 			lab_RivalMultiple.text = "(" + psd.MultipleNumList[0] + "+" + psd.MultipleNumList[2] + ")/2";
-			float num = (float)psd.publicMultiple * (float)psd.MultipleNumList[1] * ((float)psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
+			float num = psd.publicMultiple * (float)psd.MultipleNumList[1] * (psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
 			lab_TotalMultiple.text = num.ToString();
 		}
 		bool flag = LocalSeatHelper.IsOurSide(psd.whoIsBanker);
@@ -408,7 +408,7 @@ public partial class MainGameViewController : MonoBehaviour
 				// value. Going from 4 to 6 gives 1.5 and shows "×1.5"; going from 2 to 8 gives
 				// exactly 4 and shows "×4" with no decimal.
 				float num2 = (float)psd.MultipleNow / lastMultiple;
-				string str = ((float)(int)num2 != num2) ? num2.ToString("0.0") : num2.ToString();
+				string str = ((int)num2 != num2) ? num2.ToString("0.0") : num2.ToString();
 				ShowScoreOrMultipleChange(multipleSection, "×" + str, psd.MultipleNow + string.Empty, vector);
 			}
 		}
@@ -654,7 +654,7 @@ public partial class MainGameViewController : MonoBehaviour
 			{
 				// In find-friend rooms the banker icon waits until the bottom-card phase or later,
 				// unless the caller signals that ordering has ended.
-				if (psd.OnTable && i == (int)psd.whoIsBanker && (psd.GameStatus >= GAME_STATUS.GS_ORDER_GETBENEATH || isFindFriendOrderEnd))
+				if (psd.OnTable && i == psd.whoIsBanker && (psd.GameStatus >= GAME_STATUS.GS_ORDER_GETBENEATH || isFindFriendOrderEnd))
 				{
 					bankerIconObjs[i].transform.localPosition = sfBankerIconPos[i];
 					bankerIconObjs[i].SetActive(value: true);
@@ -684,7 +684,7 @@ public partial class MainGameViewController : MonoBehaviour
 		for (int j = 0; j < 4; j++)
 		{
 			scoreIconObjs[j].SetActive(value: false);
-			if (psd.OnTable && j == (int)psd.whoIsBanker)
+			if (psd.OnTable && j == psd.whoIsBanker)
 			{
 				bankerIconObjs[j].SetActive(value: true);
 				bankerIconObjs[j].transform.localPosition = bankerIconPos[j];

@@ -192,7 +192,7 @@ public partial class MainGameViewController : MonoBehaviour
             if (this.GuideTimes[0] <= 3)
             {
                 Vector3 localPosition = this.GetPlayerElementCenter(3);
-                this.ShowGamingTips(-1, new Vector3((int)localPosition.x, (float)((int)localPosition.y - 110), 0f), "arrowUpCenterTipLabel", "对家大，可以出分牌");
+                this.ShowGamingTips(-1, new Vector3((int)localPosition.x, (int)localPosition.y - 110, 0f), "arrowUpCenterTipLabel", "对家大，可以出分牌");
             }
         }
         if ((this.psd.TotalScore < 40) && (this.psd.GetMySelfCards().Length < 10))
@@ -256,7 +256,7 @@ public partial class MainGameViewController : MonoBehaviour
                                 // The suit icon comes from the leader's first card shape. It is
                                 // used as an index into ShowGamingTips' sprite table, which covers
                                 // 0..5.
-                                this.ShowGamingTips((int)this.currentOutCards[whoIsFirst][0].m_Shape, localPosition, "chupaiTipHuaLabel", null);
+                                this.ShowGamingTips(currentOutCards[whoIsFirst][0].m_Shape, localPosition, "chupaiTipHuaLabel", null);
                             }
                         }
                     }
@@ -281,7 +281,7 @@ public partial class MainGameViewController : MonoBehaviour
                             }
                             else
                             {
-                                this.ShowGamingTips((int)this.currentOutCards[whoIsFirst][0].m_Shape, localPosition, "chupaiTipNoHuaLabel", null);
+                                this.ShowGamingTips(currentOutCards[whoIsFirst][0].m_Shape, localPosition, "chupaiTipNoHuaLabel", null);
                             }
                         }
                     }
@@ -707,14 +707,14 @@ public partial class MainGameViewController : MonoBehaviour
             }
             // selectCount must be non-zero here. A zero count divides a float by zero and gives
             // Infinity, which the cap below then clamps.
-            selectMargin = (totalWidth - (otherMargin * otherCount)) / ((float)selectCount);
+            selectMargin = (totalWidth - (otherMargin * otherCount)) / selectCount;
             // If the touched suit would spread wider than the cap, it is pinned to the cap and the
             // spare width goes back to the other cards. When otherCount is 0 this division is by
             // zero.
             if (selectMargin > UpCard.MAX_MARGIN_H_GAVE_CARD)
             {
                 selectMargin = UpCard.MAX_MARGIN_H_GAVE_CARD;
-                otherMargin = (totalWidth - (selectMargin * selectCount)) / ((float)otherCount);
+                otherMargin = (totalWidth - (selectMargin * selectCount)) / otherCount;
             }
             for (int i = 0; i < this.MarginArray.Length; i++)
             {
@@ -770,7 +770,7 @@ public partial class MainGameViewController : MonoBehaviour
                     // on, and only when pressing a card that is not yet selected.
                     if (((this.psd.GameStatus == ZalnoMex.GAME_STATUS.GS_GIVE) && SettingPanel.isCardMarginOpen) && !component.Card.bSelect)
                     {
-                        this.onTouchedDownCard((byte)component.Card.m_Kind);
+                        this.onTouchedDownCard(component.Card.m_Kind);
                     }
                 }
             }
@@ -942,7 +942,7 @@ public partial class MainGameViewController : MonoBehaviour
             }
             Logger.Log("error card.m_Kind=" + card.m_Kind);
         }
-        this.selectKindCount = (int)kindCounts[selectKind];
+        this.selectKindCount = kindCounts[selectKind];
         int[] selectKindStartEndIndex = this.GetSelectKindStartEndIndex(cardCount, selectKind);
         this.selectKindStartIndex = selectKindStartEndIndex[0];
         this.selectKindEndIndex = selectKindStartEndIndex[1];

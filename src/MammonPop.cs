@@ -18,7 +18,7 @@ public class MammonPop : MonoBehaviour
 		// calendar day.
 		bool now = (num != DateTime.Now.Month ? false : num1 == DateTime.Now.Day);
 		// The stored date is written only when the panel is actually shown.
-		if (MammonScript.MammonData.FirstLoginPopUp != (long)1 || now)
+		if (MammonScript.MammonData.FirstLoginPopUp != 1 || now)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -81,17 +81,17 @@ public class MammonPop : MonoBehaviour
 			// later exception leaves the new object partly filled.
 			MammonScript.MammonData = mammonDataClas;
 			string[] strArrays = ((string)strs["Marquee"]).Split(new char[] { '|' });
-			MammonScript.MammonData.ScrollTip = new string[(int)strArrays.Length];
+			MammonScript.MammonData.ScrollTip = new string[strArrays.Length];
 			Dictionary<int, CfgAvailableItem> mammonArguments = MyBag.Data.AllAvailableItems();
 			// Each marquee entry is "name,itemId,amount". Entries with fewer than three fields, or
 			// an item id absent from the bag config, leave a null slot in ScrollTip; the error is
 			// caught per entry so the remaining entries still parse.
-			for (int i = 0; i < (int)strArrays.Length; i++)
+			for (int i = 0; i < strArrays.Length; i++)
 			{
 				try
 				{
 					string[] strArrays1 = strArrays[i].Split(new char[] { ',' });
-					if ((int)strArrays1.Length >= 3)
+					if (strArrays1.Length >= 3)
 					{
 						string str = strArrays1[0];
 						// Player names are cut to 10 characters for the scrolling text.
@@ -115,7 +115,7 @@ public class MammonPop : MonoBehaviour
 				Dictionary<string, object> item = mammonArguments1[j] as Dictionary<string, object>;
 				// Only the reward with this item id sets the coin total; if several match, the
 				// last one wins, and if none match, the total keeps its default.
-				if ((long)item["ItemID"] == (long)40000001)
+				if ((long)item["ItemID"] == 40000001)
 				{
 					MammonScript.MammonData.NowAwardTotleCoin = (long)item["ItemCnt"];
 				}
@@ -133,12 +133,12 @@ public class MammonPop : MonoBehaviour
 				object item6 = item1["BigRewardPerson"];
 				object item7 = item1["BigRewardImageUrl"];
 				object item8 = item1["BigRewardAccountType"];
-				long num2 = (long)0;
+				long num2 = 0;
 				// A period number that does not parse leaves PeriodNum at its default.
 				if (long.TryParse(string.Concat(item2, string.Empty), out num2))
 				{
 					MammonScript.MammonData.HistoryData[k].PeriodNum = num2;
-					num2 = (long)0;
+					num2 = 0;
 				}
 				MammonScript.MammonData.HistoryData[k].BeginTime = string.Concat(item3, string.Empty);
 				MammonScript.MammonData.HistoryData[k].Endtime = string.Concat(item4, string.Empty);

@@ -286,7 +286,7 @@ public class MatchDetailsPanel : UIBaseWindow
         // several records match, the last one wins.
         for (int i = 0; i < LocalStorage.MatchBestRecord.recordCount; ++i)
         {
-            if ((long)item.ID == LocalStorage.MatchBestRecord.info[i].matchID || (item.SceneId != null && (int)item.SceneId.Value == LocalStorage.MatchBestRecord.info[i].matchID))
+            if (item.ID == LocalStorage.MatchBestRecord.info[i].matchID || (item.SceneId != null && item.SceneId.Value == LocalStorage.MatchBestRecord.info[i].matchID))
             {
                 isHaveRecord = true;
                 info = LocalStorage.MatchBestRecord.info[i];

@@ -184,7 +184,7 @@ public class MissionItem : MonoBehaviour
                             TaskProgressBar.gameObject.SetActive(true);
                             // 3 of 10 gives 0.3. A TotalProgress of 0 yields NaN or Infinity under
                             // float division rather than an exception.
-                            TaskProgressBar.value = (float)Mission.CurrentProgress / (float)Mission.TotalProgress;
+                            TaskProgressBar.value = Mission.CurrentProgress / (float)Mission.TotalProgress;
                             TaskProgressBar.transform.Find("ProgressLabel").GetComponent<UILabel>().text
                                     = Mission.CurrentProgress + "/" + Mission.TotalProgress;
                         }

@@ -22,7 +22,7 @@ public class NoticeBoard : MonoBehaviour {
 	private void Init(){
 		
 		Logger.Log(LOGPREFIX + "Panel Init triggered.");
-		UISprite bg = (UISprite)gameObject.transform.Find("BG").gameObject.GetComponent<UISprite>() ;
+		UISprite bg = gameObject.transform.Find("BG").gameObject.GetComponent<UISprite>() ;
 		
 		_titleLabel.text = _data.MsgTitle;
 		if(_data.MsgContent!=null){
@@ -114,7 +114,7 @@ public class NoticeBoard : MonoBehaviour {
 			// fontSize 20, max_size is 30-5=25, so a 10-character line gets 15 pads.
 			if(rel < max_size){
 				string last_str = result.Substring(last+2+lastBlank,rel);
-				string blank_str = new string('　',(int)(max_size)-(int)rel);
+				string blank_str = new string('　', max_size - rel);
 				result = result.Substring(0,last+2);
 				result +=blank_str + last_str ;
 			}

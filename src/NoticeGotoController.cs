@@ -165,7 +165,7 @@ public class NoticeGotoController
                 var enumerator = filterList.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    sceneDetail = (NewSceneDetailItem)enumerator.Current;
+                    sceneDetail = enumerator.Current;
                     var curMin = sceneDetail.RecommendMinBean;
                     var curMax = sceneDetail.RecommendMaxBean;
                     // Strict < keeps the first scene when several share the lowest minimum.
@@ -387,7 +387,7 @@ public class NoticeGotoController
             var enumerator = matches.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                var matchItem = (MatchItem)enumerator.Current;
+                var matchItem = enumerator.Current;
                 if (matchItem.ID == sceneID)
                 {
                     return matchItem;

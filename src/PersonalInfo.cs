@@ -293,7 +293,7 @@ public class PersonalInfo : UIBaseWindow
                         if (Uin == null || playerDataVO[i].playerUin != Uin.Value)
                             continue;
 
-                        PlaySceneData.Instance.gameMsgCenter.RequestKickPlayer((short)playerDataVO[i].seatId);
+                        PlaySceneData.Instance.gameMsgCenter.RequestKickPlayer(playerDataVO[i].seatId);
                         break;
                     }
                     this.Close();

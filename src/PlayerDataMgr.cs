@@ -100,7 +100,7 @@ public class PlayerDataMgr
             ResetAllPlayerData();
             localSeatID = myLocalSeatId;
             this.mySeatId = playerData.seatId;
-            LocalStorage.PlayerId = (int)playerData.playerId;
+            LocalStorage.PlayerId = playerData.playerId;
         }
         else
         {
@@ -177,7 +177,7 @@ public class PlayerDataMgr
                 ResetAllPlayerData();
                 localSeatID = myLocalSeatId;
                 this.mySeatId = userList.userItem[userIndex].seatId;
-                LocalStorage.PlayerId = (int)userList.userItem[userIndex].playerId;
+                LocalStorage.PlayerId = userList.userItem[userIndex].playerId;
             }
             else
             {

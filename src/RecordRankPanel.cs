@@ -240,11 +240,11 @@ public class RecordRankPanel : UIBaseWindow
                         {
                             if (playerExt.nNickLen > 0)
                             {
-                                szName = TSDKWrapper.GetString(playerExt.szNick, (int)playerExt.nNickLen, 0);
+                                szName = TSDKWrapper.GetString(playerExt.szNick, playerExt.nNickLen, 0);
                             }
                             if (playerExt.nAlblumLen > 0)
                             {
-                                szAvatarUrl = TSDKWrapper.GetString(playerExt.szAlblum, (int)playerExt.nAlblumLen, 0);
+                                szAvatarUrl = TSDKWrapper.GetString(playerExt.szAlblum, playerExt.nAlblumLen, 0);
                             }
                             break;
                         }

@@ -65,7 +65,7 @@ public static class RequestBean
 				// The next allowed time is set before the fetch runs, so a failed fetch still uses
 				// up the slot. With an interval of 60 and now 12:00:00, the next show is after
 				// 13:00:00.
-				DateTime nextTime = now.AddMinutes((double)requestBeanIntervals);
+				DateTime nextTime = now.AddMinutes(requestBeanIntervals);
 				PlayerPrefsHelper.SetString("RequestBeanControl", nextTime.ToString("yyyy-MM-dd HH:mm:ss"));
 			}
 		}
@@ -73,7 +73,7 @@ public static class RequestBean
 		{
 			// With no stored key, the first call always shows and starts the interval.
 			shouldShow = true;
-			DateTime firstNextTime = now.AddMinutes((double)requestBeanIntervals);
+			DateTime firstNextTime = now.AddMinutes(requestBeanIntervals);
 			PlayerPrefsHelper.SetString("RequestBeanControl", firstNextTime.ToString("yyyy-MM-dd HH:mm:ss"));
 		}
 		if (shouldShow)
@@ -122,7 +122,7 @@ public static class RequestBean
 		RequestBean.friends = new GameObject[info.count];
 		RequestBean.friendsOpenId = new string[info.count];
 		RequestBean.friendsUin = new uint[info.count];
-		for (int i = 0; i < (int)info.count; i++)
+		for (int i = 0; i < info.count; i++)
 		{
 			// The player's own entry gets no avatar; its position only records whether the player
 			// ranks in the first ten.
@@ -262,7 +262,7 @@ public static class RequestBean
                                                        "MSG_heart_send", 
                                                        string.Empty);
 					}
-					u2TMsgAskForBean.FriendList[(int)u2TMsgAskForBean.FriendNumber] = RequestBean.friendsUin[j];
+					u2TMsgAskForBean.FriendList[u2TMsgAskForBean.FriendNumber] = RequestBean.friendsUin[j];
 					u2TMsgAskForBean.FriendNumber += 1;
 				}
 			}

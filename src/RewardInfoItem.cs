@@ -46,7 +46,7 @@ public class RewardInfoItem : MonoBehaviour
             var rewardItem = itemInfo.astReward[i];
             _itemCount[i].text = string.Format("x{0}", rewardItem.iNumber);
 
-            var itemConfig = !allAvailableItems.ContainsKey(rewardItem.iID) ? null : allAvailableItems[(int)rewardItem.iID];
+            var itemConfig = !allAvailableItems.ContainsKey(rewardItem.iID) ? null : allAvailableItems[rewardItem.iID];
             if (itemConfig != null)
             {
                 //显示图片

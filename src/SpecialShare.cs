@@ -118,7 +118,7 @@ public class SpecialShare : MonoBehaviour {
 		var data = Root.GetComponent<PlaySceneData>();
 		
 		var obj = GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Game/Share Special");
-		var go = NGUITools.AddChild(Root.gameObject, obj) as GameObject;
+		var go = NGUITools.AddChild(Root.gameObject, obj);
 		
 		//朋友场修改
 		if (data.isFriendRoom)

@@ -3,5 +3,5 @@
 /// </summary>
 public enum TsdkCmdId
 {
-    E_CMD_LUCKYWHEEL_STATUS_REQ = (int)RenviNor.UnityToTSDK.ReqLuckyWheelStatus,
+    E_CMD_LUCKYWHEEL_STATUS_REQ = RenviNor.UnityToTSDK.ReqLuckyWheelStatus,
 }

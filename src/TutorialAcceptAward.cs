@@ -141,7 +141,7 @@ public class TutorialAcceptAward : MonoBehaviour {
 		
 		UIRoot Root = UIManager.GetInstance().uiroot;
 		GameObject obj = (GameObject)GameManager.GetResManager().LoadResource("Prefabs/TutorialAcceptAward");
-		GameObject go = NGUITools.AddChild(Root.transform.gameObject, obj) as GameObject;
+		GameObject go = NGUITools.AddChild(Root.transform.gameObject, obj);
 		
 	}
 	

@@ -3,5 +3,5 @@
 /// </summary>
 public enum U2TMsgCmdId
 {
-    Cmd_Challenge_AddMatchPoint = (int)RenviNor.UnityToTSDK.ReqAddMatchPoint,
+    Cmd_Challenge_AddMatchPoint = RenviNor.UnityToTSDK.ReqAddMatchPoint,
 }

@@ -1815,7 +1815,7 @@ public class UIEventManager : Singleton<UIEventManager>
                     {
                         Logger.Log("UIEventManager:SceneSkinController:szData:" + dataArray[0]);
                         // An empty ID means the default; non-numeric text throws.
-                        uint userSkinID = (uint)(dataArray[0].Equals(String.Empty) ? DEFAULT_SKIN_ITEM_ID : uint.Parse(dataArray[0]));
+                        uint userSkinID = dataArray[0].Equals(String.Empty) ? DEFAULT_SKIN_ITEM_ID : uint.Parse(dataArray[0]);
                         if(!dataArray[1].Equals(String.Empty))
                         {
                             // Flag "0" caches the default. The server is told only if its stored

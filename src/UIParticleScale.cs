@@ -35,7 +35,7 @@ public class UIParticleScale : MonoBehaviour
     void Start()
     {
         float beginScale = 1280f / 720f;
-        float endScale = (float)Screen.width / (float)Screen.height;
+        float endScale = Screen.width / (float)Screen.height;
 
         foreach (var item in scaleDatas)
         {

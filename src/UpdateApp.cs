@@ -243,7 +243,7 @@ public class UpdateApp : MonoBehaviour
         // totalSize stays 0 until the first progress message, which avoids dividing by zero.
         if (totalSize > 0)
         {
-            Percent = (float)curSize / (float)totalSize;
+            Percent = curSize / (float)totalSize;
         }
 
         // A ratio outside 0..1 (e.g. curSize above totalSize) pins the bar full and shows

@@ -152,7 +152,7 @@ namespace Mail2
 		/// </summary>
 		private static List<Mail> T2UMessage_To_MailList(RenviNor.T2UMsgMailInfo message)
 		{
-			List<Mail> mails = new List<Mail>((int)message.msgNum);
+			List<Mail> mails = new List<Mail>(message.msgNum);
 
 			for (int i = 0; i < message.msgNum; i++)
 			{

@@ -27,9 +27,9 @@ namespace MyBag
 
         public void SetItemIcon(Item item, Dictionary<int, CfgAvailableItem> allItem)
         {
-            if (!allItem.ContainsKey((int)item.ID)) return;
+            if (!allItem.ContainsKey(item.ID)) return;
 
-            CfgAvailableItem info = allItem[(int)item.ID];
+            CfgAvailableItem info = allItem[item.ID];
             nItemInfo = info;
             // An empty _url means the icon ships in StreamingAssets under ItemIcon/; any other
             // value makes FileName be fetched from that URL.

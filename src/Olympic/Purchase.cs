@@ -76,7 +76,7 @@ namespace Olympic
                 {
                     if (message.infos[i].iD == itemId)
                     {
-                        ownedAmount = (int)message.infos[i].count;
+                        ownedAmount = message.infos[i].count;
                         break;
                     }
                 }

@@ -461,10 +461,10 @@ namespace SingleGame
                     Logger.Log("error card.m_Kind=" + tempCard.m_Kind);
                 }
             }
-            int selectKindCount = kindNumArray[(int)selectKind];
+            int selectKindCount = kindNumArray[selectKind];
             // Stored for GetCardMargin, where it divides the spare width. A count of 0 would
             // divide by zero there.
-            this.selectKindCount = kindNumArray[(int)selectKind];
+            this.selectKindCount = kindNumArray[selectKind];
 
             // This call never returns null, so the check below always passes.
             int[] kindStartEndIndex = GetSelectKindStartEndIndex(size, selectKind);

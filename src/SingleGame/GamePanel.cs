@@ -585,7 +585,7 @@ namespace SingleGame
                 lab_PublicMultiple.text = GameData.MultipleNum + string.Empty;
                 lab_MineMultiple.text = "1";
                 lab_RivalMultiple.text = "(1+1)/2";
-                var rivalScore = (float)GameData.MultipleNum * 1;
+                var rivalScore = GameData.MultipleNum * 1;
                 lab_TotalMultiple.text = rivalScore.ToString();
                 bool isShowSelf = tip_MultipleDetail.gameObject.activeSelf;
                 if (isShowSelf)
@@ -681,7 +681,7 @@ namespace SingleGame
                 if (lastMultiple != 0 && lastMultiple != GameData.MultipleNum)      //上一次的倍数和当前倍数不一致，说明需要播放倍数动画
                 {
                     pos = new Vector3(0, 121, 0);
-                    float div = (float)GameData.MultipleNum / lastMultiple;
+                    float div = GameData.MultipleNum / lastMultiple;
                     string str = ((int)div == div ? div.ToString() : div.ToString("0.0"));
                     ShowScoreOrMultipleChange(multipleSection, "×" + str, GameData.MultipleNum.ToString(), pos);
                 }

@@ -54,7 +54,7 @@ namespace Tst
             {
                 // The Tst roll type value doubles as the reply message ID and the match ID in the
                 // request.
-                overallMatchId = (int)mcs.RollType.TypeOfRoll.Tst.Value;
+                overallMatchId = mcs.RollType.TypeOfRoll.Tst.Value;
             }
             catch (Exception ex)
             {

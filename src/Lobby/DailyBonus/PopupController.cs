@@ -81,14 +81,14 @@ namespace Lobby.DailyBonus
                             isRequestLuckyWheel = false;
                             OnFailure();
                         },
-                        (int)(10) // Times Out after 10 seconds
+                        10 // Times Out after 10 seconds
                         );
 
                     // The response handler is registered before the request is sent so a fast
                     // reply is not missed.
                     U2TMsgCommon msg = new U2TMsgCommon();
                     msg.cmdId = (ushort)UnityToTSDK.OnLuckyWheelStatus; // 获取幸运大转盘状态
-                    GameManager.GetTsdkManager().OnRenviNor((object)msg);
+                    GameManager.GetTsdkManager().OnRenviNor(msg);
                     Logger.Log(LOGPREFIX + "Request has just sent to server.");
                 }
             }

@@ -354,7 +354,7 @@ namespace Lobby.Match
 			else if (type == MatchType.Olympic) {
 				Volatile occurrence = Olympic.VolatileProvider.Get( item.SeriesId.Value );
 				if ( occurrence != null ) {
-					num = occurrence.CurrentJoinedCount > 0 ? occurrence.CurrentJoinedCount : (int?)null ;
+					num = occurrence.CurrentJoinedCount > 0 ? occurrence.CurrentJoinedCount : null;
 				}
 				else {
 					num = null ;
@@ -363,7 +363,7 @@ namespace Lobby.Match
 			else if ( type == MatchType.Tst ) {
 				Volatile occurrence = Tst.VolatileProvider.Get( item.SeriesId.Value );
 				if ( occurrence != null ) {
-					num = occurrence.CurrentJoinedCount > 0 ? occurrence.CurrentJoinedCount : (int?)null ;
+					num = occurrence.CurrentJoinedCount > 0 ? occurrence.CurrentJoinedCount : null;
 				}
 				else {
 					num = null ;

@@ -72,11 +72,11 @@ namespace Lobby.Match
             }
             // The type test here is written the other way round from InvokeReEnter, but both map
             // type 0 to Olympic.
-            int matchId = (int)match.Type == 0? config.RollType.TypeOfRoll.Olympic.Value: config.RollType.TypeOfRoll.Tst.Value; 
+            int matchId = match.Type == 0? config.RollType.TypeOfRoll.Olympic.Value: config.RollType.TypeOfRoll.Tst.Value; 
             Olympic.Volatile volatiled;
             if (volatileSpecified == null)
             {
-                volatiled = (int)match.Type != 0? Tst.VolatileProvider.Get(match.SeriesId.Value): Olympic.VolatileProvider.Get(match.SeriesId.Value);
+                volatiled = match.Type != 0? Tst.VolatileProvider.Get(match.SeriesId.Value): Olympic.VolatileProvider.Get(match.SeriesId.Value);
                 if (volatiled == null)
                 {
                     Logger.Log(LOG_PREFIX + "Volatile for match {0} NOT FOUND.", match.SeriesId.Value);
@@ -116,9 +116,9 @@ namespace Lobby.Match
                 this.OnFailure(Error.CONFIG_ROOT_MISSING);
                 return;
             }
-            int matchId = (int)match.Type != 0 ? config.RollType.TypeOfRoll.Tst.Value : config.RollType.TypeOfRoll.Olympic.Value;
+            int matchId = match.Type != 0 ? config.RollType.TypeOfRoll.Tst.Value : config.RollType.TypeOfRoll.Olympic.Value;
             int seriesId = match.SeriesId.Value;
-            var volatiled = (int)match.Type != 0? Tst.VolatileProvider.Get(seriesId): Olympic.VolatileProvider.Get(seriesId);
+            var volatiled = match.Type != 0? Tst.VolatileProvider.Get(seriesId): Olympic.VolatileProvider.Get(seriesId);
             if (volatiled == null)
             {
                 Logger.Log(LOG_PREFIX + "Volatile for match {0} NOT FOUND.", seriesId);
@@ -312,7 +312,7 @@ namespace Lobby.Match
                         else
                         {
                             Logger.Log(LOG_PREFIX + "Series List Failure ({0})", (int)message.nResultID);
-                            failure(Error.RSP_FAILURE, (int)message.nResultID);
+                            failure(Error.RSP_FAILURE, message.nResultID);
                         }
                     });
                 RenviNor.ReqFetchSeriesList req = default(RenviNor.ReqFetchSeriesList);
@@ -337,13 +337,13 @@ namespace Lobby.Match
                         if (message.nResultID == 0)
                         {
                             var serverInfo = message.stSvrInfo;
-                            Logger.Log(LOG_PREFIX + "Start game {0} with ticket {1}", serverInfo, TSDKWrapper.GetString(message.szTicketKey, (int)message.nTicketKeyLen, 0));
-                            success(serverInfo, message.szTicketKey, (int)message.nTicketKeyLen);
+                            Logger.Log(LOG_PREFIX + "Start game {0} with ticket {1}", serverInfo, TSDKWrapper.GetString(message.szTicketKey, message.nTicketKeyLen, 0));
+                            success(serverInfo, message.szTicketKey, message.nTicketKeyLen);
                         }
                         else
                         {
                             Logger.Log(LOG_PREFIX + "Start Game Failure ({0})", (int)message.nResultID);
-                            failure(Error.RSP_FAILURE, (int)message.nResultID);
+                            failure(Error.RSP_FAILURE, message.nResultID);
                         }
                     }, () =>
                     {

@@ -54,7 +54,7 @@ namespace Lobby.Match
             {
                 DestroyExistingListZone();
                 // Only type 0 (Olympic) matches, or a missing item, reach PARAMETER_ERROR here.
-                if (item != null && (int)item.Type == 0)
+                if (item != null && item.Type == 0)
                 {
                     var volatiled = Olympic.VolatileProvider.Get(item.SeriesId.Value);
                     // A volatile that is not loaded yet shows the failure prompt.
@@ -110,7 +110,7 @@ namespace Lobby.Match
                     else
                     {
                         Logger.Log(LOG_PREFIX + "Ranking response failure ({0})", (int)message.nResultID);
-                        OnFailure(Error.RSP_FAILURE, (int)message.nResultID);
+                        OnFailure(Error.RSP_FAILURE, message.nResultID);
                     }
                 }, () =>
                 {

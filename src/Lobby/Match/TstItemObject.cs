@@ -294,7 +294,7 @@ namespace Lobby.Match
             if (v != null)
             {
                 // A zero or negative joined count is treated as unknown and shown as "0".
-                online = v.CurrentJoinedCount > 0 ? v.CurrentJoinedCount : (int?)null;
+                online = v.CurrentJoinedCount > 0 ? v.CurrentJoinedCount : null;
             }
             else
             {

@@ -285,7 +285,7 @@ namespace ValviDor.Exchange
 				            // navigating there.
 				            if (match_lobby != null)
 				            {
-					            EventCenter.RaiseEvent((System.Enum)EventID.Event_MatchTabChange, Lobby.Match.MatchType.Olympic);
+					            EventCenter.RaiseEvent(EventID.Event_MatchTabChange, Lobby.Match.MatchType.Olympic);
 				            }
 				            else
 				            {

@@ -28,7 +28,7 @@ namespace ValviDor.Exchange
 					for (int i = 0; i < list.Count; i++)
 					{
 						// MiniJSON returns integers as long, so both sides are compared as long.
-						if ((long)list[i] == (long)uin)
+						if ((long)list[i] == uin)
 							return false;
 					}
 

@@ -400,7 +400,7 @@ namespace ValviDor.FriendsToPlay
                             Logger.Log("ShowMessageBox CreatePrivateRoom.Enter olympicMatch");
                             var root = UIManager.GetInstance().uiroot;
                             Lobby.Match.OlympicEnter enter = NGUITools.AddChild<Lobby.Match.OlympicEnter>(root.gameObject);
-                            enter.InvokeReEnter((int)msg.dwSceneID, (int)msg.nSvrID, (int)msg.nRoomID, oMatch, ()=> {
+                            enter.InvokeReEnter((int)msg.dwSceneID, msg.nSvrID, msg.nRoomID, oMatch, ()=> {
                                 EnterRoomLoading.Kill();
                             }); 
                             return;

@@ -77,7 +77,7 @@ namespace ValviDor.Model
             }
             for (int i = 0; i < length; i++)
             {
-                ob = this.CDL_AddCard((int)add[i], ob);
+                ob = this.CDL_AddCard(add[i], ob);
             }
             return ob;
         }
@@ -169,8 +169,8 @@ namespace ValviDor.Model
             {
                 try
                 {
-                    array[i] = (int)((byte)m_lvl[this.GetCardShape(list[i])][this.GetCardNumber(list[i])][0]);
-                    array2[i] = (int)((byte)m_lvl[this.GetCardShape(list[i])][this.GetCardNumber(list[i])][1]);
+                    array[i] = (byte)m_lvl[this.GetCardShape(list[i])][this.GetCardNumber(list[i])][0];
+                    array2[i] = (byte)m_lvl[this.GetCardShape(list[i])][this.GetCardNumber(list[i])][1];
                 }
                 catch (Exception)
                 {

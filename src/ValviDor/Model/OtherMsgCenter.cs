@@ -198,7 +198,7 @@ namespace ValviDor.Model
 					// bytes. Four of its fields are copied into the local player info.
 					int pos = 0;
 					ZalnoMex.TSOClientData clientData = new ZalnoMex.TSOClientData();
-					clientData.unpack(ref y.szPlayerInfo, (int)y.nPlayerInfoLen, ref pos, 0);
+					clientData.unpack(ref y.szPlayerInfo, y.nPlayerInfoLen, ref pos, 0);
 						
 					LocalStorage.chuangGuanPlayerInfo.myCardLevel = clientData.nCardLevel;
 					LocalStorage.chuangGuanPlayerInfo.myLifeStar = clientData.nLifeStar;

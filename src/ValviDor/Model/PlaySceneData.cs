@@ -1336,7 +1336,7 @@ namespace ValviDor.Model
         {
             get
             {
-                return CounterTimer.Instance != null ? (GamingTimerType)CounterTimer.Instance.TimerNumType : 0;
+                return CounterTimer.Instance != null ? CounterTimer.Instance.TimerNumType : 0;
             }
         }
         /// <summary>
@@ -3169,7 +3169,7 @@ namespace ValviDor.Model
             }
             // Same formula as the replay path, read straight from the server seats. Local seats 0
             // and 2 are the neighbours and local seat 1 is this player.
-            m_OrderAntiRatio = (float)cmd.iPublicRatio * (float)cmd.DoubleRatio[GetServerSeatFrom(1)] * ((float)cmd.DoubleRatio[GetServerSeatFrom(0)] + (float)cmd.DoubleRatio[GetServerSeatFrom(2)]) / 2f;
+            m_OrderAntiRatio = cmd.iPublicRatio * (float)cmd.DoubleRatio[GetServerSeatFrom(1)] * (cmd.DoubleRatio[GetServerSeatFrom(0)] + (float)cmd.DoubleRatio[GetServerSeatFrom(2)]) / 2f;
             Logger.Log("PlaySceneData：NotifyMulitiple:multipleRespondTime：{0}，MultipleSeatID：{1}，lastPublicMultiple：{2}，PlayerMultipleState：{3}，multipleResult：{4}，m_OrderAntiRatio：{5}",
                 multipleRespondTime, MultipleSeatID, lastPublicMultiple, PlayerMultipleState, multipleResult, m_OrderAntiRatio);
             OnDataLayerMessage(DataLayerMessage.ProcessLibertyMultiple);
@@ -3391,12 +3391,12 @@ namespace ValviDor.Model
                             {
                                 if (playerInfo.nNickLen > 0)
                                 {
-                                    info_name = TSDKWrapper.GetString(playerInfo.szNick, (int)playerInfo.nNickLen, 0);
+                                    info_name = TSDKWrapper.GetString(playerInfo.szNick, playerInfo.nNickLen, 0);
                                 }
 
                                 if (playerInfo.nAlblumLen > 0)
                                 {
-                                    info_Url = TSDKWrapper.GetString(playerInfo.szAlblum, (int)playerInfo.nAlblumLen, 0);
+                                    info_Url = TSDKWrapper.GetString(playerInfo.szAlblum, playerInfo.nAlblumLen, 0);
                                 }
 
                                 break;
@@ -3741,8 +3741,8 @@ namespace ValviDor.Model
             {
                 LocalStorage.FriendPrivateRoomTableInfo = new FriendPrivateRoomTabInfo();
             }
-            LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId = (
-                short)curOwner.seatId;
+            LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId =
+                curOwner.seatId;
             LocalStorage.FriendPrivateRoomTableInfo.ReqRoundNum = info.chMaxRound;
             LocalStorage.FriendPrivateRoomTableInfo.RoundNum = info.nRoundNum;
             LocalStorage.FriendPrivateRoomTableInfo.LeftPlayTime = info.iLeftSecond;
@@ -3779,7 +3779,7 @@ namespace ValviDor.Model
 				GameManager.GetTsdkManager().OnRenviNor(req);
 			} 
 
-            Invoke("PromptRoomColseSoon", (float)info.iLeftSecond);
+            Invoke("PromptRoomColseSoon", info.iLeftSecond);
 
             Logger.Log("NotifyPrivateRoomInfo  nRoundNum = {0}, LeftPlayTime = {1}", LocalStorage.FriendPrivateRoomTableInfo.RoundNum, LocalStorage.FriendPrivateRoomTableInfo.LeftPlayTime);
             Logger.Log("NotifyPrivateRoomInfo  ExpirationTime = {0}", LocalStorage.FriendPrivateRoomTableInfo.ExpirationTime.ToString("yyyy/MM/dd HH:mm:ss"));
@@ -4044,7 +4044,7 @@ namespace ValviDor.Model
             // it.
             if (whoIsBanker == 1)
             {
-                m_MySelfCards = CardDataLogic.Instance.CDL_AddCardList(m_MySelfCards, m_BeneathCardList, (int)m_nBeneathCardLen);
+                m_MySelfCards = CardDataLogic.Instance.CDL_AddCardList(m_MySelfCards, m_BeneathCardList, m_nBeneathCardLen);
                 m_MySelfCards = CardDataLogic.Instance.CDL_SortCards(CardDataLogic.Instance.Get_LVL(), m_MySelfCards);
             }
             CounterTimer.Instance.StartTimer(1f, 1f, beneath.nSetBeneathTotalSecond, PlaySceneData.GamingTimerType.KOUDI_TIME, new vp_Timer.Callback(CounterTimerCallBack));
@@ -4171,7 +4171,7 @@ namespace ValviDor.Model
             }
 
             m_CurrentOutCards[WhoIsGiveThisCards] = null;
-            m_CurrentOutCards[WhoIsGiveThisCards] = CardDataLogic.Instance.CDL_AddCardList(m_CurrentOutCards[WhoIsGiveThisCards], m_sfGiveCardsInfo.CardList, (int)m_sfGiveCardsInfo.nCardLen);
+            m_CurrentOutCards[WhoIsGiveThisCards] = CardDataLogic.Instance.CDL_AddCardList(m_CurrentOutCards[WhoIsGiveThisCards], m_sfGiveCardsInfo.CardList, m_sfGiveCardsInfo.nCardLen);
             m_RealGiveCards = m_CurrentOutCards[WhoIsGiveThisCards];
 
             Logger.Log("m_CurrentOutCards[WhoIsGiveThisCards].Length =" + m_CurrentOutCards[WhoIsGiveThisCards].Length);
@@ -4186,7 +4186,7 @@ namespace ValviDor.Model
             }
 
             m_GetBigRealCards[WhoIsGiveThisCards] = null;
-            m_GetBigRealCards[WhoIsGiveThisCards] = CardDataLogic.Instance.CDL_AddCardList(m_GetBigRealCards[WhoIsGiveThisCards], m_sfGiveCardsInfo.CardList, (int)m_sfGiveCardsInfo.nCardLen);
+            m_GetBigRealCards[WhoIsGiveThisCards] = CardDataLogic.Instance.CDL_AddCardList(m_GetBigRealCards[WhoIsGiveThisCards], m_sfGiveCardsInfo.CardList, m_sfGiveCardsInfo.nCardLen);
 
             if (whoIsFirst != WhoIsGiveThisCards)
             {
@@ -4256,7 +4256,7 @@ namespace ValviDor.Model
                 int timeOut = timeOutLimit == null ? (int)GamingTimerTypeValue.PLAY_CARD_TIME_Value : (int)timeOutLimit;
                 if (!AutoGiveCardEndRound())
                 {
-                    CounterTimer.Instance.StartTimer(1f, 1f, (float)timeOut, PlaySceneData.GamingTimerType.PLAY_CARD_TIME, new vp_Timer.Callback(CounterTimerCallBack));
+                    CounterTimer.Instance.StartTimer(1f, 1f, timeOut, PlaySceneData.GamingTimerType.PLAY_CARD_TIME, new vp_Timer.Callback(CounterTimerCallBack));
                 }
                 else
                 {
@@ -4958,7 +4958,7 @@ namespace ValviDor.Model
                 int timeOut = timeOutLimit == null ? (int)GamingTimerTypeValue.PLAY_CARD_TIME_Value : (int)timeOutLimit;
                 if (!AutoGiveCardEndRound())
                 {
-                    CounterTimer.Instance.StartTimer(1f, 1f, (float)timeOut, PlaySceneData.GamingTimerType.PLAY_CARD_TIME, new vp_Timer.Callback(CounterTimerCallBack));
+                    CounterTimer.Instance.StartTimer(1f, 1f, timeOut, PlaySceneData.GamingTimerType.PLAY_CARD_TIME, new vp_Timer.Callback(CounterTimerCallBack));
                 }
                 else
                 {

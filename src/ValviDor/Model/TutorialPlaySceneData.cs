@@ -1026,7 +1026,7 @@ public static class TutorialRules
             if (cards[i].bSelect)
             {
                 bool removedFromExpected =
-                    expectedList.Remove((int)cards[i].ToServerCardCode());
+                    expectedList.Remove(cards[i].ToServerCardCode());
                 if (!removedFromExpected)
                 {
                     return false;
