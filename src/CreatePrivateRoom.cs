@@ -147,7 +147,7 @@ public static class CreatePrivateRoom{
             Array.Copy(y.RoomKey, LocalStorage.FriendRoomInfo.RoomKey, y.RoomKeyLength);
 
             U2TMsgQuickEnterGame message;
-            message.cmdId = 9;
+            message.cmdId = (int)RenviNor.UnityToTSDK.QuickEnterGame;
             message.unSceneID = y.uSceneId;
             message.shServerID = (short)y.uSvrId;
             message.shRoomID = (short)y.uRoomId;
@@ -185,7 +185,7 @@ public static class CreatePrivateRoom{
             // place.
             if (Reserve == null) { return; }
 
-            msg.cmdId = 401;
+            msg.cmdId = (int)RenviNor.UnityToTSDK.EnterPrivateGame;
             msg.unSceneID = unSceneId;
             msg.iDateMode = 3;
             msg.iDuration = durationNum;//比赛局数
@@ -222,7 +222,7 @@ public static class CreatePrivateRoom{
             /// 点击回复状态,发送 查询自己的状态指令
             /// </summary>
             RenviNor.U2TMsgQueryLockStatus message;
-            message.cmdId = 436;
+            message.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
             message.unSequenceID = 0;
 
             GameManager.GetTsdkManager().OnRenviNor(message);
@@ -231,7 +231,7 @@ public static class CreatePrivateRoom{
         {
             //直接进入房间
             RenviNor.U2TMsgQuickEnterGame message;
-            message.cmdId = 9;
+            message.cmdId = (int)RenviNor.UnityToTSDK.QuickEnterGame;
             message.unSceneID = unSceneId;
             message.shServerID = shServerID;
             message.shRoomID = shRoomID;
@@ -424,7 +424,7 @@ public static class CreatePrivateRoom{
                     }, 8);
 
                     RenviNor.U2TMsgQueryLockStatus QueryLockStatusMsg;
-                    QueryLockStatusMsg.cmdId = 436;
+                    QueryLockStatusMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                     QueryLockStatusMsg.unSequenceID = 0;
                     GameManager.GetTsdkManager().OnRenviNor(QueryLockStatusMsg);
                 }, false, "quedingbutton", true);
@@ -561,7 +561,7 @@ public static class CreatePrivateRoom{
                         }, false);
                     }, 8);
                     RenviNor.U2TMsgQueryLockStatus msg_Temp;
-                    msg_Temp.cmdId = 436;
+                    msg_Temp.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                     msg_Temp.unSequenceID = 0;
                     GameManager.GetTsdkManager().OnRenviNor(msg_Temp);
                 }, false, "quedingbutton", true);

@@ -178,7 +178,7 @@ public static class EnterFriendPrivateRoom {
             }, 10);
 
         RenviNor.U2TMsgQueryLockStatus msg;
-        msg.cmdId = 436;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
         msg.unSequenceID = 0;
         GameManager.GetTsdkManager().OnRenviNor(msg);
     }
@@ -257,7 +257,7 @@ public static class EnterFriendPrivateRoom {
                         }, 8);
 
                     RenviNor.U2TMsgQueryLockStatus msg2;
-                    msg2.cmdId = 436;
+                    msg2.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                     msg2.unSequenceID = 0;
                     GameManager.GetTsdkManager().OnRenviNor(msg2);
                 }, false,"quedingbutton");
@@ -278,7 +278,7 @@ public static class EnterFriendPrivateRoom {
         Logger.Log("[ReqQueryDateInfoByID]: roomID=" + roomID);
         RenviNor.ReqQueryDateInfoByID ReqQueryDateInfoByID = new RenviNor.ReqQueryDateInfoByID();
 
-        ReqQueryDateInfoByID.cmdId = 399;
+        ReqQueryDateInfoByID.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryDateInfoByID;
         ReqQueryDateInfoByID.nDateStrLen = (short)roomID.Length;
         ReqQueryDateInfoByID.szDateStr = TSDKWrapper.GetBytes(roomID, 16);
         if (LocalStorage.isSerConnect) {
@@ -343,7 +343,7 @@ public static class EnterFriendPrivateRoom {
 
             LocalStorage.FriendRoomInfo.uRoomNo = message.dwRoomID;
             RenviNor.U2TMsgQuickEnterGame msg;
-            msg.cmdId = 9;
+            msg.cmdId = (int)RenviNor.UnityToTSDK.QuickEnterGame;
             msg.unSceneID = message.dwSceneID;
             // These are narrowing casts to short. A server or room id above 32767 wraps and
             // becomes negative.
@@ -487,7 +487,7 @@ public static class EnterFriendPrivateRoom {
                         }, 8);
 
                     RenviNor.U2TMsgQueryLockStatus msg2;
-                    msg2.cmdId = 436;
+                    msg2.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                     msg2.unSequenceID = 0;
                     GameManager.GetTsdkManager().OnRenviNor(msg2);
                 }, false,"quedingbutton");
@@ -568,7 +568,7 @@ public static class EnterFriendPrivateRoom {
                             ,8);
 
                         RenviNor.U2TMsgQueryLockStatus msg2;
-                        msg2.cmdId = 436;
+                        msg2.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                         msg2.unSequenceID = 0;
                         GameManager.GetTsdkManager().OnRenviNor(msg2);
                     }, false,"quedingbutton");
@@ -665,7 +665,7 @@ public static class EnterFriendPrivateRoom {
                         , 8);
 
                     RenviNor.U2TMsgQueryLockStatus msg2;
-                    msg2.cmdId = 436;
+                    msg2.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus;
                     msg2.unSequenceID = 0;
                     GameManager.GetTsdkManager().OnRenviNor(msg2);
                 }, false,"quedingbutton");

@@ -853,7 +853,7 @@ public partial class MainGameViewController : MonoBehaviour
 		GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UMsgResponseItemInfos>(TSDKToUnity.RspGetItemInfo, OnGetRemeberCardInfoSuccess, OnGetRemeberCardInfoFaild, 8);
 		
 		U2TMsgRequestItemInfo info = new U2TMsgRequestItemInfo();
-		info.cmdId = 199;
+		info.cmdId = (int)UnityToTSDK.ReqGetItemInfo;
 		info.uin = LocalStorage.Uin;
 		GameManager.GetTsdkManager().OnRenviNor(info);
 	}

@@ -782,7 +782,7 @@ public partial class MainGameViewController : MonoBehaviour
 
                     var req = new RenviNor.ReqQueryDateInfoByID();
                     // Command id taken as given; it has to match what the query handler expects.
-                    req.cmdId = 399;
+                    req.cmdId = (int)RenviNor.UnityToTSDK.ReqQueryDateInfoByID;
                     // The length sent is the string length of the room id, while the byte field is
                     // fixed at 16. Both values go out together with the request.
                     req.nDateStrLen = (short)LocalStorage.FriendRoomInfo.RoomId.Length;

@@ -63,7 +63,7 @@ public static class QuickEnterGame
 		// The reply handler is registered before the query is sent, so an early reply is not
 		// missed.
 		U2TMsgQueryLockStatus msg;
-		msg.cmdId = 436;
+		msg.cmdId = (int)UnityToTSDK.ReqQueryLockStatus;
 		msg.unSequenceID = 0u;
 		GameManager.GetTsdkManager().OnRenviNor(msg);
 	}
@@ -402,7 +402,7 @@ public static class QuickEnterGame
 						}, false, false);
 					}, 8);
 					U2TMsgQueryLockStatus msg;
-					msg.cmdId = 436;
+					msg.cmdId = (int)UnityToTSDK.ReqQueryLockStatus;
 					msg.unSequenceID = 0u;
 					GameManager.GetTsdkManager().OnRenviNor(msg);
 				}, false, "quedingbutton", true);
@@ -417,7 +417,7 @@ public static class QuickEnterGame
 	private static void SendEnterRoomMessage(uint unSceneID, short shServerID, short shRoomID)
 	{
 		U2TMsgQuickEnterGame msg;
-		msg.cmdId = 9;
+		msg.cmdId = (int)UnityToTSDK.QuickEnterGame;
 		msg.unSceneID = unSceneID;
 		msg.shServerID = shServerID;
 		msg.shRoomID = shRoomID;

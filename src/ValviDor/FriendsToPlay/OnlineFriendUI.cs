@@ -343,7 +343,7 @@ namespace ValviDor.FriendsToPlay
             GameManager.GetTsdkManager().OnRenviNor(
                  new RenviNor.U2TMsgQueryLockStatus
                  {
-                     cmdId = 436,
+                     cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus,
                      unSequenceID = 0
                  }
             );
@@ -428,7 +428,7 @@ namespace ValviDor.FriendsToPlay
                         GameManager.GetTsdkManager().OnRenviNor(
                              new RenviNor.U2TMsgQueryLockStatus
                              {
-                                 cmdId = 436,
+                                 cmdId = (int)RenviNor.UnityToTSDK.ReqQueryLockStatus,
                                  unSequenceID = 0
                              }
                         );

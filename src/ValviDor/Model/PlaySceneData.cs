@@ -2085,7 +2085,7 @@ namespace ValviDor.Model
             Logger.Log("PlaySceneData.cs GameExecuteUserSitDown");
             GameManager.GetTsdkManager().RegisterMessageHandler<CRspQueryDateByID>(TSDKToUnity.OnNotifyOnGetDateToEnterRoomByID, true, OnUserSitDownQuery);
             ReqQueryDateInfoByID req = new ReqQueryDateInfoByID();
-            req.cmdId = 399;
+            req.cmdId = (int)UnityToTSDK.ReqQueryDateInfoByID;
             req.nDateStrLen = (short)LocalStorage.FriendRoomInfo.RoomId.Length;
             req.szDateStr = TSDKWrapper.GetBytes(LocalStorage.FriendRoomInfo.RoomId, 16);
             GameManager.GetTsdkManager().OnRenviNor(req);
@@ -3773,7 +3773,7 @@ namespace ValviDor.Model
 					}
 				});
 				ReqQueryDateInfoByID req = default(ReqQueryDateInfoByID);
-				req.cmdId = 399;
+				req.cmdId = (int)UnityToTSDK.ReqQueryDateInfoByID;
 				req.nDateStrLen = (short)LocalStorage.FriendRoomInfo.RoomId.Length;
 				req.szDateStr = TSDKWrapper.GetBytes(LocalStorage.FriendRoomInfo.RoomId, 16);
 				GameManager.GetTsdkManager().OnRenviNor(req);
@@ -5141,7 +5141,7 @@ namespace ValviDor.Model
                 //发消息获得超越百分比
                 var testFuzzyRank = new U2TMsgCommon
                 {
-                    cmdId = 213
+                    cmdId = (int)UnityToTSDK.ReqFuzzyRank
                 };
                 GameManager.GetTsdkManager().OnRenviNor(testFuzzyRank);
             }
