@@ -13,7 +13,7 @@ public class ChallengeMatchRequest
 		U2TChallengeMatchIntroductionReq req = new U2TChallengeMatchIntroductionReq();
 		// Ids 412 to 417 cover introduction, player details, join, leave, match info and ranking,
 		// in that order.
-		req.cmdId = 412;
+		req.cmdId = (int)UnityToTSDK.ReqMatchIntroduction;
 		
 		Logger.Log("*****ReqMatchIntroduction*****");       
 
@@ -22,7 +22,7 @@ public class ChallengeMatchRequest
     public static void ReqMatchPlayerDeatil()
     {
         U2TChallengeMatchPlayerDeatilReq req = new U2TChallengeMatchPlayerDeatilReq();
-        req.cmdId = 413;
+        req.cmdId = (int)UnityToTSDK.ReqMatchPlayerDeatil;
 
         // Logs the same text as ReqMatchRank, so the log alone cannot tell these two requests
         // apart.
@@ -33,7 +33,7 @@ public class ChallengeMatchRequest
     public static void ReqJoinGame()
     {
         U2TChallengeJoinReq req = new U2TChallengeJoinReq();
-        req.cmdId = 414;
+        req.cmdId = (int)UnityToTSDK.ReqMatchSignup;
 
         Logger.Log("*****ReqJoinGame*****");
 
@@ -42,7 +42,7 @@ public class ChallengeMatchRequest
     public static void ReqCancelGame()
     {
         U2TChallengeUnJoinReq req = new U2TChallengeUnJoinReq();
-        req.cmdId = 415;
+        req.cmdId = (int)UnityToTSDK.ReqMatchQuit;
 
         Logger.Log("*****ReqCancelGame*****");
 
@@ -51,7 +51,7 @@ public class ChallengeMatchRequest
     public static void ReqMacthInfo()
     {
         U2TChallengeMatchInfoReq req = new U2TChallengeMatchInfoReq();
-        req.cmdId = 416;
+        req.cmdId = (int)UnityToTSDK.ReqMatchInfo;
 
         Logger.Log("****ReqMacthInfo*****");
 
@@ -60,7 +60,7 @@ public class ChallengeMatchRequest
 	public static void ReqMatchRank()
 	{
 		U2TChallengeMatchRankReq req = new U2TChallengeMatchRankReq();
-		req.cmdId = 417;
+		req.cmdId = (int)UnityToTSDK.ReqMatchRank;
 		
 		Logger.Log("*****ReqMatchRank*****");
 

@@ -645,7 +645,7 @@ public class FriednScoreRanking: MonoBehaviour
 
         RenviNor.RankCompetitionInfoReq rankReqMessage = new RenviNor.RankCompetitionInfoReq()
         {
-            cmdId = 405,
+            cmdId = (int)RenviNor.UnityToTSDK.RankCompetitionInfoReq,
             rankId = 24301,
             startIndex = startIndex,
             itemNumber = 30,

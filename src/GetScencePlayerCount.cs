@@ -137,7 +137,7 @@ public class GetScencePlayerCount : MonoBehaviour
     void RefreshOnlineNumber()
     {
         U2TMsgOnlineNumber Msg;
-        Msg.cmdId = 34;
+        Msg.cmdId = (int)UnityToTSDK.OnlineNumber;
         Msg.shGameID = 243;
         GameManager.GetTsdkManager().OnRenviNor(Msg);
     }

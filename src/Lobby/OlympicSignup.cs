@@ -251,7 +251,7 @@ namespace Lobby {
 
 				RenviNor.ReqJoinGame joinGameSignal = new RenviNor.ReqJoinGame();
 
-                joinGameSignal.cmdId = 426;
+                joinGameSignal.cmdId = (int)RenviNor.UnityToTSDK.ReqJoinGame;
 				joinGameSignal.nSeriesId = v.seriesId;
 				joinGameSignal.nGameId = v.GameID;
 				// 0 sends the join request with nIsCheckJoinTime cleared.

@@ -199,7 +199,7 @@ namespace Olympic
             });
             
             RenviNor.ReqFetchSeriesList reqMessage = default(RenviNor.ReqFetchSeriesList);
-            reqMessage.cmdId = 422;
+            reqMessage.cmdId = (int)RenviNor.UnityToTSDK.GetMatchSeriesList2;
             reqMessage.iSeriesId = 0;
             reqMessage.nMatchId = id;
             

@@ -488,7 +488,7 @@ namespace Lobby.Match
             foreach (var item in matches)
             {
                 RenviNor.U2TMsgOnlineNumber msg2Tsdk;
-                msg2Tsdk.cmdId = 34;
+                msg2Tsdk.cmdId = (int)UnityToTSDK.OnlineNumber;
                 msg2Tsdk.shGameID = (short)item.ID;
                 GameManager.GetTsdkManager().OnRenviNor(msg2Tsdk);
             }

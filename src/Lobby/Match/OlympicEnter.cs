@@ -316,7 +316,7 @@ namespace Lobby.Match
                         }
                     });
                 RenviNor.ReqFetchSeriesList req = default(RenviNor.ReqFetchSeriesList);
-                req.cmdId = 422;
+                req.cmdId = (int)RenviNor.UnityToTSDK.GetMatchSeriesList2;
                 req.iSeriesId = 0;
                 req.nMatchId = matchId;
                 GameManager.GetTsdkManager().OnRenviNor(req);
@@ -350,7 +350,7 @@ namespace Lobby.Match
                         failure(Error.TIMEOUT, null);
                     }, 8);
                 RenviNor.ReqStartGame req = default(RenviNor.ReqStartGame);
-                req.cmdId = 428;
+                req.cmdId = (int)RenviNor.UnityToTSDK.ReqStartMatchGame;
                 req.nSeriesId = seriesId;
                 req.nGameId = gameId;
                 GameManager.GetTsdkManager().OnRenviNor(req);
@@ -382,7 +382,7 @@ namespace Lobby.Match
                 try
                 {
                     RenviNor.U2TMsgEnterRoom req = default(RenviNor.U2TMsgEnterRoom);
-                    req.cmdId = 36;
+                    req.cmdId = (int)RenviNor.UnityToTSDK.EnterRoom;
                     req.shSvrID = (short)server.iServerId;
                     req.shRoomID = (short)server.iRoomId;
                     req.unSceneID = (uint)server.iSceneId;

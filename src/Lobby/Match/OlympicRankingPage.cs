@@ -118,7 +118,7 @@ namespace Lobby.Match
                 }, TIMEOUT);
             int seriesId = item.SeriesId.Value;
             RenviNor.ReqGameRank req = default(RenviNor.ReqGameRank);
-            req.cmdId = 424;
+            req.cmdId = (int)RenviNor.UnityToTSDK.ReqGameRank;
             req.nSeriesId = seriesId;
             req.nGameId = v.GameID;
             req.nStart = 0;
