@@ -41,7 +41,7 @@ public class ActivityService
 		GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UMsgActivityAward>(TSDKToUnity.RspActivityReward, (int x, T2UMsgActivityAward message) => Singleton<ActivityController>.Instance.OnRecvTakeAward(message), () => Singleton<ActivityController>.Instance.OnRecvFailure(), 8);
 		U2TMsgGetActivityAward u2TMsgActivityAward = new U2TMsgGetActivityAward()
 		{
-			cmdId = 430,
+			cmdId = (int)UnityToTSDK.ReqActivityReward,
 			iMissionID = missionID,
 			iConfigID = activityId,
 			clientVersion = Ver0.Current.VersionCode
@@ -57,7 +57,7 @@ public class ActivityService
 		GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UMsgActivityAward>(TSDKToUnity.RspActivityReward, (int x, T2UMsgActivityAward message) => Singleton<ActivityController>.Instance.OnRecvLuckTaskAward(message, successed), () => Singleton<ActivityController>.Instance.OnRecvFailure(), 8);
 		U2TMsgGetActivityAward u2TMsgActivityAward = new U2TMsgGetActivityAward()
 		{
-			cmdId = 430,
+			cmdId = (int)UnityToTSDK.ReqActivityReward,
 			iMissionID = missionID,
 			iConfigID = activityId,
 			clientVersion = Ver0.Current.VersionCode,

@@ -14,7 +14,7 @@ public static class CGIManager
     public static void GetDiamondNumber()
     {
         U2TMsgQueryPlayerMoney queryCmd = new U2TMsgQueryPlayerMoney ();
-        queryCmd.cmdId = 11;
+        queryCmd.cmdId = (int)RenviNor.UnityToTSDK.QueryPlayerMoney;
         queryCmd.uin = LocalStorage.Uin;
         queryCmd.reqFlag = 2;
         GameManager.GetTsdkManager().OnRenviNor(queryCmd);

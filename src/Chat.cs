@@ -102,7 +102,7 @@ public class Chat : MonoBehaviour
 		}
 		var playerData = PlayerDataMgr.Instance.PlayerMe;
 		var messageChat = new U2TMsgChat();
-		messageChat.cmdId = 205;
+		messageChat.cmdId = (int)RenviNor.UnityToTSDK.ReqChat;
 		messageChat.playerId = playerData.playerId;
 		messageChat.tableId = playerData.tableId;
 		messageChat.type = 1;
@@ -286,7 +286,7 @@ public class Chat : MonoBehaviour
 		
 		var playerData = PlayerDataMgr.Instance.PlayerMe;
 		var messageChat = new U2TMsgChat();
-		messageChat.cmdId = 205;
+		messageChat.cmdId = (int)RenviNor.UnityToTSDK.ReqChat;
 		messageChat.playerId = playerData.playerId;
 		messageChat.tableId = playerData.tableId;
 		messageChat.type = (short)type;

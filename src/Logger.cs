@@ -27,7 +27,7 @@ public static class Logger
 			string str = Logger.GenerateClassLogInfo(message, 3);
 			UnityEngine.Debug.Log(message);
 			RenviNor.U2TMsgLog uMsg;
-			uMsg.cmdId = 1000;
+			uMsg.cmdId = (int)RenviNor.UnityToTSDK.LogMessage;
 			uMsg.level = 1 << 1;
 			uMsg.message = TSDKWrapper.GetBytes(str, 1024);
 			GameManager.GetTsdkManager().OnRenviNor(uMsg);

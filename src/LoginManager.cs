@@ -749,7 +749,7 @@ public class LoginManager : MonoBehaviour
         isPressed = true;
         Logger.Log("onCtLoginHanlder_Called");
         RenviNor.U2TMsgCtLogin ctLoginMessage;
-        ctLoginMessage.cmdId = 0x04;
+        ctLoginMessage.cmdId = (int)RenviNor.UnityToTSDK.CtLogin;
         ctLoginMessage.uin = TSDKWrapper.GetBytes(id, 20);
         ctLoginMessage.pwd = TSDKWrapper.GetBytes(password, 20);
 
@@ -929,7 +929,7 @@ public class LoginManager : MonoBehaviour
         Apollo.IApolloCommonService apolloCommonService = Apollo.IApollo.Instance.GetService(Apollo.ApolloServiceType.Common) as Apollo.IApolloCommonService;
 
         RenviNor.U2TMsgSetLoginInfo setLoginInfo = new RenviNor.U2TMsgSetLoginInfo();
-        setLoginInfo.cmdId = 7;
+        setLoginInfo.cmdId = (int)RenviNor.UnityToTSDK.SetLoginInfo;
         setLoginInfo.loginType = loginType;
         setLoginInfo.appId = TSDKWrapper.GetBytes(appId, 32);
         // Int32.Parse throws on a non-numeric channel id, and then the message is not sent and

@@ -206,7 +206,7 @@ public class LuckyWheel : UIBaseWindow
         }, 8);
 
         RenviNor.U2TMsgLuckyWheelResult msg = default(RenviNor.U2TMsgLuckyWheelResult);
-        msg.cmdId = 233;
+        msg.cmdId = (int)RenviNor.UnityToTSDK.ReqLLuckyWheelResult;
         msg.iConfigID = LuckyWheelData.luckyWheelConfigID;
 		msg.iDiamondCost = LuckyWheelData.iDiamondCost;
         // iReserver tells the server which privilege applies. Both member types send 1, QQGAME

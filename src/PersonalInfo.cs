@@ -885,7 +885,7 @@ public class PersonalInfo : UIBaseWindow
             8);
 
         var request = new RenviNor.U2TMsgRequestPersonalInfo();
-        request.cmdId = 202;
+        request.cmdId = (int)RenviNor.UnityToTSDK.ReqPersonalInfo;
         request.uin = uin;
         request.accountType = (int)account;
         request.clientType = clientType;

@@ -35,7 +35,7 @@ public static class RequestBean
 	public static void ShowRequestBean()
 	{
 		U2TMsgCommon u2TMsgCommon = default(U2TMsgCommon);
-		u2TMsgCommon.cmdId = 227;
+		u2TMsgCommon.cmdId = (int)UnityToTSDK.ReqFetchRelationChain;
 		// The handler is registered before the request is sent so the reply cannot arrive
 		// unhandled; the failure callback runs if no reply comes within the time limit given here.
 		GameManager.GetTsdkManager().RegisterMessageHandlerWithTimeLimit<T2UMsgResponseFetchRelationChain>(TSDKToUnity.OnNotifyFetchRelationChain, new TSDKWrapper.TSDKHandler<T2UMsgResponseFetchRelationChain>(RequestBean.OnGetFetchRelationChainSuccess), new Action(RequestBean.OnGetFetchRelationChainFaild), 8);
@@ -224,7 +224,7 @@ public static class RequestBean
 
 		U2TMsgAskForBean u2TMsgAskForBean;
 		u2TMsgAskForBean = default(U2TMsgAskForBean);
-		u2TMsgAskForBean.cmdId = 234;
+		u2TMsgAskForBean.cmdId = (int)UnityToTSDK.ReqAskForBean;
 		u2TMsgAskForBean.Sequence = 0;
 		u2TMsgAskForBean.FriendNumber = 0;
 		u2TMsgAskForBean.FriendList = new uint[30];

@@ -85,7 +85,7 @@ public class RollControl : MonoBehaviour
 
 
         var req = new RenviNor.U2TReqRollText();
-        req.cmdId = 420;
+        req.cmdId = (int)RenviNor.UnityToTSDK.ReqRollText;
 
         // Default match id, used when the config or its roll-type section is absent.
         req.nMatchId = 24301;

@@ -114,7 +114,7 @@ public class UpdateApp : MonoBehaviour
             else
             {
                 RenviNor.U2TMsgRequestParam t2uMessage2;
-                t2uMessage2.cmdId = 451;
+                t2uMessage2.cmdId = (int)RenviNor.UnityToTSDK.ReqConfirmDownloadAPK;
                 t2uMessage2.paramId = 1;
                 GameManager.GetTsdkManager().OnRenviNor(t2uMessage2);
                 isDoable = true;
@@ -126,7 +126,7 @@ public class UpdateApp : MonoBehaviour
     {
         RenviNor.U2TMsgRequestParam t2uMessage;
 
-        t2uMessage.cmdId = 452;
+        t2uMessage.cmdId = (int)RenviNor.UnityToTSDK.ReqConfirmInstallAPK;
         t2uMessage.paramId = 0;
 
         // paramId matches the 451 request that produced the package: 0 for the first download, 1
@@ -198,7 +198,7 @@ public class UpdateApp : MonoBehaviour
         Logger.Log("UpdateApp StartUpdateProcess");
 
         RenviNor.U2TMsgRequestParam t2uMessage;
-        t2uMessage.cmdId = 451;
+        t2uMessage.cmdId = (int)RenviNor.UnityToTSDK.ReqConfirmDownloadAPK;
         t2uMessage.paramId = 0;
         // The first download request goes out before the popup exists, so progress messages can
         // arrive before Start registers the handlers.

@@ -47,7 +47,7 @@ namespace Mail2
 
             Logger.Log(LOG_PREFIX + "Fetching system mail.");
             RenviNor.U2TMsgMailType sysMailTypeResult = new RenviNor.U2TMsgMailType();
-            sysMailTypeResult.cmdId = 20;
+            sysMailTypeResult.cmdId = (int)RenviNor.UnityToTSDK.GetMailInfo;
             sysMailTypeResult.mailType = TSDK_SYSTEM_MAIL_CODE;
             GameManager.GetTsdkManager().OnRenviNor(sysMailTypeResult);
 		}
@@ -134,7 +134,7 @@ namespace Mail2
 
 			Logger.Log(LOG_PREFIX + "Read system mail.");
             RenviNor.U2TMsgMailRead mailRead = new RenviNor.U2TMsgMailRead();
-            mailRead.cmdId = 43;
+            mailRead.cmdId = (int)RenviNor.UnityToTSDK.SendTextMailRead;
             mailRead.transparentLen = 0;
             // The fixed buffer sizes (256 bytes, 30 IDs) fill a fixed-layout message. Only
             // msgID[0] is used, with msgNum = 1.

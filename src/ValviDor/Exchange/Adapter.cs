@@ -317,7 +317,7 @@ namespace ValviDor.Exchange
             //构建请求结构体
             U2TItemExchange msg = new U2TItemExchange();
             {
-                msg.cmdId = 230;
+                msg.cmdId = (int)RenviNor.UnityToTSDK.ReqItemExchangeExecute;
                 msg.iExchangeID = entry.ID;
                 msg.iSourceItemID = entry.UseItemID;
                 msg.iSourceItemNum = entry.UseItemCount;
@@ -403,7 +403,7 @@ namespace ValviDor.Exchange
 
             U2TFetchExchangeRecord msg = new U2TFetchExchangeRecord();
             {
-                msg.cmdId = 231;
+                msg.cmdId = (int)RenviNor.UnityToTSDK.ReqItemExchangeGetRecord;
                 msg.iFrom = startFrom;
                 // iTo is exclusive: startFrom 40 with loadCount 20 gives 40 to 60.
                 msg.iTo = startFrom + loadCount;

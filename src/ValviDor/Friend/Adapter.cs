@@ -47,7 +47,7 @@ namespace ValviDor.Friend
             }
 
             RenviNor.U2TMsgFriendAction U2TMsg;
-            U2TMsg.cmdId = 216;
+            U2TMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendAction;
             U2TMsg.action = (int)action;
             U2TMsg.uin = uin;
 
@@ -86,7 +86,7 @@ namespace ValviDor.Friend
         public void GetRequestList()
         {
             RenviNor.U2TMsgCommon U2TMsg;
-            U2TMsg.cmdId = 215;
+            U2TMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendRequestReadList;
 
             GameManager.GetTsdkManager().OnRenviNor(U2TMsg);
 
@@ -98,7 +98,7 @@ namespace ValviDor.Friend
             Logger.Log("Friend, Preference: Asking server whether I receive request.");
 
             RenviNor.U2TMsgCommon U2TMsg;
-            U2TMsg.cmdId = 220;
+            U2TMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendPreferenceGetReceiveRequest;
 
             GameManager.GetTsdkManager().OnRenviNor(U2TMsg);
         }
@@ -110,7 +110,7 @@ namespace ValviDor.Friend
                 value ? "DO" : "DON'T"
             ));
             RenviNor.U2TMsgFriendPreferenceSetReceiveRequest U2TMsg;
-            U2TMsg.cmdId = 221;
+            U2TMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendPreferenceSetReceiveRequest;
             U2TMsg.value = value ? 1 : 0;
 
             // On timeout, failure listeners are also told, with no uin, so any control waiting on
@@ -133,7 +133,7 @@ namespace ValviDor.Friend
         private void RegisterGenericNotify()
         {
             RenviNor.U2TMsgCommon U2TMsg;
-            U2TMsg.cmdId = 222;
+            U2TMsg.cmdId = (int)RenviNor.UnityToTSDK.ReqFriendGenericNotifyRegister;
 
             GameManager.GetTsdkManager().OnRenviNor(U2TMsg);
             Logger.Log(string.Format(
