@@ -63,7 +63,7 @@ public class ActivityCenter : MonoBehaviour {
 		int clientType = 64;  //PC版本
 		int accountType = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
 		// needsettipid sends back the tipid stored from the last reply.
-		string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&needsettipid={5}", LocalStorage.Uin, 243, accountType, clientType, comdID, LocalStorage.activityTipID);
+		string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&needsettipid={5}", LocalStorage.Uin, ValviDorPublicDefine.GAMEID, accountType, clientType, comdID, LocalStorage.activityTipID);
 		Logger.Log("==============arguments===========>>>>>>>>>>>>>" + arguments);
 
 		int cgiType = (int)CGIType.CGI_303;
@@ -500,7 +500,7 @@ public class ActivityCenter : MonoBehaviour {
 			argument = string.Format(tempArgument2, 
 			                         apolloInfo.OpenId, apolloInfo.GetToken(ApolloTokenType.Access).Value, LocalStorage.Uin, sKey, webskeyStr, (int)logintype, 
 			                         apolloInfo.Pf, apolloInfo.PfKey, 
-			                         Helper.GetPayToken(apolloInfo), 64, clientIp, 243, appid, LoginManager.ChannelID, "3.9.33",
+			                         Helper.GetPayToken(apolloInfo), 64, clientIp, ValviDorPublicDefine.GAMEID, appid, LoginManager.ChannelID, "3.9.33",
 			                         tempAcctype, apolloInfo.GetToken(ApolloTokenType.Access).Value);
 		}
 

@@ -138,7 +138,7 @@ public class GetScencePlayerCount : MonoBehaviour
     {
         U2TMsgOnlineNumber Msg;
         Msg.cmdId = (int)UnityToTSDK.OnlineNumber;
-        Msg.shGameID = 243;
+        Msg.shGameID = ValviDorPublicDefine.GAMEID;
         GameManager.GetTsdkManager().OnRenviNor(Msg);
     }
 

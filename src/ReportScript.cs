@@ -219,7 +219,7 @@ public class ReportScript : UIBaseWindow
         {
             nBePortNum = 3;
         }
-        string cgiUrl = string.Format("uin={0}&accounttype={1}&gameid={2}&clienttype={3}&openid={4}&stamp={5}&tlogname=ReportFlow&sceneid={6}&reason1={7}&roundid={8}&nick={9}&beportnum={10}", LocalStorage.Uin, accounttype, 243, clienttype, account.OpenId, nStamp, LocalStorage.SceneId, nReason, nRoundID, Uri.EscapeDataString(LocalStorage.NickString ?? string.Empty), nBePortNum);
+        string cgiUrl = string.Format("uin={0}&accounttype={1}&gameid={2}&clienttype={3}&openid={4}&stamp={5}&tlogname=ReportFlow&sceneid={6}&reason1={7}&roundid={8}&nick={9}&beportnum={10}", LocalStorage.Uin, accounttype, ValviDorPublicDefine.GAMEID, clienttype, account.OpenId, nStamp, LocalStorage.SceneId, nReason, nRoundID, Uri.EscapeDataString(LocalStorage.NickString ?? string.Empty), nBePortNum);
         int nIndex = 0;
 
         string strMultOuInfo = string.Empty;

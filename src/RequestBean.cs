@@ -279,7 +279,7 @@ public static class RequestBean
 			"&clienttype=",
 			64,
 			"&gameid=",
-			243,
+			ValviDorPublicDefine.GAMEID,
 			"&count=1&snstype=27&snssubtype=0"
 		});
         CGIManager.ExecuteRequestCgi(CGIType.Normal, "/cgi-bin/CommonMobileCGI/Common_UserBehaviorReport?", iTopicId, UnityToTSDK.UserBehaviorReport);

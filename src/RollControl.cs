@@ -104,7 +104,7 @@ public class RollControl : MonoBehaviour
             }
         }
 
-        req.nGameId = 243;
+        req.nGameId = ValviDorPublicDefine.GAMEID;
         GameManager.GetTsdkManager().OnRenviNor(req);
     }
 

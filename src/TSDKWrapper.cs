@@ -239,7 +239,7 @@ public class TSDKWrapper : MonoBehaviour
     {
         RenviNor.U2TMsgInitialize cmd;
         cmd.cmdId = (int)RenviNor.UnityToTSDK.MsgInitialize;
-        cmd.gameId = 243;
+        cmd.gameId = ValviDorPublicDefine.GAMEID;
         cmd.ver = GetBytes(GameManager.Version, 32);
 
         int nSize = Marshal.SizeOf(cmd);

@@ -602,7 +602,7 @@ namespace Lobby.Match
             ReqBreakthroughMatchInfo msgBreakthroughMatchInfoReq = new ReqBreakthroughMatchInfo();
             msgBreakthroughMatchInfoReq.cmdId = command0X1A3;
             msgBreakthroughMatchInfoReq.dwGameUin = LocalStorage.Uin;
-            msgBreakthroughMatchInfoReq.iGameId = 243;
+            msgBreakthroughMatchInfoReq.iGameId = ValviDorPublicDefine.GAMEID;
             msgBreakthroughMatchInfoReq.iAccountType = (int)LoginManager.CurrentPlatform.ToTSDKPlatform();
 
             msgBreakthroughMatchInfoReq.iClientType = 0x20; // ANDROID

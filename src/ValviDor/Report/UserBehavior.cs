@@ -334,7 +334,7 @@ namespace ValviDor.Report
                 cgiUrl.Append("&");
                 cgiUrl.AppendFormat("clienttype={0}", ClientType);
                 cgiUrl.Append("&");
-                cgiUrl.AppendFormat("gameid={0}", (short)243);
+                cgiUrl.AppendFormat("gameid={0}", ValviDorPublicDefine.GAMEID);
                 cgiUrl.Append("&");
                 cgiUrl.AppendFormat("count={0}", 1);
                 cgiUrl.Append("&");
