@@ -60,7 +60,7 @@ public class ActivityCenter : MonoBehaviour {
 
 	//请求活动气泡:  64表示PC端,243表示棋牌的gameId,分类表示发包的cmd,主界面都是100
 	public void RuquestActivityBuble(int comdID) {
-		int clientType = 64;  //PC版本
+		int clientType = ValviDorPublicDefine.CLIENTTYPE;  //PC版本
 		int accountType = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
 		// needsettipid sends back the tipid stored from the last reply.
 		string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&needsettipid={5}", LocalStorage.Uin, ValviDorPublicDefine.GAMEID, accountType, clientType, comdID, LocalStorage.activityTipID);
@@ -500,7 +500,7 @@ public class ActivityCenter : MonoBehaviour {
 			argument = string.Format(tempArgument2, 
 			                         apolloInfo.OpenId, apolloInfo.GetToken(ApolloTokenType.Access).Value, LocalStorage.Uin, sKey, webskeyStr, (int)logintype, 
 			                         apolloInfo.Pf, apolloInfo.PfKey, 
-			                         Helper.GetPayToken(apolloInfo), 64, clientIp, ValviDorPublicDefine.GAMEID, appid, LoginManager.ChannelID, "3.9.33",
+			                         Helper.GetPayToken(apolloInfo), ValviDorPublicDefine.CLIENTTYPE, clientIp, ValviDorPublicDefine.GAMEID, appid, LoginManager.ChannelID, "3.9.33",
 			                         tempAcctype, apolloInfo.GetToken(ApolloTokenType.Access).Value);
 		}
 

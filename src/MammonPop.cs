@@ -41,7 +41,7 @@ public class MammonPop : MonoBehaviour
 		else
 		{
 			int num = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
-			int num1 = 64;
+			int num1 = ValviDorPublicDefine.CLIENTTYPE;
 			mammonArgument = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&openid={5}&openkey={6}&pf={7}&pfkey={8}&paytoken={9}&systemversion={10}", new object[] { LocalStorage.Uin, ValviDorPublicDefine.GAMEID, num, num1, cmd, accountInfo.OpenId, accountInfo.GetToken(Apollo.ApolloTokenType.Access).Value, accountInfo.Pf, accountInfo.PfKey, Helper.GetPayToken(accountInfo), "3.9.33" });
 		}
 		return mammonArgument;

@@ -25,7 +25,7 @@ public static class RankingPersonalInfoWrapper
 			sqmember = sqmember,
 			type = type,
 			account = account,
-			clientType = 64,
+			clientType = ValviDorPublicDefine.CLIENTTYPE,
 		};
 		UIManager.GetInstance().ShowWindow(WindowID.WindowID_PersonalInfo, param);
 	}

@@ -207,12 +207,12 @@ public class ReportScript : UIBaseWindow
             return;
         }
         int accounttype = (int)LoginManager.CurrentPlatform.ToTSDKPlatform();
-        int clienttype = 64;
+        int clienttype = ValviDorPublicDefine.CLIENTTYPE;
         int nStamp = ConvertDateTimeInt(System.DateTime.Now);
 
         const string REPORT_CGI = "/cgi-bin/CommonMobileCGI/Mobile_ClientReportTlog";
 
-        clienttype = 64;
+        clienttype = ValviDorPublicDefine.CLIENTTYPE;
         // 1 reports only the chosen player; 3 reports every other player present.
         int nBePortNum = 1;
         if (uPlayerUin == null)

@@ -277,7 +277,7 @@ public static class RequestBean
 			"&accounttype=",
 			(int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform),
 			"&clienttype=",
-			64,
+			ValviDorPublicDefine.CLIENTTYPE,
 			"&gameid=",
 			ValviDorPublicDefine.GAMEID,
 			"&count=1&snstype=27&snssubtype=0"

@@ -1102,7 +1102,7 @@ public class TSDKWrapper : MonoBehaviour
         req1.cmdId = (int)RenviNor.UnityToTSDK.ReqPersonalInfo;
         req1.uin = LocalStorage.Uin;//uin
         req1.accountType = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
-        req1.clientType = 64;
+        req1.clientType = ValviDorPublicDefine.CLIENTTYPE;
 
         GameManager.GetTsdkManager().OnRenviNor(req1);
     }

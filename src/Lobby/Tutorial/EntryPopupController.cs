@@ -59,7 +59,7 @@ public sealed class EntryPopupController : MonoBehaviour
         }
 
         var channelId = -1;
-        channelId = 64;
+        channelId = ValviDorPublicDefine.CLIENTTYPE;
         var mid_str = "81";
         var sgNum_str = "1";
         // Example:

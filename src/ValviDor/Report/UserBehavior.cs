@@ -392,7 +392,7 @@ namespace ValviDor.Report
                 {
                     return _clientType.Value;
                 }
-                _clientType = 64;  //unity客户端，勿修改
+                _clientType = ValviDorPublicDefine.CLIENTTYPE;  //unity客户端，勿修改
                 return _clientType.Value;
             }
         }
