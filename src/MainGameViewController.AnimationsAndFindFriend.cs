@@ -10,7 +10,7 @@ public partial class MainGameViewController : MonoBehaviour
         ZalnoMex.GAME_STATUS gameStatus = psd.GameStatus;
         // The orderer's cards are drawn only in status values 2 through 6, or in the beneath,
         // cross or double phases. In any other phase the method leaves the table unchanged.
-        if (((int)gameStatus >= 2 && (int)gameStatus <= 6) || gameStatus == ZalnoMex.GAME_STATUS.GS_SET_BENEATH || gameStatus == ZalnoMex.GAME_STATUS.GS_CROSS || gameStatus == ZalnoMex.GAME_STATUS.GS_DOUBLE)
+        if ((gameStatus >= ZalnoMex.GAME_STATUS.GS_ORDER && gameStatus <= ZalnoMex.GAME_STATUS.GS_GIVE) || gameStatus == ZalnoMex.GAME_STATUS.GS_SET_BENEATH || gameStatus == ZalnoMex.GAME_STATUS.GS_CROSS || gameStatus == ZalnoMex.GAME_STATUS.GS_DOUBLE)
         {
             int whoIsOrderer = psd.whoIsOrderer;
             // Seat 4 is not a player seat. In the ordering phase nothing is drawn for it. Outside

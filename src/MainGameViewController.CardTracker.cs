@@ -878,8 +878,8 @@ public partial class MainGameViewController : MonoBehaviour
             ifRemeberCardVaild = true;
 			// The button appears only while the game status is in one of these in-game ranges.
 			// Otherwise ownership is remembered but the button stays hidden.
-			if((int)psd.GameStatus >= 1 && (int)psd.GameStatus <= 6
-			    || ((int)psd.GameStatus >= 100 && (int)psd.GameStatus <= 105)
+			if(psd.GameStatus >= ZalnoMex.GAME_STATUS.GS_DEAL && psd.GameStatus <= ZalnoMex.GAME_STATUS.GS_GIVE
+			    || (psd.GameStatus >= ZalnoMex.GAME_STATUS.GS_DEAL_SF && psd.GameStatus <= ZalnoMex.GAME_STATUS.GS_GIVE_CARD_SF)
 			    || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_DOUBLE
 			    || psd.GameStatus == ZalnoMex.GAME_STATUS.GS_CROSS)
 			{

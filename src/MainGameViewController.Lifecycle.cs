@@ -55,7 +55,7 @@ public partial class MainGameViewController : MonoBehaviour {
     {
         // These are plain numeric comparisons on the status enum, so the order of its values
         // matters. Below 100 nothing is drawn.
-        if ((int)psd.GameStatus < 100)
+        if (psd.GameStatus < ZalnoMex.GAME_STATUS.GS_DEAL_SF)
         {
             return;
         }
@@ -83,12 +83,12 @@ public partial class MainGameViewController : MonoBehaviour {
 
         // The order card appears past 102 and the friend card past 104. The two are checked
         // separately, so a status of 105 draws both.
-        if ((int)psd.GameStatus > 102)
+        if (psd.GameStatus > ZalnoMex.GAME_STATUS.GS_ORDER_TRUMP)
         {
             ShowOrderCardSf();
         }
 
-        if ((int)psd.GameStatus > 104)
+        if (psd.GameStatus > ZalnoMex.GAME_STATUS.GS_SET_FRIEND)
         {
             ShowFriendCard();
         }
@@ -926,7 +926,7 @@ public partial class MainGameViewController : MonoBehaviour {
         {
             // The owner leaving at status 0, in round 1 or earlier, gets the notice that the room
             // closes without using a card.
-            if (psd.GameStatus == 0 && LocalStorage.FriendPrivateRoomTableInfo.RoundNum <= 1
+            if (psd.GameStatus == ZalnoMex.GAME_STATUS.GS_NOSTART && LocalStorage.FriendPrivateRoomTableInfo.RoundNum <= 1
                 && PlayerDataMgr.Instance.MySeatId == LocalStorage.FriendPrivateRoomTableInfo.OwnerSeatId)
             {
                 UIManager.GetInstance().ShowMessageBox("开局前退出将关闭房间，不消耗房卡!", delegate { }, delegate

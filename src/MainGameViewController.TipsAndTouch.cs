@@ -758,7 +758,7 @@ public partial class MainGameViewController : MonoBehaviour
             }
             this.index_touch_start = -1;
             this.index_touch_end = -1;
-            if ((int)this.psd.GameStatus > 2)
+            if (this.psd.GameStatus > ZalnoMex.GAME_STATUS.GS_ORDER)
             {
                 UpCardGameObject component = go.GetComponent<UpCardGameObject>();
                 if (!component.Card.Disabled)
@@ -787,7 +787,7 @@ public partial class MainGameViewController : MonoBehaviour
             }
             if (!this.isExpandAnimation)
             {
-                if ((int)this.psd.GameStatus > 2)
+                if (this.psd.GameStatus > ZalnoMex.GAME_STATUS.GS_ORDER)
                 {
                     UpCardGameObject component = go.GetComponent<UpCardGameObject>();
                     this.index_touch_end = component.Card.index;
@@ -834,7 +834,7 @@ public partial class MainGameViewController : MonoBehaviour
             }
             else
             {
-                if ((int)this.psd.GameStatus > 2)
+                if (this.psd.GameStatus > ZalnoMex.GAME_STATUS.GS_ORDER)
                 {
                     int length = this.myCards.Length;
                     if ((this.index_touch_start >= 0) && (length > 0))

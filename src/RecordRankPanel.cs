@@ -114,7 +114,7 @@ public class RecordRankPanel : UIBaseWindow
             if (data.Length > 0)
             {
                 stateToShowRank = StateToShowRank.InGame;
-                if ((int)psd.GameStatus > 0)
+                if (psd.GameStatus > ZalnoMex.GAME_STATUS.GS_NOSTART)
                 {
                     expirationTime.gameObject.SetActive(true);
                 }
@@ -689,7 +689,7 @@ public class RecordRankPanel : UIBaseWindow
 
             // The end time is shown only in game, and only while the game status is above zero.
             // This matches the check in ShowWindow that makes the label visible.
-            if (stateToShowRank == StateToShowRank.InGame && (int)psd.GameStatus > 0)
+            if (stateToShowRank == StateToShowRank.InGame && psd.GameStatus > ZalnoMex.GAME_STATUS.GS_NOSTART)
             {
                 expirationTime.text = rankInfo.expirationTime.ToString("yyyy/MM/dd HH:mm") + " 结束";
             }

@@ -2564,10 +2564,10 @@ namespace ValviDor.Model
             UpdateOurOtherLevel();
 
             //正处于游戏中断线重连的话载入场景后直接显示以前的状态,无论什么阶段
-            if (((int)GameStatus > (int)GAME_STATUS.GS_NOSTART && (int)GameStatus <= 6)
+            if ((GameStatus > GAME_STATUS.GS_NOSTART && GameStatus <= GAME_STATUS.GS_GIVE)
                 || GameStatus == GAME_STATUS.GS_CROSS
                 || GameStatus == GAME_STATUS.GS_DOUBLE
-                || ((int)GameStatus >= 100 && (int)GameStatus <= 105))
+                || (GameStatus >= GAME_STATUS.GS_DEAL_SF && GameStatus <= GAME_STATUS.GS_GIVE_CARD_SF))
             {
                 m_IsInGameing = true;
                 OnTable = true;
