@@ -515,8 +515,8 @@ public class ActivityCenter : MonoBehaviour {
 	{
 		if (Application.platform == RuntimePlatform.Android) //android
 		{
-			AndroidJavaClass jurraw = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jurraw.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 			
 			if (jo != null)
 			{
