@@ -24,8 +24,8 @@ public partial class MainGameViewController : MonoBehaviour
             upCard.m_Shape = (byte)psd.m_OrderShape;
             upCard.m_Number = (byte) psd.m_OrderValue;
             upCard.m_Kind = 1;
-            int num = 0;
-            int num2 = 0;
+            int x = 0;
+            int y = 0;
             bool bigCard = false;
             // During the ordering phase the declared cards are drawn large next to the orderer. In
             // every later phase they are drawn small beside the banker icon.
@@ -33,11 +33,11 @@ public partial class MainGameViewController : MonoBehaviour
             {
                 {
                     Vector3 playerElementCenter = GetPlayerElementCenter(whoIsOrderer);
-                    num = (int)playerElementCenter.x;
+                    x = (int)playerElementCenter.x;
                 }
                 {
                     Vector3 playerElementCenter2 = GetPlayerElementCenter(whoIsOrderer);
-                    num2 = (int)playerElementCenter2.y;
+                    y = (int)playerElementCenter2.y;
                 }
                 bigCard = true;
                 switch (psd.whoIsOrderer)
@@ -46,16 +46,16 @@ public partial class MainGameViewController : MonoBehaviour
                         {
                             // Seat 1 lifts its cards 100 units above the player centre, then
                             // centres them horizontally the same way seat 3 does.
-                            num2 += 100;
+                            y += 100;
                             for (int i = 0; i < m_OrderCardNum; i++)
                             {
                                 // Centres the run of m_OrderCardNum cards on the seat. For
                                 // example, with a margin of 30 and 3 cards, the offsets are -30, 0
                                 // and 30. Integer division of cardMargin by -2 drops an odd
                                 // margin's remainder.
-                                num = cardMargin / -2 * (m_OrderCardNum - 1) + cardMargin * i;
-                                num += (int)GetPlayerElementCenter(whoIsOrderer).x;
-                                DrawCard(bigCard, upCard, num, num2);
+                                x = cardMargin / -2 * (m_OrderCardNum - 1) + cardMargin * i;
+                                x += (int)GetPlayerElementCenter(whoIsOrderer).x;
+                                DrawCard(bigCard, upCard, x, y);
                             }
                             return;
                         }
@@ -66,9 +66,9 @@ public partial class MainGameViewController : MonoBehaviour
                                 // Seat 0 fans its cards out to the left of the player. The card
                                 // with j = 1 sits at exactly one card width plus 40 from the
                                 // centre.
-                                num = -OutCardGameObject.cardWidth - cardMargin * (j - 1) - 40;
-                                num += (int)GetPlayerElementCenter(whoIsOrderer).x;
-                                DrawCard(bigCard, upCard, num, num2);
+                                x = -OutCardGameObject.cardWidth - cardMargin * (j - 1) - 40;
+                                x += (int)GetPlayerElementCenter(whoIsOrderer).x;
+                                DrawCard(bigCard, upCard, x, y);
                             }
                             return;
                         }
@@ -77,9 +77,9 @@ public partial class MainGameViewController : MonoBehaviour
                             for (int k = 0; k < m_OrderCardNum; k++)
                             {
                                 // Seat 2 mirrors seat 0, fanning its cards out to the right.
-                                num = cardMargin * (k - 1) + OutCardGameObject.cardWidth + 40;
-                                num += (int)GetPlayerElementCenter(whoIsOrderer).x;
-                                DrawCard(bigCard, upCard, num, num2);
+                                x = cardMargin * (k - 1) + OutCardGameObject.cardWidth + 40;
+                                x += (int)GetPlayerElementCenter(whoIsOrderer).x;
+                                DrawCard(bigCard, upCard, x, y);
                             }
                             return;
                         }
@@ -87,9 +87,9 @@ public partial class MainGameViewController : MonoBehaviour
                         {
                             for (int l = 0; l < m_OrderCardNum; l++)
                             {
-                                num = cardMargin / -2 * (m_OrderCardNum - 1) + cardMargin * l;
-                                num += (int)GetPlayerElementCenter(whoIsOrderer).x;
-                                DrawCard(bigCard, upCard, num, num2);
+                                x = cardMargin / -2 * (m_OrderCardNum - 1) + cardMargin * l;
+                                x += (int)GetPlayerElementCenter(whoIsOrderer).x;
+                                DrawCard(bigCard, upCard, x, y);
                             }
                             return;
                         }
@@ -109,7 +109,7 @@ public partial class MainGameViewController : MonoBehaviour
                             int whoIsBanker = psd.whoIsBanker;
                             {
                                 Vector3 localPosition = bankerIconObjs[whoIsBanker].transform.parent.localPosition;
-                                num = (int)localPosition.x;
+                                x = (int)localPosition.x;
                             }
                             // The pixel offsets for banker seats 3 and 1 replace the default
                             // position set just above. They are layout constants for where those
@@ -117,16 +117,16 @@ public partial class MainGameViewController : MonoBehaviour
                             if (whoIsBanker == 3)
                             {
                                 Vector3 localPosition2 = bankerIconObjs[whoIsBanker].transform.parent.localPosition;
-                                num = (int)localPosition2.x - 105;
+                                x = (int)localPosition2.x - 105;
                             }
                             {
                                 Vector3 localPosition3 = bankerIconObjs[whoIsBanker].transform.parent.localPosition;
-                                num2 = (int)localPosition3.y - 83 + 10;
+                                y = (int)localPosition3.y - 83 + 10;
                             }
                             if (whoIsBanker == 1)
                             {
                                 Vector3 localPosition4 = bankerIconObjs[whoIsBanker].transform.parent.localPosition;
-                                num2 = (int)localPosition4.y - 57;
+                                y = (int)localPosition4.y - 57;
                             }
                             break;
                         }
@@ -137,32 +137,32 @@ public partial class MainGameViewController : MonoBehaviour
                         {
                             {
                                 Vector3 localPosition5 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                num = (int)localPosition5.x + 20;
+                                x = (int)localPosition5.x + 20;
                             }
                             if (whoIsOrderer == 0)
                             {
                                 Vector3 localPosition6 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                num = (int)localPosition6.x - 73;
+                                x = (int)localPosition6.x - 73;
                             }
                             else if (whoIsOrderer == 2)
                             {
                                 Vector3 localPosition7 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                num = (int)localPosition7.x + 29;
+                                x = (int)localPosition7.x + 29;
                             }
                             if (whoIsOrderer == 3)
                             {
                                 Vector3 localPosition8 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                num = (int)localPosition8.x - 77;
+                                x = (int)localPosition8.x - 77;
                             }
                             {
                                 Vector3 localPosition9 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                num2 = (int)localPosition9.y - 65;
+                                y = (int)localPosition9.y - 65;
                             }
                             if (whoIsOrderer == 1)
                             {
                                 {
                                     Vector3 localPosition10 = bankerIconObjs[whoIsOrderer].transform.parent.localPosition;
-                                    num2 = (int)localPosition10.y - 52;
+                                    y = (int)localPosition10.y - 52;
                                 }
                             }
                             break;
@@ -170,14 +170,14 @@ public partial class MainGameViewController : MonoBehaviour
                 }
                 // A second declared card is drawn half a small card width to the right of the
                 // first, so the two overlap. The banker-placed case only ever shows one card.
-                int num3 = SmallCardGameObject.cardWidth / 2;
+                int halfWidth = SmallCardGameObject.cardWidth / 2;
                 if (m_OrderCardNum > 0)
                 {
-                    DrawCard(bigCard, upCard, num, num2);
+                    DrawCard(bigCard, upCard, x, y);
                 }
                 if (m_OrderCardNum == 2 && whoIsOrderer != 4)
                 {
-                    DrawCard(bigCard, upCard, num + num3, num2);
+                    DrawCard(bigCard, upCard, x + halfWidth, y);
                 }
             }
         }
@@ -227,44 +227,44 @@ public partial class MainGameViewController : MonoBehaviour
         {
             GameTools.PlaySound(filePathByGender, TSoundType.kGenderSound_Chaodi);
         }
-        int num;
+        int x;
         {
             Vector3 playerElementCenter = GetPlayerElementCenter(_antiChair);
-            num = (int)playerElementCenter.x;
+            x = (int)playerElementCenter.x;
         }
-        int num2 = (int)GetPlayerElementCenter(_antiChair).y;
+        int y = (int)GetPlayerElementCenter(_antiChair).y;
         GameObject gameObject = null;
         UIRoot uiroot = UIManager.GetInstance().uiroot;
-        float num3 = 0f;
+        float offset = 0f;
         if (pf_name == "buchaodi")
         {
-            num3 = OutCardGameObject.cardWidth * 0.5f;
+            offset = OutCardGameObject.cardWidth * 0.5f;
         }
         else
         {
-            num3 = OutCardGameObject.cardWidth * 1.4f + 15f;
+            offset = OutCardGameObject.cardWidth * 1.4f + 15f;
         }
         if (_antiChair == 1)
         {
-            num2 += OutCardGameObject.cardHeight / -3;
+            y += OutCardGameObject.cardHeight / -3;
         }
         if (_antiChair == 0)
         {
-            num += (int)(-num3);
+            x += (int)(-offset);
         }
         if (_antiChair == 2)
         {
-            num += (int)num3;
+            x += (int)offset;
         }
         if (_antiChair == 3)
         {
             // Seat 3 shifts by a different amount depending on whether the effect is the no-swap
             // or the swap one. The no-swap effect moves right and the swap effect moves left.
-            num += (int)((!(pf_name == "buchaodi")) ? (OutCardGameObject.cardWidth * -0.35f - 15f) : (OutCardGameObject.cardWidth * 0.7f - 15f));
+            x += (int)((!(pf_name == "buchaodi")) ? (OutCardGameObject.cardWidth * -0.35f - 15f) : (OutCardGameObject.cardWidth * 0.7f - 15f));
         }
         gameObject = (GameManager.GetResManager().LoadResource("Prefabs/Prefabs_effects/" + pf_name) as GameObject);
         GameObject item = NGUITools.AddChild(uiroot.transform.gameObject, gameObject);
-        item.transform.localPosition = new Vector3(num, num2, 0f);
+        item.transform.localPosition = new Vector3(x, y, 0f);
         chaodilist.Add(item);
         // Unloads assets no longer referenced now that the effect prefab is instantiated. This
         // runs on every swap effect.
@@ -290,9 +290,9 @@ public partial class MainGameViewController : MonoBehaviour
     {
         // The result sprite is picked from the local side's point of view. If the banker is on our
         // side, a defeat shows po_lose.
-        bool flag = ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(psd.whoIsBanker);
-        GameObject original = (!flag) ? GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_win") : GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_lose");
-        GameTools.PlaySound(TSoundKindType.kSoundKind_Game, (!flag) ? TSoundType.kGameSound_PoWin : TSoundType.kGameSound_PoLose);
+        bool bankerOnOurSide = ValviDor.Model.LocalSeat.LocalSeatHelper.IsOurSide(psd.whoIsBanker);
+        GameObject original = (!bankerOnOurSide) ? GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_win") : GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_lose");
+        GameTools.PlaySound(TSoundKindType.kSoundKind_Game, (!bankerOnOurSide) ? TSoundType.kGameSound_PoWin : TSoundType.kGameSound_PoLose);
         GameObject item = NGUITools.AddChild(gameObject, original);
         item.transform.localPosition = new Vector3(0f, 70f, 0f);
     }
@@ -886,9 +886,9 @@ public partial class MainGameViewController : MonoBehaviour
         }
         // Seat 1 is treated as our side here. If seat 1 is the banker or the banker's friend, the
         // defeat shows po_lose.
-        bool flag = psd.whoIsBanker == 1 || 1 == psd.GetLocalSeatFrom(psd.m_nFriendSeatID);
-        GameObject original = (!flag) ? GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_win") : GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_lose");
-        GameTools.PlaySound(TSoundKindType.kSoundKind_Game, (!flag) ? TSoundType.kGameSound_PoWin : TSoundType.kGameSound_PoLose);
+        bool bankerOnOurSide = psd.whoIsBanker == 1 || 1 == psd.GetLocalSeatFrom(psd.m_nFriendSeatID);
+        GameObject original = (!bankerOnOurSide) ? GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_win") : GameManager.GetResManager().LoadResource<GameObject>("Prefabs/Prefabs_effects/po_lose");
+        GameTools.PlaySound(TSoundKindType.kSoundKind_Game, (!bankerOnOurSide) ? TSoundType.kGameSound_PoWin : TSoundType.kGameSound_PoLose);
         GameObject item = NGUITools.AddChild(base.gameObject, original);
         item.transform.localPosition = new Vector3(0f, 70f, 0f);
         psd.m_bPoAnimationIsShow = true;
