@@ -64,10 +64,10 @@ public partial class MainGameViewController : MonoBehaviour
 
 	private void InitSceneTip()
 	{
-		Transform transform = base.transform.Find("SceneTip");
-		if (!(transform == null) && !LocalStorage.IsInGame && (psd.isNormalRoom || psd.IsFindFriendRoom))
+		Transform sceneTip = base.transform.Find("SceneTip");
+		if (!(sceneTip == null) && !LocalStorage.IsInGame && (psd.isNormalRoom || psd.IsFindFriendRoom))
 		{
-			transform.gameObject.SetActive(true);
+			sceneTip.gameObject.SetActive(true);
 			IOSPrivateConfig config = GameManager.GetConfigManager().GetConfig<IOSPrivateConfig>();
 			IEnumerator enumerator = null;
 			// The first scene entry whose ID matches the current scene fills the tip. With no
@@ -82,15 +82,15 @@ public partial class MainGameViewController : MonoBehaviour
 					{
 						continue;
 					}
-					UISprite component = base.transform.Find("SceneTip/Background").gameObject.GetComponent<UISprite>();
-					UILabel component2 = base.transform.Find("SceneTip/Background/Label").gameObject.GetComponent<UILabel>();
-					component2.useFloatSpacing = true;
+					UISprite background = base.transform.Find("SceneTip/Background").gameObject.GetComponent<UISprite>();
+					UILabel label = base.transform.Find("SceneTip/Background/Label").gameObject.GetComponent<UILabel>();
+					label.useFloatSpacing = true;
 					string text = string.Empty;
 					switch (newSceneDetailItem.FieldType)
 					{
 					case 0u:
 						text = ((!newSceneDetailItem.IsFiveCross) ? "主牌从2打到A，本场不炒底；我方牌型大，\n可出分牌（5、10、K）跑分，对手牌型大，尽量不出分牌" : "主牌从2打到A，本场不炒底，庄家扣底后大家可五主过河；\n我方牌型大，可出分牌（5、10、K）跑分，对手牌型大，尽量不出分牌");
-						component.height = 134;
+						background.height = 134;
 						break;
 					case 1u:
 					{
@@ -102,7 +102,7 @@ public partial class MainGameViewController : MonoBehaviour
 							text = "炒底结束后，大家可以五主过\n河；";
 						}
 						text = ((newSceneDetailItem.LevelType == 0) ? ("主牌从2打到A，逐步向上打，庄家扣底后大家可炒底，" + text + "主牌炒底顺序 对大王 > 对小王 > 对黑桃 > 对红桃 > 对梅花 > 对方块") : ("起始主牌随机，逐步向上打，庄家扣底后大家可炒底，" + text + "主牌炒底顺序 对大王 > 对小王 > 对黑桃 > 对红桃 > 对梅花 > 对方块 > 单张"));
-						component.height = 134;
+						background.height = 134;
 						break;
 					}
 					case 2u:
@@ -112,8 +112,8 @@ public partial class MainGameViewController : MonoBehaviour
 						}
 						// This short one-line tip uses the smaller height and turns off float
 						// spacing, unlike the other field types.
-						component.height = 90;
-						component2.useFloatSpacing = false;
+						background.height = 90;
+						label.useFloatSpacing = false;
 						text = ((!newSceneDetailItem.IsChaodiEnabled) ? ("在本场次对局中，主牌只打5、10、K，本场不炒底" + text) : ("在本场次对局中，主牌只打5、10、K，本场可炒底" + text));
 						break;
 					case 3u:
@@ -136,10 +136,10 @@ public partial class MainGameViewController : MonoBehaviour
 						}
 						else
 						{
-							transform.gameObject.SetActive(false);
+							sceneTip.gameObject.SetActive(false);
 							return;
 						}
-						component.height = 134;
+						background.height = 134;
 						string text2 = "。\n";
 						if (newSceneDetailItem.IsFiveCross)
 						{
@@ -150,10 +150,10 @@ public partial class MainGameViewController : MonoBehaviour
 					}
 					case 4u:
 						text = "每局级牌固定打2，叫分最高为庄家，庄家先叫主后拿底牌，扣底后再指定朋家，游戏结束后，\n如庄家得分高于叫分，亦获胜；反之失败。如果庄家得分低于规定数值，则判庄家包场，朋家不输。";
-						component.height = 134;
+						background.height = 134;
 						break;
 					}
-					component2.text = text;
+					label.text = text;
 					// Stop at the first matching scene.
 					break;
 				}
@@ -370,16 +370,16 @@ public partial class MainGameViewController : MonoBehaviour
 			lab_TotalMultiple.text = psd.MultipleNow.ToString();
 			lab_MineMultiple.text = psd.MultipleNumList[1].ToString();
 			lab_RivalMultiple.text = "(" + psd.MultipleNumList[0] + "+" + psd.MultipleNumList[2] + ")/2";
-			float num = psd.publicMultiple * (float)psd.MultipleNumList[1] * (psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
-			lab_TotalMultiple.text = num.ToString();
+			float totalMultiple = psd.publicMultiple * (float)psd.MultipleNumList[1] * (psd.MultipleNumList[0] + (float)psd.MultipleNumList[2]) / 2f;
+			lab_TotalMultiple.text = totalMultiple.ToString();
 		}
-		bool flag = LocalSeatHelper.IsOurSide(psd.whoIsBanker);
+		bool bankerOnOurSide = LocalSeatHelper.IsOurSide(psd.whoIsBanker);
 		// The highlight goes to at most one side, the banker's. With no banker (None), neither
 		// side is highlighted.
 		bool[] array = new bool[2]
 		{
-			(psd.whoIsBanker != Relationship.None) ? flag : false,
-			psd.whoIsBanker != Relationship.None && !flag
+			(psd.whoIsBanker != Relationship.None) ? bankerOnOurSide : false,
+			psd.whoIsBanker != Relationship.None && !bankerOnOurSide
 		};
 		for (int i = 0; i < 2; i++)
 		{
@@ -407,8 +407,8 @@ public partial class MainGameViewController : MonoBehaviour
 				// The popup shows the ratio of the new multiple to the last one, not the new
 				// value. Going from 4 to 6 gives 1.5 and shows "×1.5"; going from 2 to 8 gives
 				// exactly 4 and shows "×4" with no decimal.
-				float num2 = (float)psd.MultipleNow / lastMultiple;
-				string str = ((int)num2 != num2) ? num2.ToString("0.0") : num2.ToString();
+				float ratio = (float)psd.MultipleNow / lastMultiple;
+				string str = ((int)ratio != ratio) ? ratio.ToString("0.0") : ratio.ToString();
 				ShowScoreOrMultipleChange(multipleSection, "×" + str, psd.MultipleNow + string.Empty, vector);
 			}
 		}
@@ -450,9 +450,9 @@ public partial class MainGameViewController : MonoBehaviour
 			string spriteName = ((psd.m_OrderValue == 14) ? "NT_rights" : spriteNameArray[psd.m_OrderShape]);
 			// The trump-suit mark goes on our side's slot (0) when the banker is on our side,
 			// otherwise on the other side's slot (1).
-			int num3 = (!flag) ? 1 : 0;
-			sidesMainSuitPattern[num3].gameObject.SetActive(value: true);
-			sidesMainSuitPattern[num3].spriteName = spriteName;
+			int bankerSlot = (!bankerOnOurSide) ? 1 : 0;
+			sidesMainSuitPattern[bankerSlot].gameObject.SetActive(value: true);
+			sidesMainSuitPattern[bankerSlot].spriteName = spriteName;
 		}
 	}
 
