@@ -46,21 +46,21 @@ public partial class MainGameViewController : MonoBehaviour
     {
         // IsWinner is called on psd before the null check below, so a null psd throws here instead
         // of returning quietly.
-        bool flag = this.psd.IsWinner(1);
+        bool ourSideWon = this.psd.IsWinner(1);
         if (null == this.gameBalancePanel || null == this.psd)
         {
             return;
         }
         // Seats 1 and 3 share the "wenzi1_3" group and seats 0 and 2 share "wenzi0_2", so each
         // group's level label follows its side's win flag.
-        Transform transform = this.gameBalancePanel.transform.Find("wenzi1_3/Level");
-        Transform transform2 = this.gameBalancePanel.transform.Find("wenzi0_2/Level");
+        Transform ourLevel = this.gameBalancePanel.transform.Find("wenzi1_3/Level");
+        Transform otherLevel = this.gameBalancePanel.transform.Find("wenzi0_2/Level");
         // TweenNumber animates each side's level from its previous value to its new one over one
         // second.
-        transform.GetComponent<TweenNumber>().fromToValue(this.psd.OurLastLevel, this.psd.OurLevel, 1f);
-        transform2.GetComponent<TweenNumber>().fromToValue(this.psd.OtherLastLevel, this.psd.OtherLevel, 1f);
-        transform.GetComponent<UILabel>().applyGradient = flag;
-        transform2.GetComponent<UILabel>().applyGradient = !flag;
+        ourLevel.GetComponent<TweenNumber>().fromToValue(this.psd.OurLastLevel, this.psd.OurLevel, 1f);
+        otherLevel.GetComponent<TweenNumber>().fromToValue(this.psd.OtherLastLevel, this.psd.OtherLevel, 1f);
+        ourLevel.GetComponent<UILabel>().applyGradient = ourSideWon;
+        otherLevel.GetComponent<UILabel>().applyGradient = !ourSideWon;
         // Only indices 0 to 3 go into balanceBankerIconPosition. Any other banker value leaves the
         // icon where it is, and an array shorter than four is caught and logged.
         if (this.psd.whoIsBanker < 4)
@@ -74,7 +74,7 @@ public partial class MainGameViewController : MonoBehaviour
                 Logger.Log("BalanceAnimation Exception:" + ex.Message);
             }
         }
-        UILabel[] array = new UILabel[]
+        UILabel[] nameLabels = new UILabel[]
         {
             this.gameBalancePanel.transform.Find("wenzi0_2/LabelName0").GetComponent<UILabel>(),
             this.gameBalancePanel.transform.Find("wenzi1_3/LabelName1").GetComponent<UILabel>(),
@@ -83,8 +83,8 @@ public partial class MainGameViewController : MonoBehaviour
         };
         // Names follow the same pairing as the level labels: seats 1 and 3 take the seat-1 win
         // flag, and seats 0 and 2 take its inverse.
-        array[1].applyGradient = (array[3].applyGradient = flag);
-        array[0].applyGradient = (array[2].applyGradient = !flag);
+        nameLabels[1].applyGradient = (nameLabels[3].applyGradient = ourSideWon);
+        nameLabels[0].applyGradient = (nameLabels[2].applyGradient = !ourSideWon);
     }
     private void SetBalanceContinueButtonEvent()
     {
@@ -270,26 +270,26 @@ public partial class MainGameViewController : MonoBehaviour
         }
         for (int i = 0; i < 4; i++)
         {
-            UILabel component = this.m_players[i].transform.Find("Lab_Point").GetComponent<UILabel>();
-            component.text = (!this.psd.isOlympicRoom) ? this.psd.ScoreBaseNumber.ToString() : this.psd.MatchScoreRatio.ToString();
+            UILabel pointLabel = this.m_players[i].transform.Find("Lab_Point").GetComponent<UILabel>();
+            pointLabel.text = (!this.psd.isOlympicRoom) ? this.psd.ScoreBaseNumber.ToString() : this.psd.MatchScoreRatio.ToString();
             float gameBaseNumber = this.psd.GameBaseNumber;
-            UILabel component2 = this.m_players[i].transform.Find("Lab_PointLevel").GetComponent<UILabel>();
-            component2.text = gameBaseNumber + string.Empty;
-            float num2 = 0f;
+            UILabel pointLevelLabel = this.m_players[i].transform.Find("Lab_PointLevel").GetComponent<UILabel>();
+            pointLevelLabel.text = gameBaseNumber + string.Empty;
+            float multiple = 0f;
             // Each seat's multiple uses the average of the opposing pair: seats 1 and 3 use seats
             // 0 and 2, and seats 0 and 2 use seats 1 and 3.
             if (i == 1 || i == 3)
             {
-                num2 = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
+                multiple = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[0] + (float)this.psd.lastMultipleNumList[2]) / 2f;
             }
             else
             {
-                num2 = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[1] + (float)this.psd.lastMultipleNumList[3]) / 2f;
+                multiple = psd.lastPublicMultiple * (float)this.psd.lastMultipleNumList[i] * (this.psd.lastMultipleNumList[1] + (float)this.psd.lastMultipleNumList[3]) / 2f;
             }
-            UILabel component3 = this.m_players[i].transform.Find("Lab_MultipleNum").GetComponent<UILabel>();
-            component3.text = num2 + string.Empty;
-            UILabel component4 = this.m_players[i].transform.Find("Lab_Name").GetComponent<UILabel>();
-            component4.text = m_PlayerData[i].nickString + string.Empty;
+            UILabel multipleLabel = this.m_players[i].transform.Find("Lab_MultipleNum").GetComponent<UILabel>();
+            multipleLabel.text = multiple + string.Empty;
+            UILabel nameLabel = this.m_players[i].transform.Find("Lab_Name").GetComponent<UILabel>();
+            nameLabel.text = m_PlayerData[i].nickString + string.Empty;
             // Olympic rooms show the match score in place of the bean or point result.
             float num3 = (!this.psd.isOlympicRoom) ? this.psd.GetResultScoreOrMoneyByLocalSeatID(i) : this.psd.MatchScore[i];
             string text = string.Empty;
@@ -388,9 +388,9 @@ public partial class MainGameViewController : MonoBehaviour
                 btn_detail.SetActive(false);
                 tip_detail.SetActive(false);
             }
-            bool flag = this.psd.IsWinner(i);
-            component5.applyGradient = flag;
-            component.applyGradient = (component4.applyGradient = component3.applyGradient = component2.applyGradient = flag);
+            bool isWinner = this.psd.IsWinner(i);
+            component5.applyGradient = isWinner;
+            pointLabel.applyGradient = (nameLabel.applyGradient = multipleLabel.applyGradient = pointLevelLabel.applyGradient = isWinner);
         }
         Transform transform = resultDetail.transform.Find("Banker");
         try
