@@ -950,9 +950,9 @@ public partial class MainGameViewController : MonoBehaviour
 
         if (_duiziUI != null && _duiziLabel != null)
         {
-            var alex = _duiziLabel.GetComponent<UILabel>().text;
+            var duiziText = _duiziLabel.GetComponent<UILabel>().text;
             // A tractor label is longer, so it is placed 12 further right.
-            if (alex != null && alex == "拖拉机")
+            if (duiziText != null && duiziText == "拖拉机")
             {
                 _duiziLabel.transform.localPosition = DuiZiPositionLianDui;
             }
