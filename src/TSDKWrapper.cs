@@ -1422,12 +1422,12 @@ public class TSDKWrapper : MonoBehaviour
                       {
                           byte[] input = new byte[y.customizeConfigContents[i].configLen];
                           Array.Copy(y.customizeConfigContents[i].configContent, 0, input, 0, y.customizeConfigContents[i].configLen);
-                          XmlSerializer xmlsslzer = new XmlSerializer(typeof(AllSelectUIActivities));
-                          StreamReader xmlreder = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
-                          AllSelectUIActivities deserializeOB = xmlsslzer.Deserialize(XmlReader.Create(xmlreder, new XmlReaderSettings { XmlResolver = null })) as AllSelectUIActivities;
+                          XmlSerializer serializer = new XmlSerializer(typeof(AllSelectUIActivities));
+                          StreamReader reader = new StreamReader(new MemoryStream(y.customizeConfigContents[i].configContent, 0, y.customizeConfigContents[i].configLen));
+                          AllSelectUIActivities deserializeOB = serializer.Deserialize(XmlReader.Create(reader, new XmlReaderSettings { XmlResolver = null })) as AllSelectUIActivities;
                           ActivityController.Instance.ActivitiesUInit(deserializeOB.SelectUiAct);
-                          xmlreder.Close();
-                          xmlreder.Dispose();
+                          reader.Close();
+                          reader.Dispose();
                       }
                   }
               }
