@@ -42,17 +42,17 @@ namespace ValviDor.Model
         /// </summary>
         public int[] CDL_AddCard(int card, int[] oblist)
         {
-            int num = (oblist != null) ? (oblist.Length + 1) : 1;
-            int[] array = new int[num];
-            array[num - 1] = card;
-            if (num - 1 > 0)
+            int length = (oblist != null) ? (oblist.Length + 1) : 1;
+            int[] result = new int[length];
+            result[length - 1] = card;
+            if (length - 1 > 0)
             {
-                for (int num2 = 0; num2 < num - 1; num2++)
+                for (int i = 0; i < length - 1; i++)
                 {
-                    array[num2] = oblist[num2];
+                    result[i] = oblist[i];
                 }
             }
-            return array;
+            return result;
         }
 
         public int[] CDL_AddCardList(int[] ob, int[] add, int length)
