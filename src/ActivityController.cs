@@ -266,8 +266,7 @@ public class ActivityController : Singleton<ActivityController>
         }
         // One item needing a dot is enough. i is the item's position in the list, which is the
         // index used for the checked arrays.
-        bool ret = list.Where((data,i) => NeedShowRedDots(data,tabKind,i) || ActivityModel.IsTaskCanTakeGift(data.taskData) || ActivityModel.IsLuckTaskCanRolling(data.luckTaskData)).Any();
-        return ret;
+        return list.Where((data,i) => NeedShowRedDots(data,tabKind,i) || ActivityModel.IsTaskCanTakeGift(data.taskData) || ActivityModel.IsLuckTaskCanRolling(data.luckTaskData)).Any();
     }
 
     public void CheckRedDot()

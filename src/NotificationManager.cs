@@ -53,8 +53,7 @@ public class NotificationManager : IDisposable
 
     private INotification CreateObj()
     {
-        INotification notify = new AndroidNotification();
-        return notify;
+        return new AndroidNotification();
     }
 
     public void RegisterNotification(int typeID, DateTime triggerTime , string appName, string title, string content)

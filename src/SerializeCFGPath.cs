@@ -26,7 +26,6 @@ public static class SerializeCFGPath {
 
     public static string GetPossibleWhiteListPath(string defaultPath = "-")
     {
-        string path = PlayerPrefsHelper.GetStringNoUserInfo("PossibleLogConfigPath", defaultPath);
-        return path;
+        return PlayerPrefsHelper.GetStringNoUserInfo("PossibleLogConfigPath", defaultPath);
     }
 }

@@ -659,8 +659,7 @@ namespace ValviDor.Model
         /// </summary>
         public int GetCardValueFromShapeAndNum(byte shape, byte number)
         {
-            int value = ((shape << 4) | number);
-            return value;
+            return ((shape << 4) | number);
         }
 
         /// <summary>
