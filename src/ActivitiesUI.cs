@@ -228,11 +228,10 @@ public class ActivitiesUI : MonoBehaviour
         int accounttype = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
         // Fixed client type and game id values sent with every request built here.
         int clienttype = ValviDorPublicDefine.CLIENTTYPE;
-        string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&openid={5}&openkey={6}&" +
+        return string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&openid={5}&openkey={6}&" +
              "pf={7}&pfkey={8}&paytoken={9}&source={10}", LocalStorage.Uin, ValviDorPublicDefine.GAMEID, accounttype, clienttype, cmd,
              account.OpenId, account.GetToken(ApolloTokenType.Access).Value,
              account.Pf, account.PfKey, Helper.GetPayToken(account), source);
-        return arguments;
     }
 
     /// <summary>
@@ -247,11 +246,10 @@ public class ActivitiesUI : MonoBehaviour
         }
         int accounttype = (int)Helper.ToTSDKPlatform(LoginManager.CurrentPlatform);
         int clienttype = ValviDorPublicDefine.CLIENTTYPE;
-        string arguments = string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&openid={5}&openkey={6}&" +
+        return string.Format("uin={0}&gameid={1}&accounttype={2}&clienttype={3}&cmd={4}&openid={5}&openkey={6}&" +
              "pf={7}&pfkey={8}&paytoken={9}", LocalStorage.Uin, ValviDorPublicDefine.GAMEID, accounttype, clienttype, cmd,
              account.OpenId, account.GetToken(ApolloTokenType.Access).Value,
              account.Pf, account.PfKey, Helper.GetPayToken(account));
-        return arguments;
     }
 
     public void ShowFirstChargeIcon()
