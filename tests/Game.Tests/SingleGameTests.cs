@@ -177,6 +177,29 @@ namespace Game.Tests
             Assert.Single(robot.SelectOutCard());
         }
 
+        [Fact]
+        public void ARobotThatCalledBuriesEightEvenWhenItsPassesFindFewer()
+        {
+            Session s = new Session("SingleGame");
+            s.Click(Root + "btn_QuickGame");
+            // Seat 0 called hearts at level 2; with the bottom it holds 23 trumps, all pairs but a
+            // heart 8, and pairs of aces with a king or an 8 in the other suits: its passes find 7.
+            Player robot = SingleGameManager.Instance.GetPlayerManager().GetPlayer(0);
+            int[] hand = { 0x0F, 0x0E, 0x22, 0x22, 0x12, 0x12, 0x21, 0x2D, 0x2C, 0x2B, 0x2B, 0x2A, 0x2A, 0x29, 0x29, 0x27, 0x27, 0x28, 0x11, 0x1D, 0x31, 0x3D, 0x41, 0x4D, 0x48 };
+            int[] bottom = { 0x0F, 0x0E, 0x21, 0x2D, 0x2C, 0x11, 0x31, 0x41 };
+            robot.MySelfCards = hand;
+            GameData.BeneathCards = bottom.ToArray();
+            GameData.OrderShape = 2;
+            GameData.BankerTrumpNumber = 2;
+            GameData.WhoIsOrder = 0;
+            int[] held = null;
+            robot.OnStartGiveCard += () => held = robot.MySelfCards.ToArray();
+            SingleGameManager.Instance.OnPanelToData(StateEnum.CKBottomConfirm);
+            s.Wait(3.5f);
+            Assert.Equal(25, held.Length);
+            Assert.Equal(hand.Concat(bottom).OrderBy(c => c), held.Concat(GameData.BeneathCards).OrderBy(c => c));
+        }
+
         // The last trick of a hand: seat 1 leads, then 0, 3 and 2 play one card each.
         static void LastTrick(Session s, int banker, int score, int[] plays)
         {

@@ -160,7 +160,8 @@ namespace SingleGame.Robots
             if (beneathCards.Count != GameData.BeneathCards.Length)
             {
                 Logger.Log("[RobCKBottom]: Robot GetBeneathCards Error!");
-                return myCards;
+                // The hand already holds the picked-up bottom: give it back, so the bottom stays.
+                return CardDataLogic.Instance.CDL_DelCards(myCards, GameData.BeneathCards, GameData.BeneathCardsNum);
             }
             for (int i = 0; i < beneathCards.Count; i++)
             {
