@@ -53,9 +53,10 @@ public static class Forum
 		// encoding: '=' => %3D
 		// Tested: '=' will NOT work, '%3D' works OK.
 		StringBuilder sb = new StringBuilder(param);
-		// Only '=' is encoded here, which covers the Base64 padding; other Base64 characters such
-		// as '+' and '/' stay unchanged.
+		// '=' (the Base64 padding) and '+' are encoded here, as a query string reads a raw '+' as a
+		// space; '/' is legal in a query string and stays unchanged.
 		sb.Replace("=", "%3D");
+		sb.Replace("+", "%2B");
 		return sb.ToString();
 	}
 }

@@ -93,6 +93,26 @@ public class SettingsTests : IClassFixture<SettingsFixture>
         Assert.Null(LoginManager.GetAccountInfo());
     }
 
+    // After a QQ sign-in the forum button opens the forum with the opencode, Base64 of "openid,
+    // token,appid,1", escaped: its '+' (here from the token's '~') and '=' as %2B and %3D.
+    [Fact]
+    public void ForumButtonOpensTheForumWithTheOpencodeEscaped()
+    {
+        Session q = LobbySession.Login("Platform=QQ\nOpenId=DE284BB613AD4AA5B2A0BE74258FC36A\nPf=qq_m\nPfKey=1\nAccess=mF~9.B5f-4.1JqM\nPay=3\n");
+        try
+        {
+            q.Click("UI Root/topBar/SettingButton");
+            q.Wait(1);
+            string opencode = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("DE284BB613AD4AA5B2A0BE74258FC36A,mF~9.B5f-4.1JqM,YOUR_QQ_APP_ID,1"));
+            Assert.Contains("&opencode=" + opencode.Replace("+", "%2B").Replace("=", "%3D"), q.Run("click \"UI Root/SetingPanel(Clone)/Bg/luntanbg\""));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", f.Data);
+            f.Restart();
+        }
+    }
+
     // About shows the version; help the official group's number; each closes back to settings.
     [Fact]
     public void AboutAndHelpShowTheirContentAndCloseBackToSettings()
