@@ -37,7 +37,9 @@ namespace Lobby
         void Start()
         {
 			Show();
-			// Start runs on an active bar, where Show returns at once; the hook is attached here.
+			// Start runs on an active bar, where Show returns at once; the hook is attached here, once
+			// (Show has attached it already when the bar was hidden before Start and shown again).
+			MyBag.Data.onRefresh -= new System.Action(ExchangeRedPointDeal);
 			MyBag.Data.onRefresh += new System.Action(ExchangeRedPointDeal);
         }
 

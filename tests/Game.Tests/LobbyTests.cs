@@ -135,6 +135,45 @@ public class LobbyTests : IClassFixture<LobbyFixture>
     }
 }
 
+// The bottom bar, on its own guest login (it leaves the lobby for a table).
+[Collection("Session")]
+public class BottomBarTests
+{
+    // The bottom bar's exchange red point follows the tickets at each bag refresh from the lobby's
+    // start; back from a table (the bar hidden on the room list before its Start, shown by back) it
+    // is on the bag once, so none is left when the scene goes.
+    [Fact]
+    public void ExchangeRedPointFollowsEachBagRefresh()
+    {
+        Session s = LobbySession.Login();
+        try
+        {
+            LobbySession.EndPopupChain(s);
+            GameObject point = UnityEngine.Object.FindObjectOfType<Lobby.BottomNavigationBar>().ExchangeRedPoint;
+            foreach (int tickets in new[] { 0, 1 })
+            {
+                UnityAdapterShared.Server.Self.Items[6] = tickets;
+                MyBag.Data.Refresh();
+                s.Wait(1);
+                Assert.Equal(tickets > 0, point.activeSelf);
+            }
+            s.Click("UI Root/Partitions/EntriesGameObject/Entries/Classic");
+            s.Click("UI Root/SelectScenePanel(Clone)/QuickGamePanel/QuickGameButton");
+            s.Wait(3);
+            s.Click("UI Root/topleft/XiaLaButton");
+            s.Click("UI Root/topleft/XiaLaButton/Panel/background1/exitBtn");
+            s.Click("UI Root/Alert(Clone)/AlertBox/ConfirmButton");
+            s.Wait(5);
+            LobbySession.EndPopupChain(s);
+            s.Click("UI Root");
+            s.Wait(1);
+            Action handlers = (Action)typeof(MyBag.Data).GetField("onRefresh", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Single(handlers.GetInvocationList(), d => d.Target is Lobby.BottomNavigationBar);
+        }
+        finally { LobbySession.LogOut(); }
+    }
+}
+
 // The match lobby's jobs, each from a fresh start through the host's scenes and clicks: the Tst
 // tab lists the stand-in's series.
 [Collection("Session")]
